@@ -1,0 +1,6 @@
+/// <summary>
+/// Static holder with no members here.
+/// </summary>
+public static class DuplicateFinder
+{
+}

@@ -1,0 +1,22 @@
+using System;
+
+public sealed partial record FileSnapshot
+{
+    private uint checksum;
+    /// <summary>
+    /// Initialised from local time when the instance is built, not when it is saved.
+    /// </summary>
+    private DateTime timestamp = DateTime.Now;
+    private string filePath = string.Empty;
+
+    public FileSnapshot()
+    {
+    }
+
+    private FileSnapshot(uint checksum, DateTime timestamp, string filePath)
+    {
+        this.Checksum = checksum;
+        this.Timestamp = timestamp;
+        this.FilePath = filePath;
+    }
+}

@@ -1,0 +1,85 @@
+/// <summary>
+/// 计划任务模型类
+/// </summary>
+public sealed partial record ScheduledTask : IEquatable<ScheduledTask>
+{
+    private bool isEnabled;
+
+    private Microsoft.Win32.TaskScheduler.TaskState state;
+
+    private string name = string.Empty;
+
+    private string path = string.Empty;
+
+    private string author = string.Empty;
+
+    private string description = string.Empty;
+
+    private string principal = string.Empty;
+
+    /// <summary>
+    /// Lists start non-null so a parameterless task can be enumerated without null checks.
+    /// </summary>
+    private List<TaskAction> actions = new List<TaskAction>();
+
+    private string lastRunTime = string.Empty;
+
+    private List<TaskTrigger> triggers = new List<TaskTrigger>();
+
+    public ScheduledTask()
+    {
+
+    }
+
+    private ScheduledTask(string nm,
+                          string taskPath,
+                          string taskAuthor,
+                          string desc,
+                          bool isEn,
+                          Microsoft.Win32.TaskScheduler.TaskState taskState,
+                          string lastRun,
+                          List<TaskTrigger> taskTriggers,
+                          string runAs,
+                          List<TaskAction> taskActions)
+    {
+        Name = nm;
+        Path = taskPath;
+        Author = taskAuthor;
+        Description = desc;
+        IsEnabled = isEn;
+        State = taskState;
+        LastRunTime = lastRun;
+        // Stored by reference, not copied, so later changes to the caller's lists show up in this
+        // task.
+        Triggers = taskTriggers;
+        Principal = runAs;
+        Actions = taskActions;
+    }
+
+    /// <summary>
+    /// Unlike the overload above, this takes no enabled flag, state, last run time or principal;
+    /// those are left to RefreshState.
+    /// </summary>
+    private ScheduledTask(string nm,
+                          string taskPath,
+                          string taskAuthor,
+                          string desc,
+                          List<TaskTrigger> taskTriggers,
+                          List<TaskAction> taskActions)
+    {
+        Name = nm;
+        Path = taskPath;
+        Author = taskAuthor;
+        Description = desc;
+        Triggers = taskTriggers;
+        Actions = taskActions;
+        // Called after every assignment, so it runs on a fully populated task.
+        RefreshState();
+    }
+
+    public string Name { get => name; private set => name = value; }
+
+    public bool IsEnabled { get => isEnabled; set => isEnabled = value; }
+
+    public List<TaskTrigger> Triggers { get => triggers; private set => triggers = value; }
+}

@@ -1,0 +1,66 @@
+using System.ComponentModel;
+
+internal sealed partial class CheckingViewModel : ViewModelBase
+{
+    private mk state;
+    private string message;
+    private bool isChecking;
+
+    public CheckingViewModel(ad a) : base(a)
+    {
+        // The handler is attached before the check starts so that a result raised at once is not
+        // missed.
+        jw.dmx += ayj;
+        jw.buf();
+
+        Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
+        IsChecking = true;
+
+        AcceptCommand = new RelayCommand(ayj,
+                                         drq);
+    }
+
+    public string Message
+    {
+        get => message;
+        set
+        {
+            if (message != value)
+            {
+                message = value;
+                blr(ResourceLookup.bev(2041925095));
+            }
+        }
+    }
+
+    public bool IsChecking
+    {
+        get => isChecking;
+        set
+        {
+            if (isChecking != value)
+            {
+                isChecking = value;
+                blr(ResourceLookup.bev(2041951522));
+            }
+        }
+    }
+
+    public RelayCommand AcceptCommand { get; }
+
+    public override void OnWindowClosing(
+        object     a,
+        CancelEventArgs m)
+    {
+        // While the state is still its default value the check has not finished, so closing is
+        // refused; afterwards closing cancels the pending work.
+        if (state == default(mk))
+        {
+            m.Cancel = true;
+        }
+        else
+        {
+            cma.Cancel();
+        }
+    }
+}

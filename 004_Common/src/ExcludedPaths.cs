@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+public static class ExcludedPaths
+{
+    /// <summary>
+    /// Lookups ignore case, so paths differing only in letter case count as one entry.
+    /// </summary>
+    private static readonly HashSet<string> paths = new((IEnumerable<string>) new io<string>(new string[] { ep.aur(ResourceLookup.bev(2041932379),ResourceLookup.bev(2041932686)),ep.aur(ResourceLookup.bev(2041932705),ResourceLookup.bev(2041932686)),ep.aur(ResourceLookup.bev(2041932756),ResourceLookup.bev(2041932686)),ep.aur(ResourceLookup.bev(2041932551),ResourceLookup.bev(2041932686)) }),(IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+
+internal abstract partial class IconFileBase
+{
+    protected w
+        imageInfo;
+
+    protected A[]                   images = Array.Empty<A>();
+    protected byte[]                xorMask = [];
+    protected byte[]                andMask = [];
+    public    abstract r            GetHeader();
+    public    abstract void         WriteIconData(Stream stream, int index);
+    public    abstract void         WriteIconData(Stream stream);
+
+    /// <summary>
+    /// Builds a single-image .ico file in memory: file header, one directory entry, then bitmap
+    /// header, palette, XOR mask and AND mask, in that order.
+    /// </summary>
+    public virtual unsafe Icon Icon
+    {
+        get
+        {
+            using MemoryStream stream = new MemoryStream();
+
+            bj fileHeader = bj.aae();
+            fileHeader.aad = 1;
+            fileHeader.aaf(stream);
+
+            nl entry = new nl
+            {
+                chz = (byte)imageInfo.M,
+                chy = (byte)(imageInfo.r / 2),
+                cia = 0,
+                chx = (byte)imageInfo.dml,
+                cid = (uint)(sizeof(w) +
+                             (sizeof(A) *
+                              __nfef4f14c2d37f51004cec43e()) +
+                             xorMask.Length +
+                             andMask.Length),
+                cie = (uint)(sizeof(bj) + sizeof(nl)),
+                cic = imageInfo.X,
+                cib = imageInfo.P
+            };
+
+            entry.cig(stream);
+
+            stream.Seek(entry.cie,
+                        SeekOrigin.Begin);
+
+            imageInfo.dmn(stream);
+
+            byte[] imageBytes = new byte[sizeof(A) * __nfef4f14c2d37f51004cec43e()];
+
+            // The array is pinned so its raw struct bytes can be copied; the handle is freed even
+            // if the copy throws.
+            GCHandle handle = GCHandle.Alloc(images,
+                                             GCHandleType.Pinned);
+
+            try
+            {
+                Marshal.Copy(handle.AddrOfPinnedObject(),
+                             imageBytes,
+                             0,
+                             imageBytes.Length);
+            }
+            finally
+            {
+                handle.Free();
+            }
+
+            stream.Write(imageBytes, 0, imageBytes.Length);
+            stream.Write(xorMask, 0, xorMask.Length);
+            stream.Write(andMask, 0, andMask.Length);
+
+            // Rewound so the Icon constructor reads from the file header.
+            stream.Position = 0L;
+
+            return new Icon(stream,
+                            entry.chx,
+                            entry.chy);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Shared static lists with no locking; callers from several threads must synchronise themselves.
+/// </summary>
+public static class ResultCache
+{
+    public static readonly List<jm> Results = new List<jm>();
+
+    public static readonly List<dm> Items = new List<dm>();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no members of its own.
+/// </summary>
+public static class TupleComparers
+{
+}

@@ -1,0 +1,8 @@
+public sealed class DefaultDescriptor : BaseDescriptor
+{
+    /// <summary>
+    /// Every instance passes the same fixed arguments to the base: an empty first value and a
+    /// decoded second one.
+    /// </summary>
+    public DefaultDescriptor() : base(string.Empty, StringDecoder.Decode(1634405667)) { }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Adds nothing of its own; all behaviour comes from CacheBase.
+/// </summary>
+internal sealed class DefaultViewModel : CacheBase {
+    public DefaultViewModel()
+    {
+    }
+}

@@ -1,0 +1,70 @@
+/// <summary>
+/// Entity that represents the data of a system element.
+/// </summary>
+public sealed class ElementAction : NotifyingModel
+{
+    public ElementAction()
+    {
+    }
+    /// <summary>
+    /// A new element counts as Application until the type is set.
+    /// </summary>
+    private SystemObjectKind Type = SystemObjectKind.Application;
+
+    private string Function = string.Empty;
+    /// <summary>
+    /// Unlike ActionType, setting Element or SystemObjectType raises no change notification, so a
+    /// bound view will not refresh when they change.
+    /// </summary>
+    public string Element
+    {
+        get
+        {
+            return Function;
+        }
+        set
+        {
+            Function = value;
+        }
+    }
+    public SystemObjectKind SystemObjectType
+    {
+        get
+        {
+            return Type;
+        }
+        set
+        {
+            Type = value;
+        }
+    }
+    private ActionKind CurrentAssistEntityType;
+    /// <summary>
+    /// Gets or sets the type of the action.
+    /// </summary>
+    public ActionKind ActionType
+    {
+        get
+        {
+            return CurrentAssistEntityType;
+        }
+        set
+        {
+            // Notifies only on a real change, so assigning the same type twice raises no event.
+            if (CurrentAssistEntityType != value)
+            {
+                CurrentAssistEntityType = value;
+                OnPropertyChanged();
+            }
+        }
+    }
+    /// <summary>
+    /// Starts with a new entity, so the property is not null unless null is assigned.
+    /// </summary>
+    private Mibetix.Common.Database.Entity.SystemManagerIncludedEntity _systemManagerIncludedEntity = new Mibetix.Common.Database.Entity.SystemManagerIncludedEntity();
+    public Mibetix.Common.Database.Entity.SystemManagerIncludedEntity SystemManagerIncludedEntity
+    {
+        get { return _systemManagerIncludedEntity; }
+        set { _systemManagerIncludedEntity = value; }
+    }
+}

@@ -1,0 +1,19 @@
+public sealed partial class ItemEditor : BaseController
+{
+    private readonly ScanTarget SystemDisk;
+    private readonly bool EnableDesktopProtection;
+    private readonly ProgressReport ModifierEntity;
+    public ItemEditor(ScanTarget systemDisk, bool enableDesktopProtection)
+    {
+        this.SystemDisk = systemDisk;
+        this.EnableDesktopProtection = enableDesktopProtection;
+        this.Category = "DesktopSettings";
+        this.Property = "DesktopProtectionTemporalStatus";
+        // Category and Property are set before the Configure calls, and ModifierEntity is built
+        // only after all three have run.
+        this.ConfigureDefaultPairs();
+        this.ConfigureProtectionPairs();
+        this.ConfigureDesktopProtectedElements();
+        this.ModifierEntity = new ProgressReport(systemDisk, enableDesktopProtection);
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Declares no members of its own; all behaviour comes from BaseHandler.
+/// </summary>
+internal sealed class PlaceholderModel : BaseHandler
+{
+    public PlaceholderModel()
+    {
+    }
+}

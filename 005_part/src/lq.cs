@@ -1,0 +1,400 @@
+using Mibetix.Common.Database.Entity;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+
+#region SystemScanner
+
+public sealed partial class SystemScanner : ScanServiceBase
+{
+    #region Properties
+
+    private readonly bool _isLiveScan;
+    #endregion
+
+    #region Static Properties
+
+    private static readonly Lock _includedLock = new();
+    private static readonly Lock _itemsLock = new();
+    private static readonly Lock _modelsLock = new();
+    private static readonly Lock _managerLock = new();
+    private static readonly Lock _uninstallLock = new();
+    #endregion
+
+    #region Life
+    /// <summary>
+    /// These bags are static, so every scanner instance reads and fills the same cached
+    /// collections; each has a matching lock declared above.
+    /// </summary>
+    private static readonly ConcurrentBag<IncludedItem> _includedItems = [];
+    private static readonly ConcurrentBag<ScanItem> _scanItems = [];
+    private static readonly ConcurrentBag<ItemModel> _itemModels = [];
+    private static readonly ConcurrentBag<SystemManagerEntity> _systemManagerEntities = [];
+    private static readonly ConcurrentBag<UninstallManagerEntity> _uninstallManagerEntities = [];
+
+    /// <summary>
+    /// The refresh flags start as true so the first scan in the process fills every cache.
+    /// </summary>
+    private static bool _refreshIncluded = true;
+    private static bool _refreshItems = true;
+    private static bool _refreshModels = true;
+    private static bool _refreshEntities = true;
+    /// <summary>
+    /// Detected once when the type initializes; the public setter lets callers override the
+    /// detected value later without rerunning detection.
+    /// </summary>
+    private static bool _isUcpdEnabled = DetectUcpd();
+    #endregion
+
+    #region Get/set
+
+    public static bool IsUcpdEnabled
+    {
+        get => _isUcpdEnabled;
+        set => _isUcpdEnabled = value;
+    }
+    #endregion
+
+    #region Override
+    public override void Dispose()
+    {
+        base.Dispose();
+
+        // The finalizer is suppressed after base disposal, so nothing is left for the finalizer to
+        // clean up.
+        GC.SuppressFinalize(this);
+    }
+    #endregion
+}
+#endregion
+
+#region PackageIdentifier
+
+public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
+{
+    #region Properties
+
+    private string _packageId = string.Empty;
+
+    public override string ToString()
+    {
+        System.Text.StringBuilder builder = new("PackageId");
+        builder.Append(": ");
+        if (this.CurrentType(builder))
+            _ = builder.Append(' ');
+        _ = builder.Append('}');
+        return builder.ToString();
+    }
+
+    public static bool operator !=(PackageIdentifier left, PackageIdentifier right)
+    {
+        return !(left == right);
+    }
+
+    public static bool operator ==(PackageIdentifier left, PackageIdentifier right)
+    {
+        // Null-safe equality: a null left operand equals only a null right operand; otherwise the
+        // instance Equals decides, which also returns false for a null right operand.
+        return left is not null ? left.Equals(right) : right is null ? true : false;
+    }
+
+    public override int GetHashCode()
+    {
+        // The hash folds the runtime type with the id, matching Equals, which also compares types,
+        // so equal instances always hash the same.
+        int hash = EqualityComparer<Type>.Default.GetHashCode(this.CurrentType());
+        // Each field is mixed in by multiplying the running hash by a fixed odd constant before
+        // adding; with a null or empty id the string comparer still yields a stable value.
+        hash = (hash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(_packageId);
+
+        return hash;
+    }
+
+    public override bool Equals(object obj)
+    {
+        return Equals(obj as PackageIdentifier);
+    }
+
+    public bool Equals(PackageIdentifier other)
+    {
+        // Two identifiers are equal only when they share the same runtime type and the same id, so
+        // a null id equals only another null id.
+        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _packageId == other._packageId);
+    }
+
+    #endregion
+
+    #region Life
+    public PackageIdentifier()
+    {
+
+    }
+
+    private PackageIdentifier(string packageId)
+    {
+        PackageId = packageId;
+    }
+
+    /// <summary>
+    /// The copy shares the id string, which is immutable, so the copy cannot be changed through the
+    /// original.
+    /// </summary>
+    private PackageIdentifier(PackageIdentifier other)
+    {
+        _packageId = other._packageId;
+    }
+    #endregion
+
+    #region Get/set
+
+    public string PackageId { get => _packageId; set => _packageId = value; }
+    #endregion
+}
+
+#endregion
+
+#region MainViewModel
+internal sealed partial class MainViewModel : CancelableViewModelBase
+{
+    #region Properties
+
+    private SystemScanner _scanner;
+
+    private readonly Lock _syncLock = new();
+
+    private bool _hasScanned;
+    private bool _hasRepaired;
+    private bool _isScanning;
+    private bool _isRepairing;
+    private long _resultCount;
+    private bool _isResultFailure;
+    private bool _isMibetixUtilities;
+    private bool _hasConfigurationNotification;
+    private bool _hasAboutNotification;
+
+    private string _installStatistics;
+    private string _uninstallStatistics;
+    private string _optimizeStatistics;
+    private string _configureStatistics;
+    #endregion
+
+    #region Get/set
+
+    public bool IsScanning
+    {
+        get => _isScanning;
+        set
+        {
+            if (_isScanning != value)
+            {
+                _isScanning = value;
+                OnPropertyChanged("IsScanning");
+            }
+        }
+    }
+
+    public bool IsRepairing
+    {
+        get => _isRepairing;
+        set
+        {
+            if (_isRepairing != value)
+            {
+                _isRepairing = value;
+                OnPropertyChanged("IsRepairing");
+            }
+        }
+    }
+
+    public long ResultCount
+    {
+        get => _resultCount;
+        set
+        {
+            if (_resultCount != value)
+            {
+                _resultCount = value;
+                OnPropertyChanged("ResultCount");
+            }
+        }
+    }
+
+    public bool IsResultFailure
+    {
+        get => _isResultFailure;
+        set
+        {
+            if (_isResultFailure != value)
+            {
+                _isResultFailure = value;
+                OnPropertyChanged("IsResultFailure");
+            }
+        }
+    }
+
+    public bool IsMibetixUtilities
+    {
+        get => _isMibetixUtilities;
+        set
+        {
+            if (_isMibetixUtilities != value)
+            {
+                _isMibetixUtilities = value;
+                OnPropertyChanged("IsMibetixUtilities");
+            }
+        }
+    }
+
+    public bool HasConfigurationNotification
+    {
+        get => _hasConfigurationNotification;
+        set
+        {
+            if (_hasConfigurationNotification != value)
+            {
+                _hasConfigurationNotification = value;
+                OnPropertyChanged("HasConfigurationNotification");
+            }
+        }
+    }
+
+    public bool HasAboutNotification
+    {
+        get => _hasAboutNotification;
+        set
+        {
+            if (_hasAboutNotification != value)
+            {
+                _hasAboutNotification = value;
+                OnPropertyChanged("HasAboutNotification");
+            }
+        }
+    }
+
+    public string InstallStatistics
+    {
+        get => _installStatistics;
+        set
+        {
+            if (_installStatistics != value)
+            {
+                _installStatistics = value;
+                OnPropertyChanged(nameof(InstallStatistics));
+            }
+        }
+    }
+
+    public string UninstallStatistics
+    {
+        get => _uninstallStatistics;
+        set
+        {
+            if (_uninstallStatistics != value)
+            {
+                _uninstallStatistics = value;
+                OnPropertyChanged(nameof(UninstallStatistics));
+            }
+        }
+    }
+
+    public string OptimizeStatistics
+    {
+        get => _optimizeStatistics;
+        set
+        {
+            if (_optimizeStatistics != value)
+            {
+                _optimizeStatistics = value;
+                OnPropertyChanged(nameof(OptimizeStatistics));
+            }
+        }
+    }
+
+    public string ConfigureStatistics
+    {
+        get => _configureStatistics;
+        set
+        {
+            if (_configureStatistics != value)
+            {
+                _configureStatistics = value;
+                OnPropertyChanged(nameof(ConfigureStatistics));
+            }
+        }
+    }
+    public RelayCommand OpenInstallCommand { get; }
+    public RelayCommand OpenUninstallCommand { get; }
+    public RelayCommand OpenStartupCommand { get; }
+    public RelayCommand OpenConfigureCommand { get; }
+    public RelayCommand ScanCommand { get; }
+    public RelayCommand CancelCommand { get; }
+    public RelayCommand RepairCommand { get; }
+    public RelayCommand ShowScanCategoryCommand { get; }
+    public RelayCommand ShowAboutCommand { get; }
+    public RelayCommand ShowConfigurationCommand { get; }
+    public RelayCommand ShowUpdateCommand { get; }
+    #endregion
+    #region Constructor
+    public MainViewModel(ViewModelContext context) : base(context)
+    {
+        // The properties are set through their setters rather than the fields, so change
+        // notifications still fire when a value differs.
+        IsScanning = false;
+        IsRepairing = false;
+
+        ResultCount = 0;
+        IsResultFailure = false;
+
+        HasConfigurationNotification = false;
+        HasAboutNotification = false;
+
+        IsMibetixUtilities = UtilitiesProbe.IsMibetixUtilities();
+
+        // Every statistic shows the checking text until real figures replace it.
+        InstallStatistics = Mibetix.Common.Wpf.Core.Language.License.Checking;
+        UninstallStatistics = Mibetix.Common.Wpf.Core.Language.License.Checking;
+        OptimizeStatistics = Mibetix.Common.Wpf.Core.Language.License.Checking;
+        ConfigureStatistics = Mibetix.Common.Wpf.Core.Language.License.Checking;
+
+        OpenInstallCommand = new RelayCommand(OpenInstall, null);
+        OpenUninstallCommand = new RelayCommand(OpenUninstall, null);
+        OpenStartupCommand = new RelayCommand(OpenStartup, null);
+        OpenConfigureCommand = new RelayCommand(OpenConfigure, null);
+
+        // Scan and Repair are the only commands with a can-execute check; the others are always
+        // enabled.
+        ScanCommand = new RelayCommand(Scan, CanScan);
+        CancelCommand = new RelayCommand(Cancel, null);
+        RepairCommand = new RelayCommand(Repair, CanRepair);
+
+        ShowScanCategoryCommand = new RelayCommand(ShowScanCategory, null);
+        ShowAboutCommand = new RelayCommand(ShowAbout, null);
+        ShowConfigurationCommand = new RelayCommand(ShowConfiguration, null);
+        ShowUpdateCommand = new RelayCommand(ShowUpdate, null);
+
+        // The install and startup views open at construction only when both license checks return
+        // false.
+        if (!LicenseChecker.IsInstalled() && !LicenseChecker.NoInstalled())
+        {
+            OpenInstall();
+
+            OpenStartup();
+        }
+    }
+    #endregion
+
+    #region Override
+    public override void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
+    {
+        // Closing while a scan runs opens the configuration view; the close event itself is never
+        // cancelled here.
+        if (IsScanning)
+            ShowConfiguration();
+    }
+    #endregion
+}
+
+#endregion

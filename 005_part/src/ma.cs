@@ -1,0 +1,611 @@
+using Microsoft.Win32.TaskScheduler;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Security.AccessControl;
+using System.Security.Principal;
+using System.Text;
+using System.Windows.Data;
+
+#region RegistryKey
+public readonly struct RegistryKey
+{
+    public readonly long Offset;
+    public readonly ulong LowPart;
+    public readonly ulong HighPart;
+    public readonly bool IsValid;
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public RegistryKey(long offset, ulong lowPart, ulong highPart, bool isValid)
+    {
+        Offset = offset;
+        LowPart = lowPart;
+        HighPart = highPart;
+        IsValid = isValid;
+    }
+}
+#endregion
+
+#region NotifyingModel
+public abstract class NotifyingModel : INotifyPropertyChanged
+{
+    #region Events
+
+    public event PropertyChangedEventHandler PropertyChanged;
+    #endregion
+    #region Life
+    protected NotifyingModel()
+    {
+
+    }
+    #endregion
+}
+
+#endregion
+
+#region ScheduledTrigger
+public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
+{
+    #region Constructor
+
+    public ScheduledTrigger()
+    {
+        _paramName = string.Empty;
+
+        _scheduleType = TaskTriggerType.Custom;
+
+        _scheduleDaysOfWeek = DaysOfTheWeek.Sunday;
+
+        // The default start is 05:00 today in local time, taken when the object is built, so two
+        // triggers made on different days differ.
+        _scheduleStartTime = DateTime.Now.Date.AddHours(5);
+    }
+
+    private ScheduledTrigger(TaskTriggerType triggerType) : this()
+    {
+        this.CurrentType(triggerType);
+    }
+
+    /// <summary>
+    /// The chained constructors run the default constructor first, so fields that are not passed
+    /// keep their defaults (type Custom, Sunday, 05:00).
+    /// </summary>
+    private ScheduledTrigger(TaskTriggerType triggerType, TriggerRepetition repetition, DateTime startTime) : this(triggerType)
+    {
+        this.CurrentType(repetition);
+        this.CurrentType(startTime);
+    }
+
+    private ScheduledTrigger(TaskTriggerType triggerType, TriggerRepetition repetition, DaysOfTheWeek daysOfWeek, DateTime startTime) : this(triggerType, repetition, startTime)
+    {
+        this.CurrentType(daysOfWeek);
+    }
+
+    private ScheduledTrigger(TaskTriggerType triggerType, string paramName, bool isEnabled) : this(triggerType)
+    {
+        this.CurrentType(paramName);
+        IsEnabled = isEnabled;
+    }
+
+    /// <summary>
+    /// The copy is field by field; the repetition value is assigned directly, so the copy refers to
+    /// the same repetition object as the original.
+    /// </summary>
+    private ScheduledTrigger(ScheduledTrigger other)
+    {
+        _paramName                   = other._paramName;
+        _isEnabled                   = other._isEnabled;
+        _scheduleType                = other._scheduleType;
+        _scheduleRepetition          = other._scheduleRepetition;
+        _scheduleDaysOfWeek          = other._scheduleDaysOfWeek;
+        _scheduleStartTime           = other._scheduleStartTime;
+    }
+    #endregion
+
+    #region Overrides
+    public override string ToString()
+    {
+        StringBuilder builder = new(nameof(ScheduledTrigger));
+        _ = builder.Append(": ");
+
+        if (this.CurrentType(builder))
+            _ = builder.Append(' ');
+
+        _ = builder.Append('}');
+
+        return builder.ToString();
+    }
+
+    public static bool operator !=(ScheduledTrigger left, ScheduledTrigger right)
+    {
+        return !(left == right);
+    }
+
+    public static bool operator ==(ScheduledTrigger left, ScheduledTrigger right)
+    {
+        // Reference equality first covers two nulls and the same instance; a null left operand
+        // with a non-null right gives false.
+        return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
+    }
+
+    /// <summary>
+    /// Every field used by Equals is folded in, so equal triggers produce equal hashes. If a field
+    /// is added to Equals, it must be added here too.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        int hash = EqualityComparer<Type>.Default.GetHashCode(this.CurrentType());
+        hash = (hash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(_paramName);
+        hash = (hash * -1521134295) + EqualityComparer<bool>.Default.GetHashCode(_isEnabled);
+        hash = (hash * -1521134295) + EqualityComparer<TaskTriggerType>.Default.GetHashCode(_scheduleType);
+        hash = (hash * -1521134295) + EqualityComparer<TriggerRepetition>.Default.GetHashCode(_scheduleRepetition);
+        hash = (hash * -1521134295) + EqualityComparer<DaysOfTheWeek>.Default.GetHashCode(_scheduleDaysOfWeek);
+        hash = (hash * -1521134295) + EqualityComparer<DateTime>.Default.GetHashCode(_scheduleStartTime);
+
+        return hash;
+    }
+
+    public override bool Equals(object obj)
+    {
+        return this.Equals(obj as ScheduledTrigger);
+    }
+
+    public bool Equals(ScheduledTrigger other)
+    {
+        // The repetition is compared through the default comparer, which handles a null repetition
+        // on either side.
+        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _paramName == other._paramName && _isEnabled == other._isEnabled && _scheduleType == other._scheduleType && EqualityComparer<TriggerRepetition>.Default.Equals(_scheduleRepetition, other._scheduleRepetition) && _scheduleDaysOfWeek == other._scheduleDaysOfWeek && _scheduleStartTime == other._scheduleStartTime);
+    }
+    #endregion
+
+    #region Saved properties
+    private string _paramName;
+    private bool _isEnabled;
+    private TaskTriggerType _scheduleType;
+    private TriggerRepetition _scheduleRepetition;
+    private DaysOfTheWeek _scheduleDaysOfWeek;
+    private DateTime _scheduleStartTime;
+    #endregion
+
+    #region Get/Set
+    public bool IsEnabled { get => _isEnabled; private set => _isEnabled = value; }
+    #endregion
+}
+#endregion
+
+#region Array extensions
+
+/// <summary>
+/// A fixed, read-only view over an array that the view does not copy. Reads and lookups go to the
+/// array, and every mutating member throws NotSupportedException; changes made to the array itself
+/// still show through.
+/// </summary>
+internal sealed class ReadOnlyArray<T0>(T0[] items) : IList, IList<T0>, IReadOnlyList<T0>
+{
+    #region IList
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return ((IEnumerable)items).GetEnumerator();
+    }
+
+    int ICollection.Count
+    {
+        get
+        {
+            return items.Length;
+        }
+    }
+
+    bool ICollection.IsSynchronized
+    {
+        get
+        {
+            return false;
+        }
+    }
+
+    object ICollection.SyncRoot
+    {
+        get
+        {
+            // The view is its own sync root; IsSynchronized is false, so callers must lock on it
+            // themselves.
+            return this;
+        }
+    }
+
+    void ICollection.CopyTo(Array array, int index)
+    {
+        ((ICollection)items).CopyTo(array, index);
+    }
+
+    object IList.this[int index]
+    {
+        get
+        {
+            return items[index];
+        }
+        set
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+    bool IList.IsFixedSize
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    bool IList.IsReadOnly
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    int IList.Add(object value)
+    {
+        throw new NotSupportedException();
+    }
+
+    void IList.Clear()
+    {
+        throw new NotSupportedException();
+    }
+
+    bool IList.Contains(object value)
+    {
+        return ((IList)items).Contains(value);
+    }
+
+    int IList.IndexOf(object value)
+    {
+        return ((IList)items).IndexOf(value);
+    }
+
+    void IList.Insert(int index, object value)
+    {
+        throw new NotSupportedException();
+    }
+
+    void IList.Remove(object value)
+    {
+        throw new NotSupportedException();
+    }
+
+    void IList.RemoveAt(int index)
+    {
+        throw new NotSupportedException();
+    }
+    #endregion
+
+    #region IReadOnlyList
+    IEnumerator<T0> IEnumerable<T0>.GetEnumerator()
+    {
+        return ((IEnumerable<T0>)items).GetEnumerator();
+    }
+
+    int IReadOnlyCollection<T0>.Count
+    {
+        get
+        {
+            return items.Length;
+        }
+    }
+
+    T0 IReadOnlyList<T0>.this[int index]
+    {
+        get
+        {
+            return items[index];
+        }
+    }
+
+    int ICollection<T0>.Count
+    {
+        get
+        {
+            return items.Length;
+        }
+    }
+
+    bool ICollection<T0>.IsReadOnly
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    void ICollection<T0>.Add(T0 item)
+    {
+        throw new NotSupportedException();
+    }
+
+    void ICollection<T0>.Clear()
+    {
+        throw new NotSupportedException();
+    }
+
+    bool ICollection<T0>.Contains(T0 item)
+    {
+        return ((ICollection<T0>)items).Contains(item);
+    }
+
+    void ICollection<T0>.CopyTo(T0[] array, int arrayIndex)
+    {
+        ((ICollection<T0>)items).CopyTo(array, arrayIndex);
+    }
+
+    bool ICollection<T0>.Remove(T0 item)
+    {
+        throw new NotSupportedException();
+    }
+
+    T0 IList<T0>.this[int index]
+    {
+        get
+        {
+            return items[index];
+        }
+        set
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+    int IList<T0>.IndexOf(T0 item)
+    {
+        return ((IList<T0>)items).IndexOf(item);
+    }
+
+    void IList<T0>.Insert(int index, T0 item)
+    {
+        throw new NotSupportedException();
+    }
+
+    void IList<T0>.RemoveAt(int index)
+    {
+        throw new NotSupportedException();
+    }
+    #endregion
+}
+#endregion
+
+#region ProgressReport
+internal sealed partial class ProgressReport : BaseController
+{
+    private readonly int _mode;
+    private readonly ProgressTracker _tracker;
+
+    public ProgressReport(ScanTarget target, bool isLiveScan) : base()
+    {
+        Title = $"Scaning quarantine: {target}...";
+        Source = "QuarantineManager";
+
+        // The live flag is stored as 1 or 0.
+        _mode = isLiveScan ? 1 : 0;
+
+        _tracker = new ProgressTracker();
+
+        // Initialize runs before Configure, and both run after the tracker exists, so they can use
+        // it.
+        Initialize();
+        Configure();
+    }
+}
+#endregion
+
+#region CancelPolicy
+internal sealed class CancelPolicy : BaseHandler
+{
+    public CancelPolicy() : base()
+    {
+    }
+}
+#endregion
+
+#region OptimizeViewModel
+internal sealed partial class OptimizeViewModel : CancelableViewModelBase
+{
+    #region Properties
+
+    private ScanSession _scanSession;
+
+    private bool _isLoading;
+    private long _totalCount;
+    private bool _hasAvailableElements;
+
+    private System.Collections.ObjectModel.ObservableCollection<ElementAction> _optimizeViewEntities;
+
+    private readonly System.ComponentModel.ICollectionView _collectionView;
+    #endregion
+
+    #region Get/set
+
+    public bool IsLoading
+    {
+        get => _isLoading;
+        set
+        {
+            if (_isLoading != value)
+            {
+                _isLoading = value;
+                OnPropertyChanged("IsLoading");
+            }
+        }
+    }
+
+    public long TotalCount
+    {
+        get => _totalCount;
+        set
+        {
+            if (_totalCount != value)
+            {
+                _totalCount = value;
+                OnPropertyChanged("TotalCount");
+            }
+        }
+    }
+
+    public bool HasAvailableElements
+    {
+        get => _hasAvailableElements;
+        set
+        {
+            if (_hasAvailableElements != value)
+            {
+                _hasAvailableElements = value;
+                OnPropertyChanged("HasAvailableElements");
+            }
+        }
+    }
+
+    public System.Collections.ObjectModel.ObservableCollection<ElementAction> OptimizeViewEntities
+    {
+        get => _optimizeViewEntities;
+        set => _optimizeViewEntities = value;
+    }
+
+    public RelayCommand OpenSelectCommand { get; }
+    public ParameterCommand<ElementAction> SelectionChangedCommand { get; private set; }
+
+    public ParameterCommand<ElementAction> DeleteCommand { get; private set; }
+    #endregion
+
+    #region Constructor
+    public OptimizeViewModel(ViewModelContext context) : base(context)
+    {
+        IsLoading = true;
+        HasAvailableElements = false;
+
+        OptimizeViewEntities = [];
+        // The default view is bound to this same collection, so replacing OptimizeViewEntities
+        // later would leave the view on the old collection, and its setter raises no change
+        // notice.
+        _collectionView = CollectionViewSource.GetDefaultView(OptimizeViewEntities);
+        _collectionView.CollectionChanged += UpdateView;
+        // Called once directly because the CollectionChanged handler only fires on later changes.
+        UpdateView();
+
+        OpenSelectCommand = new(UpdateView, null);
+
+        SelectionChangedCommand = new ParameterCommand<ElementAction>(UpdateView, null);
+        DeleteCommand = new ParameterCommand<ElementAction>(UpdateEntities, null);
+        UpdateEntities();
+    }
+    #endregion
+
+    #region Override
+    public override void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
+    {
+        // The dialog result follows HasAvailableElements at the moment of closing.
+        services.DialogResult = HasAvailableElements;
+
+        // The session may never have been created, hence the null-conditional call.
+        _scanSession?.Dispose();
+
+        cancellationSource.Cancel();
+    }
+    #endregion
+
+}
+#endregion
+
+#region AccessRuleSet
+public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
+{
+    #region Properties
+
+    private SecurityIdentifier _owner;
+    private List<AuthorizationRule> _accessRules = new();
+    private List<AuthorizationRule> _auditRules = new();
+    #endregion
+
+    #region Constructor
+    public AccessRuleSet()
+    {
+
+    }
+
+    private AccessRuleSet(List<AuthorizationRule> accessRules, List<AuthorizationRule> auditRules)
+    {
+        this.SetAccessRules(accessRules);
+        SetAuditRules(auditRules);
+    }
+
+    private AccessRuleSet(List<AuthorizationRule> accessRules, List<AuthorizationRule> auditRules, SecurityIdentifier owner) : this(accessRules, auditRules)
+    {
+        this.Owner = owner;
+    }
+
+    /// <summary>
+    /// The copy shares the same rule lists, so changing a list through either object changes it for
+    /// both.
+    /// </summary>
+    private AccessRuleSet(AccessRuleSet other)
+    {
+        _accessRules = other._accessRules;
+        _auditRules = other._auditRules;
+        _owner = other._owner;
+    }
+    #endregion
+
+    #region Overrides
+    public override string ToString()
+    {
+        StringBuilder builder = new(StringDecoder.Decode(1634409062));
+        _ = builder.Append(": ");
+
+        if (this.SetAccessRules(builder))
+            _ = builder.Append(' ');
+
+        _ = builder.Append('}');
+
+        return builder.ToString();
+    }
+
+    public static bool operator !=(AccessRuleSet left, AccessRuleSet right)
+    {
+        return !(left == right);
+    }
+
+    public static bool operator ==(AccessRuleSet left, AccessRuleSet right)
+    {
+        return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
+    }
+
+    public override int GetHashCode()
+    {
+        int hash = EqualityComparer<Type>.Default.GetHashCode(CurrentType());
+        // The lists hash by reference, so two sets with equal rules in separate lists hash
+        // differently, and Equals agrees with that.
+        hash = (hash * -1521134295) + EqualityComparer<List<AuthorizationRule>>.Default.GetHashCode(_accessRules);
+        hash = (hash * -1521134295) + EqualityComparer<List<AuthorizationRule>>.Default.GetHashCode(_auditRules);
+        hash = (hash * -1521134295) + EqualityComparer<SecurityIdentifier>.Default.GetHashCode(_owner);
+
+        return hash;
+    }
+
+    public override bool Equals(object obj)
+    {
+        return this.Equals(obj as AccessRuleSet);
+    }
+
+    public bool Equals(AccessRuleSet other)
+    {
+        // Rule lists and the owner compare through their default comparers, so lists match only
+        // when they are the same instance.
+        return ReferenceEquals(this, other) || (other is not null && CurrentType() == other.CurrentType() && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_accessRules, other._accessRules) && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_auditRules, other._auditRules) && EqualityComparer<SecurityIdentifier>.Default.Equals(_owner, other._owner));
+    }
+    #endregion
+}
+#endregion

@@ -1,0 +1,113 @@
+#pragma warning disable IDE0060, IDE0052
+
+using System;
+using System.Collections.Generic;
+using System.Security.AccessControl;
+using System.Security.Principal;
+using System.Text;
+
+public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
+{
+    private List<AuthorizationRule> accessRules = new List<AuthorizationRule>();
+    private List<AuthorizationRule> auditRules = new List<AuthorizationRule>();
+    private SecurityIdentifier ownerSid;
+    public AccessPolicy()
+    {
+    }
+
+    private AccessPolicy(
+        List<AuthorizationRule> rawAccess
+        , List<AuthorizationRule> rawAudit)
+    {
+        ProcessRawDacl(rawAccess);
+        ProcessRawSacl(rawAudit);
+    }
+    private AccessPolicy(
+        List<AuthorizationRule> rawAccess
+        , List<AuthorizationRule> rawAudit
+        , SecurityIdentifier ownerSid
+    ) : this(rawAccess, rawAudit)
+    {
+        _OwnerSid = ownerSid;
+    }
+
+    /// <summary>
+    /// Only the list references are copied, so both instances share the same rule lists and an edit
+    /// through one shows in the other.
+    /// </summary>
+    private AccessPolicy(AccessPolicy other)
+    {
+        accessRules = other.accessRules;
+        auditRules = other.auditRules;
+        ownerSid = other.ownerSid;
+    }
+
+    public override string ToString()
+    {
+        StringBuilder sb = new StringBuilder("SecureDescriptor{");
+
+        sb.Append("\r\naccessRules={");
+        bool delimit = ToString(sb);
+        if (delimit)
+        {
+            sb.Append(' ');
+        }
+        sb.Append('}');
+
+        return sb.ToString();
+    }
+    public static bool operator !=(AccessPolicy a, AccessPolicy m)
+    {
+        return !(a == m);
+    }
+    public static bool operator == (AccessPolicy a, AccessPolicy m)
+    {
+        // Both null gives true; a null left side with a non-null right gives false, without
+        // calling Equals.
+        return ReferenceEquals(a, m) || (!ReferenceEquals(a, null) && a.Equals(m));
+    }
+
+    /// <summary>
+    /// Hashes the same list references and owner that Equals compares, keeping equal policies on
+    /// equal hashes.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        int hashes = EqualityComparer<Type>.Default.GetHashCode(EqualityContract());
+        hashes = (hashes * -1521134295)
+            + EqualityComparer<List<AuthorizationRule>>.Default.GetHashCode(accessRules);
+        hashes = (hashes * -1521134295)
+            + EqualityComparer<List<AuthorizationRule>>.Default.GetHashCode(auditRules);
+        hashes = (hashes * -1521134295)
+            + EqualityComparer<SecurityIdentifier>.Default.GetHashCode(ownerSid);
+        return hashes;
+    }
+
+    public override bool Equals(object a)
+    {
+        return Equals(a as AccessPolicy);
+    }
+    /// <summary>
+    /// List&lt;T&gt; keeps reference equality, so two policies holding equal rules in separate
+    /// lists compare unequal.
+    /// </summary>
+    public bool Equals(AccessPolicy a)
+    {
+        return (ReferenceEquals(this, a))
+            || (!ReferenceEquals(a, null)
+                && EqualityContract() == a.EqualityContract()
+                && EqualityComparer<List<AuthorizationRule>>.Default.Equals(
+                    accessRules
+                    , a.accessRules
+                )
+                && EqualityComparer<List<AuthorizationRule>>.Default.Equals(
+                    auditRules
+                    , a.auditRules
+                )
+                && EqualityComparer<SecurityIdentifier>.Default.Equals(
+                    ownerSid
+                    , a.ownerSid
+                )
+            );
+    }
+}

@@ -1,0 +1,62 @@
+namespace App.Widgets
+{
+    using System.Windows;
+
+    
+    /// <summary>
+    /// Main checks the startup gate before creating the application. OnStartup runs these calls
+    /// after the base startup and before any later setup.
+    /// </summary>
+    public sealed class MainApplication : System.Windows.Application
+    {
+        private bool _contentLoaded;
+
+        public MainApplication()
+        {
+        }
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            // These calls, and the one given the command-line arguments, run before the
+            // configuration and language managers load.
+            ExcludedNames.bgx();
+            ExcludedNames.bgy();
+            CleanerSettings.apu(e.Args);
+
+            Mibetix.Common.Wpf.Core.Configuration.Manager.Load();
+            // Language loads after configuration, in this fixed order.
+            Mibetix.Common.Wpf.Core.Language.Manager.Load();
+        }
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "10.0.12.0")]
+        public void LoadApplicationComponent()
+        {
+            // Repeated calls return here, so StartupUri and resources are set only once.
+            if (_contentLoaded)
+                return;
+            
+            _contentLoaded = true;
+            // The window named here opens when Run starts, so it must be set before Run.
+            this.StartupUri = new System.Uri(StringLookup.ala(-1834260478), System.UriKind.Relative);
+            
+            System.Uri resourceLocater = new System.Uri(StringLookup.ala(-1834260443), System.UriKind.Relative);
+            
+            global::System.Windows.Application.LoadComponent(this, resourceLocater);
+        }
+
+        [global::System.STAThreadAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "10.0.12.0")]
+        public static void Main()
+        {
+            // When the gate returns false, the process ends without creating the application or
+            // any window.
+            if (!StartupGate.ta())
+                return;
+
+            MainApplication app = new MainApplication();
+            app.LoadApplicationComponent();
+            app.Run();
+        }
+    }
+}

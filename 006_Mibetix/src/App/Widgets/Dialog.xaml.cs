@@ -1,0 +1,35 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Windows;
+
+namespace App.Widgets
+{
+    public sealed class MainWindow : BaseWindow
+    {
+        private bool contentLoaded;
+        public MainWindow()
+        {
+            this.InitializeComponent();
+            MainViewModel viewModel = new MainViewModel(this);
+            this.Closing += new CancelEventHandler(viewModel.OnWindowClosing);
+            ListPanel listPanel = new ListPanel();
+            listPanel.DataContext = (object)viewModel;
+            this.Content = (object)listPanel;
+            AppLifecycle.cug((Window)this);
+        }
+
+        [DebuggerNonUserCode]
+        [GeneratedCode("PresentationBuildTasks", "10.0.12.0")]
+        public void InitializeComponent()
+        {
+            if (this.contentLoaded)
+                return;
+            this.contentLoaded = true;
+            FrameworkElement frameworkElement = this;
+            Uri resourceLocator = new Uri(StringLookup.ala(-1834256734), UriKind.Relative);
+            Application.LoadComponent((object)frameworkElement, resourceLocator);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace App.Widgets;
+
+public sealed partial class DialogContent
+{
+    /// <summary>
+    /// ModalDialogWindow sets its DataContext to a DialogViewModel.
+    /// </summary>
+    public DialogContent()
+    {
+        InitializeComponent();
+    }
+}

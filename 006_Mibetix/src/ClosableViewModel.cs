@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+public abstract partial class ClosableViewModel : CheckableViewEntity
+{
+    protected readonly BaseWindow Owner;
+    protected CancellationTokenSource shutdownSource = new();
+
+    protected ClosableViewModel(BaseWindow owner)
+    {
+        Owner = owner;
+        // The static event keeps a reference to this instance until the handler is removed.
+        AppLifecycle.LifecycleChanged += OnLifecycleChanged;
+    }
+
+    public virtual void OnWindowClosing(object sender, CancelEventArgs e)
+    {
+        // Cancels pending work but does not set e.Cancel, so the window still closes.
+        shutdownSource.Cancel();
+    }
+}

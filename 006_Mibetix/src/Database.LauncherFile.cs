@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no members; it exists only as a named static type.
+/// </summary>
+public static class StringCaches
+{
+}

@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Mibetix.Common.Database.Entity;
+
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 2)]
+internal unsafe partial struct ExtendedHeader
+{
+	public ushort FieldOne;
+
+	public ushort FieldTwo;
+
+	public ushort FieldThree;
+
+	public ushort FieldFour;
+
+	public ushort FieldFive;
+
+	public ushort FieldSix;
+
+	public ushort FieldSeven;
+
+	public ushort FieldEight;
+
+	public ushort FieldNine;
+
+	public ushort FieldTen;
+
+	public ushort FieldEleven;
+
+	public ushort FieldTwelve;
+
+	public ushort FieldThirteen;
+
+	public ushort FieldFourteen;
+
+	/// <summary>
+	/// Fixed buffer of four shorts inline in the struct; Pack = 2 keeps it on a two-byte boundary
+	/// with no extra padding.
+	/// </summary>
+	public fixed short Locator[4];
+
+	public ushort FieldSixteen;
+
+	public ushort FieldSeventeen;
+
+	public fixed short Descriptor[10];
+
+	public uint Checksum;
+
+	public ExtendedHeader(System.IO.Stream stream)
+	{
+		// Cleared before Read so the fixed buffers and Checksum start at zero if the stream ends
+		// early.
+		this = default(ExtendedHeader);
+		Read(stream);
+	}
+}
+public sealed partial class ScanController : ScanBase
+{
+	private readonly ResourceNames source;
+
+	private readonly bool includeAll;
+
+	private readonly ReportBuilder reportBuilder;
+
+	public ScanController(ResourceNames a, bool m)
+	{
+		source = a;
+		includeAll = m;
+		Title = StringLookup.Get(-1834244999);
+		Description = StringLookup.Get(-1834245089);
+		// Initialize, CreateScan and Setup run in this order before reportBuilder is assigned, so
+		// none of them may rely on reportBuilder.
+		Initialize();
+		CreateScan();
+		Setup();
+		reportBuilder = new ReportBuilder(a, m);
+	}
+}
+internal sealed class DefaultPresenter : IconBuilder
+{
+	public DefaultPresenter()
+	{
+	}
+}
+public sealed class TreeBuilder : PageStore
+{
+	public TreeBuilder()
+	{
+	}
+
+	private sealed class TreeNode
+	{
+		public bool isLeaf;
+
+		public int depth;
+
+		public uint startIndex;
+
+		public uint endIndex;
+
+		public uint count;
+
+		public TreeNode? parent;
+
+		public TreeNode?[] children = new TreeNode?[8];
+	}
+}
+public sealed class DefaultNamedView : NamedBase
+{
+	public DefaultNamedView() : base(string.Empty, StringLookup.Get(-1834248349))
+	{
+	}
+}
+internal sealed partial class LicenseViewModel : ClosableViewModel
+{
+	private ItemModel licenseEntity;
+
+	public LicenseViewModel(BaseWindow a) : base(a)
+	{
+		LicenseEntity = AppDefaults.LicenseEntity;
+		changeCommand = new DelegateCommand(new Action<object>(ChangeLicense), null);
+	}
+
+	public ItemModel LicenseEntity
+	{
+		get
+		{
+			return licenseEntity;
+		}
+		set
+		{
+			// Raises a change notice only when the reference differs, so setting the same entity
+			// again does not refresh bindings.
+			if (licenseEntity != value)
+			{
+				licenseEntity = value;
+				OnPropertyChanged(StringLookup.Get(-1834277172));
+			}
+		}
+	}
+
+	public DelegateCommand ChangeLicenseCommand
+	{
+		get
+		{
+			return changeCommand;
+		}
+	}
+}
+public sealed partial class ScanProcessor : IDisposable
+{
+	private System.EventHandler? SimulationStarted;
+
+	private System.EventHandler? ScanStarted;
+	private System.EventHandler? ExportStarted;
+
+	public long TotalBytes;
+
+	public long ScannedBytes;
+
+	public long FoundCount;
+
+	public long ErrorCount;
+
+	public ScanEntity Scan;
+
+	protected readonly ResourceNames source;
+
+	protected readonly bool includeAll;
+
+	protected readonly ConcurrentBag<ScanDataEntity> scanData;
+
+	protected readonly ScanHost host;
+
+	protected readonly ScanController controller;
+
+	public ScanProcessor(ScanHost a, ResourceNames m, bool x = false)
+	{
+		source = m;
+		includeAll = x;
+		scanData = new ConcurrentBag<ScanDataEntity>();
+		host = a;
+		// The host keeps this processor reachable through the handler, and Dispose does not detach
+		// it.
+		host.StatusChanged += new EventHandler<HostEventArgs>(OnHostStatusChanged);
+		controller = new ScanController(source, includeAll);
+		// The scan entity is taken from the controller once here; a second CreateScan on the
+		// controller gives a separate result.
+		Scan = controller.CreateScan();
+		// Counters start at zero; they are public fields, so callers must update them with care
+		// when scanning on several threads.
+		TotalBytes = 0L;
+		ScannedBytes = 0L;
+		FoundCount = 0L;
+		ErrorCount = 0L;
+	}
+
+	public void Dispose()
+	{
+		controller.Dispose();
+		GC.SuppressFinalize(this);
+	}
+}
+public static class LinqCaches
+{
+	/// <summary>
+	/// Shared mutable lists with no locking; code touching them from more than one thread must
+	/// synchronise on its own.
+	/// </summary>
+	public static readonly List<ApplicationInfo> Scanners = new List<ApplicationInfo>();
+
+	public static readonly List<DriveSnapshot> Records = new List<DriveSnapshot>();
+}
+internal sealed partial class UpdateCheckViewModel : ClosableViewModel
+{
+	private CheckState state;
+	private string message;
+	private bool isChecking;
+
+	public UpdateCheckViewModel(BaseWindow a) : base(a)
+	{
+		// Subscribes before starting the check so a state change raised at once is not missed.
+		TempPathHelper.StateChanged += new Action<CheckState>(OnStateChanged);
+		TempPathHelper.CheckForUpdates();
+		Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
+		// IsChecking is set after the check starts, so a result that arrives first can be
+		// overwritten here back to true.
+		IsChecking = true;
+		acceptCommand = new DelegateCommand(new Action<object>(Accept), new Func<object, bool>(CanAccept));
+	}
+
+	public string Message
+	{
+		get
+		{
+			return message;
+		}
+		set
+		{
+			if (message != value)
+			{
+				message = value;
+				OnPropertyChanged(StringLookup.Get(-1834244431));
+			}
+		}
+	}
+
+	public bool IsChecking
+	{
+		get
+		{
+			return isChecking;
+		}
+		set
+		{
+			if (isChecking != value)
+			{
+				isChecking = value;
+				OnPropertyChanged(StringLookup.Get(-1834262048));
+			}
+		}
+	}
+
+	public DelegateCommand AcceptCommand
+	{
+		get
+		{
+			return acceptCommand;
+		}
+	}
+
+	public override void OnWindowClosing(object? sender, CancelEventArgs e)
+	{
+		// Closing is blocked while a check runs; once it ends, the close goes ahead and the
+		// shutdown source is cancelled.
+		if (state == CheckState.Checking)
+		{
+			e.Cancel = true;
+			return;
+		}
+		shutdownSource.Cancel();
+	}
+}

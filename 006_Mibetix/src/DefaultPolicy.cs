@@ -1,0 +1,10 @@
+internal sealed class DefaultPolicy
+{
+    /// <summary>
+    /// Holds no state; each instance is interchangeable with any other.
+    /// </summary>
+    public DefaultPolicy()
+    {
+
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+public static class ExcludedNames
+{
+    /// <summary>
+    /// Lookups ignore case with ordinal rules, so entries differing only in letter case count as
+    /// one name.
+    /// </summary>
+    private static readonly System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>((System.Collections.Generic.IEnumerable<string>)new ReadOnlyArray<string>(new string[4]
+    {
+        fd.awm(StringLookup.ala(-1834254075), StringLookup.ala(-1834254136)),
+        fd.awm(StringLookup.ala(-1834254081), StringLookup.ala(-1834254136)),
+        fd.awm(StringLookup.ala(-1834254206), StringLookup.ala(-1834254136)),
+        fd.awm(StringLookup.ala(-1834254255), StringLookup.ala(-1834254136))
+    }), (System.Collections.Generic.IEqualityComparer<string>)System.StringComparer.OrdinalIgnoreCase);
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal abstract partial class IconBuilder
+{
+    /// <summary>
+    /// The header is written straight after the stream header, so its size must match sizeof(w)
+    /// used in the offset below.
+    /// </summary>
+    protected w header;
+
+    protected PixelColor[] entries = Array.Empty<PixelColor>();
+
+    protected byte[] imageData = Array.Empty<byte>();
+
+    protected byte[] maskData = Array.Empty<byte>();
+
+    public abstract r GetHeader();
+
+    public abstract void WriteImage(Stream stream, int size);
+
+    public abstract void ReadImage(Stream stream);
+
+    public virtual unsafe Icon Icon
+    {
+        get
+        {
+            MemoryStream memoryStream = new MemoryStream();
+            WordTriple wordTriple = WordTriple.adl();
+            wordTriple.Build = 1;
+            wordTriple.adm(memoryStream);
+            StreamHeader streamHeader = new StreamHeader
+            {
+                flags = (byte)this.header.M,
+                subversion = (byte)(this.header.r / 2u),
+                mode = 0,
+                version = (byte)this.header.dtb,
+                offset = (uint)(sizeof(w) + sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
+                length = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
+                size = this.header.X,
+                count = this.header.P
+            };
+            streamHeader.cng(memoryStream);
+            // Seeking to length places the header right after the WordTriple and StreamHeader,
+            // whose combined size is length.
+            memoryStream.Seek((long)streamHeader.length, SeekOrigin.Begin);
+            this.header.dtd(memoryStream);
+            // The entries array is pinned so its raw bytes can be copied out unchanged in memory
+            // layout order.
+            byte[] array = new byte[sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e()];
+            GCHandle gchandle = GCHandle.Alloc(this.entries, GCHandleType.Pinned);
+            Marshal.Copy(gchandle.AddrOfPinnedObject(), array, 0, array.Length);
+            // Freed right after the copy; the array must not stay pinned longer than the copy
+            // needs.
+            gchandle.Free();
+            memoryStream.Write(array, 0, array.Length);
+            // Image data must follow the colour entries and the mask must come last, matching the
+            // offset sum above.
+            memoryStream.Write(this.imageData, 0, this.imageData.Length);
+            memoryStream.Write(this.maskData, 0, this.maskData.Length);
+            // Rewind so Icon reads from the start of the stream.
+            memoryStream.Position = 0L;
+            Icon result = new Icon(memoryStream, (int)streamHeader.version, (int)streamHeader.subversion);
+            // The stream is disposed once the Icon has been constructed from it.
+            memoryStream.Dispose();
+            return result;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System.Diagnostics;
+using System.Windows.Media.Imaging;
+
+#pragma warning disable 1591
+
+namespace Mibetix.Common.Wpf.Core.Configuration
+{
+[AssemblyMarker]
+public static class Global
+{
+    private static readonly string _location;
+    private static readonly FileVersionInfo _fileVersionInfo;
+
+    public static string Name { get; private set; }
+
+    public static string FullPath { get; private set; }
+
+    public static BitmapSource Icon { get; private set; }
+
+    public static string Version { get; private set; }
+
+    public static string Copyright { get; private set; }
+
+    public static string Web { get; private set; }
+    public static string WebUrl { get; private set; }
+
+    /// <summary>
+    /// Rebuilt on every read from the current Language. Exactly "en-US", ignoring case, picks the
+    /// English segment; any other value, including the empty default, picks the Spanish one.
+    /// </summary>
+    public static string DonateUrl => WebUrl + "/" + (General.Language.Equals("en-US",
+                                          System.StringComparison.OrdinalIgnoreCase)
+        ? "- English"
+        : "- Spanish") + "- Donate";
+
+    public static string PayPal { get; private set; }
+    public static string PayPalUrl { get; private set; }
+
+    public static string Email { get; private set; }
+    public static string EmailTo { get; private set; }
+
+    public static string DownloadUrl { get; private set; }
+
+    /// <summary>
+    /// Follows the same language rule as DonateUrl, but is built on Web rather than WebUrl.
+    /// </summary>
+    public static string Support => Web + "/" + (General.Language.Equals("en-US",
+                                          System.StringComparison.OrdinalIgnoreCase)
+        ? "- English"
+        : "- Spanish") + "- Support";
+
+    public static string SupportUrl => WebUrl + "/" + (General.Language.Equals("en-US",
+                                               System.StringComparison.OrdinalIgnoreCase)
+        ? "- English"
+        : "- Spanish") + "- Support";
+}
+}

@@ -1,0 +1,47 @@
+using System.Collections.Concurrent;
+using System.Linq;
+
+
+namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity
+{
+    public static class SystemRepairViewExtension
+    {
+        public static SystemRepairViewEntity ToSystemRepairViewEntity(this GroupSummary engineCategoryEntity, bool isTaskMode)
+        {
+            var selectedItemsEngine = new ConcurrentBag<string>();
+
+            // Task mode reads the scheduled-task selection, otherwise the interactive one. Both
+            // are comma-separated lists.
+            if (isTaskMode) 
+            {
+                foreach (var item in Mibetix.Common.Wpf.Core.Configuration.SystemRepair.ScanTypeTaskCustomSelection.Split(','))
+                {
+                    selectedItemsEngine.Add(item);
+                }
+            }
+            else
+            {
+                foreach (var item in Mibetix.Common.Wpf.Core.Configuration.SystemRepair.ScanTypeCustomSelection.Split(','))
+                {
+                    selectedItemsEngine.Add(item);
+                }
+            }
+
+
+            // Throws InvalidOperationException when no scanner matches this group.
+            var entity = LinqCaches.Scanners.First(entity => entity.eck() == engineCategoryEntity.dvt());
+            // Both branches of IsChecked reduce to whether the group's id text appears in the
+            // saved list.
+            return new SystemRepairViewEntity
+            {
+                IsChecked = entity.IsChecked ?
+                selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()) :
+                !entity.IsChecked && selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()),
+                Element = engineCategoryEntity.Name,
+                Section = entity.ecm(),
+                ApplicationEntity = entity
+            };
+        }
+    }
+
+}

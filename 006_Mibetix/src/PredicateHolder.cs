@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no members; shared predicates belong here as static members.
+/// </summary>
+public static class PredicateHolder
+{
+}

@@ -1,0 +1,14 @@
+public sealed class ProfileSettings : ScanBase
+{
+    public ProfileSettings()
+    {
+        Title = StringLookup.Get(-1834243868);
+        Category = StringLookup.Get(-1834248837);
+        Description = StringLookup.Get(-1834243961);
+        IconPath = StringLookup.Get(-1834249121);
+        // Runs after the display fields are set, and scan initialization runs before the settings
+        // load.
+        InitializeScan();
+        LoadSettings();
+    }
+}

@@ -1,0 +1,145 @@
+#region
+
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Windows.Data;
+using Mibetix.Common.Wpf.Core;
+
+#endregion
+
+internal sealed partial class ScanCategoryViewModel : ClosableViewModel
+{
+    #region Variable
+
+    private readonly ResourceNames _scanTypeEnum;
+    private readonly bool _isPartialComboxDataCheckAllState;
+    private ScanController _scanController;
+    private string _title;
+    private bool _isLoading;
+    private long _checkedCount;
+    private long _uncheckedCount;
+    private long _totalCount;
+    private readonly ICollectionView _scanCategoryCollectionViewSource;
+
+    #endregion
+
+    #region Constructor
+
+    public ScanCategoryViewModel(BaseWindow mainViewModel, ResourceNames scanTypeEnum, bool currentCategoryState) :
+        base(mainViewModel)
+    {
+        _scanTypeEnum = scanTypeEnum;
+        _isPartialComboxDataCheckAllState = currentCategoryState;
+        var scanTitle = Language.Scanner.ScanResult;
+        // Only English titles get the category-name prefix. Other languages show just the result
+        // label.
+        if (CleanerSettings.GetLanguage() == LanguageType.English)
+        {
+            var propertyInfo = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(
+                scanTypeEnum.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+            // The property is static, so the argument passed to GetValue is ignored. If no
+            // property matches the enum name, the prefix falls back to empty text.
+            scanTitle = $"{propertyInfo?.GetValue(propertyInfo.Name)?.ToString() ?? string.Empty} {Language.Scanner.ScanResult}";
+        }
+
+
+        Title = scanTitle;
+        // The window title is set as well as the page title, so both show the same text.
+        mainViewModel.Title = scanTitle;
+        IsLoading = true;
+        ScanCategoryViewEntities = new ObservableCollection<ScanCategoryItem>();
+        // The default view is shared by every binding to this same collection, so the grouping
+        // below applies wherever the collection is bound.
+        _scanCategoryCollectionViewSource =
+            CollectionViewSource.GetDefaultView(ScanCategoryViewEntities);
+        // Rows are grouped by their Category value. Items added later are placed into groups
+        // automatically.
+        _scanCategoryCollectionViewSource.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ScanCategoryItem.Category)));
+        InitializeAutomaticTransition();
+        CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(p => ScanCategroyCheckOrUncheck(p));
+        ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(p => GridViewBusiness.ShowScanData(p));
+        // Check-all is enabled only while nothing is checked. Uncheck-all is enabled only while
+        // nothing is unchecked.
+        CheckAllCommand = new DelegateCommand(_ => ScanCategroyCheckOrUncheck(), _ => CheckedCount == 0);
+        UncheckAllCommand = new DelegateCommand(_ => ScanCategroyCheckOrUncheck(true), _ => UncheckedCount == 0);
+        // This runs the same call as check-all, so the counts are set before the page is first
+        // shown.
+        ScanCategroyCheckOrUncheck();
+    }
+
+    #endregion
+
+    #region Property
+
+    public string Title
+    {
+        get { return _title; }
+        set
+        {
+            if (_title != value)
+            {
+                _title = value;
+                OnPropertyChanged(nameof(Title));
+            }
+        }
+    }
+
+    public bool IsLoading
+    {
+        get { return _isLoading; }
+        set
+        {
+            if (_isLoading != value)
+            {
+                _isLoading = value;
+                OnPropertyChanged(nameof(IsLoading));
+            }
+        }
+    }
+
+    public long CheckedCount
+    {
+        get { return _checkedCount; }
+        set
+        {
+            if (_checkedCount != value)
+            {
+                _checkedCount = value;
+                OnPropertyChanged(nameof(CheckedCount));
+            }
+        }
+    }
+
+    public long UncheckedCount
+    {
+        get { return _uncheckedCount; }
+        set
+        {
+            if (_uncheckedCount != value)
+            {
+                _uncheckedCount = value;
+                OnPropertyChanged(nameof(UncheckedCount));
+            }
+        }
+    }
+
+    public long TotalCount
+    {
+        get { return _totalCount; }
+        set
+        {
+            if (_totalCount != value)
+            {
+                _totalCount = value;
+                OnPropertyChanged(nameof(TotalCount));
+            }
+        }
+    }
+
+    public ObservableCollection<ScanCategoryItem> ScanCategoryViewEntities { get; set; }
+    public RelayCommand<ScanCategoryItem> CheckOrUncheckCommand { get; private set; }
+    public RelayCommand<ScanCategoryItem> ShowScanDataCommand { get; private set; }
+    public DelegateCommand CheckAllCommand { get; private set; }
+    public DelegateCommand UncheckAllCommand { get; private set; }
+    #endregion
+}

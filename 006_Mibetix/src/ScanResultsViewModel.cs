@@ -1,0 +1,270 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Data;
+using Mibetix.Common.Database.Entity;
+
+[SuppressMessage("ReSharper", "ArrangeConstructorOrDestructorBody")]
+[SuppressMessage("ReSharper", "ArrangeObjectCreationWhenTypeNotEvident")]
+internal sealed partial class ScanResultsViewModel : ClosableViewModel
+{
+    #region Attributes
+
+    private readonly ResourceNames moduleType;
+    private readonly bool quietMode;
+    private ScanController scanController;
+    private readonly int limit;
+    private bool isScanning;
+    private bool isCleaning;
+
+    private string title;
+    private bool isLoading;
+    private bool isSaving;
+    private long checkedCount;
+    private long uncheckedCount;
+    private long totalCount;
+    private bool hasAvailableElements;
+    private bool isLoadDataVisible;
+    private bool hasLimitedFunctionality;
+    private bool isOrderBySizeVisible;
+    private object orderBySelected;
+
+    private ObservableCollection<ScanResultItem> scanDataViewEntities;
+    private readonly ICollectionView scanDataView;
+    private readonly List<ScanDataEntity> scanDataEntities;
+
+    #endregion
+
+    public ScanResultsViewModel(BaseWindow window, ResourceNames moduleType, bool quietMode, int limit, string title) : base(window)
+    {
+        this.moduleType = moduleType;
+        this.quietMode = quietMode;
+        this.limit = limit;
+        isScanning = false;
+        isCleaning = false;
+        Title = title;
+        // The window title is copied once here. Later changes to Title do not update the window.
+        window.Title = Title;
+        IsLoadDataVisible = false;
+        IsLoading = true;
+        IsSaving = false;
+        // The size ordering option is offered only for the DriveCleaner module.
+        IsOrderBySizeVisible = moduleType == ResourceNames.DriveCleaner;
+
+        ScanDataViewEntities = new ObservableCollection<ScanResultItem>();
+        // scanDataView wraps this instance. Replacing ScanDataViewEntities through its setter
+        // leaves the view and its CollectionChanged handler on the old collection.
+        scanDataView = CollectionViewSource.GetDefaultView(ScanDataViewEntities);
+        // The handler runs on every change made to the displayed collection.
+        scanDataView.CollectionChanged += OnScanDataViewCollectionChanged;
+        scanDataEntities = new List<ScanDataEntity>();
+        // This goes through the setter, so ApplyOrder runs before LoadData has added any items.
+        OrderBySelected = App.Widgets.SortOrder.ElementAscending;
+
+        LoadDataWithLimitCommand = new DelegateCommand(OnLoadDataWithLimit, CanLoadDataWithLimit);
+        CheckOrUncheckAllCommand = new RelayCommand<bool>(OnCheckOrUncheckAll, null);
+        CheckOrUncheckCommand = new DelegateCommand(OnCheckOrUncheck, null);
+        CheckAllCommand = new DelegateCommand(OnCheckAll, CanCheckAll);
+        UncheckAllCommand = new DelegateCommand(OnUncheckAll, CanUncheckAll);
+        ExcludeCommand = new RelayCommand<ScanResultItem>(OnExclude, null);
+        OpenLocationCommand = new RelayCommand<ScanResultItem>(OnOpenLocation, null);
+        OpenRegEditCommand = new RelayCommand<ScanResultItem>(OnOpenRegEdit, null);
+        OpenPropertiesCommand = new RelayCommand<ScanResultItem>(OnOpenProperties, null);
+        LoadData();
+    }
+
+    #region Properties
+
+    public string Title
+    {
+        get => title;
+        set
+        {
+            if (title != value)
+            {
+                title = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public bool IsLoading
+    {
+        get => isLoading;
+        set
+        {
+            if (isLoading != value)
+            {
+                isLoading = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public bool IsSaving
+    {
+        get => isSaving;
+        set
+        {
+            if (isSaving != value)
+            {
+                isSaving = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public long CheckedCount
+    {
+        get => checkedCount;
+        set
+        {
+            if (checkedCount != value)
+            {
+                checkedCount = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public long UncheckedCount
+    {
+        get => uncheckedCount;
+        set
+        {
+            if (uncheckedCount != value)
+            {
+                uncheckedCount = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public long TotalCount
+    {
+        get => totalCount;
+        set
+        {
+            if (totalCount != value)
+            {
+                totalCount = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public bool HasAvailableElements
+    {
+        get => hasAvailableElements;
+        set
+        {
+            if (hasAvailableElements != value)
+            {
+                hasAvailableElements = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public bool IsLoadDataVisible
+    {
+        get => isLoadDataVisible;
+        set
+        {
+            if (isLoadDataVisible != value)
+            {
+                isLoadDataVisible = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public bool HasLimitedFunctionality
+    {
+        get => hasLimitedFunctionality;
+        set
+        {
+            if (hasLimitedFunctionality != value)
+            {
+                hasLimitedFunctionality = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public bool IsOrderBySizeVisible
+    {
+        get => isOrderBySizeVisible;
+        set
+        {
+            if (isOrderBySizeVisible != value)
+            {
+                isOrderBySizeVisible = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public object OrderBySelected
+    {
+        get => orderBySelected;
+        set
+        {
+            // The property type is object, so this is a reference comparison. A newly boxed value
+            // equal to the current one still counts as a change and applies the order again.
+            if (orderBySelected != value)
+            {
+                orderBySelected = value;
+                // The order is applied before notifying, so bound listeners see the reordered
+                // view.
+                ApplyOrder(value);
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    public ObservableCollection<ScanResultItem> ScanDataViewEntities
+    {
+        get => scanDataViewEntities;
+        set => scanDataViewEntities = value;
+    }
+
+    public DelegateCommand LoadDataWithLimitCommand { get; private set; }
+    public RelayCommand<bool> CheckOrUncheckAllCommand { get; private set; }
+    public DelegateCommand CheckOrUncheckCommand { get; private set; }
+    public DelegateCommand CheckAllCommand { get; private set; }
+    public DelegateCommand UncheckAllCommand { get; private set; }
+    public RelayCommand<ScanResultItem> ExcludeCommand { get; private set; }
+    public RelayCommand<ScanResultItem> OpenLocationCommand { get; private set; }
+    public RelayCommand<ScanResultItem> OpenRegEditCommand { get; private set; }
+    public RelayCommand<ScanResultItem> OpenPropertiesCommand { get; private set; }
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// While a scan or clean runs, closing is always refused and the window stays open. Cleanup
+    /// below runs only on a close made after that.
+    /// </summary>
+    public override void OnWindowClosing(object o, CancelEventArgs eventArgs)
+    {
+        if (isScanning || isCleaning)
+        {
+            // A save in progress is not interrupted, but the close is still cancelled.
+            if (!IsSaving)
+                StopOperation();
+
+            eventArgs.Cancel = true;
+            return;
+        }
+
+        // scanController may still be null if no scan was started.
+        scanController?.Dispose();
+        // This runs only on a close that goes through, after the controller is disposed.
+        shutdownSource.Cancel();
+    }
+
+    #endregion
+}

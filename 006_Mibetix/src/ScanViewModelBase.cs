@@ -1,0 +1,640 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Threading;
+using App.Widgets;
+
+/// <summary>
+/// Base view model of the scan and repair screens.
+/// </summary>
+public abstract partial class ScanViewModelBase : ClosableViewModel
+{
+    #region Fields
+
+    private readonly DispatcherTimer timer;
+    /// <summary>
+    /// Protected and not readonly, so derived screens can reach or replace the processor; a
+    /// replacement leaves the handlers attached to the old one.
+    /// </summary>
+    protected ScanProcessor ScanModel;
+    private ItemModel licenseEntity;
+    private Style automaticUpdateStyle;
+    private Style automaticMaintenanceStyle;
+    private string lastScanDate;
+    private long scanCount;
+    private bool isScanning;
+    private bool isCanceling;
+    private bool isResultSuccess;
+    private bool isResultFailure;
+    private bool isRepairModeVisible;
+    private long resultCount;
+    private long resultFixedCount;
+    private long totalResultFixedCount;
+    private bool isDriveSpaceVisible;
+    private string driveSpace;
+    private string freedDriveSpace;
+    private string totalFreedDriveSpace;
+    private bool isRepairing;
+    private bool isRepairSuccess;
+    private string scanTypeName;
+    private bool isRestoreCenterVisible;
+    private bool hasScanTypeNotification;
+    private bool hasConfigurationNotification;
+    private bool hasAboutNotification;
+    private readonly DelegateCommand cancelCommand;
+    private readonly DelegateCommand scanCommand;
+    private readonly DelegateCommand repairCommand;
+    private readonly DelegateCommand showScanTypeCommand;
+    private readonly DelegateCommand showScanCategoryCommand;
+    private readonly DelegateCommand showAboutCommand;
+    private readonly DelegateCommand showLicenseCommand;
+    private readonly DelegateCommand showRestoreCenterCommand;
+    private readonly DelegateCommand showConfigurationCommand;
+    private readonly DelegateCommand showUpdateCommand;
+
+    #endregion
+
+    #region Constructors
+
+    protected ScanViewModelBase(BaseWindow owner, ScanProcessor processor) : base(owner)
+    {
+        // 333.33 ms gives about three ticks per second.
+        timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(333.33) };
+        // Subscribing does not start the timer; it ticks on the dispatcher of the constructing
+        // thread, so OnTimerTick runs there.
+        timer.Tick += OnTimerTick;
+
+        ScanModel = processor;
+        // These subscriptions let the processor hold a reference to this view model for as long as
+        // the processor lives.
+        ScanModel.ScanStarted += OnScanStarted;
+        ScanModel.ScanProgressChanged += OnScanProgressChanged;
+        ScanModel.ScanCompleted += OnScanCompleted;
+
+        LicenseEntity = AppDefaults.LicenseEntity;
+        // The as cast yields null when the resource is missing or is not a Style.
+        AutomaticUpdateStyle = Application.Current.Resources[StringLookup.Get(-1834270401)] as Style;
+        AutomaticMaintenanceStyle = Application.Current.Resources[StringLookup.Get(-1834270401)] as Style;
+        // With no scan recorded yet there is no date to format, so the none text is shown instead.
+        LastScanDate = ScanModel.Scan.LastScanCount == 0L
+                       ? Mibetix.Common.Wpf.Core.Language.License.None
+                       : ConfigTypeResolver.FormatDate(ScanModel.Scan.LastScanDate);
+        // Setters notify only on change: false and zero match the field defaults and raise
+        // nothing, while the strings start null and do notify.
+        ScanCount = 0L;
+        IsScanning = false;
+        IsCanceling = false;
+        IsResultSuccess = false;
+        IsResultFailure = false;
+        // Panel visibility follows the cleaner type as read at construction.
+        IsRepairModeVisible = CleanerSettings.GetCleanerType() == ResourceNames.SystemRepair;
+        ResultCount = 0L;
+        ResultFixedCount = 0L;
+        // Totals carry over from the stored scan record, while the per-run counts above start at
+        // zero.
+        TotalResultFixedCount = ScanModel.Scan.TotalResultFixedCount;
+        // Drive space panels show only for the drive cleaner.
+        IsDriveSpaceVisible = CleanerSettings.GetCleanerType() == ResourceNames.DriveCleaner;
+        DriveSpace = string.Empty;
+        FreedDriveSpace = string.Empty;
+        TotalFreedDriveSpace = SizeFormatter.Format(ScanModel.Scan.TotalFreedDriveSpace, 0);
+        // The restore center shows for the registry and malware cleaners only.
+        IsRestoreCenterVisible = CleanerSettings.GetCleanerType() == ResourceNames.RegistryCleaner ||
+                                 CleanerSettings.GetCleanerType() == ResourceNames.MalwareCleaner;
+        IsRepairing = false;
+        IsRepairSuccess = false;
+        UpdateScanType();
+        HasConfigurationNotification = false;
+        HasAboutNotification = false;
+
+        // Created once as readonly fields; the command properties raise no change notification, so
+        // bindings keep these instances.
+        cancelCommand = new DelegateCommand(Cancel, CanCancel);
+        scanCommand = new DelegateCommand(Scan, CanScan);
+        repairCommand = new DelegateCommand(Repair, CanRepair);
+        showScanTypeCommand = new DelegateCommand(ShowScanType, null);
+        showScanCategoryCommand = new DelegateCommand(ShowScanCategory, null);
+        showAboutCommand = new DelegateCommand(ShowAbout, null);
+        showLicenseCommand = new DelegateCommand(ShowLicense, null);
+        showRestoreCenterCommand = new DelegateCommand(ShowRestoreCenter, null);
+        showConfigurationCommand = new DelegateCommand(ShowConfiguration, null);
+        showUpdateCommand = new DelegateCommand(ShowUpdate, null);
+    }
+
+    #endregion
+
+    #region Properties
+
+    public ItemModel LicenseEntity
+    {
+        get
+        {
+            return licenseEntity;
+        }
+        set
+        {
+            if (licenseEntity != value)
+            {
+                licenseEntity = value;
+                // The property name comes from a lookup, so renaming the property does not update
+                // it.
+                OnPropertyChanged(StringLookup.Get(-1834277172));
+            }
+        }
+    }
+
+    public Style AutomaticUpdateStyle
+    {
+        get
+        {
+            return automaticUpdateStyle;
+        }
+        set
+        {
+            // Compared by reference, so a different Style instance always notifies even when its
+            // setters are the same.
+            if (!ReferenceEquals(automaticUpdateStyle, value))
+            {
+                automaticUpdateStyle = value;
+                OnPropertyChanged(StringLookup.Get(-1834270429));
+            }
+        }
+    }
+
+    public Style AutomaticMaintenanceStyle
+    {
+        get
+        {
+            return automaticMaintenanceStyle;
+        }
+        set
+        {
+            if (!ReferenceEquals(automaticMaintenanceStyle, value))
+            {
+                automaticMaintenanceStyle = value;
+                OnPropertyChanged(StringLookup.Get(-1834270514));
+            }
+        }
+    }
+
+    public string LastScanDate
+    {
+        get
+        {
+            return lastScanDate;
+        }
+        set
+        {
+            // String != compares text, so assigning the same text again raises no notification.
+            if (lastScanDate != value)
+            {
+                lastScanDate = value;
+                OnPropertyChanged(StringLookup.Get(-1834245063));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Count for the current run; it starts at zero and is not loaded from the stored record.
+    /// </summary>
+    public long ScanCount
+    {
+        get
+        {
+            return scanCount;
+        }
+        set
+        {
+            if (scanCount != value)
+            {
+                scanCount = value;
+                OnPropertyChanged(StringLookup.Get(-1834270482));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Together with IsRepairing, this decides whether closing the window asks for confirmation.
+    /// </summary>
+    public bool IsScanning
+    {
+        get
+        {
+            return isScanning;
+        }
+        set
+        {
+            if (isScanning != value)
+            {
+                isScanning = value;
+                OnPropertyChanged(StringLookup.Get(-1834270562));
+            }
+        }
+    }
+
+    public bool IsCanceling
+    {
+        get
+        {
+            return isCanceling;
+        }
+        set
+        {
+            if (isCanceling != value)
+            {
+                isCanceling = value;
+                OnPropertyChanged(StringLookup.Get(-1834270577));
+            }
+        }
+    }
+
+    public bool IsResultSuccess
+    {
+        get
+        {
+            return isResultSuccess;
+        }
+        set
+        {
+            if (isResultSuccess != value)
+            {
+                isResultSuccess = value;
+                OnPropertyChanged(StringLookup.Get(-1834270531));
+            }
+        }
+    }
+
+    public bool IsResultFailure
+    {
+        get
+        {
+            return isResultFailure;
+        }
+        set
+        {
+            if (isResultFailure != value)
+            {
+                isResultFailure = value;
+                OnPropertyChanged(StringLookup.Get(-1834270553));
+            }
+        }
+    }
+
+    public bool IsRepairModeVisible
+    {
+        get
+        {
+            return isRepairModeVisible;
+        }
+        set
+        {
+            if (isRepairModeVisible != value)
+            {
+                isRepairModeVisible = value;
+                OnPropertyChanged(StringLookup.Get(-1834270647));
+            }
+        }
+    }
+
+    public long ResultCount
+    {
+        get
+        {
+            return resultCount;
+        }
+        set
+        {
+            if (resultCount != value)
+            {
+                resultCount = value;
+                OnPropertyChanged(StringLookup.Get(-1834270601));
+            }
+        }
+    }
+
+    public long ResultFixedCount
+    {
+        get
+        {
+            return resultFixedCount;
+        }
+        set
+        {
+            if (resultFixedCount != value)
+            {
+                resultFixedCount = value;
+                OnPropertyChanged(StringLookup.Get(-1834270619));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Running total from the stored scan record, unlike ResultFixedCount, which starts at zero on
+    /// each new view model.
+    /// </summary>
+    public long TotalResultFixedCount
+    {
+        get
+        {
+            return totalResultFixedCount;
+        }
+        set
+        {
+            if (totalResultFixedCount != value)
+            {
+                totalResultFixedCount = value;
+                OnPropertyChanged(StringLookup.Get(-1834244185));
+            }
+        }
+    }
+
+    public bool IsDriveSpaceVisible
+    {
+        get
+        {
+            return isDriveSpaceVisible;
+        }
+        set
+        {
+            if (isDriveSpaceVisible != value)
+            {
+                isDriveSpaceVisible = value;
+                OnPropertyChanged(StringLookup.Get(-1834270708));
+            }
+        }
+    }
+
+    public string DriveSpace
+    {
+        get
+        {
+            return driveSpace;
+        }
+        set
+        {
+            if (driveSpace != value)
+            {
+                driveSpace = value;
+                OnPropertyChanged(StringLookup.Get(-1834270678));
+            }
+        }
+    }
+
+    public string FreedDriveSpace
+    {
+        get
+        {
+            return freedDriveSpace;
+        }
+        set
+        {
+            if (freedDriveSpace != value)
+            {
+                freedDriveSpace = value;
+                OnPropertyChanged(StringLookup.Get(-1834269733));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Holds formatted text, so change detection works on the formatted string, not the underlying
+    /// size.
+    /// </summary>
+    public string TotalFreedDriveSpace
+    {
+        get
+        {
+            return totalFreedDriveSpace;
+        }
+        set
+        {
+            if (totalFreedDriveSpace != value)
+            {
+                totalFreedDriveSpace = value;
+                OnPropertyChanged(StringLookup.Get(-1834244285));
+            }
+        }
+    }
+
+    public bool IsRepairing
+    {
+        get
+        {
+            return isRepairing;
+        }
+        set
+        {
+            if (isRepairing != value)
+            {
+                isRepairing = value;
+                OnPropertyChanged(StringLookup.Get(-1834269747));
+            }
+        }
+    }
+
+    public bool IsRepairSuccess
+    {
+        get
+        {
+            return isRepairSuccess;
+        }
+        set
+        {
+            if (isRepairSuccess != value)
+            {
+                isRepairSuccess = value;
+                OnPropertyChanged(StringLookup.Get(-1834269709));
+            }
+        }
+    }
+
+    public string ScanTypeName
+    {
+        get
+        {
+            return scanTypeName;
+        }
+        set
+        {
+            if (scanTypeName != value)
+            {
+                scanTypeName = value;
+                OnPropertyChanged(StringLookup.Get(-1834269723));
+            }
+        }
+    }
+
+    public bool IsRestoreCenterVisible
+    {
+        get
+        {
+            return isRestoreCenterVisible;
+        }
+        set
+        {
+            if (isRestoreCenterVisible != value)
+            {
+                isRestoreCenterVisible = value;
+                OnPropertyChanged(StringLookup.Get(-1834269816));
+            }
+        }
+    }
+
+    public bool HasScanTypeNotification
+    {
+        get
+        {
+            return hasScanTypeNotification;
+        }
+        set
+        {
+            if (hasScanTypeNotification != value)
+            {
+                hasScanTypeNotification = value;
+                OnPropertyChanged(StringLookup.Get(-1834269771));
+            }
+        }
+    }
+
+    public bool HasConfigurationNotification
+    {
+        get
+        {
+            return hasConfigurationNotification;
+        }
+        set
+        {
+            if (hasConfigurationNotification != value)
+            {
+                hasConfigurationNotification = value;
+                OnPropertyChanged(StringLookup.Get(-1834269865));
+            }
+        }
+    }
+
+    public bool HasAboutNotification
+    {
+        get
+        {
+            return hasAboutNotification;
+        }
+        set
+        {
+            if (hasAboutNotification != value)
+            {
+                hasAboutNotification = value;
+                OnPropertyChanged(StringLookup.Get(-1834269846));
+            }
+        }
+    }
+
+    public DelegateCommand CancelCommand
+    {
+        get
+        {
+            return cancelCommand;
+        }
+    }
+
+    public DelegateCommand ScanCommand
+    {
+        get
+        {
+            return scanCommand;
+        }
+    }
+
+    public DelegateCommand RepairCommand
+    {
+        get
+        {
+            return repairCommand;
+        }
+    }
+
+    public DelegateCommand ShowScanTypeCommand
+    {
+        get
+        {
+            return showScanTypeCommand;
+        }
+    }
+
+    public DelegateCommand ShowScanCategoryCommand
+    {
+        get
+        {
+            return showScanCategoryCommand;
+        }
+    }
+
+    public DelegateCommand ShowAboutCommand
+    {
+        get
+        {
+            return showAboutCommand;
+        }
+    }
+
+    public DelegateCommand ShowLicenseCommand
+    {
+        get
+        {
+            return showLicenseCommand;
+        }
+    }
+
+    public DelegateCommand ShowRestoreCenterCommand
+    {
+        get
+        {
+            return showRestoreCenterCommand;
+        }
+    }
+
+    public DelegateCommand ShowConfigurationCommand
+    {
+        get
+        {
+            return showConfigurationCommand;
+        }
+    }
+
+    public DelegateCommand ShowUpdateCommand
+    {
+        get
+        {
+            return showUpdateCommand;
+        }
+    }
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Asks for confirmation before closing while a scan or repair is running.
+    /// </summary>
+    public override void OnWindowClosing(object sender, CancelEventArgs e)
+    {
+        // Only a running scan or repair asks; otherwise the close goes ahead untouched.
+        if (IsScanning || IsRepairing)
+        {
+            // Confirmed: cancel the running task and let the window close.
+            if (ConfirmationDialogs.Confirm(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.CloseApplication))
+            {
+                CancelOperation();
+                // Blocks this thread for two seconds before the close continues; no dispatcher
+                // work, timer ticks included, runs on it meanwhile.
+                System.Threading.Thread.Sleep(2000);
+                // Returning without setting e.Cancel lets the close proceed.
+                return;
+            }
+
+            // Declined: the window stays open and the task keeps running.
+            e.Cancel = true;
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,14 @@
+public abstract partial class ConfigurationBase : ProfileBase
+{
+    protected ConfigurationBase(string companyName, string productName)
+    {
+        // A null or empty company name keeps the base CompanyName, and the base UpdateUrl is kept
+        // too.
+        base.CompanyName = ((!string.IsNullOrEmpty(companyName)) ? companyName : base.CompanyName);
+        base.ProductName = productName;
+        base.PublisherName = "Mibetix Project";
+        base.UpdateUrl = ((!string.IsNullOrEmpty(companyName)) ? "https://downloads.example/drive-analyzer/releases/latest" : base.UpdateUrl);
+        ApplyDefaults();
+        LoadConfiguration();
+    }
+}

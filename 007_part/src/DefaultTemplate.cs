@@ -1,0 +1,16 @@
+public sealed class DefaultTemplate : ProfileBase
+{
+    /// <summary>
+    /// The names and update URL are fixed, and they are set before ApplyDefaults and Initialize
+    /// run.
+    /// </summary>
+    public DefaultTemplate()
+    {
+        base.ProductName = "Drive Analyzer";
+        base.CompanyName = "Mibetix";
+        base.PublisherName = "Mibetix Project";
+        base.UpdateUrl = "https://downloads.example/drive-analyzer/releases/latest";
+        ApplyDefaults();
+        Initialize();
+    }
+}

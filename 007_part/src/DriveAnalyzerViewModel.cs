@@ -1,0 +1,483 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Mibetix.Common.Wpf.Core.Extensions;
+using LicenseLanguage = Mibetix.Common.Wpf.Core.Language.License;
+using DriveAnalyzerLanguage = Mibetix.Common.Wpf.Core.Language.DriveAnalyzer;
+
+internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
+{
+    private string title;
+
+    private bool isLoading;
+
+    private long totalCount;
+
+    private bool isLoadDataVisible;
+
+    private bool hasLimitedFunctionality;
+
+    private object orderBySelected;
+
+    private TabKind tabType;
+
+    private string healthStatusDescription;
+
+    private string totalSizeDescription;
+
+    private string totalFreeSpaceDescription;
+
+    private string totalUsedSpaceDescription;
+
+    private long totalSize;
+
+    private long totalUsedSpace;
+
+    private ObservableCollection<TabButton> buttonTabEntities;
+
+    private ObservableCollection<DiskEntry> directoryViewEntities;
+
+    private readonly ICollectionView directoryView;
+
+    private ObservableCollection<DiskEntry> fileViewEntities;
+
+    private readonly ICollectionView fileView;
+
+    private ObservableCollection<DiskEntry> extensionViewEntities;
+
+    private readonly ICollectionView extensionView;
+
+    private PredicateCommand loadDataWithLimitCommand;
+
+    private readonly RelayCommand<TabButton> tabSelectedCommand;
+
+    private RelayCommand<DiskEntry> deleteCommand;
+
+    private RelayCommand<DiskEntry> openFileLocationCommand;
+
+    private RelayCommand<DiskEntry> openFolderLocationCommand;
+
+    private RelayCommand<DiskEntry> openFilePropertiesCommand;
+
+    private RelayCommand<DiskEntry> openFolderPropertiesCommand;
+    /// <summary>
+    /// Drive figures are filled in synchronously first. The lists, views, tabs and commands follow,
+    /// and LoadData runs last so everything it may touch already exists.
+    /// </summary>
+    public DriveAnalyzerViewModel(AnalyzerWindow window)
+        : base(window)
+    {
+        // Joins the display name with the drive name trimmed of backslashes at both ends, so "C:\"
+        // becomes "C:".
+        Title = DriveProvider.GetSelectedDrive().GetDisplayName() + " - " + DriveProvider.GetSelectedDrive().Name.Trim('\\') + ResourceLookup.GetString(-2044659803);
+        window.Title = Title;
+        IsLoading = true;
+        IsLoadDataVisible = false;
+        // Overwritten a few lines below, in this same constructor, once GetHealth returns.
+        HealthStatusDescription = LicenseLanguage.Checking;
+        TotalSize = DriveProvider.GetSelectedDrive().TotalSize;
+        TotalSizeDescription = string.Format(DriveAnalyzerLanguage.TotalSize, SizeFormatter.Format(TotalSize, 0));
+        // Used space is total minus available: 500 GB total with 120 GB available shows 380 GB
+        // used.
+        TotalUsedSpace = DriveProvider.GetSelectedDrive().TotalSize - DriveProvider.GetSelectedDrive().GetAvailableSpace();
+        TotalUsedSpaceDescription = string.Format(DriveAnalyzerLanguage.UsedSpace, SizeFormatter.Format(TotalUsedSpace, 0));
+        TotalFreeSpaceDescription = string.Format(DriveAnalyzerLanguage.FreeSpace, SizeFormatter.Format(DriveProvider.GetSelectedDrive().GetAvailableSpace(), 0));
+        // Any health level other than the three listed shows the unknown text.
+        HealthStatusDescription = DriveProvider.GetHealth() switch
+        {
+            HealthLevel.Good => DriveAnalyzerLanguage.HealthStatusSuccess,
+            HealthLevel.Warning => DriveAnalyzerLanguage.HealthStatusWarning,
+            HealthLevel.Failure => DriveAnalyzerLanguage.HealthStatusFailure,
+            _ => DriveAnalyzerLanguage.HealthStatusUnknown,
+        };
+        // The collection must be assigned before its default view is taken, because the view wraps
+        // that instance. GetDefaultView returns the same view to every control bound to this
+        // collection, so sorting applied to it shows everywhere.
+        DirectoryViewEntities = new ObservableCollection<DiskEntry>();
+        directoryView = CollectionViewSource.GetDefaultView(DirectoryViewEntities);
+        // Assigning a new collection to the property later leaves this view, and its handler, on
+        // the old one.
+        directoryView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnDirectoryViewChanged);
+        FileViewEntities = new ObservableCollection<DiskEntry>();
+        fileView = CollectionViewSource.GetDefaultView(FileViewEntities);
+        fileView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnFileViewChanged);
+        ExtensionViewEntities = new ObservableCollection<DiskEntry>();
+        extensionView = CollectionViewSource.GetDefaultView(ExtensionViewEntities);
+        extensionView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnExtensionViewChanged);
+        TabType = TabKind.Directory;
+        ButtonTabEntities = new ObservableCollection<TabButton>();
+        CreateTabButtons();
+        // The setter calls ApplyOrder straight away, so this comes after the three views are
+        // created.
+        OrderBySelected = OrderMode.SizeDescending;
+        // Whether the command is enabled comes from CanLoadDataWithLimit.
+        LoadDataWithLimitCommand = new PredicateCommand(new Action<object>(LoadDataWithLimit), new Func<object, bool>(CanLoadDataWithLimit));
+        tabSelectedCommand = new RelayCommand<TabButton>(new Action<TabButton>(SelectTab), null);
+        DeleteCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(Delete), null);
+        OpenFileLocationCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFileLocation), null);
+        OpenFolderLocationCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFolderLocation), null);
+        OpenFilePropertiesCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFileProperties), null);
+        OpenFolderPropertiesCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFolderProperties), null);
+        // Started last, after every collection, view and command exists.
+        LoadData();
+    }
+
+    public string Title
+    {
+        get
+        {
+            return title;
+        }
+        set
+        {
+            // Notifies only when the value changes. Each property name comes from ResourceLookup
+            // and has to match the bound property name for the UI to refresh.
+            if (title != value)
+            {
+                title = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044709493));
+            }
+        }
+    }
+
+    public bool IsLoading
+    {
+        get
+        {
+            return isLoading;
+        }
+        set
+        {
+            if (isLoading != value)
+            {
+                isLoading = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044709999));
+            }
+        }
+    }
+
+    public long TotalCount
+    {
+        get
+        {
+            return totalCount;
+        }
+        set
+        {
+            if (totalCount != value)
+            {
+                totalCount = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044660238));
+            }
+        }
+    }
+
+    public bool IsLoadDataVisible
+    {
+        get
+        {
+            return isLoadDataVisible;
+        }
+        set
+        {
+            if (isLoadDataVisible != value)
+            {
+                isLoadDataVisible = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044713543));
+            }
+        }
+    }
+
+    public bool HasLimitedFunctionality
+    {
+        get
+        {
+            return hasLimitedFunctionality;
+        }
+        set
+        {
+            if (hasLimitedFunctionality != value)
+            {
+                hasLimitedFunctionality = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044713599));
+            }
+        }
+    }
+
+    public object OrderBySelected
+    {
+        get
+        {
+            return orderBySelected;
+        }
+        set
+        {
+            // Compares object references, so each newly boxed value counts as a change, even the
+            // same order mode, and ApplyOrder runs again.
+            if (orderBySelected != value)
+            {
+                orderBySelected = value;
+                // The order is applied before the change is announced, so listeners see the list
+                // already sorted.
+                ApplyOrder(value);
+                OnPropertyChanged(ResourceLookup.GetString(-2044713526));
+            }
+        }
+    }
+
+    public TabKind TabType
+    {
+        get
+        {
+            return tabType;
+        }
+        set
+        {
+            if (tabType != value)
+            {
+                tabType = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044709919));
+            }
+        }
+    }
+
+    public string HealthStatusDescription
+    {
+        get
+        {
+            return healthStatusDescription;
+        }
+        set
+        {
+            if (healthStatusDescription != value)
+            {
+                healthStatusDescription = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044717143));
+            }
+        }
+    }
+
+    public string TotalSizeDescription
+    {
+        get
+        {
+            return totalSizeDescription;
+        }
+        set
+        {
+            if (totalSizeDescription != value)
+            {
+                totalSizeDescription = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044717129));
+            }
+        }
+    }
+
+    public string TotalFreeSpaceDescription
+    {
+        get
+        {
+            return totalFreeSpaceDescription;
+        }
+        set
+        {
+            if (totalFreeSpaceDescription != value)
+            {
+                totalFreeSpaceDescription = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044717166));
+            }
+        }
+    }
+
+    public string TotalUsedSpaceDescription
+    {
+        get
+        {
+            return totalUsedSpaceDescription;
+        }
+        set
+        {
+            if (totalUsedSpaceDescription != value)
+            {
+                totalUsedSpaceDescription = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044717070));
+            }
+        }
+    }
+
+    public long TotalSize
+    {
+        get
+        {
+            return totalSize;
+        }
+        set
+        {
+            if (totalSize != value)
+            {
+                totalSize = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044717102));
+            }
+        }
+    }
+
+    public long TotalUsedSpace
+    {
+        get
+        {
+            return totalUsedSpace;
+        }
+        set
+        {
+            if (totalUsedSpace != value)
+            {
+                totalUsedSpace = value;
+                OnPropertyChanged(ResourceLookup.GetString(-2044717534));
+            }
+        }
+    }
+
+    public ObservableCollection<TabButton> ButtonTabEntities
+    {
+        get
+        {
+            return buttonTabEntities;
+        }
+        // Raises no change notification, so a collection assigned after binding is not picked up.
+        // The constructor assigns all of them before creating the views.
+        set
+        {
+            buttonTabEntities = value;
+        }
+    }
+
+    public ObservableCollection<DiskEntry> DirectoryViewEntities
+    {
+        get
+        {
+            return directoryViewEntities;
+        }
+        set
+        {
+            directoryViewEntities = value;
+        }
+    }
+
+    public ObservableCollection<DiskEntry> FileViewEntities
+    {
+        get
+        {
+            return fileViewEntities;
+        }
+        set
+        {
+            fileViewEntities = value;
+        }
+    }
+
+    public ObservableCollection<DiskEntry> ExtensionViewEntities
+    {
+        get
+        {
+            return extensionViewEntities;
+        }
+        set
+        {
+            extensionViewEntities = value;
+        }
+    }
+
+    public PredicateCommand LoadDataWithLimitCommand
+    {
+        get
+        {
+            return loadDataWithLimitCommand;
+        }
+        private set
+        {
+            loadDataWithLimitCommand = value;
+        }
+    }
+
+    public RelayCommand<TabButton> TabSelectedCommand => tabSelectedCommand;
+
+    public RelayCommand<DiskEntry> DeleteCommand
+    {
+        get
+        {
+            return deleteCommand;
+        }
+        private set
+        {
+            deleteCommand = value;
+        }
+    }
+
+    public RelayCommand<DiskEntry> OpenFileLocationCommand
+    {
+        get
+        {
+            return openFileLocationCommand;
+        }
+        private set
+        {
+            openFileLocationCommand = value;
+        }
+    }
+
+    public RelayCommand<DiskEntry> OpenFolderLocationCommand
+    {
+        get
+        {
+            return openFolderLocationCommand;
+        }
+        private set
+        {
+            openFolderLocationCommand = value;
+        }
+    }
+
+    public RelayCommand<DiskEntry> OpenFilePropertiesCommand
+    {
+        get
+        {
+            return openFilePropertiesCommand;
+        }
+        private set
+        {
+            openFilePropertiesCommand = value;
+        }
+    }
+
+    public RelayCommand<DiskEntry> OpenFolderPropertiesCommand
+    {
+        get
+        {
+            return openFolderPropertiesCommand;
+        }
+        private set
+        {
+            openFolderPropertiesCommand = value;
+        }
+    }
+
+    /// <summary>
+    /// Cancels first, so work watching that token can stop before the lists it fills are emptied.
+    /// </summary>
+    public override void OnWindowClosing(object sender, CancelEventArgs e)
+    {
+        cancellationTokenSource.Cancel();
+        // Each Clear raises a reset through its view, so the view change handlers run here as
+        // well.
+        DirectoryViewEntities.Clear();
+        FileViewEntities.Clear();
+        ExtensionViewEntities.Clear();
+        // Forces a collection, then blocks the closing thread until pending finalizers finish.
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+    }
+}

@@ -1,0 +1,9 @@
+internal sealed class FallbackHandler : ResultBase
+{
+    /// <summary>
+    /// Adds nothing to ResultBase; it only runs the base constructor.
+    /// </summary>
+    public FallbackHandler()
+    {
+    }
+}

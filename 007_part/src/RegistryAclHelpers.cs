@@ -1,0 +1,6 @@
+/// <summary>
+/// Being static, it cannot be instantiated or inherited.
+/// </summary>
+public static class RegistryAclHelpers
+{
+}

@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Microsoft.Win32.TaskScheduler;
+
+public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
+{
+    private bool isEnabled;
+
+    private TaskState state;
+
+    private string name = string.Empty;
+
+    private string path = string.Empty;
+
+    private string description = string.Empty;
+
+    private string author = string.Empty;
+
+    private string lastRun = string.Empty;
+
+    private List<TaskAction> actions = new List<TaskAction>();
+
+    private string nextRun = string.Empty;
+
+    private List<TaskTrigger> triggers = new List<TaskTrigger>();
+
+    public ScheduledTask()
+    {
+    }
+
+    /// <summary>
+    /// Takes every value from the caller, including enabled state, task state and run times.
+    /// </summary>
+    private ScheduledTask(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
+    {
+        Name = name;
+        SetPath(path);
+        SetDescription(description);
+        SetAuthor(author);
+        IsEnabled = isEnabled;
+        SetState(state);
+        SetLastRun(lastRun);
+        Triggers = triggers;
+        SetNextRun(nextRun);
+        SetActions(actions);
+    }
+
+    /// <summary>
+    /// Sets no enabled state, task state or run times here. Refresh is called last, after name,
+    /// path, description, author, triggers and actions are in place.
+    /// </summary>
+    private ScheduledTask(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
+    {
+        Name = name;
+        SetPath(path);
+        SetDescription(description);
+        SetAuthor(author);
+        Triggers = triggers;
+        SetActions(actions);
+        Refresh();
+    }
+
+    /// <summary>
+    /// Shares the actions and triggers lists with the source instead of copying them, so adding to
+    /// one list shows in both tasks.
+    /// </summary>
+    private ScheduledTask(ScheduledTask other)
+    {
+        name = other.name;
+        path = other.path;
+        description = other.description;
+        author = other.author;
+        isEnabled = other.isEnabled;
+        state = other.state;
+        lastRun = other.lastRun;
+        actions = other.actions;
+        nextRun = other.nextRun;
+        triggers = other.triggers;
+    }
+
+    /// <summary>
+    /// Name and Triggers have private setters, so only code in this class can replace them.
+    /// IsEnabled can be set by anyone.
+    /// </summary>
+    public string Name
+    {
+        get
+        {
+            return name;
+        }
+        private set
+        {
+            name = value;
+        }
+    }
+
+    public bool IsEnabled
+    {
+        get
+        {
+            return isEnabled;
+        }
+        set
+        {
+            isEnabled = value;
+        }
+    }
+
+    public List<TaskTrigger> Triggers
+    {
+        get
+        {
+            return triggers;
+        }
+        private set
+        {
+            triggers = value;
+        }
+    }
+
+    /// <summary>
+    /// Output has the form "prefix { members }", with the prefix taken from ResourceLookup. The
+    /// trailing space is added only when PrintMembers wrote something.
+    /// </summary>
+    public override string ToString()
+    {
+        StringBuilder stringBuilder = new StringBuilder(ResourceLookup.GetString(-2044676568));
+        stringBuilder.Append(" { ");
+        if (PrintMembers(stringBuilder))
+        {
+            stringBuilder.Append(' ');
+        }
+
+        stringBuilder.Append('}');
+        return stringBuilder.ToString();
+    }
+
+    public static bool operator !=(ScheduledTask a, ScheduledTask m)
+    {
+        return !(a == m);
+    }
+
+    public static bool operator ==(ScheduledTask a, ScheduledTask m)
+    {
+        return (object)a == m || ((object)a != null && a.Equals(m));
+    }
+
+    /// <summary>
+    /// Covers the same ten fields as Equals. The two lists are hashed by reference, so a task
+    /// holding another list with the same items hashes differently.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        int hash = EqualityComparer<Type>.Default.GetHashCode(GetEqualityContract());
+        hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(name);
+        hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(path);
+        hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(description);
+        hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(author);
+        hash = hash * -1521134295 + EqualityComparer<bool>.Default.GetHashCode(isEnabled);
+        hash = hash * -1521134295 + EqualityComparer<TaskState>.Default.GetHashCode(state);
+        hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(lastRun);
+        hash = hash * -1521134295 + EqualityComparer<List<TaskAction>>.Default.GetHashCode(actions);
+        hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(nextRun);
+        hash = hash * -1521134295 + EqualityComparer<List<TaskTrigger>>.Default.GetHashCode(triggers);
+        return hash;
+    }
+
+    public override bool Equals(object a)
+    {
+        return Equals(a as ScheduledTask);
+    }
+
+    /// <summary>
+    /// Lists compare by reference, not by content. Two tasks built separately with identical
+    /// triggers and actions are therefore unequal, while copies made by the copy constructor stay
+    /// equal because they share the lists.
+    /// </summary>
+    public bool Equals(ScheduledTask a)
+    {
+        if ((object)this == a)
+        {
+            return true;
+        }
+
+        if ((object)a == null || GetEqualityContract() != a.GetEqualityContract())
+        {
+            return false;
+        }
+
+        return EqualityComparer<string>.Default.Equals(name, a.name)
+            && EqualityComparer<string>.Default.Equals(path, a.path)
+            && EqualityComparer<string>.Default.Equals(description, a.description)
+            && EqualityComparer<string>.Default.Equals(author, a.author)
+            && EqualityComparer<bool>.Default.Equals(isEnabled, a.isEnabled)
+            && EqualityComparer<TaskState>.Default.Equals(state, a.state)
+            && EqualityComparer<string>.Default.Equals(lastRun, a.lastRun)
+            && EqualityComparer<List<TaskAction>>.Default.Equals(actions, a.actions)
+            && EqualityComparer<string>.Default.Equals(nextRun, a.nextRun)
+            && EqualityComparer<List<TaskTrigger>>.Default.Equals(triggers, a.triggers);
+    }
+}

@@ -1,0 +1,20 @@
+using System.Windows;
+
+namespace ScanUi;
+
+public sealed partial class AboutDialog : BaseWindow
+{
+    public AboutDialog()
+    {
+        InitializeComponent();
+
+        // The view model's closing handler runs whenever this window closes.
+        var context = new InfoDialogViewModel(this);
+        Closing += context.OnWindowClosing;
+        var content = new CredentialsPanel
+        {
+            DataContext = context
+        };
+        Content = content;
+    }
+}

@@ -1,0 +1,172 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using Maintenance = Mibetix.Common.Wpf.Core.Configuration.Maintenance;
+
+using MaintenanceWindow = Mibetix.Common.Wpf.View.Configuration.View.Maintenance.MaintenanceWindow;
+
+namespace ScanUi;
+
+public sealed partial class ScanPage2 : BasePage
+{
+    private ScanController?  controller;
+
+    public ScanPage2()
+    {
+        InitializeComponent();
+        Loaded += OnLoaded;
+    }
+
+    protected override void OnLoaded(
+        object          sender,
+        RoutedEventArgs e)
+    {
+        __nfb4bf061c6cf7555f71aec82();
+        IsRepairModeVisible = false;
+        IsDriveSpaceVisible = true;
+    }
+
+    /// <summary>
+    /// Builds the controller lazily, at most once, so its completion handlers are attached only
+    /// once.
+    /// </summary>
+    private void EnsureController()
+    {
+        if (controller is not null)
+        {
+            return;
+        }
+
+        controller         = new ScanController(
+            ArgumentProcessor.apc(),
+            ArgumentProcessor.aph(),
+            ArgumentProcessor.dup()
+            );
+        controller.dry += OnScanCompleted;
+        controller.bpw(OnRepairCompleted);
+    }
+
+    protected sealed override ScanMode GetScanType()
+    {
+        // Task runs use a separate stored scan type from interactive runs.
+        int type = ArgumentProcessor.dup()
+            ? Maintenance.ScanTypeTask
+            : Maintenance.ScanType;
+        // If parsing fails, session keeps the default value of ScanMode.
+        Enum.TryParse(
+            value: type.ToString(),
+            ignoreCase: true,
+            result: out ScanMode session
+            );
+        return session;
+    }
+
+    protected sealed override void UpdateScanTypeNotification()
+    {
+        HasScanTypeNotification =
+            !Maintenance.IsScanTypeSelectedByUser;
+    }
+
+    protected sealed override void DispatchMaintenanceWindow() =>
+        UiDispatcher.cpd(ShowMaintenanceWindow);
+
+    protected sealed override void DispatchItemList() =>
+        UiDispatcher.cpc(ShowItemList);
+
+    public override void StartScan()
+    {
+        // The source is stored before the scan starts, so cancellation can reach the background
+        // task.
+        var cancel = new CancellationTokenSource();
+        bfv = cancel;
+        var token             = cancel.Token;
+
+        dbt(ScanState.Scanning);
+
+        // Flags are reset together, so no result state from an earlier run stays visible.
+        ResultCount     = 0;
+
+        IsScanning      = true;
+        IsCanceling     = false;
+        IsResultSuccess = false;
+        IsResultFailure = false;
+        IsRepairing     = false;
+        IsRepairSuccess = false;
+
+        var session                           = GetScanType();
+        // A scan mode given on the command line overrides the stored setting.
+        if (ArgumentProcessor.apd())
+        {
+            session = ArgumentProcessor.duq();
+        }
+
+        // Runs in the background to keep the UI responsive.
+        Task.Run(() => l1lIil1I1lil(
+                     session: session,
+                     token: token
+                     )
+                );
+    }
+
+    public override void StartRepair()
+    {
+        dbt(ScanState.Repairing);
+
+        IsScanning        = false;
+        IsCanceling       = false;
+        IsRepairing       = true;
+
+        Task.Run(RunRepair);
+    }
+
+    private void OnScanCompleted(
+        object    sender,
+        EventArgs e)
+    {
+        // The executor is disposed before the UI is updated. Only the loaded entity is passed to
+        // the dispatcher.
+        var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
+        var entity = executor.auy(null);
+        executor.Dispose();
+        UiDispatcher.cpc(
+            () => l1lI1lII1Iii(entity)
+            );
+    }
+
+    private void OnRepairCompleted(
+        object    sender,
+        EventArgs e)
+    {
+        var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
+        var scan = executor.auy(null);
+        executor.Dispose();
+        UiDispatcher.cpd(
+            () => l1iIIli1l1ll(scan)
+            );
+    }
+
+    private void ShowMaintenanceWindow()
+    {
+        new MaintenanceWindow(false)
+        {
+            Owner = Window.GetWindow(dependencyObject: this)
+        }.ShowDialog();
+        // Reloads after the dialog closes, so changed maintenance settings are reflected.
+        __nfb4bf061c6cf7555f71aec82();
+    }
+
+    private void ShowItemList() =>
+        new ItemListDialog(details: controller?.bpv ?? [])
+        {
+            Owner = Window.GetWindow(dependencyObject: this)
+        }.ShowDialog();
+
+    private void RunRepair()
+    {
+        // The controller may not exist yet if no scan created it.
+        EnsureController();
+        controller?.__n3088f0ebfd092ff7b59606d3();
+    }
+}

@@ -1,0 +1,28 @@
+using System.Runtime.InteropServices;
+
+
+[StructLayout(LayoutKind.Sequential, Pack = 2)]
+internal partial struct ArchiveTrailer
+{
+    #region Fields
+
+    public ushort DiskNumber;
+    public ushort StartDisk;
+    public ushort EntriesOnDisk;
+    public ushort TotalEntries;
+    public ushort DirectorySize;
+    public ushort DirectoryOffset;
+
+    #endregion
+
+    #region Constructor(s)
+
+    public ArchiveTrailer(Stream stream)
+    {
+        // Fields are zeroed before Read runs, so anything Read leaves untouched stays 0.
+        this = default;
+        Read(stream);
+    }
+
+    #endregion
+}

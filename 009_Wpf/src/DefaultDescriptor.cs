@@ -1,0 +1,6 @@
+internal sealed class DefaultDescriptor : ArchiveEntryBase
+{
+    public DefaultDescriptor()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public sealed class EmptyModel
+{
+    /// <summary>
+    /// Has no members beyond this constructor.
+    /// </summary>
+    public EmptyModel()
+    {
+    }
+}

@@ -1,0 +1,364 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+/// <summary>
+/// Lists folders, entries and files through the native find API, and also expands wildcard paths.
+/// Every scan reopens an unreadable folder once, after changing its access, and puts the saved
+/// access back when done.
+/// </summary>
+public static class FileSearch
+{
+	internal static IEnumerable<string> EnumerateDirectories(string directoryPath, bool filterEnabled, Regex nameMatcher, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		if (!directoryPath.EndsWith(Path.DirectorySeparatorChar))
+		{
+			directoryPath += Path.DirectorySeparatorChar;
+		}
+		Native.FindData data;
+		var findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
+		// Access changes only when the first find fails and the check on the folder returns false.
+		// A folder that is just missing or empty does not cause an access change.
+		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
+		// A non-null saved value means access was changed, and it is restored below. The restore
+		// runs only if the caller enumerates to the end, because a break in foreach or a thrown
+		// exception skips it.
+		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
+		if (grantAccess)
+		{
+			findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
+		}
+		if (findHandle != -1)
+		{
+			do
+			{
+				if (cancelToken.IsCancellationRequested)
+				{
+					break;
+				}
+				// The two compared names are the entries the find call returns for the folder
+				// itself and its parent. Leaving them in would make the scan recurse forever.
+				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+				{
+					string path = directoryPath + data.U;
+					// Reparse points are skipped so that junctions and links are not followed,
+					// which would count targets twice or loop. With the filter on and a null
+					// matcher, nothing matches.
+					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.U)))
+					{
+						yield return path;
+					}
+				}
+			}
+			while (NativeFind.p(findHandle, out data));
+			// The handle is closed only after the loop ends, which includes a break on
+			// cancellation. If the enumerator is dropped early, the handle stays open.
+			NativeFind.p(findHandle);
+		}
+		if (savedAccess is not null)
+		{
+			AccessRuleFormatter.asz(directoryPath, savedAccess);
+		}
+	}
+
+	/// <summary>
+	/// Yields each subfolder before its contents (pre-order). Files are never yielded, and the
+	/// pattern is reused unchanged at every depth of recursion.
+	/// </summary>
+	internal static IEnumerable<FileEntry> EnumerateDirectoryEntries(string directoryPath, string pattern, bool recurse, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		if (!directoryPath.EndsWith(Path.DirectorySeparatorChar))
+		{
+			directoryPath += Path.DirectorySeparatorChar;
+		}
+		Native.FindData data;
+		var findHandle = NativeFind.p(directoryPath + pattern, out data);
+		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
+		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
+		if (grantAccess)
+		{
+			findHandle = NativeFind.p(directoryPath + pattern, out data);
+		}
+		if (findHandle != -1)
+		{
+			do
+			{
+				if (cancelToken.IsCancellationRequested)
+				{
+					break;
+				}
+				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+				{
+					string subPath = directoryPath + data.U;
+					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+					{
+						yield return EntryFactory.bjz(data, IoKinds.EntryKind.Directory, subPath);
+						if (recurse)
+						{
+							foreach (FileEntry entry in EnumerateDirectoryEntries(subPath, pattern, recurse, cancelToken))
+							{
+								yield return entry;
+							}
+						}
+					}
+				}
+			}
+			while (NativeFind.p(findHandle, out data));
+			NativeFind.p(findHandle);
+		}
+		if (savedAccess is not null)
+		{
+			AccessRuleFormatter.asz(directoryPath, savedAccess);
+		}
+	}
+
+	/// <summary>
+	/// Yields matching files and, when yieldDirectories is true, each folder found empty, after its
+	/// children. Recursion ignores the name filter, so subfolders are always descended into.
+	/// </summary>
+	internal static IEnumerable<FileEntry> EnumerateEntries(string rootPath, bool filterEnabled, Regex nameMatcher, bool recurse, bool yieldDirectories, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		if (!rootPath.EndsWith(Path.DirectorySeparatorChar))
+		{
+			rootPath += Path.DirectorySeparatorChar;
+		}
+		Native.FindData data;
+		var findHandle = NativeFind.p(rootPath + ResourceStrings.acv(91633177), out data);
+		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(rootPath);
+		var savedAccess = grantAccess ? AccessRuleFormatter.cix(rootPath) : null;
+		if (grantAccess)
+		{
+			findHandle = NativeFind.p(rootPath + ResourceStrings.acv(91633177), out data);
+		}
+		// The entry is built from the find data before the handle is checked. If both finds fail,
+		// it holds whatever the failed call left, but it is used only inside the success branch.
+		var directoryEntry = EntryFactory.bjz(data, IoKinds.EntryKind.Directory, rootPath);
+		if (findHandle != -1)
+		{
+			// The folder is marked empty first, then cleared as soon as any real child appears.
+			// The self and parent entries alone leave it marked empty.
+			directoryEntry.zq(true);
+			do
+			{
+				if (cancelToken.IsCancellationRequested)
+				{
+					break;
+				}
+				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+				{
+					directoryEntry.zq(false);
+					string path = rootPath + data.U;
+					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+					{
+						if (recurse)
+						{
+							foreach (FileEntry entry in EnumerateEntries(path, filterEnabled, nameMatcher, recurse, yieldDirectories, cancelToken))
+							{
+								yield return entry;
+							}
+						}
+					}
+					else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.U)))
+					{
+						yield return EntryFactory.bjz(data, IoKinds.EntryKind.File, path);
+					}
+				}
+			}
+			while (NativeFind.p(findHandle, out data));
+			// A cancelled scan never reports a folder as empty, because the loop may have stopped
+			// before reaching its children.
+			if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
+			{
+				yield return directoryEntry;
+			}
+			NativeFind.p(findHandle);
+		}
+		if (savedAccess is not null)
+		{
+			AccessRuleFormatter.asz(rootPath, savedAccess);
+		}
+	}
+
+	internal static IEnumerable<FileEntry> EnumerateDirectoryEntries(string searchPath, bool recurse)
+	{
+		foreach (FileEntry entry in EnumerateDirectoryEntries(searchPath, ResourceStrings.acv(91633177), recurse, CancellationToken.None))
+		{
+			yield return entry;
+		}
+	}
+
+	internal static IEnumerable<FileEntry> EnumerateEntries(string searchPath, string pattern, bool recurse)
+	{
+		foreach (FileEntry entry in EnumerateEntries(searchPath, pattern, recurse, false, CancellationToken.None))
+		{
+			yield return entry;
+		}
+	}
+
+	internal static IEnumerable<FileEntry> EnumerateEntries(string searchPath, bool recurse)
+	{
+		foreach (FileEntry entry in EnumerateEntries(searchPath, ResourceStrings.acv(91633177), recurse, false, CancellationToken.None))
+		{
+			yield return entry;
+		}
+	}
+
+	internal static IEnumerable<FileEntry> EnumerateDirectoryEntries(string searchPath, string pattern, bool recurse)
+	{
+		foreach (FileEntry entry in EnumerateDirectoryEntries(searchPath, pattern, recurse, CancellationToken.None))
+		{
+			yield return entry;
+		}
+	}
+
+	/// <summary>
+	/// Works like the filtered overload, except the pattern goes to the find call itself. A folder
+	/// whose subfolders do not match the pattern is therefore not descended into and may be
+	/// reported as empty.
+	/// </summary>
+	internal static IEnumerable<FileEntry> EnumerateEntries(string rootPath, string pattern, bool recurse, bool yieldDirectories, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		if (!rootPath.EndsWith(Path.DirectorySeparatorChar))
+		{
+			rootPath += Path.DirectorySeparatorChar;
+		}
+		Native.FindData data;
+		var findHandle = NativeFind.p(rootPath + pattern, out data);
+		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(rootPath);
+		var savedAccess = grantAccess ? AccessRuleFormatter.cix(rootPath) : null;
+		if (grantAccess)
+		{
+			findHandle = NativeFind.p(rootPath + pattern, out data);
+		}
+		var directoryEntry = EntryFactory.bjz(data, IoKinds.EntryKind.Directory, rootPath);
+		if (findHandle != -1)
+		{
+			directoryEntry.zq(true);
+			do
+			{
+				if (cancelToken.IsCancellationRequested)
+				{
+					break;
+				}
+				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+				{
+					directoryEntry.zq(false);
+					string path = rootPath + data.U;
+					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+					{
+						if (recurse)
+						{
+							foreach (FileEntry entry in EnumerateEntries(path, pattern, recurse, yieldDirectories, cancelToken))
+							{
+								yield return entry;
+							}
+						}
+					}
+					else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
+					{
+						yield return EntryFactory.bjz(data, IoKinds.EntryKind.File, path);
+					}
+				}
+			}
+			while (NativeFind.p(findHandle, out data));
+			if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
+			{
+				yield return directoryEntry;
+			}
+			NativeFind.p(findHandle);
+		}
+		if (savedAccess is not null)
+		{
+			AccessRuleFormatter.asz(rootPath, savedAccess);
+		}
+	}
+
+	/// <summary>
+	/// Resolves segments from segmentIndex onward, one folder level per step. For example, base
+	/// "C:", segments ["Users","*","Temp"] lists every folder under C:\Users and yields each
+	/// C:\Users\&lt;x&gt;\Temp.
+	/// </summary>
+	internal static IEnumerable<string> ExpandGlob(string basePath, string[] segments, int segmentIndex, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		if (segmentIndex == segments.Length)
+		{
+			yield return basePath;
+			yield break;
+		}
+		string segment = segments[segmentIndex];
+		string[] matchedPaths;
+		if (segment.Contains('*'))
+		{
+			// A segment equal to the match-all pattern skips building a regex, and every subfolder
+			// is taken.
+			bool filterEnabled = segment != ResourceStrings.acv(91633177);
+			Regex nameMatcher = null;
+			if (filterEnabled)
+			{
+				nameMatcher = GlobPatterns.ceb(segment);
+			}
+			// The results are collected into an array, so the find handle and any access change
+			// for this level end before the deeper levels run.
+			matchedPaths = EnumerateDirectories(basePath, filterEnabled, nameMatcher, cancelToken).ToArray();
+		}
+		else
+		{
+			// A literal segment is appended without checking that it exists. Paths that do not
+			// exist are still yielded.
+			matchedPaths = new string[] { $"{basePath}{Path.DirectorySeparatorChar}{segment}" };
+		}
+		for (int matchIndex = 0; matchIndex < matchedPaths.Length; matchIndex++)
+		{
+			foreach (string path in ExpandGlob(matchedPaths[matchIndex], segments, segmentIndex + 1, cancelToken))
+			{
+				yield return path;
+			}
+		}
+	}
+
+	internal static IEnumerable<string> ExpandGlob(string pattern, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		// A path without '*' is only normalised, not checked, and yielded as is.
+		if (!pattern.Contains('*', StringComparison.OrdinalIgnoreCase))
+		{
+			yield return AppPaths.cgo(pattern);
+			yield break;
+		}
+		// The first part, such as a drive, becomes the base. The segments may contain empty
+		// strings from doubled separators.
+		string[] parts = pattern.Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
+		string basePath = AppPaths.cgo(parts[0]);
+		string[] segments = parts.Skip(1).ToArray();
+		foreach (string path in ExpandGlob(basePath, segments, 0, cancelToken))
+		{
+			yield return path;
+		}
+	}
+}

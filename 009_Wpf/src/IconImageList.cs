@@ -1,0 +1,40 @@
+public sealed partial class IconImageList : System.Collections.Generic.List<Mibetix.Common.Drawing.Icon.SingleIcon>
+{
+    private int selectedIndex = -1;
+    private string name;
+
+    public IconImageList()
+    {
+    }
+
+    public IconImageList(System.Collections.Generic.IEnumerable<Mibetix.Common.Drawing.Icon.SingleIcon> icons)
+    {
+        this.AddRange(icons);
+    }
+
+    /// <summary>
+    /// The list takes its name from this first icon.
+    /// </summary>
+    public IconImageList(Mibetix.Common.Drawing.Icon.SingleIcon icon)
+    {
+        this.Add(icon);
+        this.Name = icon.Name;
+    }
+
+    /// <summary>
+    /// Linear search that returns the first entry whose Name matches ignoring case, or null when
+    /// none does.
+    /// </summary>
+    public Mibetix.Common.Drawing.Icon.SingleIcon this[string iconName]
+    {
+        get
+        {
+            for (int index = 0; index < this.Count; ++index)
+            {
+                if (this[index].Name.Equals(iconName, System.StringComparison.OrdinalIgnoreCase))
+                    return this[index];
+            }
+            return (Mibetix.Common.Drawing.Icon.SingleIcon)null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no state; the only member shown is the empty constructor.
+/// </summary>
+public sealed class RegistryAccessHelpers
+{
+    public RegistryAccessHelpers()
+    {
+    }
+}

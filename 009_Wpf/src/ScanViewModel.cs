@@ -1,0 +1,150 @@
+internal sealed partial class ScanViewModel : CancellableWindowBase
+{
+    private readonly CleanerKind cleanerKind;
+    private readonly bool isAutomatic;
+    private readonly ScanProvider scanProvider;
+    private string title;
+    private bool isLoading;
+    private long checkedCount;
+    private long uncheckedCount;
+    private long totalCount;
+    private System.Collections.ObjectModel.ObservableCollection<CheckableItem> scanCategoryViewEntities;
+    private readonly System.ComponentModel.ICollectionView categoriesView;
+    private RelayCommand2<CheckableItem> checkOrUncheckCommand;
+    private RelayCommand2<CheckableItem> showScanDataCommand;
+
+    public ScanViewModel(BaseWindow window, CleanerKind kind, bool isAutomatic)
+      : base(window)
+    {
+        this.cleanerKind = kind;
+        this.isAutomatic = isAutomatic;
+        this.scanProvider = new ScanProvider(this.cleanerKind, this.isAutomatic);
+        string str = Mibetix.Common.Wpf.Core.Language.Scanner.ScanResult;
+        // Only edition 0 prefixes the title with the static Application text named after the
+        // cleaner kind. If no such property exists, the prefix is empty and only the separator
+        // remains.
+        if ((int)ProductEdition.GetEdition() == 0)
+        {
+            System.Reflection.PropertyInfo property = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(kind.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+            // A static property ignores the target passed to GetValue, so the name string argument
+            // has no effect.
+            str = (property?.GetValue((object)property.Name)?.ToString() ?? string.Empty) + ResourceStrings.GetString(91635212) + str;
+        }
+        this.Title = str;
+        // The window caption is set to the same text, so it matches the bound Title.
+        window.Title = str;
+        this.IsLoading = true;
+        // The collection must exist before GetDefaultView. The view and its grouping stay tied to
+        // this instance.
+        this.ScanCategoryViewEntities = new System.Collections.ObjectModel.ObservableCollection<CheckableItem>();
+        this.categoriesView = System.Windows.Data.CollectionViewSource.GetDefaultView((object)this.ScanCategoryViewEntities);
+        // Grouping is set on the default view, so every binding to ScanCategoryViewEntities shows
+        // the groups.
+        System.Windows.Data.PropertyGroupDescription propertyGroupDescription = new System.Windows.Data.PropertyGroupDescription(ResourceStrings.GetString(91629923));
+        this.categoriesView.GroupDescriptions.Add((System.ComponentModel.GroupDescription)propertyGroupDescription);
+        // Categories load before the commands are created and before UpdateCounts, so the counts
+        // cover the loaded items.
+        this.LoadCategories();
+        // Per-item commands have no can-execute check and are always enabled. Check all and
+        // uncheck all are gated.
+        this.CheckOrUncheckCommand = new RelayCommand2<CheckableItem>(new System.Action<CheckableItem>(this.CheckOrUncheck), (System.Func<CheckableItem, bool>)null);
+        this.ShowScanDataCommand = new RelayCommand2<CheckableItem>(new System.Action<CheckableItem>(this.ShowScanData), (System.Func<CheckableItem, bool>)null);
+        this.CheckAllCommand = new RelayCommand(new System.Action<object>(this.CheckAll), new System.Func<object, bool>(this.CanCheckAll));
+        this.UncheckAllCommand = new RelayCommand(new System.Action<object>(this.UncheckAll), new System.Func<object, bool>(this.CanUncheckAll));
+        this.UpdateCounts();
+    }
+
+    public string Title
+    {
+        get => this.title;
+        set
+        {
+            // Assigning an unchanged value raises no notification. The same applies to the other
+            // setters.
+            if (this.title == value)
+                return;
+            this.title = value;
+            this.OnPropertyChanged(ResourceStrings.GetString(91638058));
+        }
+    }
+
+    public bool IsLoading
+    {
+        get => this.isLoading;
+        set
+        {
+            if (this.isLoading == value)
+                return;
+            this.isLoading = value;
+            this.OnPropertyChanged(ResourceStrings.GetString(91638078));
+        }
+    }
+
+    public long CheckedCount
+    {
+        get => this.checkedCount;
+        set
+        {
+            if (this.checkedCount == value)
+                return;
+            this.checkedCount = value;
+            this.OnPropertyChanged(ResourceStrings.GetString(91636446));
+        }
+    }
+
+    public long UncheckedCount
+    {
+        get => this.uncheckedCount;
+        set
+        {
+            if (this.uncheckedCount == value)
+                return;
+            this.uncheckedCount = value;
+            this.OnPropertyChanged(ResourceStrings.GetString(91636393));
+        }
+    }
+
+    public long TotalCount
+    {
+        get => this.totalCount;
+        set
+        {
+            if (this.totalCount == value)
+                return;
+            this.totalCount = value;
+            this.OnPropertyChanged(ResourceStrings.GetString(91632555));
+        }
+    }
+
+    public System.Collections.ObjectModel.ObservableCollection<CheckableItem> ScanCategoryViewEntities
+    {
+        get => this.scanCategoryViewEntities;
+        // Raises no change notification, and categoriesView stays bound to the collection created
+        // in the constructor.
+        set => this.scanCategoryViewEntities = value;
+    }
+
+    public RelayCommand2<CheckableItem> CheckOrUncheckCommand
+    {
+        get => this.checkOrUncheckCommand;
+        private set => this.checkOrUncheckCommand = value;
+    }
+
+    public RelayCommand2<CheckableItem> ShowScanDataCommand
+    {
+        get => this.showScanDataCommand;
+        private set => this.showScanDataCommand = value;
+    }
+
+    public RelayCommand CheckAllCommand
+    {
+        get => this.checkAllCommand;
+        private set => this.checkAllCommand = value;
+    }
+
+    public RelayCommand UncheckAllCommand
+    {
+        get => this.uncheckAllCommand;
+        private set => this.uncheckAllCommand = value;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Internal class with no members.
+/// </summary>
+internal sealed class Placeholder
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Static class with no members here.
+/// </summary>
+public static class PropertyValueReader
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Dialog view model with no state of its own.
+/// </summary>
+internal sealed class ReadOnlyViewModel : DialogBase
+{
+    public ReadOnlyViewModel()
+    {
+    }
+}

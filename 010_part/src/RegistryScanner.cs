@@ -1,0 +1,6 @@
+/// <summary>
+/// Static holder with no members in this part.
+/// </summary>
+public static class RegistryScanner
+{
+}

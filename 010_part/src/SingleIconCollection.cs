@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Mibetix.Common.Drawing.Icon;
+using System;
+
+public sealed partial class SingleIconCollection : List<SingleIcon>
+{
+    private int defaultIndex = -1;
+    private string officialName;
+    public SingleIconCollection()
+    {
+    }
+    public SingleIconCollection(IEnumerable<SingleIcon> collection)
+    {
+        AddRange(collection);
+    }
+    /// <summary>
+    /// The collection's name is taken from its single icon.
+    /// </summary>
+    public SingleIconCollection(SingleIcon icon) { Add(icon); OfficialName = icon.Name; }
+    public SingleIcon this[string name]
+    {
+        get
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                // Lookup is case-insensitive and returns the first match, or null when nothing
+                // matches.
+                if (this[i].Name.Equals(name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return this[i];
+                }
+            }
+            return null;
+        }
+    }
+}
