@@ -12,7 +12,7 @@ public sealed partial class RelayCommand : ICommand
     /// </summary>
     public RelayCommand(Action<object> execute, Func<object, bool>? canExecute = null)
     {
-        _execute = execute ?? throw new ArgumentNullException(StringTable.Get(-1838843458));
+        _execute = execute ?? throw new ArgumentNullException(StringLookup.Get(-1838843458));
         _canExecute = canExecute;
     }
 
@@ -31,4 +31,8 @@ public sealed partial class RelayCommand : ICommand
             CommandManager.RequerySuggested -= value;
         }
     }
+
+    public bool CanExecute(object? parameter) => _canExecute == null || _canExecute(parameter);
+
+    public void Execute(object? parameter) => _execute(parameter);
 }

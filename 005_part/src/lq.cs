@@ -8,7 +8,7 @@ using System.Threading;
 
 #region SystemScanner
 
-public sealed partial class SystemScanner : ScanServiceBase
+public sealed partial class SystemScanner : ScanBase
 {
     #region Properties
 
@@ -29,9 +29,9 @@ public sealed partial class SystemScanner : ScanServiceBase
     /// These bags are static, so every scanner instance reads and fills the same cached
     /// collections; each has a matching lock declared above.
     /// </summary>
-    private static readonly ConcurrentBag<IncludedItem> _includedItems = [];
-    private static readonly ConcurrentBag<ScanItem> _scanItems = [];
-    private static readonly ConcurrentBag<ItemModel> _itemModels = [];
+    private static readonly ConcurrentBag<SystemManagerIncludedEntity> _includedItems = [];
+    private static readonly ConcurrentBag<ScanDataEntity> _scanItems = [];
+    private static readonly ConcurrentBag<LicenseInfo> _itemModels = [];
     private static readonly ConcurrentBag<SystemManagerEntity> _systemManagerEntities = [];
     private static readonly ConcurrentBag<UninstallManagerEntity> _uninstallManagerEntities = [];
 
@@ -57,6 +57,16 @@ public sealed partial class SystemScanner : ScanServiceBase
         set => _isUcpdEnabled = value;
     }
     #endregion
+
+    /// <summary>
+    /// User Choice Protection is on when its driver service (UCPD) is installed and not disabled,
+    /// which a Start value of 4 would mean.
+    /// </summary>
+    private static bool DetectUcpd()
+    {
+        using Microsoft.Win32.RegistryKey service = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\UCPD");
+        return service?.GetValue("Start") is int start && start != 4;
+    }
 
     #region Override
     public override void Dispose()
@@ -152,6 +162,14 @@ public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
 
     public string PackageId { get => _packageId; set => _packageId = value; }
     #endregion
+
+    private Type CurrentType() => typeof(PackageIdentifier);
+
+    private bool CurrentType(System.Text.StringBuilder builder)
+    {
+        builder.Append("PackageId = ").Append(_packageId);
+        return true;
+    }
 }
 
 #endregion
@@ -338,7 +356,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     public RelayCommand ShowUpdateCommand { get; }
     #endregion
     #region Constructor
-    public MainViewModel(ViewModelContext context) : base(context)
+    public MainViewModel(BaseWindow context) : base(context)
     {
         // The properties are set through their setters rather than the fields, so change
         // notifications still fire when a value differs.
@@ -377,13 +395,49 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
 
         // The install and startup views open at construction only when both license checks return
         // false.
-        if (!LicenseChecker.IsInstalled() && !LicenseChecker.NoInstalled())
+        if (!CleanerSettings.IsInstalled() && !CleanerSettings.NoInstalled())
         {
             OpenInstall();
 
             OpenStartup();
         }
     }
+    #endregion
+
+    #region Commands
+    // The views that these commands open, and the scan and repair they run, come into the program
+    // with their own parts; until then the commands do nothing.
+    private void OpenInstall(object parameter = null) { }
+
+    private void OpenUninstall(object parameter) { }
+
+    private void OpenStartup(object parameter = null) { }
+
+    private void OpenConfigure(object parameter) { }
+
+    private void Scan(object parameter) { }
+
+    private void Cancel(object parameter) { }
+
+    private void Repair(object parameter) { }
+
+    private void ShowScanCategory(object parameter) { }
+
+    private void ShowAbout(object parameter) { }
+
+    private void ShowConfiguration(object parameter = null) { }
+
+    private void ShowUpdate(object parameter) { }
+
+    /// <summary>
+    /// One scan or repair at a time.
+    /// </summary>
+    private bool CanScan(object parameter) => !IsScanning && !IsRepairing;
+
+    /// <summary>
+    /// A repair needs a scan that found something, and nothing running.
+    /// </summary>
+    private bool CanRepair(object parameter) => _hasScanned && ResultCount > 0 && !IsScanning && !IsRepairing;
     #endregion
 
     #region Override

@@ -6,4 +6,13 @@ public static class AppLifecycle
     /// </summary>
     private static readonly string applicationDirectory = DictionaryExtensions.GetAppDataDirectory() + @"\Mibetix.UninstallManager\";
     private static string statusText = string.Empty;
+
+    /// <summary>
+    /// Makes the window the program's main window: when it closes, every view model hears of it
+    /// through LifecycleChanged.
+    /// </summary>
+    public static void cug(System.Windows.Window window)
+    {
+        window.Closed += (_, _) => LifecycleChanged?.Invoke(LifecycleEvent.Closed);
+    }
 }

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Base for entries that notify bindings when one of their properties changes.
@@ -6,4 +7,9 @@ using System.ComponentModel;
 public abstract class CheckableViewEntity : INotifyPropertyChanged
 {
     public event PropertyChangedEventHandler PropertyChanged;
+
+    protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+    {
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+    }
 }

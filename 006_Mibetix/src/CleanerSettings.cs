@@ -17,4 +17,48 @@ public static class CleanerSettings
     private static bool IsConsoleEnabled = false;
     private static string ExtraText = string.Empty;
     private static ResourceNames CurrentCategory = ResourceNames.DriveCleaner;
+    private static bool Elevated = false;
+    private static bool Installed = false;
+
+    /// <summary>
+    /// Takes the command line: each argument is "/Name", "-Name" or "/Name=value", where Name is one
+    /// of the fields above, in any case. A bare name turns a flag on. Unknown names and values that
+    /// do not fit the field are ignored, so the field keeps its default.
+    /// </summary>
+    public static void apu(string[] args)
+    {
+        foreach (string argument in args)
+        {
+            string[] parts = argument.TrimStart('/', '-').Split('=', 2);
+            System.Reflection.FieldInfo field = typeof(CleanerSettings).GetField(parts[0],
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase);
+            string value = parts.Length > 1 ? parts[1] : null;
+            if (field == null) continue;
+            if (field.FieldType == typeof(string))
+                field.SetValue(null, value ?? string.Empty);
+            else if (field.FieldType == typeof(bool) && (value == null || bool.TryParse(value, out _)))
+                field.SetValue(null, value == null || bool.Parse(value));
+            else if (field.FieldType.IsEnum && Enum.TryParse(field.FieldType, value, true, out object member) && Enum.IsDefined(field.FieldType, member))
+                field.SetValue(null, member);
+        }
+    }
+
+    public static CleanerKind GetMode() => Theme;
+
+    public static ResourceNames GetCleanerType() => CurrentCategory;
+
+    /// <summary>
+    /// A language that is not one of LanguageType, or none at all, counts as English.
+    /// </summary>
+    public static LanguageType GetLanguage() =>
+        Enum.TryParse(CurrentLanguage, true, out LanguageType language) && Enum.IsDefined(language) ? language : LanguageType.English;
+
+    public static bool IsElevated() => Elevated;
+
+    public static bool IsInstalled() => Installed;
+
+    /// <summary>
+    /// A portable run goes without installation.
+    /// </summary>
+    public static bool NoInstalled() => PortableMode;
 }

@@ -17,4 +17,14 @@ public abstract partial class ClosableViewModel : CheckableViewEntity
         // Cancels pending work but does not set e.Cancel, so the window still closes.
         shutdownSource.Cancel();
     }
+
+    /// <summary>
+    /// When the main window closes, pending work stops and the static event lets go of this
+    /// instance.
+    /// </summary>
+    private void OnLifecycleChanged(LifecycleEvent lifecycleEvent)
+    {
+        shutdownSource.Cancel();
+        AppLifecycle.LifecycleChanged -= OnLifecycleChanged;
+    }
 }

@@ -14,4 +14,23 @@ public static class ExcludedNames
         fd.awm(StringLookup.ala(-1834254206), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254255), StringLookup.ala(-1834254136))
     }), (System.Collections.Generic.IEqualityComparer<string>)System.StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// Creates the program's own data folder, where the settings file and the languages are, before
+    /// they are read.
+    /// </summary>
+    public static void bgx()
+    {
+        System.IO.Directory.CreateDirectory(DictionaryExtensions.GetDataFolder());
+    }
+
+    /// <summary>
+    /// Leaves a working directory that is one of these folders, so that the program does not hold a
+    /// folder that may have to be removed; it moves to the program's data folder.
+    /// </summary>
+    public static void bgy()
+    {
+        if (names.Contains(System.IO.Path.TrimEndingDirectorySeparator(Environment.CurrentDirectory)))
+            Environment.CurrentDirectory = DictionaryExtensions.GetDataFolder();
+    }
 }

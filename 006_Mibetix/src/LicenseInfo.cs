@@ -67,6 +67,19 @@ public sealed partial class LicenseInfo : IEquatable<LicenseInfo>
         set => expirationDate = value;
     }
 
+    private System.Type EqualityContract => typeof(LicenseInfo);
+
+    /// <summary>
+    /// Goes on from the "Email = " that ToString writes: the e-mail, then the other members.
+    /// </summary>
+    private bool PrintMembers(System.Text.StringBuilder builder)
+    {
+        builder.Append(email).Append(", SerialNumber = ").Append(serialNumber).Append(", Type = ").Append(type)
+            .Append(", Hardware = ").Append(hardware).Append(", CreationDate = ").Append(creationDate)
+            .Append(", ExpirationDate = ").Append(expirationDate);
+        return true;
+    }
+
     public override string ToString()
     {
         var sb = new System.Text.StringBuilder("LicenseKey { ");

@@ -34,7 +34,7 @@ public abstract partial class ScanBase : IDisposable
 
     #region Destructor
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         // The connection is closed first, then disposed.
         CloseConnection();
@@ -44,4 +44,10 @@ public abstract partial class ScanBase : IDisposable
     }
 
     #endregion
+
+    protected void CloseConnection()
+    {
+        if (connection.State != System.Data.ConnectionState.Closed)
+            connection.Close();
+    }
 }

@@ -20,11 +20,11 @@ public static class Manager
     {
         UnsubscribeOnConfigurationChanged();
 
-        if (!ConfigFileStore.TryLoad(_configurationPath, ConfigTypeResolver.Resolve(typeof(Manager))))
+        if (!JsonSettings.TryLoad(_configurationPath, ConfigTypeResolver.Resolve(typeof(Manager))))
             Save(true);
 
         // The hash of what was loaded lets Save skip unchanged writes.
-        _configurationHash = HashCalculator.ComputeHash(ConfigFileStore.Serialize(ConfigTypeResolver.Resolve(typeof(Manager))) ?? string.Empty);
+        _configurationHash = HashCalculator.ComputeHash(JsonSettings.Serialize(ConfigTypeResolver.Resolve(typeof(Manager))) ?? string.Empty);
 
         // Only last-write changes to the configuration file itself trigger a reload, including
         // writes made by Save.
@@ -53,7 +53,7 @@ public static class Manager
 
     public static void Save(bool force = false)
     {
-        var configurationHash = HashCalculator.ComputeHash(ConfigFileStore.Serialize(ConfigTypeResolver.Resolve(typeof(Manager))) ?? string.Empty);
+        var configurationHash = HashCalculator.ComputeHash(JsonSettings.Serialize(ConfigTypeResolver.Resolve(typeof(Manager))) ?? string.Empty);
 
         // Writes always happen when forced or when no hash is stored yet.
         if (force == false && !string.IsNullOrEmpty(_configurationHash) &&
@@ -61,7 +61,7 @@ public static class Manager
 
         try
         {
-            ConfigFileStore.Save(_configurationPath, ConfigTypeResolver.Resolve(typeof(Manager)));
+            JsonSettings.Save(_configurationPath, ConfigTypeResolver.Resolve(typeof(Manager)));
             // The hash updates only after a successful write, so a failed save is retried on the
             // next call. Write errors are swallowed.
             _configurationHash = configurationHash;

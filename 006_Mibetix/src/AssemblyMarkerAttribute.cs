@@ -1,0 +1,7 @@
+/// <summary>
+/// Marks a settings class whose values come from the assembly rather than from the settings file.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class AssemblyMarkerAttribute : Attribute
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What AppLifecycle announces about the program's main window.
+/// </summary>
+public enum LifecycleEvent
+{
+    Closed
+}
