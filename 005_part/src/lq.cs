@@ -393,8 +393,8 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         ShowConfigurationCommand = new RelayCommand(ShowConfiguration, null);
         ShowUpdateCommand = new RelayCommand(ShowUpdate, null);
 
-        // The install and startup views open at construction only when both license checks return
-        // false.
+        // The install and startup views open at construction only when the command line says the
+        // program is neither installed nor portable.
         if (!CleanerSettings.IsInstalled() && !CleanerSettings.NoInstalled())
         {
             OpenInstall();

@@ -1,0 +1,46 @@
+using Xunit;
+
+public class CommandLineTests
+{
+    [Fact]
+    public void apu_sets_what_the_getters_return()
+    {
+        CleanerSettings.apu(["/Theme=Custom", "-CurrentCategory=SystemRepair", "/currentlanguage=spanish", "/Elevated", "/Installed=true", "/PortableMode"]);
+
+        Assert.Equal(CleanerKind.Custom, CleanerSettings.GetMode());
+        Assert.Equal(ResourceNames.SystemRepair, CleanerSettings.GetCleanerType());
+        Assert.Equal(LanguageType.Spanish, CleanerSettings.GetLanguage());
+        Assert.True(CleanerSettings.IsElevated());
+        Assert.True(CleanerSettings.IsInstalled());
+        Assert.True(CleanerSettings.NoInstalled());
+        Assert.True(UtilitiesProbe.IsMibetixUtilities());
+
+        CleanerSettings.apu(["/Theme=Simple", "/Elevated=false"]);
+
+        Assert.False(UtilitiesProbe.IsMibetixUtilities());
+        Assert.False(CleanerSettings.IsElevated());
+    }
+
+    [Fact]
+    public void apu_ignores_unknown_names_and_values_that_do_not_fit()
+    {
+        CleanerSettings.apu(["/Theme=Recommended", "/CurrentCategory=DriveAnalyzer", "/Elevated"]);
+
+        CleanerSettings.apu(["/Unknown", "stray", "/Theme=Deep", "/Theme=7", "/CurrentCategory=", "/Elevated=maybe"]);
+
+        Assert.Equal(CleanerKind.Recommended, CleanerSettings.GetMode());
+        Assert.Equal(ResourceNames.DriveAnalyzer, CleanerSettings.GetCleanerType());
+        Assert.True(CleanerSettings.IsElevated());
+    }
+
+    [Theory]
+    [InlineData("/CurrentLanguage=Klingon")]
+    [InlineData("/CurrentLanguage=")]
+    [InlineData("/CurrentLanguage=42")]
+    public void GetLanguage_counts_a_language_it_does_not_know_as_English(string argument)
+    {
+        CleanerSettings.apu([argument]);
+
+        Assert.Equal(LanguageType.English, CleanerSettings.GetLanguage());
+    }
+}
