@@ -25,17 +25,12 @@ public static class JsonSettings
         List<(PropertyInfo Property, object Value)> values = [];
         try
         {
-            var file = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(File.ReadAllText(path), readOptions);
+            var file = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(File.ReadAllText(path), readOptions) ?? [];
             foreach (Type type in types)
-            {
-                var members = file?.FirstOrDefault(pair => string.Equals(pair.Key, type.Name, StringComparison.OrdinalIgnoreCase)).Value;
-                foreach (PropertyInfo property in Properties(type))
-                {
-                    var member = members?.FirstOrDefault(pair => string.Equals(pair.Key, property.Name, StringComparison.OrdinalIgnoreCase));
-                    if (member?.Key != null)
-                        values.Add((property, member.Value.Value.Deserialize(property.PropertyType, readOptions)));
-                }
-            }
+                foreach (var members in file.Where(pair => pair.Key.Equals(type.Name, StringComparison.OrdinalIgnoreCase)).Select(pair => pair.Value ?? []))
+                    foreach (PropertyInfo property in Properties(type))
+                        foreach (var member in members.Where(pair => pair.Key.Equals(property.Name, StringComparison.OrdinalIgnoreCase)))
+                            values.Add((property, member.Value.Deserialize(property.PropertyType, readOptions)));
         }
         catch (Exception exception) when (exception is IOException or UnauthorizedAccessException or JsonException or NotSupportedException)
         {
