@@ -26,7 +26,7 @@ public class CommandLineTests
     {
         CleanerSettings.apu(["/Theme=Recommended", "/CurrentCategory=DriveAnalyzer", "/Elevated"]);
 
-        CleanerSettings.apu(["/Unknown", "stray", "/Theme=Deep", "/Theme=7", "/CurrentCategory=", "/Elevated=maybe"]);
+        CleanerSettings.apu(["/Unknown", "stray", "/", "/Theme", "/Theme=Deep", "/Theme=7", "/CurrentCategory=", "/Elevated=maybe"]);
 
         Assert.Equal(CleanerKind.Recommended, CleanerSettings.GetMode());
         Assert.Equal(ResourceNames.DriveAnalyzer, CleanerSettings.GetCleanerType());
