@@ -1,8 +1,8 @@
-public sealed class DefaultDescriptor : BaseDescriptor
+public sealed class DefaultDescriptor : NamedBase
 {
     /// <summary>
     /// Every instance passes the same fixed arguments to the base: an empty first value and a
     /// decoded second one.
     /// </summary>
-    public DefaultDescriptor() : base(string.Empty, StringDecoder.Decode(1634405667)) { }
+    public DefaultDescriptor() : base(string.Empty, StringLookup.ala(1634405667)) { }
 }

@@ -81,4 +81,20 @@ public sealed record ApplicationInfo
         get => _pathStyle;
         private set => _pathStyle = value;
     }
+
+    public int Id => _id;
+
+    public CleanerKind Type => _kind;
+
+    public ResourceNames EngineCategoryType => _resourceName;
+
+    /// <summary>
+    /// The text of Language.Application named after the entry's tool.
+    /// </summary>
+    public string SectionDisplayName =>
+        typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(_resourceName.ToString())?.GetValue(null)?.ToString() ?? string.Empty;
+
+    public int eck() => Id;
+
+    public string ecm() => SectionDisplayName;
 }

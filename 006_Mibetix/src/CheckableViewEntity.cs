@@ -8,8 +8,14 @@ public abstract class CheckableViewEntity : INotifyPropertyChanged
 {
     public event PropertyChangedEventHandler PropertyChanged;
 
-    protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+    protected void OnPropertyChanged([CallerMemberName] string value = null)
     {
-        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(value));
     }
+
+    protected void SetPropertyChanged(string value) => OnPropertyChanged(value);
+
+    protected void NotifyPropertyChanged([CallerMemberName] string value = null) => OnPropertyChanged(value);
+
+    protected void bne(string value) => OnPropertyChanged(value);
 }

@@ -19,6 +19,21 @@ public abstract partial class ClosableViewModel : CheckableViewEntity
     }
 
     /// <summary>
+    /// Runs the action on the owner window's thread, where bound collections may change.
+    /// </summary>
+    protected void Invoke(Action action) => Owner.Dispatcher.Invoke(action);
+
+    protected void SafeInvoke(Action action) => Invoke(action);
+
+    protected void RunOnMainThread(Action action) => Invoke(action);
+
+    protected void OnMainThread(Action action) => Invoke(action);
+
+    protected void InvokeDispatcher(Action action) => Invoke(action);
+
+    protected void ExecuteInDispatcher(Action action) => Invoke(action);
+
+    /// <summary>
     /// When the main window closes, pending work stops and the static event lets go of this
     /// instance.
     /// </summary>

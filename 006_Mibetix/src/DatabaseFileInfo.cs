@@ -108,12 +108,6 @@ public sealed class TreeBuilder : PageStore
 		public TreeNode?[] children = new TreeNode?[8];
 	}
 }
-public sealed class DefaultNamedView : NamedBase
-{
-	public DefaultNamedView() : base(string.Empty, StringLookup.Get(-1834248349))
-	{
-	}
-}
 internal sealed partial class LicenseViewModel : ClosableViewModel
 {
 	private ItemModel licenseEntity;
@@ -204,14 +198,8 @@ public sealed partial class ScanProcessor : IDisposable
 		GC.SuppressFinalize(this);
 	}
 }
-public static class LinqCaches
+public static partial class LinqCaches
 {
-	/// <summary>
-	/// Shared mutable lists with no locking; code touching them from more than one thread must
-	/// synchronise on its own.
-	/// </summary>
-	public static readonly List<ApplicationInfo> Scanners = new List<ApplicationInfo>();
-
 	public static readonly List<DriveSnapshot> Records = new List<DriveSnapshot>();
 }
 internal sealed partial class UpdateCheckViewModel : ClosableViewModel

@@ -20,4 +20,11 @@ public static class DictionaryExtensions
     /// The program's database, in its data folder.
     /// </summary>
     public static string GetDatabasePath() => GetDataFolder() + "Database.sqlite";
+
+    /// <summary>
+    /// A stored path made whole again: its environment variables expanded and made full. An empty
+    /// path stays empty.
+    /// </summary>
+    public static string RemakeFullPath(string path) =>
+        string.IsNullOrEmpty(path) ? string.Empty : System.IO.Path.GetFullPath(Environment.ExpandEnvironmentVariables(path));
 }

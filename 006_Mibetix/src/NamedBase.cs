@@ -20,4 +20,18 @@ public abstract class NamedBase : ScanBase
         InitializeComponent();
         LoadIcon();
     }
+
+    /// <summary>
+    /// Opens the database, creating its folder first.
+    /// </summary>
+    protected void InitializeComponent()
+    {
+        cvp();
+        bhs();
+    }
+
+    /// <summary>
+    /// Creates the store's table.
+    /// </summary>
+    protected void LoadIcon() => eak();
 }

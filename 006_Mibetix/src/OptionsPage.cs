@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using Mibetix.Common.Database.Entity;
 
 public sealed partial class OptionsPage : ScanBase
 {
@@ -10,5 +11,33 @@ public sealed partial class OptionsPage : ScanBase
         this.cvp();
         this.bhs();
         this.eak();
+    }
+
+    /// <summary>
+    /// SQLite's limit on the values of one statement: AddOrUpdate stores all new rows in one.
+    /// </summary>
+    private const int MaxParameters = 32766;
+
+    public List<ExcludedEntity> GetAll() => ReadRows<ExcludedEntity>();
+
+    public void Delete(List<ExcludedEntity> excludedEntities) => DeleteRows(excludedEntities);
+
+    public bool HasExcludedLimit(int count) => count > MaxParameters;
+
+    /// <summary>
+    /// A row that names a stored location replaces it; the others are added.
+    /// </summary>
+    public void AddOrUpdate(List<ExcludedEntity> excludedEntities)
+    {
+        var stored = GetAll();
+        List<ExcludedEntity> added = [];
+        foreach (var excludedEntity in excludedEntities)
+        {
+            var same = stored.FirstOrDefault(row => row.AreEqual(excludedEntity));
+            if (same is null && !added.Any(row => row.AreEqual(excludedEntity))) added.Add(excludedEntity);
+            else if (same is not null) UpdateRow(same.RowId, excludedEntity);
+        }
+
+        InsertRows(added);
     }
 }

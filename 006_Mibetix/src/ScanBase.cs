@@ -1,4 +1,6 @@
+using System.Text.Json;
 using Microsoft.Data.Sqlite;
+using Mibetix.Common.Database.Entity;
 
 public abstract partial class ScanBase : IDisposable
 {
@@ -18,6 +20,12 @@ public abstract partial class ScanBase : IDisposable
         tableName = "main.ProgramSetting"; //Table name
 
     protected string lastCommand = string.Empty;
+
+    /// <summary>
+    /// Set by the stores; the database is not encrypted, so they are kept and not used.
+    /// </summary>
+    protected string cvi = string.Empty;
+    protected string cvj = string.Empty;
 
     #endregion
 
@@ -49,5 +57,79 @@ public abstract partial class ScanBase : IDisposable
     {
         if (connection.State != System.Data.ConnectionState.Closed)
             connection.Close();
+    }
+
+    /// <summary>
+    /// Creates the folder of the database file.
+    /// </summary>
+    protected void cvp() => System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(databasePath)!);
+
+    /// <summary>
+    /// Opens the database file, which SQLite creates when it is missing.
+    /// </summary>
+    protected void bhs()
+    {
+        connection.ConnectionString = new SqliteConnectionStringBuilder { DataSource = databasePath }.ToString();
+        connection.Open();
+        isInitialized = true;
+    }
+
+    /// <summary>
+    /// Creates the store's table, named after its class: a row holds one entity as JSON.
+    /// </summary>
+    protected void eak() => Command($"CREATE TABLE IF NOT EXISTS \"{GetType().Name}\" (RowId INTEGER PRIMARY KEY, Value TEXT NOT NULL)").ExecuteNonQuery();
+
+    protected List<T> ReadRows<T>() where T : BaseEntity
+    {
+        List<T> rows = [];
+        using var reader = Command($"SELECT RowId, Value FROM \"{GetType().Name}\" ORDER BY RowId").ExecuteReader();
+        while (reader.Read())
+        {
+            T row = JsonSerializer.Deserialize<T>(reader.GetString(1))!;
+            row.RowId = reader.GetInt32(0);
+            rows.Add(row);
+        }
+
+        return rows;
+    }
+
+    /// <summary>
+    /// Stores the rows with one INSERT, each value a parameter.
+    /// </summary>
+    protected void InsertRows<T>(IEnumerable<T> rows) where T : BaseEntity
+    {
+        var values = rows.Select(row => JsonSerializer.Serialize(row)).ToList();
+        if (values.Count == 0) return;
+        var command = Command($"INSERT INTO \"{GetType().Name}\" (Value) VALUES " + string.Join(", ", values.Select((_, index) => $"($v{index})")));
+        for (int index = 0; index < values.Count; index++) command.Parameters.AddWithValue($"$v{index}", values[index]);
+        command.ExecuteNonQuery();
+    }
+
+    protected void UpdateRow<T>(int rowId, T row) where T : BaseEntity
+    {
+        var command = Command($"UPDATE \"{GetType().Name}\" SET Value = $value WHERE RowId = $rowId");
+        command.Parameters.AddWithValue("$value", JsonSerializer.Serialize(row));
+        command.Parameters.AddWithValue("$rowId", rowId);
+        command.ExecuteNonQuery();
+    }
+
+    /// <summary>
+    /// Deletes the stored rows among these, found by their RowId; a row never stored has none.
+    /// </summary>
+    protected void DeleteRows(IEnumerable<BaseEntity> rows)
+    {
+        foreach (var row in rows)
+        {
+            var command = Command($"DELETE FROM \"{GetType().Name}\" WHERE RowId = $rowId");
+            command.Parameters.AddWithValue("$rowId", row.RowId);
+            command.ExecuteNonQuery();
+        }
+    }
+
+    private SqliteCommand Command(string text)
+    {
+        var command = connection.CreateCommand();
+        command.CommandText = lastCommand = text;
+        return command;
     }
 }

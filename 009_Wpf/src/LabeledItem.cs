@@ -1,4 +1,4 @@
-public abstract partial class LabeledItem : SqliteDatabase
+public abstract partial class LabeledItem : ScanBase
 {
     #region Constructor(s)
 
@@ -14,4 +14,15 @@ public abstract partial class LabeledItem : SqliteDatabase
     }
 
     #endregion
+
+    // The members of this twin under NamedBase's names.
+    protected string FolderName { get => tableName; set => tableName = value; }
+
+    protected string EncryptionKey { get => errorMessage; set => errorMessage = value; }
+
+    protected string DatabasePath { get => statusText; set => statusText = value; }
+
+    protected void Open() { cvp(); bhs(); }
+
+    protected void CreateTables() => eak();
 }

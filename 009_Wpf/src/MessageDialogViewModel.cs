@@ -89,4 +89,11 @@ internal sealed partial class MessageDialogViewModel : CancellableWindowBase
     /// Comando que manipula el evento cancelar dentro de la ventana MessageBox.
     /// </summary>
     public RelayCommand CancelCommand { get; }
+
+    /// <summary>
+    /// Accept answers true and cancel false; setting the dialog result closes the window.
+    /// </summary>
+    private void AcceptHandler(object parameter) => Host.DialogResult = true;
+
+    private void CancelHandler(object parameter) => Host.DialogResult = false;
 }

@@ -35,4 +35,15 @@ internal static partial class ResourceStrings
             this.buffer = new byte[4];
         }
     }
+
+    [System.Flags]
+    private enum DecoderFlags
+    {
+    }
+
+    public static string GetString(int key) => StringLookup.ala(key);
+
+    public static string acv(int key) => StringLookup.ala(key);
+
+    public static string Get(int key) => StringLookup.ala(key);
 }

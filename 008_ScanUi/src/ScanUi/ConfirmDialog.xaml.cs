@@ -14,7 +14,7 @@ public sealed partial class ConfirmDialog : BaseWindow
     {
         InitializeComponent();
 
-        var context = new ConfirmDialogViewModel(this, message, confirm);
+        var context = new MessageDialogViewModel(this, message, confirm);
         Closing += context.OnWindowClosing;
         var content = new SidebarPanel
         {

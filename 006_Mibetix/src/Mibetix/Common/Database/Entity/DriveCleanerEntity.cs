@@ -12,6 +12,11 @@ using Microsoft.Win32;
 /// </summary>
 public sealed record DriveCleanerEntity : BaseEntity
 {
+    /// <summary>
+    /// The file name of a folder rule that takes every file.
+    /// </summary>
+    public const string ALL_FILES = "*";
+
     private int _id;
     private bool _isAvailable;
     private string _name = string.Empty;

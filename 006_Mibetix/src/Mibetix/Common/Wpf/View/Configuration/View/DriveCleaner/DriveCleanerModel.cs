@@ -119,7 +119,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
         OrderBy();
 
         CheckOrUncheckCommand = new RelayCommand<DriveCleanerViewEntity>(CheckOrUncheck);
-        ShowIncludedCommand = new DelegateCommand(execute: _ => ShowIncluded());
+        ShowIncludedCommand = new RelayCommand(execute: _ => ShowIncluded());
 
         LoadData();
     }
@@ -213,6 +213,8 @@ internal sealed class DriveCleanerModel : ClosableViewModel
 
     public RelayCommand<DriveCleanerViewEntity> CheckOrUncheckCommand { get; private set; }
 
+    public RelayCommand ShowIncludedCommand { get; private set; }
+
     private void LoadData()
     {
         IsLoading = true;
@@ -228,15 +230,15 @@ internal sealed class DriveCleanerModel : ClosableViewModel
             {
                 foreach (var entity in observableEntities)
                 {
-                    if (entity.DriveCleanerEntity.PathStyle.Equals(ApplicationManager.PathStyle, StringComparison.OrdinalIgnoreCase))
+                    if (entity.DriveCleanerEntity.PathStyle.Equals(PathStyles.Applications, StringComparison.OrdinalIgnoreCase))
                     {
                         ApplicationEntities.Add(entity);
                     }
-                    else if (entity.DriveCleanerEntity.PathStyle.Equals(BrowserManager.PathStyle, StringComparison.OrdinalIgnoreCase))
+                    else if (entity.DriveCleanerEntity.PathStyle.Equals(PathStyles.Browsers, StringComparison.OrdinalIgnoreCase))
                     {
                         BrowserEntities.Add(entity);
                     }
-                    else if (entity.DriveCleanerEntity.PathStyle.Equals(SystemManager.PathStyle, StringComparison.OrdinalIgnoreCase))
+                    else if (entity.DriveCleanerEntity.PathStyle.Equals(PathStyles.Windows, StringComparison.OrdinalIgnoreCase))
                     {
                         SystemEntities.Add(entity);
                     }
@@ -348,7 +350,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
         // A warned item is unchecked again when the user declines the data-loss question, and the
         // scan type stays unchanged.
         if (driveCleanerViewEntity.DriveCleanerEntity.HasWarning &&
-            driveCleanerViewEntity.IsChecked && !ConfirmationDialogs.ShowYesNoQuestion(Owner, Confirmation.PotentialDataLoss))
+            driveCleanerViewEntity.IsChecked && !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.PotentialDataLoss))
         {
             driveCleanerViewEntity.IsChecked = false;
             suscribe = false;
@@ -436,7 +438,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
         {
             cancelEventArgs.Cancel = true;
             IsLoading = false;
-            ConfirmationDialogs.ShowWarning(Owner, Core.Language.Scanner.SelectedElementFailure);
+            ScanUi.ConfirmDialog.Display(Owner, Core.Language.Scanner.SelectedElementFailure);
             return;
         }
 
@@ -462,7 +464,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
             Core.Configuration.DriveCleaner.SkipFilesByCreationDate = SkipFilesByCreationDate;
         }
 
-        Manager.Save(false);
+        Core.Configuration.Manager.Save(false);
 
         // Cancels any load still running once the settings are saved.
         shutdownSource.Cancel();

@@ -124,6 +124,10 @@ internal sealed class ExcludedModel : ClosableViewModel
 
     public RelayCommand<ExcludedViewEntity> DeleteCommand { get; private set; }
 
+    public RelayCommand AddDirectoriesCommand { get; private set; }
+
+    public RelayCommand AddFilesCommand { get; private set; }
+
     #endregion
 
     #region Collection events
@@ -211,7 +215,7 @@ internal sealed class ExcludedModel : ClosableViewModel
         {
             RunOnMainThread(() =>
             {
-                if (ConfirmationDialogs.Show(Owner, Confirmation.DeleteElement))
+                if (ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement))
                 {
                     // Set so the Remove below does not trigger a refresh; the continuation
                     // refreshes the counts instead.
@@ -277,7 +281,7 @@ internal sealed class ExcludedModel : ClosableViewModel
         // removed. With no store yet, the limit message is shown.
         if (_excluded?.HasExcludedLimit(fullPaths.Length) ?? true)
         {
-            ConfirmationDialogs.ShowMessage(Owner, Confirmation.ExclusionLimitReached);
+            ScanUi.ConfirmDialog.Display(Owner, Confirmation.ExclusionLimitReached);
             return;
         }
 

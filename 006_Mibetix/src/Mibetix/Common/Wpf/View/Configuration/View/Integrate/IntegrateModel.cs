@@ -5,10 +5,11 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Data;
-using Language = Mibetix.Common.Wpf.Core.Language;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.Integrate
 {
+    using Language = Mibetix.Common.Wpf.Core.Language;
+
     internal sealed class IntegrateModel : ClosableViewModel
     {
         private readonly ICollectionView _integrateViewEntities;
@@ -70,7 +71,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.Integrate
             {
                 // This must resolve exactly as the entity constructor does, or the checkbox reads
                 // one setting and writes another.
-                PropertyInfo? property = Type.GetType($"{Assembly.GetEntryAssembly()!.GetName().Name}.Core.Configuration.{integrateViewEntity.ApplicationType}")?.GetProperty(integrateViewEntity.PropertyName, BindingFlags.Static | BindingFlags.Public);
+                PropertyInfo? property = Type.GetType($"Mibetix.Common.Wpf.Core.Configuration.{integrateViewEntity.ApplicationType}")?.GetProperty(integrateViewEntity.PropertyName, BindingFlags.Static | BindingFlags.Public);
                 // IsChecked is already updated by the two-way binding when the command runs, so
                 // the new state is written here.
                 property?.SetValue(null, integrateViewEntity.IsChecked);

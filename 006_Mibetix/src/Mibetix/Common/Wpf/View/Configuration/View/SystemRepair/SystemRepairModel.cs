@@ -13,11 +13,11 @@ using Mibetix.Common.Wpf.Core.Configuration;
 using Mibetix.Common.Wpf.Core.Extensions;
 using Mibetix.Common.Wpf.Core.Language;
 using Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity;
+
+namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair;
 using Language = Mibetix.Common.Wpf.Core.Language.Application;
 using Scanner = Mibetix.Common.Wpf.Core.Language.Scanner;
 using SystemRepairSettings = Mibetix.Common.Wpf.Core.Configuration.SystemRepair;
-
-namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair;
 
 internal sealed class SystemRepairModel : ClosableViewModel
 {
@@ -130,7 +130,7 @@ internal sealed class SystemRepairModel : ClosableViewModel
         ApplicationEntities = [];
         _applicationEntities = CollectionViewSource.GetDefaultView(ApplicationEntities);
         // Items are grouped by category, then sorted by group and display name.
-        _applicationEntities.GroupDescriptions.Add(new PropertyGroupDescription(nameof(SystemRepairViewEntity.GroupCategory)));
+        _applicationEntities.GroupDescriptions.Add(new PropertyGroupDescription(nameof(SystemRepairViewEntity.Section)));
         OrderBy();
         CheckOrUncheckCommand = new RelayCommand<SystemRepairViewEntity>(CheckOrUncheck, null);
         LoadData();
@@ -158,8 +158,8 @@ internal sealed class SystemRepairModel : ClosableViewModel
     private void OrderBy()
     {
         _applicationEntities.SortDescriptions.Clear();
-        _applicationEntities.SortDescriptions.Add(new SortDescription(nameof(SystemRepairViewEntity.GroupCategory), ListSortDirection.Ascending));
-        _applicationEntities.SortDescriptions.Add(new SortDescription(nameof(SystemRepairViewEntity.NameDisplay), ListSortDirection.Ascending));
+        _applicationEntities.SortDescriptions.Add(new SortDescription(nameof(SystemRepairViewEntity.Section), ListSortDirection.Ascending));
+        _applicationEntities.SortDescriptions.Add(new SortDescription(nameof(SystemRepairViewEntity.Element), ListSortDirection.Ascending));
     }
 
     private CleanerKind GetScanType()
@@ -230,12 +230,12 @@ internal sealed class SystemRepairModel : ClosableViewModel
 
         // Passes only if some item is checked now: either checked by default and unchanged, or
         // unchecked by default and toggled. With none checked, closing is cancelled and the window
-        // stays open.
-        if (!systemRepairViewEntities.Any(entity => entity.ApplicationEntity.IsChecked && !customSelection.Contains(entity.ApplicationEntity.Id) || !entity.ApplicationEntity.IsChecked && customSelection.Contains(entity.ApplicationEntity.Id)))
+        // stays open; an empty list does not hold it.
+        if (systemRepairViewEntities.Any() && !systemRepairViewEntities.Any(entity => entity.ApplicationEntity.IsChecked && !customSelection.Contains(entity.ApplicationEntity.Id) || !entity.ApplicationEntity.IsChecked && customSelection.Contains(entity.ApplicationEntity.Id)))
         {
             cancelEventArgs.Cancel = true;
             IsLoading = false;
-            ConfirmationDialogs.ShowDialog(Owner, Scanner.SelectedElementFailure);
+            ScanUi.ConfirmDialog.Display(Owner, Scanner.SelectedElementFailure);
             return;
         }
 
@@ -244,16 +244,16 @@ internal sealed class SystemRepairModel : ClosableViewModel
             // Task runs keep their own settings keys. Only interactive runs mark the choice as
             // made by the user.
             SystemRepairSettings.ScanTypeTask = (int)GetScanType();
-            SystemRepairSettings.ScanTypeTaskCustomSelection = string.Join(";", customSelection.Distinct());
+            SystemRepairSettings.ScanTypeTaskCustomSelection = string.Join(",", customSelection.Distinct());
         }
         else
         {
             SystemRepairSettings.IsScanTypeSelectedByUser = true;
             SystemRepairSettings.ScanType = (int)GetScanType();
-            SystemRepairSettings.ScanTypeCustomSelection = string.Join(";", customSelection.Distinct());
+            SystemRepairSettings.ScanTypeCustomSelection = string.Join(",", customSelection.Distinct());
         }
 
-        Manager.Save(false);
+        Core.Configuration.Manager.Save(false);
         // Cancels the load task if it has not started yet.
         shutdownSource.Cancel();
     }

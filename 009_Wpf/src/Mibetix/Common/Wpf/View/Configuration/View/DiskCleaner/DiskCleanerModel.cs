@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
+using ScanType2 = CleanerKind;
 using Mibetix.Common.Wpf.Core;
 using Mibetix.Common.Wpf.Core.Language;
 using Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.Entity;
@@ -58,10 +59,10 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         var title = Core.Language.Scanner.ScanType;
         // The module name is prefixed to the title only in the standard edition or for scheduled
         // runs; otherwise the title is just the scan type text.
-        if (ProductEdition.GetApplicationMode() == ApplicationModeState.Standard || _isTaskMode)
+        if ((int)CleanerSettings.GetMode() == 0 || _isTaskMode)
         {
             var resource =
-                typeof(Core.Language.Application).GetProperty(CleanerKind.DiskCleaner.ToString(), BindingFlags.Public | BindingFlags.Static);
+                typeof(Core.Language.Application).GetProperty(ResourceNames.DriveCleaner.ToString(), BindingFlags.Public | BindingFlags.Static);
 
             // If the reflected property is missing, the prefix becomes empty and the title starts
             // with " - ".
@@ -83,7 +84,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         // alone.
         ScanTypeRecommended = false;
         ScanTypeCustom      = false;
-        switch ((ScanType2)(_isTaskMode ? Core.Configuration.DiskCleaner.ScanTypeTask : Core.Configuration.DiskCleaner.ScanType))
+        switch ((ScanType2)(_isTaskMode ? Core.Configuration.DriveCleaner.ScanTypeTask : Core.Configuration.DriveCleaner.ScanType))
         {
             case ScanType2.Simple:
                 ScanTypeSimple = true;
@@ -100,7 +101,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
                 break;
         }
 
-        SkipFilesByCreationDate = _isTaskMode ? Core.Configuration.DiskCleaner.SkipFilesByCreationDateTask : Core.Configuration.DiskCleaner.SkipFilesByCreationDate;
+        SkipFilesByCreationDate = _isTaskMode ? Core.Configuration.DriveCleaner.SkipFilesByCreationDateTask : Core.Configuration.DriveCleaner.SkipFilesByCreationDate;
 
         ApplicationEntities = [];
         _applicationEntities  = CollectionViewSource.GetDefaultView(ApplicationEntities);
@@ -121,7 +122,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         OrderBy();
 
         // Commands
-        CheckOrUncheckCommand = new RelayCommand2<DiskCleanerViewEntity>(CheckOrUncheck, null);
+        CheckOrUncheckCommand = new RelayCommand<DiskCleanerViewEntity>(CheckOrUncheck, null);
         ShowIncludedCommand   = new RelayCommand(_ => ShowIncluded(), null);
 
         // Data loading
@@ -272,7 +273,9 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
     /// <summary>
     /// Gets the check or uncheck command.
     /// </summary>
-    public RelayCommand2<DiskCleanerViewEntity> CheckOrUncheckCommand
+    public RelayCommand ShowIncludedCommand { get; private set; }
+
+    public RelayCommand<DiskCleanerViewEntity> CheckOrUncheckCommand
     {
         get;
         private set;
@@ -420,7 +423,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         // An item that carries a warning needs confirmation; declining unticks it again and keeps
         // the scan type as it was.
         if (diskCleanerViewEntity.DiskCleanerEntity.HasWarning && diskCleanerViewEntity.IsChecked &&
-            !IoKinds.MessageDialogs.Confirm(Host, Confirmation.PotentialDataLoss))
+            !ScanUi.ConfirmDialog.ShowAndConfirm(Host, Confirmation.PotentialDataLoss))
         {
             diskCleanerViewEntity.IsChecked = false;
             set             = false;
@@ -502,27 +505,27 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
             // The window stays open and the user is shown why.
             cancelEventArgs.Cancel = true;
             IsLoading              = false;
-            IoKinds.MessageDialogs.Show(Host, Core.Language.Scanner.SelectedElementFailure);
+            ScanUi.ConfirmDialog.Display(Host, Core.Language.Scanner.SelectedElementFailure);
             return;
         }
 
         if (_isTaskMode)
         {
-            Core.Configuration.DiskCleaner.ScanTypeTask                 = (int)GetScanType();
-            Core.Configuration.DiskCleaner.ScanTypeTaskCustomSelection  = string.Join(
+            Core.Configuration.DriveCleaner.ScanTypeTask                 = (int)GetScanType();
+            Core.Configuration.DriveCleaner.ScanTypeTaskCustomSelection  = string.Join(
                 ",",
                 customSelection.Distinct());
-            Core.Configuration.DiskCleaner.SkipFilesByCreationDateTask = SkipFilesByCreationDate;
+            Core.Configuration.DriveCleaner.SkipFilesByCreationDateTask = SkipFilesByCreationDate;
         }
         else
         {
             // Only interactive runs record that the user chose a scan type.
-            Core.Configuration.DiskCleaner.IsScanTypeSelectedByUser = true;
-            Core.Configuration.DiskCleaner.ScanType                 = (int)GetScanType();
-            Core.Configuration.DiskCleaner.ScanTypeCustomSelection  = string.Join(
+            Core.Configuration.DriveCleaner.IsScanTypeSelectedByUser = true;
+            Core.Configuration.DriveCleaner.ScanType                 = (int)GetScanType();
+            Core.Configuration.DriveCleaner.ScanTypeCustomSelection  = string.Join(
                 ",",
                 customSelection.Distinct());
-            Core.Configuration.DiskCleaner.SkipFilesByCreationDate = SkipFilesByCreationDate;
+            Core.Configuration.DriveCleaner.SkipFilesByCreationDate = SkipFilesByCreationDate;
         }
 
         // Settings are saved before the cancellation below, so a running load cannot block the

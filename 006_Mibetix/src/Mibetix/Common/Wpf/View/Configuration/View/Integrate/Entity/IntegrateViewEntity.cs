@@ -1,8 +1,9 @@
 using System.Reflection;
-using Language = Mibetix.Common.Wpf.Core.Language;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.Integrate.Entity
 {
+    using Language = Mibetix.Common.Wpf.Core.Language;
+
     public sealed class IntegrateViewEntity
     {
         public IntegrateViewEntity()
@@ -16,9 +17,8 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.Integrate.Entity
             PropertyInfo? property = typeof(Language.Application).GetProperty(applicationType.ToString(), BindingFlags.Static | BindingFlags.Public);
             string section = property?.GetValue(property.Name)?.ToString() ?? string.Empty;
 
-            // The configuration class is found by name in the entry assembly's Core.Configuration
-            // namespace, so the property name must match a public static bool there exactly.
-            property = Type.GetType($"{Assembly.GetEntryAssembly()!.GetName().Name}.Core.Configuration.{applicationType}")?.GetProperty(propertyName, BindingFlags.Static | BindingFlags.Public);
+            // The configuration class is found by name in the settings namespace, so the property name must match a public static bool there exactly.
+            property = Type.GetType($"Mibetix.Common.Wpf.Core.Configuration.{applicationType}")?.GetProperty(propertyName, BindingFlags.Static | BindingFlags.Public);
             // A missing class or property shows the option as unchecked instead of failing.
             bool isChecked = (bool?)property?.GetValue(null) ?? false;
 

@@ -30,12 +30,11 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity
 
             // Throws InvalidOperationException when no scanner matches this group.
             var entity = LinqCaches.Scanners.First(entity => entity.eck() == engineCategoryEntity.dvt());
-            // Both branches of IsChecked reduce to whether the group's id text appears in the
-            // saved list.
+            // A listed id turns the scanner's default tick round.
             return new SystemRepairViewEntity
             {
                 IsChecked = entity.IsChecked ?
-                selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()) :
+                !selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()) :
                 !entity.IsChecked && selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()),
                 Element = engineCategoryEntity.Name,
                 Section = entity.ecm(),

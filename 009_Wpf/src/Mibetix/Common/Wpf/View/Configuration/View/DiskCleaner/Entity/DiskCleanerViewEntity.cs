@@ -1,4 +1,5 @@
 using Mibetix.Common.Database.Entity;
+using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
 using System.Reflection;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.Entity;
@@ -7,7 +8,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.Entity;
 /// Represents the viewer entity associated with 
 /// <see cref="DiskCleanerEntity" />.
 /// </summary>
-public sealed class DiskCleanerViewEntity : NotifyingModel
+public sealed class DiskCleanerViewEntity : CheckableViewEntity
 {
     /// <summary>
     /// A new entity starts ticked until its stored state is copied in.
@@ -86,7 +87,7 @@ public static class DiskCleanerViewExtension
         if (diskCleanerEntity.IsTranslatableName)
         {
             var resource =
-                typeof(Core.Language.DiskCleaner).GetProperty(element, BindingFlags.Public | BindingFlags.Static);
+                typeof(Core.Language.DriveCleaner).GetProperty(element, BindingFlags.Public | BindingFlags.Static);
 
             element = resource?.GetValue(resource.Name)?.ToString() ?? element;
         }
@@ -104,4 +105,18 @@ public static class DiskCleanerViewExtension
 
         return diskCleanerViewEntity;
     }
+}
+
+/// <summary>
+/// The drive cleaner's rows (DriveCleanerQueries.GetEntities) as this twin's rows.
+/// </summary>
+public static class DiskCleanerEntityLoader
+{
+    public static List<DiskCleanerViewEntity> ListDiskCleanerViewEntities(bool isTaskMode, bool option) =>
+        DriveCleanerQueries.GetEntities(isTaskMode, option).Select(row =>
+        {
+            var entity = row.DriveCleanerEntity.ToDiskCleanerViewEntity();
+            entity.IsChecked = row.IsChecked;
+            return entity;
+        }).ToList();
 }

@@ -2,6 +2,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
 {
     using App.Widgets;
     using Mibetix.Common.Database.Entity;
+    using Mibetix.Common.Wpf.Core.Extensions;
     using Mibetix.Common.Wpf.Core.Language;
     using Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.Entity;
     using Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.View.Directory;
@@ -169,6 +170,10 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
         /// <value>The edit command.</value>
         public RelayCommand<IncludedViewEntity> EditCommand { get; private set; }
 
+        public RelayCommand AddDirectoryCommand { get; private set; }
+
+        public RelayCommand AddFileCommand { get; private set; }
+
         /// <summary>
         /// Gets the delete command.
         /// </summary>
@@ -202,7 +207,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
         private void OrderBy()
         {
             _includedViewEntities.SortDescriptions.Clear();
-            _includedViewEntities.SortDescriptions.Add(new SortDescription(Name, ListSortDirection.Ascending));
+            _includedViewEntities.SortDescriptions.Add(new SortDescription(nameof(IncludedViewEntity.Element), ListSortDirection.Ascending));
         }
 
         /// <summary>
@@ -317,7 +322,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                     var driveCleanerEntity = new List<DriveCleanerEntity>
                     {
                         DriveCleanerEntity.CreateFile(
-                            applicationId: 3009, string.Empty, isInclude: false, string.Empty, string.Empty, isSystem: false, isEnabled: true, CleanerKind.Simple, CleanupAction.Repair, openFileDialog.FileName.CleanUnicodeCharacters())
+                            id: 3009, string.Empty, isTranslatableName: false, string.Empty, string.Empty, hasWarning: false, isChecked: true, CleanerKind.Simple, CleanupAction.Repair, openFileDialog.FileName.CleanUnicodeCharacters())
                     };
 
                     // The old entry is removed before the new one is stored; when adding, the
@@ -370,7 +375,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                     () => SafeInvoke(
                         () =>
                         {
-                            if (!ConfirmationDialogs.ShowQuestionWindow(Owner, Confirmation.DeleteElement))
+                            if (!ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement))
                             {
                                 return;
                             }

@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using Mibetix.Common.Database.Entity;
+using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included;
 
@@ -15,15 +16,15 @@ public static class IncludedEntityViewExtension
     {
         // Registry entries are shown as hive\key, with \value added for registry values; every
         // other kind shows its FullPath.
-        var registryKeyOrValue = diskCleanerEntity.SystemObjectType is IoKinds.EntryKind.RegistryKey or IoKinds.EntryKind.RegistryValue;
-        var registryValue      = diskCleanerEntity.SystemObjectType is IoKinds.EntryKind.RegistryValue;
+        var registryKeyOrValue = diskCleanerEntity.SystemObjectType is SystemObjectKind.RegistryKey or SystemObjectKind.RegistryValue;
+        var registryValue      = diskCleanerEntity.SystemObjectType is SystemObjectKind.RegistryValue;
 
         // Every converted entry starts unticked, whatever the stored state.
         return new IncludedViewEntity
         {
             IsChecked = false,
             Element = registryKeyOrValue
-                ? $"{RegistryHiveFormatter.ToLongRegistryName(diskCleanerEntity.RegistryHive)}\\{diskCleanerEntity.RegistryKey}{(registryValue ? $"\\{diskCleanerEntity.RegistryValue}" : string.Empty)}"
+                ? $"{RegistryPathFormatter.FromId(diskCleanerEntity.RegistryHive)}\\{diskCleanerEntity.RegistryKey}{(registryValue ? $"\\{diskCleanerEntity.RegistryValue}" : string.Empty)}"
                 : diskCleanerEntity.FullPath,
             DiskCleanerEntity = diskCleanerEntity
         };

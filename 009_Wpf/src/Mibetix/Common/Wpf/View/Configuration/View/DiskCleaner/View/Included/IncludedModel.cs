@@ -1,5 +1,8 @@
 using Mibetix.Common.Database;
 using Mibetix.Common.Database.Entity;
+using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
+using ScanType2 = CleanerKind;
+using CleanAction = CleanupAction;
 using Mibetix.Common.Wpf.Core;
 using Mibetix.Common.Wpf.Core.Language;
 using Microsoft.Win32;
@@ -19,7 +22,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
     /// </summary>
     internal sealed class IncludedModel : CancellableWindowBase
     {
-        private readonly EmptyNotification _included;
+        private readonly DefaultNamedView _included;
         private bool _isLoading;
         private long _totalCount;
         private bool _hasAvailableElements;
@@ -28,7 +31,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         public IncludedModel(BaseWindow windowOwner)
             : base(windowOwner)
         {
-            _included = new EmptyNotification();
+            _included = new DefaultNamedView();
             IsLoading = true;
             HasAvailableElements = false;
             IncludedViewEntities = [];
@@ -39,7 +42,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             // Sorting must be set before LoadData fills the collection so the first rows already
             // appear in order.
             OrderBy();
-            DeleteCommand = new RelayCommand2<IncludedViewEntity>(Delete, null);
+            DeleteCommand = new RelayCommand<IncludedViewEntity>(Delete, null);
             AddDirectoriesCommand = new RelayCommand((execute) => { AddDirectories(); }, null);
             AddFilesCommand = new RelayCommand((execute) => { AddFiles(); }, null);
             LoadData();
@@ -85,7 +88,9 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         }
 
         public ObservableCollection<IncludedViewEntity> IncludedViewEntities { get; set; }
-        public RelayCommand2<IncludedViewEntity> DeleteCommand { get; private set; }
+        public RelayCommand<IncludedViewEntity> DeleteCommand { get; private set; }
+        public RelayCommand AddDirectoriesCommand { get; private set; }
+        public RelayCommand AddFilesCommand { get; private set; }
 
         private void IncludedViewEntities_CollectionChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
@@ -120,7 +125,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             IsLoading = true;
             _ = Task.Run(() =>
             {
-                List<DiskCleanerEntity> diskCleanerEntities = _included.GetAll();
+                List<DiskCleanerEntity> diskCleanerEntities = _included.GetDriveCleanersIncluded();
                 ExecuteInDispatcher(() =>
                 {
                     // A path already shown is skipped, compared without case, so repeated loads
@@ -186,7 +191,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             {
                 ExecuteInDispatcher(() =>
                 {
-                    if (IoKinds.MessageDialogs.ShowDialog(Host, Confirmation.DeleteElement))
+                    if (ScanUi.ConfirmDialog.ShowAndConfirm(Host, Confirmation.DeleteElement))
                     {
                         // IsLoading suppresses the CollectionChanged count; the continuation below
                         // recounts once instead.
@@ -202,7 +207,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
                             onDeleteDiskCleanerEntities.Add(includedViewEntity.DiskCleanerEntity);
                         }
 
-                        _included.DeleteMany(onDeleteDiskCleanerEntities);
+                        _included.DeleteDriveCleanersIncluded(onDeleteDiskCleanerEntities);
 
                         IsLoading = false;
                     }
@@ -226,7 +231,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
                 if (measureClientAgentFolderResult.GetValueOrDefault())
                 {
-                    AddSystemObjectType(IoKinds.EntryKind.Directory, measureClientAgentFolderOpenFileDialog.FolderNames);
+                    AddSystemObjectType(SystemObjectKind.Directory, measureClientAgentFolderOpenFileDialog.FolderNames);
                 }
             });
         }
@@ -246,7 +251,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
                 if (measureClientAgentResult.GetValueOrDefault())
                 {
-                    AddSystemObjectType(IoKinds.EntryKind.File, measureClientAgentOpenFileDialog.FileNames);
+                    AddSystemObjectType(SystemObjectKind.File, measureClientAgentOpenFileDialog.FileNames);
                 }
             });
         }
@@ -255,11 +260,11 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         /// Builds entities for the picked paths, skips any already listed with the same kind and
         /// exact path, stores the rest and reloads.
         /// </summary>
-        private void AddSystemObjectType(IoKinds.EntryKind systemObjectType, string[] fullPaths)
+        private void AddSystemObjectType(SystemObjectKind systemObjectType, string[] fullPaths)
         {
             List<DiskCleanerEntity> includedEntities = [];
 
-            const string fileDirectoryName = ProjectConstants.Configuration.View.DiskCleaner.FileDirectoryName;
+            const string fileDirectoryName = DiskCleanerEntity.ALL_FILES;
             const bool dryRun = false;
             const bool enabled = false;
 
@@ -267,11 +272,11 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             {
                 DiskCleanerEntity? includedEntity = null;
 
-                if (systemObjectType == IoKinds.EntryKind.Directory)
+                if (systemObjectType == SystemObjectKind.Directory)
                 {
                     includedEntity = DiskCleanerEntity.CreateDirectory(3009, string.Empty, false, string.Empty, string.Empty, false, true, ScanType2.Simple, CleanAction.Repair, fullPath, fileDirectoryName, dryRun, enabled, string.Empty);
                 }
-                else if (systemObjectType == IoKinds.EntryKind.File)
+                else if (systemObjectType == SystemObjectKind.File)
                 {
                     includedEntity = DiskCleanerEntity.CreateFile(3009, string.Empty, false, string.Empty, string.Empty, false, true, ScanType2.Simple, CleanAction.Repair, fullPath);
                 }
@@ -298,7 +303,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             // Storage and reload are skipped when every picked path was already listed.
             if (includedEntities.Count > 0)
             {
-                _included.AddMany(includedEntities);
+                _included.AddDriveCleanerIncluded(includedEntities);
                 LoadData();
             }
         }

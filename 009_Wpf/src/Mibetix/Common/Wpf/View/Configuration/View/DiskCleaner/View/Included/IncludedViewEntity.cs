@@ -1,4 +1,5 @@
 using Mibetix.Common.Database.Entity;
+using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 {
@@ -6,7 +7,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
     /// Row shown in the included list; Element is the sort key and display text, DiskCleanerEntity
     /// is the stored record.
     /// </summary>
-    public sealed class IncludedViewEntity : NotifyingModel
+    public sealed class IncludedViewEntity : CheckableViewEntity
     {
         /// <summary>
         /// Rows start checked unless the creator sets otherwise.

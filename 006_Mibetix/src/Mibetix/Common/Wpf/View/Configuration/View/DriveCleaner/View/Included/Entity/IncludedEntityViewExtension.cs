@@ -1,4 +1,5 @@
 using App.Widgets;
+using Mibetix.Common.Wpf.Core.Extensions;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.Entity;
 

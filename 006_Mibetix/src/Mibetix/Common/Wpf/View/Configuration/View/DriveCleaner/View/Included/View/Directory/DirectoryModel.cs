@@ -1,6 +1,7 @@
 namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.View.Directory
 {
     using Mibetix.Common.Database.Entity;
+    using Mibetix.Common.Wpf.Core.Extensions;
     using Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.Entity;
     using Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.View.Directory.Enum;
     using Microsoft.Win32;
@@ -163,6 +164,12 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
             }
         }
 
+        public RelayCommand AddDirectoryCommand { get; private set; }
+
+        public RelayCommand AcceptCommand { get; private set; }
+
+        public RelayCommand CancelCommand { get; private set; }
+
         #endregion
 
         #region Methods
@@ -196,8 +203,8 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
                 var driveCleanerEntity = new List<DriveCleanerEntity>
                 {
                     DriveCleanerEntity.CreateDirectory(
-                        applicationId: 3009, string.Empty, isInclude: false, string.Empty, string.Empty, isSystem: false, isEnabled: true, CleanerKind.Simple, CleanupAction.Repair, DirectoryPath.CleanUnicodeCharacters(), fileName: IsAllFileTypesEnabled ? DriveCleanerEntity.ALL_FILES : FileNames,
-                        IncludeType != IncludeType.FileAndCurrent, IncludeType == IncludeType.FileSubdirectoryAndCurrent, filter: string.Empty)
+                        id: 3009, string.Empty, isTranslatableName: false, string.Empty, string.Empty, hasWarning: false, isChecked: true, CleanerKind.Simple, CleanupAction.Repair, DirectoryPath.CleanUnicodeCharacters(), fileName: IsAllFileTypesEnabled ? DriveCleanerEntity.ALL_FILES : FileNames,
+                        IncludeType != IncludeType.FileAndCurrent, IncludeType == IncludeType.FileSubdirectoryAndCurrent, operation: string.Empty)
                 };
 
                 // The entry is saved here, before the dialog closes; the caller removes the old

@@ -12,17 +12,17 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
         {
             // Both registry kinds show hive and key, while only the value kind adds the value name
             // on the end.
-            bool isRegistry = driveCleanerEntity.SystemObjectType == SystemObjects.SystemObjectType.RegistryKey
-                              || driveCleanerEntity.SystemObjectType == SystemObjects.SystemObjectType.RegistryValue;
-            bool isRegistryValue = driveCleanerEntity.SystemObjectType == SystemObjects.SystemObjectType.RegistryValue;
+            bool isRegistry = driveCleanerEntity.SystemObjectType == SystemObjectKind.RegistryKey
+                              || driveCleanerEntity.SystemObjectType == SystemObjectKind.RegistryValue;
+            bool isRegistryValue = driveCleanerEntity.SystemObjectType == SystemObjectKind.RegistryValue;
             // The entity is kept on the entry so the checked item can be mapped back to its
             // record.
             return new DirectoryViewEntity()
             {
                 IsChecked = false,
                 Element = isRegistry
-                    ? RegistryHelper.GetHiveName(driveCleanerEntity.RegistryHive) + StringTable.Get(-1838854276) + driveCleanerEntity.RegistryKey
-                      + (isRegistryValue ? StringTable.Get(-1838854276) + driveCleanerEntity.RegistryValue : string.Empty)
+                    ? RegistryPathFormatter.FromId(driveCleanerEntity.RegistryHive) + StringLookup.Get(-1838854276) + driveCleanerEntity.RegistryKey
+                      + (isRegistryValue ? StringLookup.Get(-1838854276) + driveCleanerEntity.RegistryValue : string.Empty)
                     : driveCleanerEntity.FullPath,
                 DriveCleanerEntity = driveCleanerEntity
             };

@@ -1,0 +1,7 @@
+/// <summary>
+/// What a cleanup rule does with what it finds.
+/// </summary>
+public enum CleanupAction
+{
+    Repair
+}

@@ -1,0 +1,18 @@
+#pragma warning disable 1591
+
+namespace Mibetix.Common.Wpf.Core.Configuration
+{
+/// <summary>
+/// Scan type of the drive cleaner, for manual and for scheduled (task) runs. A custom selection lists, comma separated, the Ids whose tick differs from the rule's default.
+/// </summary>
+public static class DriveCleaner
+{
+    public static int ScanType { get; set; } = (int)CleanerKind.Recommended;
+    public static int ScanTypeTask { get; set; } = (int)CleanerKind.Recommended;
+    public static string ScanTypeCustomSelection { get; set; } = string.Empty;
+    public static string ScanTypeTaskCustomSelection { get; set; } = string.Empty;
+    public static bool IsScanTypeSelectedByUser { get; set; }
+    public static bool SkipFilesByCreationDate { get; set; } = true;
+    public static bool SkipFilesByCreationDateTask { get; set; } = true;
+}
+}
