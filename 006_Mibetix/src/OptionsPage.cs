@@ -34,8 +34,8 @@ public sealed partial class OptionsPage : ScanBase
         foreach (var excludedEntity in excludedEntities)
         {
             var same = stored.FirstOrDefault(row => row.AreEqual(excludedEntity));
-            if (same is null && !added.Any(row => row.AreEqual(excludedEntity))) added.Add(excludedEntity);
-            else if (same is not null) UpdateRow(same.RowId, excludedEntity);
+            if (same is null) added.Add(excludedEntity);
+            else UpdateRow(same.RowId, excludedEntity);
         }
 
         InsertRows(added);
