@@ -3,9 +3,9 @@ public static class LicenseContext
     /// <summary>
     /// Starts from the default record; any caller can replace it through the public setter.
     /// </summary>
-    private static LicenseRecord licenseEntity = LicenseRecord.CreateDefault();
+    private static LicenseInfo licenseEntity = LicenseInfo.CreateDefault();
 
-    public static LicenseRecord LicenseEntity
+    public static LicenseInfo LicenseEntity
     {
         get => licenseEntity;
         set => licenseEntity = value;

@@ -406,7 +406,8 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
 
     #region Commands
     // The views that these commands open, and the scan and repair they run, come into the program
-    // with their own parts; until then the commands do nothing.
+    // with their own parts; until then the commands do nothing. ShowConfiguration opens the
+    // configuration window.
     private void OpenInstall(object parameter = null) { }
 
     private void OpenUninstall(object parameter) { }
@@ -425,7 +426,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
 
     private void ShowAbout(object parameter) { }
 
-    private void ShowConfiguration(object parameter = null) { }
+    private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = services }.ShowDialog();
 
     private void ShowUpdate(object parameter) { }
 

@@ -123,4 +123,14 @@ public sealed partial class LicenseInfo : IEquatable<LicenseInfo>
         // even when their fields match.
         return ReferenceEquals(this, other) || (other is not null && EqualityContract == other.EqualityContract && EqualityComparer<string>.Default.Equals(email, other.email) && EqualityComparer<string>.Default.Equals(serialNumber, other.serialNumber) && EqualityComparer<LicenseState>.Default.Equals(type, other.type) && EqualityComparer<string>.Default.Equals(hardware, other.hardware) && EqualityComparer<string>.Default.Equals(creationDate, other.creationDate) && EqualityComparer<string>.Default.Equals(expirationDate, other.expirationDate));
     }
+
+    /// <summary>
+    /// A fresh licence, still being checked.
+    /// </summary>
+    public static LicenseInfo CreateDefault() => new();
+
+    /// <summary>
+    /// Whether this licence lacks what the tier gives: it is of a lower state, or banned.
+    /// </summary>
+    public bool IsBelow(LicenseState tier) => type == LicenseState.Banned || type < tier;
 }

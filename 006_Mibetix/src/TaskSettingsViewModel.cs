@@ -5,6 +5,12 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Data;
+using Mibetix.Common.Wpf.View.Configuration.View.Excluded;
+using Mibetix.Common.Wpf.View.Configuration.View.Integrate;
+using Mibetix.Common.Wpf.View.Configuration.View.Maintenance;
+using DelegateCommand = RelayCommand;
+using Settings = Mibetix.Common.Wpf.Core.Configuration;
+using Texts = Mibetix.Common.Wpf.Core.Language;
 
 internal sealed partial class TaskSettingsViewModel : ClosableViewModel
 {
@@ -103,8 +109,8 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
         // GetDefaultView returns the view WPF uses when binding straight to this collection. The
         // grouping below therefore shows in any list bound to SynchronizationViewEntities.
         _synchronizationViewCollectionView = CollectionViewSource.GetDefaultView(_synchronizationViewEntities);
-        // Groups by the Group property. nameof keeps the name in step if the property is renamed.
-        _synchronizationViewCollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(IntegrateViewEntity.Group)));
+        // Groups by the Section property, as the integration list does.
+        _synchronizationViewCollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(IntegrateViewEntity.Section)));
 
         // The constructor does not wait for this. The commands below are assigned while
         // LoadSettings may already be running.
@@ -636,5 +642,202 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
         {
             SaveChanges();
         }
+    }
+
+    /// <summary>
+    /// The culture of each interface language, in the form the settings keep.
+    /// </summary>
+    private static readonly Dictionary<LanguageType, string> CultureNames = new()
+    {
+        [LanguageType.Bengali] = "bn-BD", [LanguageType.Chinese] = "zh-CN", [LanguageType.Dutch] = "nl-NL", [LanguageType.English] = "en-US",
+        [LanguageType.French] = "fr-FR", [LanguageType.German] = "de-DE", [LanguageType.Hungarian] = "hu-HU", [LanguageType.Hindi] = "hi-IN",
+        [LanguageType.Italian] = "it-IT", [LanguageType.Japanese] = "ja-JP", [LanguageType.Korean] = "ko-KR", [LanguageType.Polish] = "pl-PL",
+        [LanguageType.Portuguese] = "pt-PT", [LanguageType.Russian] = "ru-RU", [LanguageType.Spanish] = "es-ES", [LanguageType.Turkish] = "tr-TR"
+    };
+
+    /// <summary>
+    /// The first call adds the four tabs; every call selects one, General when none is given.
+    /// </summary>
+    private void LoadColors(NavigationItem selected = null)
+    {
+        if (ButtonTabEntities.Count == 0)
+        {
+            foreach (var (tab, category, name) in new[]
+                     {
+                         (ButtonTabGeneralEntity, ToolCategory.General, Texts.Settings.General),
+                         (ButtonTabIntegrationEntity, ToolCategory.Integration, Texts.Settings.Integration),
+                         (ButtonTabSynchronizationEntity, ToolCategory.Synchronization, Texts.Settings.Synchronization),
+                         (ButtonTabAutomationEntity, ToolCategory.Automation, Texts.Settings.Automation)
+                     })
+            {
+                tab.Id = (int)category;
+                tab.Name = name;
+                ButtonTabEntities.Add(tab);
+            }
+        }
+
+        selected ??= ButtonTabGeneralEntity;
+        foreach (var tab in ButtonTabEntities)
+        {
+            tab.IsSelected = ReferenceEquals(tab, selected);
+        }
+
+        TabType = (ToolCategory)selected.Id;
+    }
+
+    /// <summary>
+    /// Fills the lists, the saved settings and the licence gates, on the window's thread.
+    /// </summary>
+    private void LoadSettings() => Invoke(() =>
+    {
+        foreach (var language in Enum.GetValues<LanguageType>())
+        {
+            Languages.Add(new LanguageEntry(typeof(Texts.Translation).GetProperty(language.ToString())!.GetValue(null) as string, CultureNames[language]));
+        }
+
+        foreach (var frequencies in new[] { TaskUpdateFrequencyTypes, TaskMaintenanceFrequencyTypes, TaskSynchronizationFrequencyTypes })
+        {
+            frequencies.Add(new LanguageEntry(Texts.Time.Daily, nameof(Microsoft.Win32.TaskScheduler.TaskTriggerType.Daily)));
+            frequencies.Add(new LanguageEntry(Texts.Time.Weekly, nameof(Microsoft.Win32.TaskScheduler.TaskTriggerType.Weekly)));
+            frequencies.Add(new LanguageEntry(Texts.Time.Monthly, nameof(Microsoft.Win32.TaskScheduler.TaskTriggerType.MonthlyDOW)));
+        }
+
+        foreach (var day in Enum.GetValues<DayOfWeek>())
+        {
+            TaskDaysOfWeek.Add(new LanguageEntry(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(day), ((Microsoft.Win32.TaskScheduler.DaysOfTheWeek)(1 << (int)day)).ToString()));
+        }
+
+        for (int hour = 0; hour < 24; hour++)
+        {
+            TaskStartTimes.Add(new LanguageEntry($"{hour:00}:00", $"{hour:00}:00"));
+        }
+
+        foreach (var action in new[] { nameof(Texts.Settings.ActionNone), nameof(Texts.Settings.ActionShutdown), nameof(Texts.Settings.ActionRestart), nameof(Texts.Settings.ActionHibernate), nameof(Texts.Settings.ActionSleep) })
+        {
+            TaskMaintenanceActions.Add(new LanguageEntry(typeof(Texts.Settings).GetProperty(action)!.GetValue(null) as string, action));
+        }
+
+        GeneralLanguageSelected = Languages.FirstOrDefault(entry => entry.Value == Settings.General.Language) ?? Languages.First(entry => entry.Value == CultureNames[CleanerSettings.GetLanguage()]);
+        ShowDesktopNotifications = Settings.General.ShowDesktopNotifications;
+        LoadMaintenanceScanType();
+        MaintenanceTaskActionAfterScanSelected = Select(TaskMaintenanceActions, Settings.Maintenance.ActionAfterScanTask);
+        IsSynchronizationEnabled = Settings.PasswordManager.IsSynchronizationEnabled;
+
+        var license = LicenseContext.LicenseEntity;
+        HasUpdateLimitedFunctionality = license.IsBelow(LicenseState.Basic);
+        HasMaintenanceLimitedFunctionality = license.IsBelow(LicenseState.Professional);
+        HasSynchronizationLimitedFunctionality = license.IsBelow(LicenseState.Premium);
+        HasAutomationLimitedFunctionality = HasUpdateLimitedFunctionality || HasMaintenanceLimitedFunctionality;
+        ButtonTabGeneralEntity.HasLimitedFunctionality = HasGeneralLimitedFunctionality;
+        ButtonTabIntegrationEntity.HasLimitedFunctionality = HasIntegrationLimitedFunctionality;
+        ButtonTabSynchronizationEntity.HasLimitedFunctionality = HasSynchronizationLimitedFunctionality;
+        ButtonTabAutomationEntity.HasLimitedFunctionality = HasAutomationLimitedFunctionality;
+    });
+
+    private void LoadMaintenanceScanType()
+    {
+        MaintenanceScanTypeTaskName = ((CleanerKind)Settings.Maintenance.ScanTypeTask).ToString();
+        HasMaintenanceScanTypeTaskNotification = !Settings.Maintenance.IsScanTypeSelectedByUser;
+    }
+
+    private static LanguageEntry Select(ObservableCollection<LanguageEntry> entries, string value) =>
+        entries.FirstOrDefault(entry => entry.Value == value) ?? entries.FirstOrDefault();
+
+    /// <summary>
+    /// Reads the program's four tasks. When the settings or a task cannot be read, loading stays on
+    /// and closing saves nothing.
+    /// </summary>
+    private void LoadTask(Task loaded)
+    {
+        if (loaded.IsFaulted) return;
+        ScheduledTrigger boot, update, maintenance, synchronization;
+        try
+        {
+            using var service = new Microsoft.Win32.TaskScheduler.TaskService();
+            boot = ScheduledTrigger.Read(service, nameof(ResourceNames.SystemManager));
+            update = ScheduledTrigger.Read(service, nameof(ResourceNames.SoftwareUpdater));
+            maintenance = ScheduledTrigger.Read(service, nameof(ResourceNames.DriveCleaner));
+            synchronization = ScheduledTrigger.Read(service, nameof(ResourceNames.PasswordManager));
+        }
+        catch (Exception)
+        {
+            return;
+        }
+
+        Invoke(() =>
+        {
+            IsGeneralBootTaskEnabled = boot.IsEnabled;
+            IsUpdateTaskEnabled = update.IsEnabled;
+            UpdateTaskFrequencySelected = Select(TaskUpdateFrequencyTypes, update.Type.ToString());
+            UpdateTaskDayOfWeekSelected = Select(TaskDaysOfWeek, update.DaysOfWeek.ToString());
+            UpdateTaskStartTimeSelected = Select(TaskStartTimes, $"{update.StartTime.Hour:00}:00");
+            IsMaintenanceTaskEnabled = maintenance.IsEnabled;
+            MaintenanceTaskFrequencySelected = Select(TaskMaintenanceFrequencyTypes, maintenance.Type.ToString());
+            MaintenanceTaskDayOfWeekSelected = Select(TaskDaysOfWeek, maintenance.DaysOfWeek.ToString());
+            MaintenanceTaskStartTimeSelected = Select(TaskStartTimes, $"{maintenance.StartTime.Hour:00}:00");
+            IsSynchronizationTaskEnabled = synchronization.IsEnabled;
+            SynchronizationTaskFrequencySelected = Select(TaskSynchronizationFrequencyTypes, synchronization.Type.ToString());
+            SynchronizationTaskDayOfWeekSelected = Select(TaskDaysOfWeek, synchronization.DaysOfWeek.ToString());
+            SynchronizationTaskStartTimeSelected = Select(TaskStartTimes, $"{synchronization.StartTime.Hour:00}:00");
+            IsLoading = false;
+        });
+    }
+
+    private static ScheduledTrigger Trigger(ResourceNames tool, bool isEnabled, LanguageEntry frequency, LanguageEntry dayOfWeek, LanguageEntry startTime) =>
+        ScheduledTrigger.Create(tool.ToString(), isEnabled, Enum.Parse<Microsoft.Win32.TaskScheduler.TaskTriggerType>(frequency.Value),
+            Enum.Parse<Microsoft.Win32.TaskScheduler.DaysOfTheWeek>(dayOfWeek.Value), DateTime.Today.Add(TimeSpan.Parse(startTime.Value)));
+
+    /// <summary>
+    /// Saves the settings and applies them, then registers each task that is on and deletes each
+    /// one that is off; one task that fails does not stop the others.
+    /// </summary>
+    private void SaveChanges()
+    {
+        Settings.General.Language = GeneralLanguageSelected.Value;
+        Settings.General.ShowDesktopNotifications = ShowDesktopNotifications;
+        Settings.Maintenance.ActionAfterScanTask = MaintenanceTaskActionAfterScanSelected.Value;
+        Settings.PasswordManager.IsSynchronizationEnabled = IsSynchronizationEnabled;
+        Settings.Manager.Save();
+        Settings.Manager.Apply();
+
+        using var service = new Microsoft.Win32.TaskScheduler.TaskService();
+        foreach (var task in new[]
+                 {
+                     ScheduledTrigger.Create(nameof(ResourceNames.SystemManager), IsGeneralBootTaskEnabled, Microsoft.Win32.TaskScheduler.TaskTriggerType.Logon, Microsoft.Win32.TaskScheduler.DaysOfTheWeek.Sunday, DateTime.Today),
+                     Trigger(ResourceNames.SoftwareUpdater, IsUpdateTaskEnabled, UpdateTaskFrequencySelected, UpdateTaskDayOfWeekSelected, UpdateTaskStartTimeSelected),
+                     Trigger(ResourceNames.DriveCleaner, IsMaintenanceTaskEnabled, MaintenanceTaskFrequencySelected, MaintenanceTaskDayOfWeekSelected, MaintenanceTaskStartTimeSelected),
+                     Trigger(ResourceNames.PasswordManager, IsSynchronizationTaskEnabled, SynchronizationTaskFrequencySelected, SynchronizationTaskDayOfWeekSelected, SynchronizationTaskStartTimeSelected)
+                 })
+        {
+            try
+            {
+                task.Save(service);
+            }
+            catch (Exception)
+            {
+                // The next task is still saved.
+            }
+        }
+    }
+
+    /// <summary>
+    /// Tells the user which licence the feature needs; the setting keeps its value.
+    /// </summary>
+    private void LoadPremiumFeature(LicenseState tier) =>
+        ScanUi.ConfirmDialog.Display(Owner, tier switch
+        {
+            LicenseState.Basic => Texts.Confirmation.LimitedBasicFunctionality,
+            LicenseState.Professional => Texts.Confirmation.LimitedProfessionalFunctionality,
+            _ => Texts.Confirmation.LimitedPremiumFunctionality
+        });
+
+    private void ShowIntegrate(object parameter) => new IntegrateWindow { Owner = Owner }.ShowDialog();
+
+    private void ShowExcluded(object parameter) => new ExcludedWindow { Owner = Owner }.ShowDialog();
+
+    private void ShowMaintenance(object parameter)
+    {
+        new MaintenanceWindow(true) { Owner = Owner }.ShowDialog();
+        LoadMaintenanceScanType();
     }
 }

@@ -1,6 +1,7 @@
 using Microsoft.Win32.TaskScheduler;
 
 using System.Text;
+using WindowsTaskTriggerType = Microsoft.Win32.TaskScheduler.RepetitionPattern;
 
 using DateTime = System.DateTime;
 
@@ -139,4 +140,24 @@ public sealed partial class ScheduleTrigger : IEquatable<ScheduleTrigger>
     }
 
     #endregion
+}
+
+public sealed partial class ScheduleTrigger
+{
+    private System.Type EqualityContract => typeof(ScheduleTrigger);
+
+    private void SetType(TaskTriggerType type) => _triggerType = type;
+
+    private void SetWindowsType(WindowsTaskTriggerType windowsType) => _triggerWindowsType = windowsType;
+
+    private void SetDateTrigger(DateTime dateTrigger) => _dateTrigger = dateTrigger;
+
+    private void SetBackupName(string name) => _backupName = name;
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append("BackupName = ").Append(_backupName).Append(", IsEnabled = ").Append(_isEnabled).Append(", TriggerType = ").Append(_triggerType)
+            .Append(", DateTrigger = ").Append(_dateTrigger);
+        return true;
+    }
 }

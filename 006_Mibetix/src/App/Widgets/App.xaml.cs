@@ -26,6 +26,8 @@ namespace App.Widgets
             Mibetix.Common.Wpf.Core.Configuration.Manager.Load();
             // Language loads after configuration, in this fixed order.
             Mibetix.Common.Wpf.Core.Language.Manager.Load();
+            // The saved culture holds from the start.
+            Mibetix.Common.Wpf.Core.Configuration.Manager.Apply();
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "10.0.12.0")]

@@ -12,5 +12,10 @@ public static class Maintenance
     public static string ScanTypeCustomSelection { get; set; } = string.Empty;
     public static string ScanTypeTaskCustomSelection { get; set; } = string.Empty;
     public static bool IsScanTypeSelectedByUser { get; set; }
+
+    /// <summary>
+    /// What the computer does after a scheduled maintenance: the name of a Language.Settings Action text.
+    /// </summary>
+    public static string ActionAfterScanTask { get; set; } = nameof(Language.Settings.ActionNone);
 }
 }

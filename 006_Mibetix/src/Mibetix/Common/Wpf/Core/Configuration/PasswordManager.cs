@@ -3,10 +3,11 @@
 namespace Mibetix.Common.Wpf.Core.Configuration
 {
 /// <summary>
-/// Explorer integration of the password manager, switched in the integration window.
+/// Settings of the password manager: its Explorer integration and its synchronization.
 /// </summary>
 public static class PasswordManager
 {
     public static bool IntegrateFileExtension { get; set; }
+    public static bool IsSynchronizationEnabled { get; set; }
 }
 }
