@@ -18,4 +18,9 @@ public static class RegistryPathFormatter
         RegistryHive.CurrentConfig => "HKEY_CURRENT_CONFIG",
         _ => registryHive.ToString()
     };
+
+    /// <summary>
+    /// A key path as Windows shows it, without separators at either end.
+    /// </summary>
+    public static string efx(string registryKey) => registryKey.Trim('\\');
 }

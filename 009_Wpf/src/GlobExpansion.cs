@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using TreeNode = Record;
 
 public static partial class GlobExpansion
 {
@@ -39,11 +40,51 @@ public static partial class GlobExpansion
 			yield break;
 		}
 		string[] parts = sourceNode.cfw().Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
-		string basePath = AppPaths.cgo(parts[0]);
+		// The first segment is a key name under the hive, not a file path, so it is not made full.
+		string basePath = parts[0];
 		string[] segments = parts.Skip(1).ToArray();
 		foreach (string path in wa(sourceNode, basePath, segments, 0, cancelToken))
 		{
 			yield return path;
+		}
+	}
+
+	/// <summary>
+	/// The registry twin of FileSearch.ExpandPathSegments: depth-first over segments from index, a
+	/// '*' segment matched against the subkey names of basePath in the source's hive and view, a
+	/// plain segment joined without checking that the key exists.
+	/// </summary>
+	internal static IEnumerable<string> wa(TreeNode source, string basePath, string[] segments, int index, CancellationToken cancelToken)
+	{
+		if (cancelToken.IsCancellationRequested)
+		{
+			yield break;
+		}
+		if (index == segments.Length)
+		{
+			yield return basePath;
+			yield break;
+		}
+		string segment = segments[index];
+		string[] candidates;
+		if (segment.Contains('*'))
+		{
+			var regex = StringCaches.dvx(segment);
+			candidates = ScanContexts.arl(TreeNode.CreateRegistryKey(source.Hive, basePath, source.View))
+				.Select(child => child.cfw())
+				.Where(path => regex is null || regex.IsMatch(path[(basePath.Length + 1)..]))
+				.ToArray();
+		}
+		else
+		{
+			candidates = [$"{basePath}\\{segment}"];
+		}
+		foreach (string candidate in candidates)
+		{
+			foreach (string path in wa(source, candidate, segments, index + 1, cancelToken))
+			{
+				yield return path;
+			}
 		}
 	}
 }

@@ -1,6 +1,26 @@
+using Microsoft.Win32;
+
 /// <summary>
-/// Holds no members.
+/// Reads one level of a registry key for the tree walk: its subkeys and its values, each as a
+/// <see cref="Record"/> in the key's hive and view. A key that is not there has neither.
 /// </summary>
 public static class ScanContexts
 {
+	public static IEnumerable<Record> arl(Record record)
+	{
+		using RegistryKey baseKey = RegistryKey.OpenBaseKey(record.Hive, record.View);
+		using RegistryKey? key = baseKey.OpenSubKey(record.cfw());
+		return key is null ? [] : key.GetSubKeyNames().Select(name => Record.CreateRegistryKey(record.Hive, record.cfw() + '\\' + name, record.View)).ToArray();
+	}
+
+	/// <summary>
+	/// Values are read as stored, environment variables left unexpanded.
+	/// </summary>
+	public static IEnumerable<Record> arn(Record record)
+	{
+		using RegistryKey baseKey = RegistryKey.OpenBaseKey(record.Hive, record.View);
+		using RegistryKey? key = baseKey.OpenSubKey(record.cfw());
+		return key is null ? [] : key.GetValueNames().Select(name => Record.CreateRegistryValue(record.Hive, record.cfw(), name, key.GetValueKind(name),
+			key.GetValue(name, null, RegistryValueOptions.DoNotExpandEnvironmentNames)!, record.View)).ToArray();
+	}
 }
