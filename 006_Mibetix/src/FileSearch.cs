@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 using App.Widgets;
 
-public static class FileSearch {
+public static partial class FileSearch {
     /// <summary>
     /// StringCaches.dvx returning null leaves the listing unfiltered, because isFiltered is taken
     /// from whether a regex came back.

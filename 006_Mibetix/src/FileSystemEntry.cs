@@ -33,7 +33,7 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         /// Goes through the property setters rather than the fields; disabled is not a parameter
         /// and stays false.
         /// </summary>
-        private FileSystemEntry(SystemObjectKind systemObjectType, 
+        internal FileSystemEntry(SystemObjectKind systemObjectType, 
                            FileAttributes attributes, 
                            DateTime creationTime, 
                            DateTime lastAccessTime, 
@@ -90,8 +90,38 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
             }
 	    }
 
+	    public FileAttributes Attributes { get => this.attributes; private set => this.attributes = value; }
+
+	    public DateTime CreationTime { get => this.creationTime; private set => this.creationTime = value; }
+
+	    public DateTime LastAccessTime { get => this.lastAccessTime; private set => this.lastAccessTime = value; }
+
+	    public DateTime LastWriteTime { get => this.lastWriteTime; private set => this.lastWriteTime = value; }
+
+	    public long Size { get => this.size; private set => this.size = value; }
+
+	    /// <summary>
+	    /// The entry's full path; a folder's ends with a separator.
+	    /// </summary>
+	    public string DeviceId { get => this.deviceId; private set => this.deviceId = value; }
+
+	    /// <summary>
+	    /// The entry's name as the find gave it.
+	    /// </summary>
+	    public string Id { get => this.id; private set => this.id = value; }
+
 	    #endregion Public Properties
 
+        /// <summary>
+        /// Marks a folder as holding nothing (true) or not (false); the search sets it while it lists
+        /// the folder.
+        /// </summary>
+        public void avk(bool value) => this.disabled = value;
+
+        /// <summary>
+        /// Whether the folder was found holding nothing.
+        /// </summary>
+        public bool dyg() => this.disabled;
 
         #region ToString
         public override string ToString()
@@ -109,6 +139,17 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
 
             builder.Append('}');
             return builder.ToString();
+        }
+
+        /// <summary>
+        /// Writes the public properties as "Name = value" pairs, as a record does; always true.
+        /// </summary>
+        private bool PrintMembers(StringBuilder builder)
+        {
+            builder.Append($"{nameof(SystemObjectType)} = {SystemObjectType}, {nameof(Attributes)} = {Attributes}, ");
+            builder.Append($"{nameof(CreationTime)} = {CreationTime}, {nameof(LastAccessTime)} = {LastAccessTime}, {nameof(LastWriteTime)} = {LastWriteTime}, ");
+            builder.Append($"{nameof(Size)} = {Size}, {nameof(DeviceId)} = {DeviceId}, {nameof(Id)} = {Id}");
+            return true;
         }
         #endregion ToString
 

@@ -1,6 +1,6 @@
 public sealed partial class FileEntry : System.IEquatable<FileEntry>
 {
-    private IoKinds.EntryKind systemObjectType;
+    private SystemObjectKind systemObjectType;
     private System.IO.FileAttributes attributes;
     private System.DateTime creationTime;
     private System.DateTime lastAccessTime;
@@ -18,8 +18,8 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
     /// Values pass through the Set* methods here, while the copy constructor assigns the fields
     /// directly.
     /// </summary>
-    private FileEntry(
-      IoKinds.EntryKind systemObjectType,
+    internal FileEntry(
+      SystemObjectKind systemObjectType,
       System.IO.FileAttributes attributes,
       System.DateTime creationTime,
       System.DateTime lastAccessTime,
@@ -54,7 +54,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
         this.isSelected = other.isSelected;
     }
 
-    public IoKinds.EntryKind SystemObjectType
+    public SystemObjectKind SystemObjectType
     {
         get => this.systemObjectType;
         private set => this.systemObjectType = value;
@@ -98,7 +98,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
     /// </summary>
     public override int GetHashCode()
     {
-        return ((((((((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(this.GetEqualityContract()) * -1521134295 + System.Collections.Generic.EqualityComparer<IoKinds.EntryKind>.Default.GetHashCode(this.systemObjectType)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.IO.FileAttributes>.Default.GetHashCode(this.attributes)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.creationTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastAccessTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastWriteTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<long>.Default.GetHashCode(this.length)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.name)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.fullName)) * -1521134295 + System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isSelected);
+        return ((((((((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(this.GetEqualityContract()) * -1521134295 + System.Collections.Generic.EqualityComparer<SystemObjectKind>.Default.GetHashCode(this.systemObjectType)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.IO.FileAttributes>.Default.GetHashCode(this.attributes)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.creationTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastAccessTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastWriteTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<long>.Default.GetHashCode(this.length)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.name)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.fullName)) * -1521134295 + System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isSelected);
     }
 
     public override bool Equals(object obj)
@@ -113,7 +113,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
             return true;
         if ((object)other != null && this.GetEqualityContract() == other.GetEqualityContract())
         {
-            System.Collections.Generic.EqualityComparer<IoKinds.EntryKind> equalityComparer1 = System.Collections.Generic.EqualityComparer<IoKinds.EntryKind>.Default;
+            System.Collections.Generic.EqualityComparer<SystemObjectKind> equalityComparer1 = System.Collections.Generic.EqualityComparer<SystemObjectKind>.Default;
             if (equalityComparer1.Equals(this.systemObjectType, other.systemObjectType))
             {
                 System.Collections.Generic.EqualityComparer<System.IO.FileAttributes> equalityComparer2 = System.Collections.Generic.EqualityComparer<System.IO.FileAttributes>.Default;
@@ -137,5 +137,46 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
             }
         }
         return false;
+    }
+
+    private void SetAttributes(System.IO.FileAttributes value) => this.attributes = value;
+
+    private void SetCreationTime(System.DateTime value) => this.creationTime = value;
+
+    private void SetLastAccessTime(System.DateTime value) => this.lastAccessTime = value;
+
+    private void SetLastWriteTime(System.DateTime value) => this.lastWriteTime = value;
+
+    private void SetLength(long value) => this.length = value;
+
+    private void SetName(string value) => this.name = value;
+
+    private void SetFullName(string value) => this.fullName = value;
+
+    /// <summary>
+    /// Marks a folder as holding nothing (true) or not (false); the search sets it while it lists
+    /// the folder.
+    /// </summary>
+    public void zq(bool value) => this.isSelected = value;
+
+    /// <summary>
+    /// Whether the folder was found holding nothing.
+    /// </summary>
+    public bool cer() => this.isSelected;
+
+    /// <summary>
+    /// The type that Equals requires of the other entry, as a record's EqualityContract.
+    /// </summary>
+    private System.Type GetEqualityContract() => typeof(FileEntry);
+
+    /// <summary>
+    /// Writes the values as "Name = value" pairs, as a record does; always true.
+    /// </summary>
+    private bool PrintMembers(System.Text.StringBuilder builder)
+    {
+        builder.Append($"SystemObjectType = {this.systemObjectType}, Attributes = {this.attributes}, ");
+        builder.Append($"CreationTime = {this.creationTime}, LastAccessTime = {this.lastAccessTime}, LastWriteTime = {this.lastWriteTime}, ");
+        builder.Append($"Length = {this.length}, Name = {this.name}, FullName = {this.fullName}");
+        return true;
     }
 }

@@ -4,13 +4,14 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Native = Win32Native;
 
 /// <summary>
 /// Lists folders, entries and files through the native find API, and also expands wildcard paths.
 /// Every scan reopens an unreadable folder once, after changing its access, and puts the saved
 /// access back when done.
 /// </summary>
-public static class FileSearch
+public static partial class FileSearch
 {
 	internal static IEnumerable<string> EnumerateDirectories(string directoryPath, bool filterEnabled, Regex nameMatcher, CancellationToken cancelToken)
 	{
@@ -103,7 +104,7 @@ public static class FileSearch
 					string subPath = directoryPath + data.U;
 					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 					{
-						yield return EntryFactory.bjz(data, IoKinds.EntryKind.Directory, subPath);
+						yield return EntryFactory.bjz(data, SystemObjectKind.Directory, subPath);
 						if (recurse)
 						{
 							foreach (FileEntry entry in EnumerateDirectoryEntries(subPath, pattern, recurse, cancelToken))
@@ -120,77 +121,6 @@ public static class FileSearch
 		if (savedAccess is not null)
 		{
 			AccessRuleFormatter.asz(directoryPath, savedAccess);
-		}
-	}
-
-	/// <summary>
-	/// Yields matching files and, when yieldDirectories is true, each folder found empty, after its
-	/// children. Recursion ignores the name filter, so subfolders are always descended into.
-	/// </summary>
-	internal static IEnumerable<FileEntry> EnumerateEntries(string rootPath, bool filterEnabled, Regex nameMatcher, bool recurse, bool yieldDirectories, CancellationToken cancelToken)
-	{
-		if (cancelToken.IsCancellationRequested)
-		{
-			yield break;
-		}
-		if (!rootPath.EndsWith(Path.DirectorySeparatorChar))
-		{
-			rootPath += Path.DirectorySeparatorChar;
-		}
-		Native.FindData data;
-		var findHandle = NativeFind.p(rootPath + ResourceStrings.acv(91633177), out data);
-		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(rootPath);
-		var savedAccess = grantAccess ? AccessRuleFormatter.cix(rootPath) : null;
-		if (grantAccess)
-		{
-			findHandle = NativeFind.p(rootPath + ResourceStrings.acv(91633177), out data);
-		}
-		// The entry is built from the find data before the handle is checked. If both finds fail,
-		// it holds whatever the failed call left, but it is used only inside the success branch.
-		var directoryEntry = EntryFactory.bjz(data, IoKinds.EntryKind.Directory, rootPath);
-		if (findHandle != -1)
-		{
-			// The folder is marked empty first, then cleared as soon as any real child appears.
-			// The self and parent entries alone leave it marked empty.
-			directoryEntry.zq(true);
-			do
-			{
-				if (cancelToken.IsCancellationRequested)
-				{
-					break;
-				}
-				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
-				{
-					directoryEntry.zq(false);
-					string path = rootPath + data.U;
-					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
-					{
-						if (recurse)
-						{
-							foreach (FileEntry entry in EnumerateEntries(path, filterEnabled, nameMatcher, recurse, yieldDirectories, cancelToken))
-							{
-								yield return entry;
-							}
-						}
-					}
-					else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.U)))
-					{
-						yield return EntryFactory.bjz(data, IoKinds.EntryKind.File, path);
-					}
-				}
-			}
-			while (NativeFind.p(findHandle, out data));
-			// A cancelled scan never reports a folder as empty, because the loop may have stopped
-			// before reaching its children.
-			if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
-			{
-				yield return directoryEntry;
-			}
-			NativeFind.p(findHandle);
-		}
-		if (savedAccess is not null)
-		{
-			AccessRuleFormatter.asz(rootPath, savedAccess);
 		}
 	}
 
@@ -249,7 +179,7 @@ public static class FileSearch
 		{
 			findHandle = NativeFind.p(rootPath + pattern, out data);
 		}
-		var directoryEntry = EntryFactory.bjz(data, IoKinds.EntryKind.Directory, rootPath);
+		var directoryEntry = EntryFactory.bjz(data, SystemObjectKind.Directory, rootPath);
 		if (findHandle != -1)
 		{
 			directoryEntry.zq(true);
@@ -275,7 +205,7 @@ public static class FileSearch
 					}
 					else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
 					{
-						yield return EntryFactory.bjz(data, IoKinds.EntryKind.File, path);
+						yield return EntryFactory.bjz(data, SystemObjectKind.File, path);
 					}
 				}
 			}
@@ -318,7 +248,7 @@ public static class FileSearch
 			Regex nameMatcher = null;
 			if (filterEnabled)
 			{
-				nameMatcher = GlobPatterns.ceb(segment);
+				nameMatcher = StringCaches.dvx(segment);
 			}
 			// The results are collected into an array, so the find handle and any access change
 			// for this level end before the deeper levels run.
@@ -348,13 +278,13 @@ public static class FileSearch
 		// A path without '*' is only normalised, not checked, and yielded as is.
 		if (!pattern.Contains('*', StringComparison.OrdinalIgnoreCase))
 		{
-			yield return AppPaths.cgo(pattern);
+			yield return DictionaryExtensions.edr(pattern);
 			yield break;
 		}
 		// The first part, such as a drive, becomes the base. The segments may contain empty
 		// strings from doubled separators.
 		string[] parts = pattern.Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
-		string basePath = AppPaths.cgo(parts[0]);
+		string basePath = DictionaryExtensions.edr(parts[0]);
 		string[] segments = parts.Skip(1).ToArray();
 		foreach (string path in ExpandGlob(basePath, segments, 0, cancelToken))
 		{

@@ -5,7 +5,7 @@ using System.Collections.Concurrent;
 /// Each cache uses its own thread-safe dictionary, so concurrent lookups and inserts need no extra
 /// locking.
 /// </summary>
-public static class StringCaches
+public static partial class StringCaches
 {
     /// <summary>
     /// Keys compare ignoring case, so "ABC" and "abc" resolve to the same cached entry.

@@ -1,0 +1,12 @@
+/// <summary>
+/// Builds the file search's entries from a native find result: the name is the found name, the
+/// path the one the search made for it.
+/// </summary>
+internal static class EntryFactory
+{
+    public static FileSystemEntry bok(Win32Native.FindData item, SystemObjectKind kind, string path) =>
+        new FileSystemEntry(kind, item.p, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, path, item.U);
+
+    public static FileEntry bjz(Win32Native.FindData item, SystemObjectKind kind, string path) =>
+        new FileEntry(kind, item.p, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, item.U, path);
+}
