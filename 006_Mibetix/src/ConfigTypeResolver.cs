@@ -23,8 +23,16 @@ public static class ConfigTypeResolver
         }
 
         return types
-            .Where(type => type != null && type.Namespace == manager.Namespace && type != manager && type.IsClass &&
-                           !type.IsNested && !type.IsDefined(typeof(AssemblyMarkerAttribute), false))
+            // Nested types are left out before their namespace is read: that reads the type they
+            // are nested in, which may be a view that does not load.
+            .Where(type => type != null && (type.Attributes & TypeAttributes.VisibilityMask) is TypeAttributes.Public or TypeAttributes.NotPublic &&
+                           type.Namespace == manager.Namespace && type != manager && type.IsClass &&
+                           !type.IsDefined(typeof(AssemblyMarkerAttribute), false))
             .ToArray();
     }
+
+    /// <summary>
+    /// A date as the windows show it.
+    /// </summary>
+    public static string FormatDate(DateTime date) => DateFormatter.Format(date);
 }

@@ -57,28 +57,6 @@ internal unsafe partial struct ExtendedHeader
 		Read(stream);
 	}
 }
-public sealed partial class ScanController : ScanBase
-{
-	private readonly ResourceNames source;
-
-	private readonly bool includeAll;
-
-	private readonly ReportBuilder reportBuilder;
-
-	public ScanController(ResourceNames a, bool m)
-	{
-		source = a;
-		includeAll = m;
-		Title = StringLookup.Get(-1834244999);
-		Description = StringLookup.Get(-1834245089);
-		// Initialize, CreateScan and Setup run in this order before reportBuilder is assigned, so
-		// none of them may rely on reportBuilder.
-		Initialize();
-		CreateScan();
-		Setup();
-		reportBuilder = new ReportBuilder(a, m);
-	}
-}
 internal sealed class DefaultPresenter : IconBuilder
 {
 	public DefaultPresenter()
@@ -142,60 +120,6 @@ internal sealed partial class LicenseViewModel : ClosableViewModel
 		{
 			return changeCommand;
 		}
-	}
-}
-public sealed partial class ScanProcessor : IDisposable
-{
-	private System.EventHandler? SimulationStarted;
-
-	private System.EventHandler? ScanStarted;
-	private System.EventHandler? ExportStarted;
-
-	public long TotalBytes;
-
-	public long ScannedBytes;
-
-	public long FoundCount;
-
-	public long ErrorCount;
-
-	public ScanEntity Scan;
-
-	protected readonly ResourceNames source;
-
-	protected readonly bool includeAll;
-
-	protected readonly ConcurrentBag<ScanDataEntity> scanData;
-
-	protected readonly ScanHost host;
-
-	protected readonly ScanController controller;
-
-	public ScanProcessor(ScanHost a, ResourceNames m, bool x = false)
-	{
-		source = m;
-		includeAll = x;
-		scanData = new ConcurrentBag<ScanDataEntity>();
-		host = a;
-		// The host keeps this processor reachable through the handler, and Dispose does not detach
-		// it.
-		host.StatusChanged += new EventHandler<HostEventArgs>(OnHostStatusChanged);
-		controller = new ScanController(source, includeAll);
-		// The scan entity is taken from the controller once here; a second CreateScan on the
-		// controller gives a separate result.
-		Scan = controller.CreateScan();
-		// Counters start at zero; they are public fields, so callers must update them with care
-		// when scanning on several threads.
-		TotalBytes = 0L;
-		ScannedBytes = 0L;
-		FoundCount = 0L;
-		ErrorCount = 0L;
-	}
-
-	public void Dispose()
-	{
-		controller.Dispose();
-		GC.SuppressFinalize(this);
 	}
 }
 public static partial class LinqCaches

@@ -13,15 +13,13 @@ public sealed partial class OptionsPage : ScanBase
         this.eak();
     }
 
-    /// <summary>
-    /// SQLite's limit on the values of one statement: AddOrUpdate stores all new rows in one.
-    /// </summary>
-    private const int MaxParameters = 32766;
-
     public List<ExcludedEntity> GetAll() => ReadRows<ExcludedEntity>();
 
     public void Delete(List<ExcludedEntity> excludedEntities) => DeleteRows(excludedEntities);
 
+    /// <summary>
+    /// AddOrUpdate stores all new rows in one statement.
+    /// </summary>
     public bool HasExcludedLimit(int count) => count > MaxParameters;
 
     /// <summary>

@@ -27,6 +27,13 @@ public abstract partial class ScanBase : IDisposable
     protected string cvi = string.Empty;
     protected string cvj = string.Empty;
 
+    /// <summary>
+    /// What the store is, as the stores name it; nothing reads them back.
+    /// </summary>
+    protected string Title { get; set; } = string.Empty;
+
+    protected string Description { get; set; } = string.Empty;
+
     #endregion
 
     #region Constructor
@@ -77,12 +84,23 @@ public abstract partial class ScanBase : IDisposable
     /// <summary>
     /// Creates the store's table, named after its class: a row holds one entity as JSON.
     /// </summary>
-    protected void eak() => Command($"CREATE TABLE IF NOT EXISTS \"{GetType().Name}\" (RowId INTEGER PRIMARY KEY, Value TEXT NOT NULL)").ExecuteNonQuery();
+    protected void eak() => CreateTable(GetType().Name);
 
-    protected List<T> ReadRows<T>() where T : BaseEntity
+    /// <summary>
+    /// Creates a table of entities: a row holds one entity as JSON. A store with several kinds of
+    /// rows names a table after each.
+    /// </summary>
+    /// <summary>
+    /// SQLite's limit on the values of one statement.
+    /// </summary>
+    protected const int MaxParameters = 32766;
+
+    protected void CreateTable(string table) => Command($"CREATE TABLE IF NOT EXISTS \"{table}\" (RowId INTEGER PRIMARY KEY, Value TEXT NOT NULL)").ExecuteNonQuery();
+
+    protected List<T> ReadRows<T>(string? table = null) where T : BaseEntity
     {
         List<T> rows = [];
-        using var reader = Command($"SELECT RowId, Value FROM \"{GetType().Name}\" ORDER BY RowId").ExecuteReader();
+        using var reader = Command($"SELECT RowId, Value FROM \"{table ?? GetType().Name}\" ORDER BY RowId").ExecuteReader();
         while (reader.Read())
         {
             T row = JsonSerializer.Deserialize<T>(reader.GetString(1))!;
@@ -96,18 +114,18 @@ public abstract partial class ScanBase : IDisposable
     /// <summary>
     /// Stores the rows with one INSERT, each value a parameter.
     /// </summary>
-    protected void InsertRows<T>(IEnumerable<T> rows) where T : BaseEntity
+    protected void InsertRows<T>(IEnumerable<T> rows, string? table = null) where T : BaseEntity
     {
         var values = rows.Select(row => JsonSerializer.Serialize(row)).ToList();
         if (values.Count == 0) return;
-        var command = Command($"INSERT INTO \"{GetType().Name}\" (Value) VALUES " + string.Join(", ", values.Select((_, index) => $"($v{index})")));
+        var command = Command($"INSERT INTO \"{table ?? GetType().Name}\" (Value) VALUES " + string.Join(", ", values.Select((_, index) => $"($v{index})")));
         for (int index = 0; index < values.Count; index++) command.Parameters.AddWithValue($"$v{index}", values[index]);
         command.ExecuteNonQuery();
     }
 
-    protected void UpdateRow<T>(int rowId, T row) where T : BaseEntity
+    protected void UpdateRow<T>(int rowId, T row, string? table = null) where T : BaseEntity
     {
-        var command = Command($"UPDATE \"{GetType().Name}\" SET Value = $value WHERE RowId = $rowId");
+        var command = Command($"UPDATE \"{table ?? GetType().Name}\" SET Value = $value WHERE RowId = $rowId");
         command.Parameters.AddWithValue("$value", JsonSerializer.Serialize(row));
         command.Parameters.AddWithValue("$rowId", rowId);
         command.ExecuteNonQuery();
@@ -116,17 +134,17 @@ public abstract partial class ScanBase : IDisposable
     /// <summary>
     /// Deletes the stored rows among these, found by their RowId; a row never stored has none.
     /// </summary>
-    protected void DeleteRows(IEnumerable<BaseEntity> rows)
+    protected void DeleteRows(IEnumerable<BaseEntity> rows, string? table = null)
     {
         foreach (var row in rows)
         {
-            var command = Command($"DELETE FROM \"{GetType().Name}\" WHERE RowId = $rowId");
+            var command = Command($"DELETE FROM \"{table ?? GetType().Name}\" WHERE RowId = $rowId");
             command.Parameters.AddWithValue("$rowId", row.RowId);
             command.ExecuteNonQuery();
         }
     }
 
-    private SqliteCommand Command(string text)
+    protected SqliteCommand Command(string text)
     {
         var command = connection.CreateCommand();
         command.CommandText = lastCommand = text;

@@ -24,4 +24,45 @@ public sealed class ScanHost
 		this.quietMode = quietMode;
 		isEnabled = true;
 	}
+
+	/// <summary>
+	/// Raised when the run starts, is cancelled or finishes.
+	/// </summary>
+	public event EventHandler<HostEventArgs> StatusChanged
+	{
+		add => notification += value;
+		remove => notification -= value;
+	}
+
+	public ResourceNames Module => module;
+
+	public bool IsRunning => isRunning;
+
+	/// <summary>
+	/// Set by Cancel: the scan and repair loops stop at their next item.
+	/// </summary>
+	public bool IsCancelled => isCancelled;
+
+	public void Start()
+	{
+		isRunning = true;
+		isCancelled = false;
+		isFinished = false;
+		Notify();
+	}
+
+	public void Cancel()
+	{
+		isCancelled = true;
+		Notify();
+	}
+
+	public void Finish()
+	{
+		isRunning = false;
+		isFinished = true;
+		Notify();
+	}
+
+	private void Notify() => notification?.Invoke(this, new HostEventArgs(isRunning, isCancelled, isFinished));
 }

@@ -3,6 +3,9 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
 using App.Widgets;
+using AppDefaults = LicenseContext;
+using DelegateCommand = RelayCommand;
+using ItemModel = LicenseInfo;
 
 /// <summary>
 /// Base view model of the scan and repair screens.
@@ -621,7 +624,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         if (IsScanning || IsRepairing)
         {
             // Confirmed: cancel the running task and let the window close.
-            if (ConfirmationDialogs.Confirm(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.CloseApplication))
+            if (ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.CloseApplication))
             {
                 CancelOperation();
                 // Blocks this thread for two seconds before the close continues; no dispatcher
@@ -637,4 +640,122 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
     }
 
     #endregion
+
+    /// <summary>
+    /// The stored scan type of the tool, shown with a notice while the user has not chosen one. A
+    /// tool with no settings scans Recommended.
+    /// </summary>
+    private void UpdateScanType()
+    {
+        string tool = CleanerSettings.GetCleanerType().ToString();
+        ScanTypeName = ((CleanerKind)(Mibetix.Common.Wpf.Core.Configuration.Manager.GetValue<int?>(tool, "ScanType") ?? (int)CleanerKind.Recommended)).ToString();
+        HasScanTypeNotification = Mibetix.Common.Wpf.Core.Configuration.Manager.GetValue<bool?>(tool, "IsScanTypeSelectedByUser") == false;
+    }
+
+    private bool CanScan(object parameter) => !IsScanning && !IsRepairing;
+
+    private bool CanRepair(object parameter) => ResultCount > 0 && !IsScanning && !IsRepairing;
+
+    private bool CanCancel(object parameter) => (IsScanning || IsRepairing) && !IsCanceling;
+
+    private void Scan(object parameter)
+    {
+        IsScanning = true;
+        IsResultSuccess = IsResultFailure = IsRepairSuccess = false;
+        var scanType = Enum.Parse<CleanerKind>(ScanTypeName);
+        System.Threading.Tasks.Task.Run(() => ScanModel.StartScan(scanType, shutdownSource.Token));
+    }
+
+    private void Repair(object parameter)
+    {
+        IsRepairing = true;
+        IsRepairSuccess = false;
+        System.Threading.Tasks.Task.Run(() => ScanModel.Repair(shutdownSource.Token));
+    }
+
+    private void Cancel(object parameter) => CancelOperation();
+
+    /// <summary>
+    /// Stops the running scan or repair at its next item.
+    /// </summary>
+    private void CancelOperation()
+    {
+        IsCanceling = true;
+        ScanModel.Cancel();
+    }
+
+    /// <summary>
+    /// The running figures, read from the processor.
+    /// </summary>
+    private void OnTimerTick(object sender, EventArgs e)
+    {
+        ScanCount = ScanModel.Scan.LastScanCount;
+        ResultCount = ScanModel.FoundCount;
+        DriveSpace = SizeFormatter.Format(ScanModel.TotalBytes, 0);
+    }
+
+    private void OnScanStarted(object sender, EventArgs e) => Invoke(timer.Start);
+
+    private void OnScanProgressChanged(object sender, EventArgs e)
+    {
+        // The timer reads the figures; each finding needs nothing more.
+    }
+
+    /// <summary>
+    /// Shows the outcome: what a scan found, or what a repair fixed and freed.
+    /// </summary>
+    private void OnScanCompleted(object sender, EventArgs e) => Invoke(() =>
+    {
+        timer.Stop();
+        OnTimerTick(this, EventArgs.Empty);
+        LastScanDate = ConfigTypeResolver.FormatDate(ScanModel.Scan.LastScanDate);
+        if (IsRepairing)
+        {
+            ResultFixedCount = ScanModel.Scan.LastResultFixedCount;
+            TotalResultFixedCount = ScanModel.Scan.TotalResultFixedCount;
+            FreedDriveSpace = SizeFormatter.Format(ScanModel.Scan.LastFreedDriveSpace, 0);
+            TotalFreedDriveSpace = SizeFormatter.Format(ScanModel.Scan.TotalFreedDriveSpace, 0);
+            IsRepairSuccess = !IsCanceling && ScanModel.ErrorCount == 0;
+        }
+        else
+        {
+            IsResultSuccess = !IsCanceling && ResultCount == 0;
+            IsResultFailure = !IsCanceling && ResultCount > 0;
+        }
+
+        IsScanning = IsRepairing = IsCanceling = false;
+        System.Windows.Input.CommandManager.InvalidateRequerySuggested();
+    });
+
+    /// <summary>
+    /// The scan type window of the tool; the malware cleaner has none.
+    /// </summary>
+    private void ShowScanType(object parameter)
+    {
+        BaseWindow window = CleanerSettings.GetCleanerType() switch
+        {
+            ResourceNames.DriveCleaner => new Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.DriveCleanerWindow(false),
+            ResourceNames.SystemRepair => new Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.SystemRepairWindow(false),
+            ResourceNames.RegistryCleaner => new Mibetix.Common.Wpf.View.Configuration.View.RegistryCleaner.RegistryCleanerWindow(false),
+            _ => null
+        };
+        if (window is null) return;
+        window.Owner = Owner;
+        window.ShowDialog();
+        UpdateScanType();
+    }
+
+    private void ShowConfiguration(object parameter) => new TaskSettingsWindow { Owner = Owner }.ShowDialog();
+
+    // The categories, the restore centre, About, the licence and the update come into the program
+    // with their own parts; until then these commands do nothing.
+    private void ShowScanCategory(object parameter) { }
+
+    private void ShowRestoreCenter(object parameter) { }
+
+    private void ShowAbout(object parameter) { }
+
+    private void ShowLicense(object parameter) { }
+
+    private void ShowUpdate(object parameter) { }
 }

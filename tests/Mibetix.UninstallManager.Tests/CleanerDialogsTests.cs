@@ -21,17 +21,10 @@ public class CleanerDialogsTests
     /// </summary>
     private static T NewStore<T>(Func<T> create)
     {
-        string root = Directory.CreateDirectory(Path.Combine(TestFolder.Root, Guid.NewGuid().ToString("N"))).FullName;
-        string previous = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME")!;
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
-        try
+        using (TestFolder.OwnDataFolder())
         {
             Assert.False(Directory.Exists(DictionaryExtensions.GetDataFolder()));
             return create();
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", previous);
         }
     }
 

@@ -44,4 +44,20 @@ internal static class TestFolder
     /// Lets a reload that an earlier write started finish before a test changes the settings.
     /// </summary>
     public static void Settle() => Thread.Sleep(300);
+
+    /// <summary>
+    /// Points the application data folder at a new folder of its own until disposed; the program's
+    /// data folder in it does not exist yet.
+    /// </summary>
+    public static IDisposable OwnDataFolder()
+    {
+        string previous = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME")!;
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateDirectory(Path.Combine(Root, Guid.NewGuid().ToString("N"))).FullName);
+        return new Restore(() => Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", previous));
+    }
+
+    private sealed class Restore(Action restore) : IDisposable
+    {
+        public void Dispose() => restore();
+    }
 }

@@ -28,6 +28,18 @@ namespace App.Widgets
             Mibetix.Common.Wpf.Core.Language.Manager.Load();
             // The saved culture holds from the start.
             Mibetix.Common.Wpf.Core.Configuration.Manager.Apply();
+
+            // A tool named on the command line opens its own window in place of the main window.
+            if (!e.Args.Any(argument => argument.TrimStart('/', '-').StartsWith("CurrentCategory=", System.StringComparison.OrdinalIgnoreCase))) return;
+            BaseWindow window = CleanerSettings.GetCleanerType() switch
+            {
+                ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner => new ScanUi.ScanWindow(),
+                _ => null
+            };
+            if (window is null) return;
+            StartupUri = null;
+            MainWindow = window;
+            window.Show();
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "10.0.12.0")]

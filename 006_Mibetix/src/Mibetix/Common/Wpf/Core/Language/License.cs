@@ -6,4 +6,6 @@ namespace Mibetix.Common.Wpf.Core.Language;
 public static class License
 {
     public static string Checking { get; set; } = "- Checking";
+
+    public static string None { get; set; } = "- None";
 }
