@@ -37,4 +37,16 @@ public sealed partial record CleanupRule
         get => this.section;
         set => this.section = value;
     }
+
+    public int Id { get; private set; }
+
+    /// <summary>
+    /// The tool and the hidden flag of the scan whose findings the category groups.
+    /// </summary>
+    public ResourceNames ApplicationType { get; private set; }
+
+    public bool IsHiddenMode { get; private set; }
+
+    public static CleanupRule Create(int id, string name, string pathStyle, string section, ResourceNames applicationType, bool isHiddenMode) =>
+        new(id, name, pathStyle, section) { ApplicationType = applicationType, IsHiddenMode = isHiddenMode };
 }

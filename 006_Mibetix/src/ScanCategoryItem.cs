@@ -1,4 +1,5 @@
 using Mibetix.Common.Database.Entity;
+using ScanCategoryEntity = CleanupRule;
 
 /// <summary>
 /// Row for one scan category. Only IsChecked, TotalCount and TotalChecked raise PropertyChanged.

@@ -4,6 +4,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
 using Mibetix.Common.Wpf.Core;
+using DelegateCommand = RelayCommand;
+using Language = Mibetix.Common.Wpf.Core.Language;
 
 #endregion
 
@@ -52,9 +54,9 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
         // below applies wherever the collection is bound.
         _scanCategoryCollectionViewSource =
             CollectionViewSource.GetDefaultView(ScanCategoryViewEntities);
-        // Rows are grouped by their Category value. Items added later are placed into groups
+        // Rows are grouped by their Section value. Items added later are placed into groups
         // automatically.
-        _scanCategoryCollectionViewSource.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ScanCategoryItem.Category)));
+        _scanCategoryCollectionViewSource.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ScanCategoryItem.Section)));
         InitializeAutomaticTransition();
         CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(p => ScanCategroyCheckOrUncheck(p));
         ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(p => GridViewBusiness.ShowScanData(p));
@@ -142,4 +144,75 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
     public DelegateCommand CheckAllCommand { get; private set; }
     public DelegateCommand UncheckAllCommand { get; private set; }
     #endregion
+
+    /// <summary>
+    /// Store work runs in the background one piece after another, in the order it was asked for.
+    /// </summary>
+    private System.Threading.Tasks.Task _storeWork = System.Threading.Tasks.Task.CompletedTask;
+
+    private void InBackground(Action action) =>
+        _storeWork = _storeWork.ContinueWith(_ => action(), shutdownSource.Token, System.Threading.Tasks.TaskContinuationOptions.LazyCancellation, System.Threading.Tasks.TaskScheduler.Default);
+
+    /// <summary>
+    /// Loads the stored findings of the tool's scan as categories.
+    /// </summary>
+    private void InitializeAutomaticTransition()
+    {
+        _scanController = new ScanController(_scanTypeEnum, _isPartialComboxDataCheckAllState);
+        InBackground(() =>
+        {
+            var categories = _scanController.GetCategories();
+            Invoke(() =>
+            {
+                foreach (var category in categories)
+                {
+                    ScanCategoryViewEntities.Add(category);
+                }
+
+                UpdateCounts();
+                IsLoading = false;
+            });
+        });
+    }
+
+    /// <summary>
+    /// Checks every category, or unchecks every one when asked to.
+    /// </summary>
+    private void ScanCategroyCheckOrUncheck(bool uncheckAll = false) => CheckOrUncheck(null, !uncheckAll);
+
+    /// <summary>
+    /// Stores the tick of a category, as its check box left it, for its findings.
+    /// </summary>
+    private void ScanCategroyCheckOrUncheck(ScanCategoryItem item) => CheckOrUncheck(item, item.IsChecked);
+
+    private void CheckOrUncheck(ScanCategoryItem item, bool isChecked)
+    {
+        InBackground(() =>
+        {
+            _scanController.CheckCategory(item?.ScanCategoryEntity.Id, isChecked);
+            Invoke(() =>
+            {
+                foreach (var category in ScanCategoryViewEntities.Where(category => item is null || ReferenceEquals(category, item)))
+                {
+                    category.IsChecked = isChecked;
+                    category.TotalChecked = isChecked ? category.TotalCount : 0;
+                }
+
+                UpdateCounts();
+            });
+        });
+    }
+
+    private void UpdateCounts()
+    {
+        TotalCount = ScanCategoryViewEntities.Count;
+        CheckedCount = ScanCategoryViewEntities.Count(category => category.IsChecked);
+        UncheckedCount = TotalCount - CheckedCount;
+    }
+
+    public override void OnWindowClosing(object sender, CancelEventArgs e)
+    {
+        shutdownSource.Cancel();
+        _storeWork.ContinueWith(_ => _scanController.Dispose());
+    }
 }

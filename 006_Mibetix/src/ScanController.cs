@@ -1,3 +1,4 @@
+using Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.Entity;
 using Mibetix.Common.Database.Entity;
 
 public sealed partial class ScanController : ScanBase
@@ -88,5 +89,82 @@ public sealed partial class ScanController
 	{
 		reportBuilder?.Dispose();
 		base.Dispose();
+	}
+}
+
+/// <summary>
+/// What the categories dialog and the results window do with the findings.
+/// </summary>
+public sealed partial class ScanController
+{
+	/// <summary>
+	/// The findings grouped by the rule that found them, a category each: named after the drive
+	/// cleaner's rule with that Id, else after the kind of its findings.
+	/// </summary>
+	public List<ScanCategoryItem> GetCategories() =>
+		GetFindings(CreateScan()).GroupBy(finding => finding.ItemId).Select(group =>
+		{
+			var rule = DriveCleanerQueries.Entities.Append(DriveCleanerQueries.Included).FirstOrDefault(entity => entity.Id == group.Key);
+			string kind = group.First().SystemObjectType.ToString();
+			string name = rule?.ToDriveCleanerViewEntity().Element ?? kind;
+			return new ScanCategoryItem
+			{
+				Element = name,
+				Section = rule?.Section ?? kind,
+				PathStyle = rule?.PathStyle ?? string.Empty,
+				TotalCount = group.Count(),
+				TotalChecked = group.Count(finding => finding.IsChecked),
+				FormattedSize = SizeFormatter.Format(group.Sum(finding => finding.Size), 1),
+				IsChecked = group.Any(finding => finding.IsChecked),
+				ScanCategoryEntity = CleanupRule.Create(group.Key, name, rule?.PathStyle ?? string.Empty, rule?.Section ?? kind, source, includeAll)
+			};
+		}).ToList();
+
+	/// <summary>
+	/// The findings of one category.
+	/// </summary>
+	public List<ScanDataEntity> GetFindings(int itemId) => GetFindings(CreateScan()).Where(finding => finding.ItemId == itemId).ToList();
+
+	/// <summary>
+	/// Checks or unchecks the findings of one category, or of all with none given.
+	/// </summary>
+	public void CheckCategory(int? itemId, bool isChecked) =>
+		CheckFindings(GetFindings(CreateScan()).Where(finding => itemId is null || finding.ItemId == itemId), isChecked);
+
+	/// <summary>
+	/// A row of the results window: the finding's path, or its registry key and value.
+	/// </summary>
+	public static ScanResultItem ToResultItem(ScanDataEntity finding) => new()
+	{
+		IsChecked = finding.IsChecked,
+		Element = finding.SystemObjectType is SystemObjectKind.RegistryKey or SystemObjectKind.RegistryValue
+			? RegistryPathFormatter.FromId(finding.RegistryHive) + "\\" + finding.RegistryKey +
+			  (finding.SystemObjectType == SystemObjectKind.RegistryValue ? "\\" + finding.RegistryValue : string.Empty)
+			: finding.FullPath,
+		FormattedSize = SizeFormatter.Format(finding.Size, 1),
+		ScanDataEntity = finding
+	};
+
+	/// <summary>
+	/// Excludes the findings' files, folders, keys or values from every later scan and drops the
+	/// findings. False, with nothing changed, when the exclusions are past the limit of one store;
+	/// a finding of another kind has nothing to exclude and stays.
+	/// </summary>
+	public bool Exclude(IReadOnlyCollection<ScanDataEntity> findings)
+	{
+		using var options = new OptionsPage();
+		if (options.HasExcludedLimit(findings.Count)) return false;
+		var excludable = findings.Where(finding => finding.SystemObjectType is SystemObjectKind.File or SystemObjectKind.Directory or SystemObjectKind.RegistryKey or SystemObjectKind.RegistryValue).ToList();
+		options.AddOrUpdate(excludable.Select(finding => new ExcludedEntity
+		{
+			SystemObjectType = finding.SystemObjectType,
+			FullPath = finding.FullPath,
+			RegistryHive = finding.RegistryHive,
+			RegistryKey = finding.RegistryKey,
+			RegistryValue = finding.RegistryValue,
+			RegistryView = finding.RegistryView
+		}).ToList());
+		RemoveFindings(excludable);
+		return true;
 	}
 }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
+using DelegateCommand = RelayCommand;
 
 [SuppressMessage("ReSharper", "ArrangeConstructorOrDestructorBody")]
 [SuppressMessage("ReSharper", "ArrangeObjectCreationWhenTypeNotEvident")]
@@ -267,4 +268,118 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
     }
 
     #endregion
+
+    /// <summary>
+    /// Loads the findings of the category (limit is its Id) of the tool's scan.
+    /// </summary>
+    private void LoadData()
+    {
+        IsLoading = true;
+        var token = shutdownSource.Token;
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            scanController ??= new ScanController(moduleType, quietMode);
+            var findings = scanController.GetFindings(limit);
+            if (token.IsCancellationRequested) return;
+            Invoke(() =>
+            {
+                scanDataEntities.Clear();
+                scanDataEntities.AddRange(findings);
+                ScanDataViewEntities.Clear();
+                foreach (var finding in findings)
+                {
+                    ScanDataViewEntities.Add(ScanController.ToResultItem(finding));
+                }
+
+                IsLoading = false;
+            });
+        }, token);
+    }
+
+    private void OnScanDataViewCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => UpdateCounts();
+
+    private void UpdateCounts()
+    {
+        TotalCount = ScanDataViewEntities.Count;
+        CheckedCount = ScanDataViewEntities.Count(item => item.IsChecked);
+        UncheckedCount = TotalCount - CheckedCount;
+        HasAvailableElements = TotalCount > 0;
+    }
+
+    private void ApplyOrder(object order)
+    {
+        scanDataView.SortDescriptions.Clear();
+        scanDataView.SortDescriptions.Add(order is App.Widgets.SortOrder.SizeDescending
+            ? new SortDescription(nameof(ScanResultItem.ScanDataEntity) + "." + nameof(ScanDataEntity.Size), ListSortDirection.Descending)
+            : new SortDescription(nameof(ScanResultItem.Element), ListSortDirection.Ascending));
+    }
+
+    private bool CanLoadDataWithLimit(object parameter) => !IsLoading && !HasLimitedFunctionality;
+
+    private void OnLoadDataWithLimit(object parameter) => LoadData();
+
+    private void OnCheckOrUncheckAll(bool isChecked)
+    {
+        foreach (var item in ScanDataViewEntities)
+        {
+            item.IsChecked = isChecked;
+        }
+
+        scanController?.CheckFindings(scanDataEntities, isChecked);
+        UpdateCounts();
+    }
+
+    /// <summary>
+    /// The row's tick, already changed by its check box, is stored.
+    /// </summary>
+    private void OnCheckOrUncheck(object parameter)
+    {
+        if (parameter is not ScanResultItem item) return;
+        scanController?.CheckFindings([item.ScanDataEntity], item.IsChecked);
+        UpdateCounts();
+    }
+
+    private bool CanCheckAll(object parameter) => UncheckedCount > 0;
+
+    private bool CanUncheckAll(object parameter) => CheckedCount > 0;
+
+    private void OnCheckAll(object parameter) => OnCheckOrUncheckAll(true);
+
+    private void OnUncheckAll(object parameter) => OnCheckOrUncheckAll(false);
+
+    /// <summary>
+    /// Leaves the row's file, folder, key or value out of every later scan.
+    /// </summary>
+    private void OnExclude(ScanResultItem item)
+    {
+        if (item is null || scanController is null) return;
+        if (!scanController.Exclude([item.ScanDataEntity]))
+        {
+            ScanUi.ConfirmDialog.Display(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.ExclusionLimitReached);
+            return;
+        }
+
+        scanDataEntities.Remove(item.ScanDataEntity);
+        ScanDataViewEntities.Remove(item);
+    }
+
+    private void OnOpenLocation(ScanResultItem item)
+    {
+        if (item is not null) ProcessLauncher.OpenLocation(item.ScanDataEntity.FullPath);
+    }
+
+    private void OnOpenRegEdit(ScanResultItem item)
+    {
+        if (item is not null) ProcessLauncher.OpenRegistryEditor(RegistryPathFormatter.FromId(item.ScanDataEntity.RegistryHive) + "\\" + item.ScanDataEntity.RegistryKey);
+    }
+
+    private void OnOpenProperties(ScanResultItem item)
+    {
+        if (item is not null) ProcessLauncher.ShowProperties(item.ScanDataEntity.FullPath);
+    }
+
+    /// <summary>
+    /// Stops the running load.
+    /// </summary>
+    private void StopOperation() => shutdownSource.Cancel();
 }

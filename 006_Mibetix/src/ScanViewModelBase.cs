@@ -747,9 +747,13 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
 
     private void ShowConfiguration(object parameter) => new TaskSettingsWindow { Owner = Owner }.ShowDialog();
 
-    // The categories, the restore centre, About, the licence and the update come into the program
-    // with their own parts; until then these commands do nothing.
-    private void ShowScanCategory(object parameter) { }
+    /// <summary>
+    /// The categories of the findings, as a dialog of the scan window.
+    /// </summary>
+    private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(CleanerSettings.GetCleanerType(), false) { Owner = Owner }.ShowDialog();
+
+    // The restore centre, About, the licence and the update come into the program with their own
+    // parts; until then these commands do nothing.
 
     private void ShowRestoreCenter(object parameter) { }
 

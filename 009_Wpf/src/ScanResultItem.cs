@@ -3,7 +3,7 @@ using Mibetix.Common.Database.Entity;
 /// <summary>
 /// One checkable row of scan results, tied to its database entity.
 /// </summary>
-public sealed class ScanResultItem : NotifyingModel
+public sealed class ScanResultItem : CheckableViewEntity
 {
     /// <summary>
     /// New rows start checked, so every result is selected unless the user clears it.

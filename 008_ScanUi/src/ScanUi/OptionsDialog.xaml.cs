@@ -1,4 +1,6 @@
 using System.Windows;
+using AppSession = ResourceNames;
+using OptionsViewModel = ScanCategoryViewModel;
 
 namespace ScanUi;
 

@@ -5,6 +5,8 @@ namespace Mibetix.Common.Wpf.Core.Language;
 /// </summary>
 public static class Scanner
 {
+    public static string ScanResult { get; set; } = "- ScanResult";
+
     public static string ScanType { get; set; } = "- ScanType";
 
     public static string SelectedElementFailure { get; set; } = "- SelectedElementFailure";

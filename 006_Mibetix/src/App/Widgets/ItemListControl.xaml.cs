@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace App.Widgets;
+
+/// <summary>
+/// The findings of one category of a scan; DialogWindow2 shows it.
+/// </summary>
+public partial class ItemListControl : UserControl
+{
+    public ItemListControl() => InitializeComponent();
+}
