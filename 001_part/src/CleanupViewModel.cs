@@ -4,14 +4,16 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
+using CleanupItem = ScanResultItem;
+using DelegateCommand = RelayCommand;
 
-internal sealed partial class CleanupViewModel : ViewModelBase
+internal sealed partial class CleanupViewModel : ClosableViewModel
 {
-	private readonly CleanerKind cleanerKind;
+	private readonly ResourceNames cleanerKind;
 
 	private readonly bool isAutomatic;
 
-	private ScanWorker? scanWorker = null;
+	private ScanController? scanWorker = null;
 
 	private readonly int itemLimit;
 
@@ -47,21 +49,21 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 
 	private readonly List<ScanDataEntity> scanDataEntities;
 
-	private DelegateCommand2<bool> checkOrUncheckAllCommand;
+	private RelayCommand<bool> checkOrUncheckAllCommand;
 
-	private DelegateCommand2<CleanupItem> excludeCommand;
+	private RelayCommand<CleanupItem> excludeCommand;
 
-	private DelegateCommand2<CleanupItem> openLocationCommand;
+	private RelayCommand<CleanupItem> openLocationCommand;
 
-	private DelegateCommand2<CleanupItem> openRegEditCommand;
+	private RelayCommand<CleanupItem> openRegEditCommand;
 
-	private DelegateCommand2<CleanupItem> openPropertiesCommand;
+	private RelayCommand<CleanupItem> openPropertiesCommand;
 
 	/// <summary>
 	/// Order matters: counts and flags are reset, the view is hooked before the sort default is
 	/// applied, and LoadData runs last so items meet a configured view.
 	/// </summary>
-	public CleanupViewModel(AppContext appContext, CleanerKind kind, bool automatic, int limit, string title)
+	public CleanupViewModel(BaseWindow appContext, ResourceNames kind, bool automatic, int limit, string title)
 		: base(appContext)
 	{
 		cleanerKind = kind;
@@ -76,22 +78,22 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 		IsLoading = true;
 		IsSaving = false;
 		// Size ordering is offered only for the drive cleaner.
-		IsOrderBySizeVisible = kind == CleanerKind.DriveCleaner;
+		IsOrderBySizeVisible = kind == ResourceNames.DriveCleaner;
 		ScanDataViewEntities = new ObservableCollection<CleanupItem>();
 		scanDataView = CollectionViewSource.GetDefaultView(ScanDataViewEntities);
 		((INotifyCollectionChanged)scanDataView).CollectionChanged += OnScanDataCollectionChanged;
 		scanDataEntities = new List<ScanDataEntity>();
 		// The field starts null, so this assignment always triggers ApplyOrder.
-		OrderBySelected = SystemTypes.SortOrder.ElementAscending;
+		OrderBySelected = App.Widgets.SortOrder.ElementAscending;
 		LoadDataWithLimitCommand = new DelegateCommand(LoadDataWithLimit, CanLoadDataWithLimit);
-		CheckOrUncheckAllCommand = new DelegateCommand2<bool>(CheckOrUncheckAll, null);
+		CheckOrUncheckAllCommand = new RelayCommand<bool>(CheckOrUncheckAll, null);
 		CheckOrUncheckCommand = new DelegateCommand(CheckOrUncheck, null);
 		CheckAllCommand = new DelegateCommand(CheckAll, CanCheckAll);
 		UncheckAllCommand = new DelegateCommand(UncheckAll, CanUncheckAll);
-		ExcludeCommand = new DelegateCommand2<CleanupItem>(Exclude, null);
-		OpenLocationCommand = new DelegateCommand2<CleanupItem>(OpenLocation, null);
-		OpenRegEditCommand = new DelegateCommand2<CleanupItem>(OpenRegEdit, null);
-		OpenPropertiesCommand = new DelegateCommand2<CleanupItem>(OpenProperties, null);
+		ExcludeCommand = new RelayCommand<CleanupItem>(Exclude, null);
+		OpenLocationCommand = new RelayCommand<CleanupItem>(OpenLocation, null);
+		OpenRegEditCommand = new RelayCommand<CleanupItem>(OpenRegEdit, null);
+		OpenPropertiesCommand = new RelayCommand<CleanupItem>(OpenProperties, null);
 		LoadData();
 	}
 
@@ -286,7 +288,7 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 
 	public DelegateCommand LoadDataWithLimitCommand { get; private set; }
 
-	public DelegateCommand2<bool> CheckOrUncheckAllCommand
+	public RelayCommand<bool> CheckOrUncheckAllCommand
 	{
 		get
 		{
@@ -304,7 +306,7 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 
 	public DelegateCommand UncheckAllCommand { get; private set; }
 
-	public DelegateCommand2<CleanupItem> ExcludeCommand
+	public RelayCommand<CleanupItem> ExcludeCommand
 	{
 		get
 		{
@@ -316,7 +318,7 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 		}
 	}
 
-	public DelegateCommand2<CleanupItem> OpenLocationCommand
+	public RelayCommand<CleanupItem> OpenLocationCommand
 	{
 		get
 		{
@@ -328,7 +330,7 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 		}
 	}
 
-	public DelegateCommand2<CleanupItem> OpenRegEditCommand
+	public RelayCommand<CleanupItem> OpenRegEditCommand
 	{
 		get
 		{
@@ -340,7 +342,7 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 		}
 	}
 
-	public DelegateCommand2<CleanupItem> OpenPropertiesCommand
+	public RelayCommand<CleanupItem> OpenPropertiesCommand
 	{
 		get
 		{
@@ -371,7 +373,156 @@ internal sealed partial class CleanupViewModel : ViewModelBase
 			// The worker may never have been created, hence the null check; it is disposed before
 			// cancelling the shared source.
 			scanWorker?.Dispose();
-			CancellationSource.Cancel();
+			shutdownSource.Cancel();
 		}
+	}
+
+	/// <summary>
+	/// Loads the findings of the category (itemLimit is its Id) of the tool's scan.
+	/// </summary>
+	private void LoadData()
+	{
+		IsLoading = true;
+		CancellationToken token = shutdownSource.Token;
+		Task.Run(() =>
+		{
+			scanWorker ??= new ScanController(cleanerKind, isAutomatic);
+			List<ScanDataEntity> findings = scanWorker.GetFindings(itemLimit);
+			if (token.IsCancellationRequested)
+			{
+				return;
+			}
+			Invoke(() =>
+			{
+				scanDataEntities.Clear();
+				scanDataEntities.AddRange(findings);
+				ScanDataViewEntities.Clear();
+				foreach (ScanDataEntity finding in findings)
+				{
+					ScanDataViewEntities.Add(ScanController.ToResultItem(finding));
+				}
+				IsLoading = false;
+			});
+		}, token);
+	}
+
+	private void OnScanDataCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+	{
+		UpdateCounts();
+	}
+
+	private void UpdateCounts()
+	{
+		TotalCount = ScanDataViewEntities.Count;
+		CheckedCount = ScanDataViewEntities.Count(item => item.IsChecked);
+		UncheckedCount = TotalCount - CheckedCount;
+		HasAvailableElements = TotalCount > 0;
+	}
+
+	private void ApplyOrder(object order)
+	{
+		ScanResultsViewModel.ApplyOrder(scanDataView, order);
+	}
+
+	private bool CanLoadDataWithLimit(object parameter)
+	{
+		return !IsLoading && !HasLimitedFunctionality;
+	}
+
+	private void LoadDataWithLimit(object parameter)
+	{
+		LoadData();
+	}
+
+	private void CheckOrUncheckAll(bool isChecked)
+	{
+		foreach (CleanupItem item in ScanDataViewEntities)
+		{
+			item.IsChecked = isChecked;
+		}
+		scanWorker?.CheckFindings(scanDataEntities, isChecked);
+		UpdateCounts();
+	}
+
+	/// <summary>
+	/// The row's tick, already changed by its check box, is stored.
+	/// </summary>
+	private void CheckOrUncheck(object parameter)
+	{
+		if (parameter is CleanupItem item)
+		{
+			scanWorker?.CheckFindings([item.ScanDataEntity], item.IsChecked);
+			UpdateCounts();
+		}
+	}
+
+	private bool CanCheckAll(object parameter)
+	{
+		return UncheckedCount > 0;
+	}
+
+	private bool CanUncheckAll(object parameter)
+	{
+		return CheckedCount > 0;
+	}
+
+	private void CheckAll(object parameter)
+	{
+		CheckOrUncheckAll(true);
+	}
+
+	private void UncheckAll(object parameter)
+	{
+		CheckOrUncheckAll(false);
+	}
+
+	/// <summary>
+	/// Leaves the row's file, folder, key or value out of every later scan.
+	/// </summary>
+	private void Exclude(CleanupItem item)
+	{
+		if (item == null || scanWorker == null)
+		{
+			return;
+		}
+		if (!scanWorker.Exclude([item.ScanDataEntity]))
+		{
+			ScanUi.ConfirmDialog.Display(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.ExclusionLimitReached);
+			return;
+		}
+		scanDataEntities.Remove(item.ScanDataEntity);
+		ScanDataViewEntities.Remove(item);
+	}
+
+	private void OpenLocation(CleanupItem item)
+	{
+		if (item != null)
+		{
+			ProcessLauncher.OpenLocation(item.ScanDataEntity.FullPath);
+		}
+	}
+
+	private void OpenRegEdit(CleanupItem item)
+	{
+		if (item != null)
+		{
+			ProcessLauncher.OpenRegistryEditor(RegistryPathFormatter.FromId(item.ScanDataEntity.RegistryHive) + "\\" + item.ScanDataEntity.RegistryKey);
+		}
+	}
+
+	private void OpenProperties(CleanupItem item)
+	{
+		if (item != null)
+		{
+			ProcessLauncher.ShowProperties(item.ScanDataEntity.FullPath);
+		}
+	}
+
+	/// <summary>
+	/// Stops the running load.
+	/// </summary>
+	private void RequestStop()
+	{
+		shutdownSource.Cancel();
 	}
 }

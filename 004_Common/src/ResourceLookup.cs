@@ -41,6 +41,8 @@ internal static partial class ResourceLookup
         flags |= (gn)16;
     }
 
+    public static string GetString(int key) => StringLookup.ala(key);
+
     private sealed class ByteReader
     {
         private Stream stream;
@@ -52,4 +54,12 @@ internal static partial class ResourceLookup
             buffer = new byte[4];
         }
     }
+}
+
+/// <summary>
+/// Flags of the string lookup.
+/// </summary>
+[System.Flags]
+internal enum gn
+{
 }

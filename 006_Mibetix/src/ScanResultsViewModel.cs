@@ -306,7 +306,12 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
         HasAvailableElements = TotalCount > 0;
     }
 
-    private void ApplyOrder(object order)
+    private void ApplyOrder(object order) => ApplyOrder(scanDataView, order);
+
+    /// <summary>
+    /// Orders the rows of a results view by size, largest first, or else by element.
+    /// </summary>
+    internal static void ApplyOrder(ICollectionView scanDataView, object order)
     {
         scanDataView.SortDescriptions.Clear();
         scanDataView.SortDescriptions.Add(order is App.Widgets.SortOrder.SizeDescending

@@ -1,8 +1,10 @@
+using CheckableItem = ScanCategoryItem;
+
 internal sealed partial class ScanViewModel : CancellableWindowBase
 {
-    private readonly CleanerKind cleanerKind;
+    private readonly ResourceNames cleanerKind;
     private readonly bool isAutomatic;
-    private readonly ScanProvider scanProvider;
+    private readonly ScanController scanProvider;
     private string title;
     private bool isLoading;
     private long checkedCount;
@@ -10,20 +12,20 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
     private long totalCount;
     private System.Collections.ObjectModel.ObservableCollection<CheckableItem> scanCategoryViewEntities;
     private readonly System.ComponentModel.ICollectionView categoriesView;
-    private RelayCommand2<CheckableItem> checkOrUncheckCommand;
-    private RelayCommand2<CheckableItem> showScanDataCommand;
+    private RelayCommand<CheckableItem> checkOrUncheckCommand;
+    private RelayCommand<CheckableItem> showScanDataCommand;
 
-    public ScanViewModel(BaseWindow window, CleanerKind kind, bool isAutomatic)
+    public ScanViewModel(BaseWindow window, ResourceNames kind, bool isAutomatic)
       : base(window)
     {
         this.cleanerKind = kind;
         this.isAutomatic = isAutomatic;
-        this.scanProvider = new ScanProvider(this.cleanerKind, this.isAutomatic);
+        this.scanProvider = new ScanController(this.cleanerKind, this.isAutomatic);
         string str = Mibetix.Common.Wpf.Core.Language.Scanner.ScanResult;
         // Only edition 0 prefixes the title with the static Application text named after the
         // cleaner kind. If no such property exists, the prefix is empty and only the separator
         // remains.
-        if ((int)ProductEdition.GetEdition() == 0)
+        if ((int)CleanerSettings.GetMode() == 0)
         {
             System.Reflection.PropertyInfo property = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(kind.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
             // A static property ignores the target passed to GetValue, so the name string argument
@@ -47,8 +49,8 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         this.LoadCategories();
         // Per-item commands have no can-execute check and are always enabled. Check all and
         // uncheck all are gated.
-        this.CheckOrUncheckCommand = new RelayCommand2<CheckableItem>(new System.Action<CheckableItem>(this.CheckOrUncheck), (System.Func<CheckableItem, bool>)null);
-        this.ShowScanDataCommand = new RelayCommand2<CheckableItem>(new System.Action<CheckableItem>(this.ShowScanData), (System.Func<CheckableItem, bool>)null);
+        this.CheckOrUncheckCommand = new RelayCommand<CheckableItem>(new System.Action<CheckableItem>(this.CheckOrUncheck), (System.Func<CheckableItem, bool>)null);
+        this.ShowScanDataCommand = new RelayCommand<CheckableItem>(new System.Action<CheckableItem>(this.ShowScanData), (System.Func<CheckableItem, bool>)null);
         this.CheckAllCommand = new RelayCommand(new System.Action<object>(this.CheckAll), new System.Func<object, bool>(this.CanCheckAll));
         this.UncheckAllCommand = new RelayCommand(new System.Action<object>(this.UncheckAll), new System.Func<object, bool>(this.CanUncheckAll));
         this.UpdateCounts();
@@ -124,13 +126,13 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         set => this.scanCategoryViewEntities = value;
     }
 
-    public RelayCommand2<CheckableItem> CheckOrUncheckCommand
+    public RelayCommand<CheckableItem> CheckOrUncheckCommand
     {
         get => this.checkOrUncheckCommand;
         private set => this.checkOrUncheckCommand = value;
     }
 
-    public RelayCommand2<CheckableItem> ShowScanDataCommand
+    public RelayCommand<CheckableItem> ShowScanDataCommand
     {
         get => this.showScanDataCommand;
         private set => this.showScanDataCommand = value;
@@ -147,4 +149,73 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         get => this.uncheckAllCommand;
         private set => this.uncheckAllCommand = value;
     }
+
+    private RelayCommand checkAllCommand;
+    private RelayCommand uncheckAllCommand;
+
+    /// <summary>
+    /// Store work runs in the background one piece after another, in the order it was asked for.
+    /// </summary>
+    private System.Threading.Tasks.Task storeWork = System.Threading.Tasks.Task.CompletedTask;
+
+    private void InBackground(System.Action action) =>
+        this.storeWork = this.storeWork.ContinueWith(_ => action(), this.CancellationSource.Token, System.Threading.Tasks.TaskContinuationOptions.LazyCancellation, System.Threading.Tasks.TaskScheduler.Default);
+
+    /// <summary>
+    /// Loads the stored findings of the tool's scan as categories.
+    /// </summary>
+    private void LoadCategories() => this.InBackground(() =>
+    {
+        var categories = this.scanProvider.GetCategories();
+        this.Invoke(() =>
+        {
+            foreach (var category in categories)
+                this.ScanCategoryViewEntities.Add(category);
+            this.UpdateCounts();
+            this.IsLoading = false;
+        });
+    });
+
+    private void UpdateCounts()
+    {
+        this.TotalCount = this.ScanCategoryViewEntities.Count;
+        this.CheckedCount = this.ScanCategoryViewEntities.Count(category => category.IsChecked);
+        this.UncheckedCount = this.TotalCount - this.CheckedCount;
+    }
+
+    /// <summary>
+    /// Stores the tick of a category, as its check box left it, for its findings.
+    /// </summary>
+    private void CheckOrUncheck(CheckableItem item) => this.CheckOrUncheck(item, item.IsChecked);
+
+    /// <summary>
+    /// Checks or unchecks the findings of one category, or of every one with none given.
+    /// </summary>
+    private void CheckOrUncheck(CheckableItem item, bool isChecked) => this.InBackground(() =>
+    {
+        this.scanProvider.CheckCategory(item?.ScanCategoryEntity.Id, isChecked);
+        this.Invoke(() =>
+        {
+            foreach (var category in this.ScanCategoryViewEntities.Where(category => item is null || ReferenceEquals(category, item)))
+            {
+                category.IsChecked = isChecked;
+                category.TotalChecked = isChecked ? category.TotalCount : 0;
+            }
+            this.UpdateCounts();
+        });
+    });
+
+    private void ShowScanData(CheckableItem item) => GridViewBusiness.ShowScanData(item);
+
+    private void CheckAll(object parameter) => this.CheckOrUncheck(null, true);
+
+    private void UncheckAll(object parameter) => this.CheckOrUncheck(null, false);
+
+    /// <summary>
+    /// Check all is enabled only while nothing is checked, uncheck all only while nothing is
+    /// unchecked.
+    /// </summary>
+    private bool CanCheckAll(object parameter) => this.CheckedCount == 0;
+
+    private bool CanUncheckAll(object parameter) => this.UncheckedCount == 0;
 }
