@@ -39,6 +39,7 @@ public class CleanerDialogsTests
     [Fact]
     public void Drive_cleaner_rows_turn_the_default_tick_round_for_the_ids_the_mode_saved()
     {
+        TestFolder.Settle();
         DriveCleanerQueries.Entities.AddRange([Rule(1, true), Rule(2, false)]);
         try
         {
@@ -123,6 +124,7 @@ public class CleanerDialogsTests
     [Fact]
     public void An_integration_row_reads_the_flag_of_its_tool()
     {
+        TestFolder.Settle();
         Settings.DataShredder.IntegrateFileContextMenu = true;
         Settings.DataShredder.IntegrateFolderContextMenu = false;
 
@@ -137,6 +139,7 @@ public class CleanerDialogsTests
     [Fact]
     public void System_repair_and_maintenance_rows_turn_the_default_tick_round_for_what_was_saved()
     {
+        TestFolder.Settle();
         LinqCaches.Scanners.AddRange([Entry(10, ResourceNames.SystemRepair, true), Entry(11, ResourceNames.SystemRepair, false)]);
         ItemRegistry.Items.AddRange([Entry(20, ResourceNames.DriveCleaner, true), Entry(21, ResourceNames.RegistryCleaner, false)]);
         try

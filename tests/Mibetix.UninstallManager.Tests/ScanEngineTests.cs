@@ -19,6 +19,7 @@ public class ScanEngineTests
     /// </summary>
     private static void Include(params string[] paths)
     {
+        TestFolder.Settle();
         using var included = new DefaultNamedView();
         included.AddDriveCleanerIncluded(paths.Select(path => DriveCleanerEntity.CreateFile(3009, string.Empty, false, string.Empty, string.Empty, false, true,
             CleanerKind.Simple, CleanupAction.Repair, path)).ToList());
@@ -97,6 +98,7 @@ public class ScanEngineTests
             controller.ReplaceFindings(controller.CreateScan(), [ScanDataEntity.CreateFile(0, path, content.Length)]);
         }
 
+        TestFolder.Settle();
         Settings.General.IsBackupEnabled = isBackupEnabled;
         try
         {

@@ -41,7 +41,8 @@ internal static class TestFolder
     }
 
     /// <summary>
-    /// Lets a reload that an earlier write started finish before a test changes the settings.
+    /// Lets a reload that an earlier write started finish before a test changes the settings, or
+    /// sets settings that its run reads.
     /// </summary>
     public static void Settle() => Thread.Sleep(300);
 
