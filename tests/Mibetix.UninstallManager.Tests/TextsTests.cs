@@ -9,6 +9,7 @@ public class TextsTests
     [Fact]
     public void Load_fills_the_texts_from_the_language_that_the_settings_name()
     {
+        Settle();
         Replace(LanguageFile("xx-TEXTS"), """{ "License": { "Checking": "Comprobando" }, "translator": { "email": "t@example.org" } }""");
         General.Language = "xx-TEXTS";
         string name = Translator.Name;
@@ -26,6 +27,7 @@ public class TextsTests
     [InlineData("xx-BROKEN")]
     public void Load_keeps_the_texts_for_a_language_it_cannot_read(string language)
     {
+        Settle();
         Replace(LanguageFile("xx-BROKEN"), """{ "License": { "Checking": 3 } }""");
         General.Language = language;
         string checking = License.Checking;
