@@ -156,9 +156,10 @@ public sealed partial class ScheduledTrigger
     public static string TaskNameOf(string paramName) => "Mibetix.UninstallManager " + paramName;
 
     /// <summary>
-    /// The command line the task starts the program with: the tool it opens.
+    /// The command line the task starts the program with: the tool it opens, as an unattended
+    /// run that closes by itself.
     /// </summary>
-    public string Arguments => "/CurrentCategory=" + _paramName;
+    public string Arguments => "/CurrentCategory=" + _paramName + " /AutoCloseProgram";
 
     public static ScheduledTrigger Create(string paramName, bool isEnabled, TaskTriggerType type, DaysOfTheWeek daysOfWeek, DateTime startTime)
     {

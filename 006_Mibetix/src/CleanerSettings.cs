@@ -61,4 +61,24 @@ public static class CleanerSettings
     /// A portable run goes without installation.
     /// </summary>
     public static bool NoInstalled() => PortableMode;
+
+    // The names the scan page reads the command line by.
+    public static ResourceNames apc() => GetCleanerType();
+
+    public static CleanerKind duq() => GetMode();
+
+    /// <summary>
+    /// A run of the program's scheduled task: unattended, it closes by itself when done.
+    /// </summary>
+    public static bool dup() => AutoCloseProgram;
+
+    /// <summary>
+    /// A hidden run, with no one at the console.
+    /// </summary>
+    public static bool aph() => IsConsoleEnabled;
+
+    /// <summary>
+    /// A scan mode given on the command line: one other than the default.
+    /// </summary>
+    public static bool apd() => Theme != CleanerKind.Simple;
 }

@@ -87,6 +87,7 @@ public sealed partial class ScanController
 
 	public override void Dispose()
 	{
+		run?.Dispose();
 		reportBuilder?.Dispose();
 		base.Dispose();
 	}
@@ -167,4 +168,55 @@ public sealed partial class ScanController
 		RemoveFindings(excludable);
 		return true;
 	}
+}
+
+/// <summary>
+/// A controller that also runs the tool's scan and repair, for the maintenance page.
+/// </summary>
+public sealed partial class ScanController
+{
+	private readonly ScanProcessor? run;
+
+	private EventHandler? repairCompleted;
+
+	/// <summary>
+	/// A task run scans with the drive cleaner's rules ticked for scheduled runs.
+	/// </summary>
+	public ScanController(ResourceNames a, bool m, bool taskRun) : this(a, m) =>
+		run = a == ResourceNames.DriveCleaner ? new DiskCleanerScan(new ScanHost(a, m), m, taskRun) : new ScanProcessor(new ScanHost(a, m), a, m);
+
+	/// <summary>
+	/// Raised when a scan run by Scan completes.
+	/// </summary>
+	public event EventHandler? dry;
+
+	/// <summary>
+	/// Subscribes to the completion of a repair.
+	/// </summary>
+	public void bpw(EventHandler handler) => repairCompleted += handler;
+
+	/// <summary>
+	/// The findings of the tool's scan.
+	/// </summary>
+	public List<ScanDataEntity> bpv => GetFindings(CreateScan());
+
+	public void Scan(CleanerKind scanType, CancellationToken cancellationToken)
+	{
+		run!.StartScan(scanType, cancellationToken);
+		dry?.Invoke(this, EventArgs.Empty);
+	}
+
+	/// <summary>
+	/// Repairs the checked findings.
+	/// </summary>
+	public void __n3088f0ebfd092ff7b59606d3()
+	{
+		run!.Repair(CancellationToken.None);
+		repairCompleted?.Invoke(this, EventArgs.Empty);
+	}
+
+	/// <summary>
+	/// The tool's scan record.
+	/// </summary>
+	public ScanEntity auy(object _) => CreateScan();
 }

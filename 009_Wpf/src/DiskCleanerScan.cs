@@ -31,19 +31,25 @@ public sealed partial class DiskCleanerScan : ScanProcessor
 /// </summary>
 public sealed partial class DiskCleanerScan
 {
-    public DiskCleanerScan(ScanHost host, bool hidden = false) : base(host, ResourceNames.DriveCleaner, hidden)
+    private readonly bool _isTaskRun;
+
+    /// <summary>
+    /// A task run scans with the rules ticked for scheduled runs.
+    /// </summary>
+    public DiskCleanerScan(ScanHost host, bool hidden = false, bool isTaskRun = false) : base(host, ResourceNames.DriveCleaner, hidden)
     {
+        _isTaskRun = isTaskRun;
     }
 
     /// <summary>
-    /// The rules ticked for manual runs (a rule's default turned round by the saved custom
-    /// selection); the row of the included locations stands for each location the user included.
+    /// The rules ticked for manual or for scheduled runs (a rule's default turned round by the saved
+    /// custom selection); the row of the included locations stands for each location the user included.
     /// A rule that cannot be read counts as an error. Custom rules and skipping files by creation
     /// date are not applied: no rule gives what they need.
     /// </summary>
     protected override IEnumerable<ScanDataEntity> Find(CleanerKind scanType, CancellationToken cancellationToken)
     {
-        var rules = DriveCleanerQueries.GetEntities(false, false).Where(row => row.IsChecked).Select(row => row.DriveCleanerEntity).ToList();
+        var rules = DriveCleanerQueries.GetEntities(_isTaskRun, false).Where(row => row.IsChecked).Select(row => row.DriveCleanerEntity).ToList();
         if (rules.RemoveAll(rule => rule.Id == DriveCleanerQueries.Included.Id) > 0)
         {
             using var included = new DefaultNamedView();

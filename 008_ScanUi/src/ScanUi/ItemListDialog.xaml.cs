@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using ScanFinding = Mibetix.Common.Database.Entity.ScanDataEntity;
 
 namespace ScanUi;
 

@@ -3,6 +3,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using ArgumentProcessor = CleanerSettings;
+using ScanExecutor = ScanController;
+using ScanMode = CleanerKind;
 using Maintenance = Mibetix.Common.Wpf.Core.Configuration.Maintenance;
 
 using MaintenanceWindow = Mibetix.Common.Wpf.View.Configuration.View.Maintenance.MaintenanceWindow;
@@ -46,6 +49,19 @@ public sealed partial class ScanPage2 : BasePage
             );
         controller.dry += OnScanCompleted;
         controller.bpw(OnRepairCompleted);
+    }
+
+    /// <summary>
+    /// The controller the scan runs on, made with its completion handlers before the first scan,
+    /// so that a scan started from the page completes on the page.
+    /// </summary>
+    protected override ScanController Controller
+    {
+        get
+        {
+            EnsureController();
+            return controller!;
+        }
     }
 
     protected sealed override ScanMode GetScanType()

@@ -29,10 +29,12 @@ namespace App.Widgets
             // The saved culture holds from the start.
             Mibetix.Common.Wpf.Core.Configuration.Manager.Apply();
 
-            // A tool named on the command line opens its own window in place of the main window.
+            // A tool named on the command line opens its own window in place of the main window; a
+            // cleaner's scheduled task run opens the maintenance page.
             if (!e.Args.Any(argument => argument.TrimStart('/', '-').StartsWith("CurrentCategory=", System.StringComparison.OrdinalIgnoreCase))) return;
             BaseWindow window = CleanerSettings.GetCleanerType() switch
             {
+                ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.dup() => MaintenancePageWindow(),
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner => new ScanUi.ScanWindow(),
                 _ => null
             };
@@ -41,6 +43,19 @@ namespace App.Widgets
             MainWindow = window;
             window.Show();
         }
+        /// <summary>
+        /// The maintenance page in a plain window, the program's main window; it scans as soon as it
+        /// shows.
+        /// </summary>
+        private static BaseWindow MaintenancePageWindow()
+        {
+            var page = new ScanUi.ScanPage2();
+            page.Loaded += (_, _) => page.StartScan();
+            var window = new BaseWindow { Content = page, SizeToContent = SizeToContent.WidthAndHeight };
+            AppLifecycle.cug(window);
+            return window;
+        }
+
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "10.0.12.0")]
         public void LoadApplicationComponent()

@@ -1,0 +1,15 @@
+/// <summary>
+/// Runs work on the program's UI thread.
+/// </summary>
+public static class UiDispatcher
+{
+    /// <summary>
+    /// Runs the action on the UI thread and waits for it.
+    /// </summary>
+    public static void cpc(Action action) => System.Windows.Application.Current.Dispatcher.Invoke(action);
+
+    /// <summary>
+    /// Queues the action on the UI thread.
+    /// </summary>
+    public static void cpd(Action action) => System.Windows.Application.Current.Dispatcher.BeginInvoke(action);
+}
