@@ -2,6 +2,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Data;
+using DelegateCommand = RelayCommand;
+using Texts = Mibetix.Common.Wpf.Core.Language;
 
 [SuppressMessage("ReSharper", "ArrangeConstructorOrDestructorBody")]
 [SuppressMessage("ReSharper", "ArrangeObjectCreationWhenTypeNotEvident")]
@@ -184,4 +186,102 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
     public DelegateCommand CreateRestorePointCommand { get; }
 
     #endregion
+
+    /// <summary>
+    /// "SystemRestore" shows the restore points; anything else, none included, the backups.
+    /// </summary>
+    private void OnTabSelected(string tab)
+    {
+        IsSystemRestoreSelected = tab == "SystemRestore";
+        IsBackupSelected = !IsSystemRestoreSelected;
+    }
+
+    private void RefreshData()
+    {
+        HasBackupEntities = BackupEntities?.Count > 0;
+        HasSystemRestoreEntities = SystemRestoreEntities?.Count > 0;
+    }
+
+    /// <summary>
+    /// Saves whether backups are kept, then lists them, none while they are off.
+    /// </summary>
+    private async Task LoadBackupDataAsync()
+    {
+        Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled = IsBackupEnabled;
+        Mibetix.Common.Wpf.Core.Configuration.Manager.Save();
+        bool isBackupEnabled = IsBackupEnabled;
+        var backups = await Task.Run(() =>
+        {
+            if (!isBackupEnabled) return [];
+            using var store = new ReportBuilder(CleanerSettings.GetCleanerType(), false);
+            return store.GetAll().Select(RestorableEntity.FromBackup).ToList();
+        });
+        BackupEntities.Clear();
+        foreach (var backup in backups) BackupEntities.Add(backup);
+        RefreshData();
+    }
+
+    /// <summary>
+    /// Lists the restore points while system restore is on.
+    /// </summary>
+    private async Task LoadSystemRestoreDataAsync()
+    {
+        bool isSystemRestoreEnabled = IsSystemRestoreEnabled;
+        var points = await Task.Run(() => isSystemRestoreEnabled ? SystemRestoreChecker.GetRestorePoints() : []);
+        SystemRestoreEntities.Clear();
+        foreach (var point in points) SystemRestoreEntities.Add(point);
+        RefreshData();
+    }
+
+    private async void LoadData()
+    {
+        IsLoading = true;
+        await LoadBackupDataAsync();
+        await LoadSystemRestoreDataAsync();
+        IsLoading = false;
+    }
+
+    /// <summary>
+    /// Restores a backup, or hands a restore point to Windows, once the user agrees.
+    /// </summary>
+    private async void OnRestore(RestorableEntity entity)
+    {
+        if (entity is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Texts.Confirmation.SystemRestore)) return;
+        isRestoring = true;
+        await Task.Run(() =>
+        {
+            if (entity.IsSystemRestore)
+            {
+                SystemRestoreChecker.Restore(entity.Id);
+                return;
+            }
+
+            using var store = new ReportBuilder(CleanerSettings.GetCleanerType(), false);
+            store.Restore(entity.Id);
+        });
+        isRestoring = false;
+        LoadData();
+    }
+
+    private void OnDelete(RestorableEntity entity)
+    {
+        if (entity is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Texts.Confirmation.DeleteElementLoss)) return;
+        using (var store = new ReportBuilder(CleanerSettings.GetCleanerType(), false))
+        {
+            store.Delete(entity.Id);
+        }
+
+        LoadData();
+    }
+
+    /// <summary>
+    /// Makes a restore point named after the current tool.
+    /// </summary>
+    private void OnCreateRestorePoint(object parameter)
+    {
+        SystemRestoreChecker.CreateRestorePoint(typeof(Texts.Application).GetProperty(CleanerSettings.GetCleanerType().ToString())?.GetValue(null) as string ?? string.Empty);
+        LoadData();
+    }
+
+    private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !isRestoring;
 }

@@ -98,4 +98,15 @@ public sealed class Record
 
         return string.Join('\\', [parts[0], "WOW6432Node", .. parts[1..]]);
     }
+
+    /// <summary>
+    /// Writes the key back, or the value with its kind and data, creating the key where it is
+    /// missing: a backup's restore.
+    /// </summary>
+    public void Write()
+    {
+        using var baseKey = RegistryKey.OpenBaseKey(Hive, View);
+        using var subKey = baseKey.CreateSubKey(key, true);
+        if (Name is not null) subKey.SetValue(Name, Value!, ValueKind);
+    }
 }

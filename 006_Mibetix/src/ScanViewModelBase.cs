@@ -752,10 +752,11 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
     /// </summary>
     private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(CleanerSettings.GetCleanerType(), false) { Owner = Owner }.ShowDialog();
 
-    // The restore centre, About, the licence and the update come into the program with their own
-    // parts; until then these commands do nothing.
+    private void ShowRestoreCenter(object parameter) => new App.Widgets.RestoreCenterWindow { Owner = Owner }.ShowDialog();
 
-    private void ShowRestoreCenter(object parameter) { }
+    // About, the licence and the update come into the program with their own parts; until then
+    // these commands do nothing.
+
 
     private void ShowAbout(object parameter) { }
 

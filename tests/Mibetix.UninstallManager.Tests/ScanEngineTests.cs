@@ -112,9 +112,9 @@ public class ScanEngineTests
 
         Assert.False(File.Exists(path));
         using var stored = new ScanController(ResourceNames.MalwareCleaner, false);
-        var backups = stored.Backups.GetBackups();
+        var backups = stored.Backups.GetAll();
         Assert.Equal(isBackupEnabled ? 1 : 0, backups.Count);
-        if (isBackupEnabled) Assert.Equal(content, Assert.Single(stored.Backups.GetBackupData(backups[0])).Content);
+        if (isBackupEnabled) Assert.Equal(content, Assert.Single(stored.Backups.GetData(backups[0].RowId)).Content);
     }
 
     [Fact]
