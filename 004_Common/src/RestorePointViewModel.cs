@@ -1,6 +1,10 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
+using ViewModelBase = ClosableViewModel;
+using ad = BaseWindow;
+using lz = RestorableEntity;
+using pj = SystemRestoreChecker;
 
 internal sealed partial class RestorePointViewModel : ViewModelBase
 {
@@ -45,12 +49,12 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
 
         azf();
 
-        TabSelectedCommand = new GenericRelayCommand<string>(aze, default);
+        TabSelectedCommand = new RelayCommand<string>(aze, default);
 
-        RestoreCommand = new GenericRelayCommand<lz>(aze,
+        RestoreCommand = new RelayCommand<lz>(aze,
                                                      default);
 
-        DeleteCommand = new GenericRelayCommand<lz>(azf, default);
+        DeleteCommand = new RelayCommand<lz>(azf, default);
 
         CreateRestorePointCommand = new RelayCommand(aze, drr);
 
@@ -173,11 +177,72 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
         set => systemRestoreEntities = value;
     }
 
-    public GenericRelayCommand<string> TabSelectedCommand { get; }
+    public RelayCommand<string> TabSelectedCommand { get; }
 
     public RelayCommand
         CreateRestorePointCommand { get; }
 
-    public GenericRelayCommand<lz> RestoreCommand { get; }
-    public GenericRelayCommand<lz> DeleteCommand { get; }
+    public RelayCommand<lz> RestoreCommand { get; }
+    public RelayCommand<lz> DeleteCommand { get; }
+
+    // The handlers run on BackupRestoreViewModel's shared work, as the program's restore centre does.
+
+    /// <summary>
+    /// "SystemRestore" shows the restore points; anything else, none included, the backups.
+    /// </summary>
+    private void aze(string a)
+    {
+        IsSystemRestoreSelected = BackupRestoreViewModel.IsSystemRestoreTab(a);
+        IsBackupSelected = !IsSystemRestoreSelected;
+    }
+
+    private void azf()
+    {
+        HasBackupEntities = BackupEntities?.Count > 0;
+        HasSystemRestoreEntities = SystemRestoreEntities?.Count > 0;
+    }
+
+    private async Task azg()
+    {
+        var backups = await BackupRestoreViewModel.ReadBackupsAsync(IsBackupEnabled);
+        BackupRestoreViewModel.Fill(BackupEntities, backups);
+        azf();
+    }
+
+    private async Task azh()
+    {
+        var points = await BackupRestoreViewModel.ReadRestorePointsAsync(IsSystemRestoreEnabled);
+        BackupRestoreViewModel.Fill(SystemRestoreEntities, points);
+        azf();
+    }
+
+    private async void aze()
+    {
+        IsLoading = true;
+        await azg();
+        await azh();
+        IsLoading = false;
+    }
+
+    private async void aze(lz a)
+    {
+        if (!BackupRestoreViewModel.ConfirmRestore(Owner, a)) return;
+        isBusy = true;
+        await Task.Run(() => BackupRestoreViewModel.Restore(a));
+        isBusy = false;
+        aze();
+    }
+
+    private void azf(lz a)
+    {
+        if (BackupRestoreViewModel.Delete(Owner, a)) aze();
+    }
+
+    private void aze(object a)
+    {
+        BackupRestoreViewModel.CreateRestorePoint();
+        aze();
+    }
+
+    private bool drr(object a) => IsSystemRestoreEnabled && !IsLoading && !isBusy;
 }

@@ -192,7 +192,7 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
     /// </summary>
     private void OnTabSelected(string tab)
     {
-        IsSystemRestoreSelected = tab == "SystemRestore";
+        IsSystemRestoreSelected = IsSystemRestoreTab(tab);
         IsBackupSelected = !IsSystemRestoreSelected;
     }
 
@@ -202,34 +202,17 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
         HasSystemRestoreEntities = SystemRestoreEntities?.Count > 0;
     }
 
-    /// <summary>
-    /// Saves whether backups are kept, then lists them, none while they are off.
-    /// </summary>
     private async Task LoadBackupDataAsync()
     {
-        Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled = IsBackupEnabled;
-        Mibetix.Common.Wpf.Core.Configuration.Manager.Save();
-        bool isBackupEnabled = IsBackupEnabled;
-        var backups = await Task.Run(() =>
-        {
-            if (!isBackupEnabled) return [];
-            using var store = new ReportBuilder(CleanerSettings.GetCleanerType(), false);
-            return store.GetAll().Select(RestorableEntity.FromBackup).ToList();
-        });
-        BackupEntities.Clear();
-        foreach (var backup in backups) BackupEntities.Add(backup);
+        var backups = await ReadBackupsAsync(IsBackupEnabled);
+        Fill(BackupEntities, backups);
         RefreshData();
     }
 
-    /// <summary>
-    /// Lists the restore points while system restore is on.
-    /// </summary>
     private async Task LoadSystemRestoreDataAsync()
     {
-        bool isSystemRestoreEnabled = IsSystemRestoreEnabled;
-        var points = await Task.Run(() => isSystemRestoreEnabled ? SystemRestoreChecker.GetRestorePoints() : []);
-        SystemRestoreEntities.Clear();
-        foreach (var point in points) SystemRestoreEntities.Add(point);
+        var points = await ReadRestorePointsAsync(IsSystemRestoreEnabled);
+        Fill(SystemRestoreEntities, points);
         RefreshData();
     }
 
@@ -241,47 +224,106 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
         IsLoading = false;
     }
 
-    /// <summary>
-    /// Restores a backup, or hands a restore point to Windows, once the user agrees.
-    /// </summary>
     private async void OnRestore(RestorableEntity entity)
     {
-        if (entity is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Texts.Confirmation.SystemRestore)) return;
+        if (!ConfirmRestore(Owner, entity)) return;
         isRestoring = true;
-        await Task.Run(() =>
-        {
-            if (entity.IsSystemRestore)
-            {
-                SystemRestoreChecker.Restore(entity.Id);
-                return;
-            }
-
-            using var store = new ReportBuilder(CleanerSettings.GetCleanerType(), false);
-            store.Restore(entity.Id);
-        });
+        await Task.Run(() => Restore(entity));
         isRestoring = false;
         LoadData();
     }
 
     private void OnDelete(RestorableEntity entity)
     {
-        if (entity is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Texts.Confirmation.DeleteElementLoss)) return;
-        using (var store = new ReportBuilder(CleanerSettings.GetCleanerType(), false))
+        if (Delete(Owner, entity)) LoadData();
+    }
+
+    private void OnCreateRestorePoint(object parameter)
+    {
+        CreateRestorePoint();
+        LoadData();
+    }
+
+    private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !isRestoring;
+
+    // The work behind the handlers, shared with the twin view models (004 RestorePointViewModel,
+    // 009 BackupViewModel).
+
+    /// <summary>
+    /// The tab of the restore points, as the window's tab buttons name it.
+    /// </summary>
+    internal static bool IsSystemRestoreTab(string tab) => tab == "SystemRestore";
+
+    /// <summary>
+    /// Saves whether backups are kept, then reads them as rows, none while they are off.
+    /// </summary>
+    internal static async Task<List<RestorableEntity>> ReadBackupsAsync(bool isBackupEnabled)
+    {
+        Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled = isBackupEnabled;
+        Mibetix.Common.Wpf.Core.Configuration.Manager.Save();
+        return await Task.Run(() =>
+        {
+            if (!isBackupEnabled) return [];
+            using var store = OpenStore();
+            return store.GetAll().Select(RestorableEntity.FromBackup).ToList();
+        });
+    }
+
+    /// <summary>
+    /// Reads the restore points while system restore is on.
+    /// </summary>
+    internal static Task<List<RestorableEntity>> ReadRestorePointsAsync(bool isSystemRestoreEnabled) =>
+        Task.Run(() => isSystemRestoreEnabled ? SystemRestoreChecker.GetRestorePoints() : []);
+
+    /// <summary>
+    /// Puts the rows in the shown list in place of the old ones.
+    /// </summary>
+    internal static void Fill(ObservableCollection<RestorableEntity> entities, List<RestorableEntity> rows)
+    {
+        entities.Clear();
+        foreach (var row in rows) entities.Add(row);
+    }
+
+    /// <summary>
+    /// Asks the user before a restore; false without a row.
+    /// </summary>
+    internal static bool ConfirmRestore(BaseWindow owner, RestorableEntity entity) =>
+        entity is not null && ScanUi.ConfirmDialog.ShowAndConfirm(owner, Texts.Confirmation.SystemRestore);
+
+    /// <summary>
+    /// Restores a backup, or hands a restore point to Windows.
+    /// </summary>
+    internal static void Restore(RestorableEntity entity)
+    {
+        if (entity.IsSystemRestore)
+        {
+            SystemRestoreChecker.Restore(entity.Id);
+            return;
+        }
+
+        using var store = OpenStore();
+        store.Restore(entity.Id);
+    }
+
+    /// <summary>
+    /// Deletes a backup once the user agrees; false when nothing was deleted.
+    /// </summary>
+    internal static bool Delete(BaseWindow owner, RestorableEntity entity)
+    {
+        if (entity is null || !ScanUi.ConfirmDialog.ShowAndConfirm(owner, Texts.Confirmation.DeleteElementLoss)) return false;
+        using (var store = OpenStore())
         {
             store.Delete(entity.Id);
         }
 
-        LoadData();
+        return true;
     }
 
     /// <summary>
     /// Makes a restore point named after the current tool.
     /// </summary>
-    private void OnCreateRestorePoint(object parameter)
-    {
+    internal static void CreateRestorePoint() =>
         SystemRestoreChecker.CreateRestorePoint(typeof(Texts.Application).GetProperty(CleanerSettings.GetCleanerType().ToString())?.GetValue(null) as string ?? string.Empty);
-        LoadData();
-    }
 
-    private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !isRestoring;
+    private static ReportBuilder OpenStore() => new(CleanerSettings.GetCleanerType(), false);
 }

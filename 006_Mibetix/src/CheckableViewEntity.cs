@@ -18,4 +18,6 @@ public abstract class CheckableViewEntity : INotifyPropertyChanged
     protected void NotifyPropertyChanged([CallerMemberName] string value = null) => OnPropertyChanged(value);
 
     protected void bne(string value) => OnPropertyChanged(value);
+
+    protected void blr(string value) => OnPropertyChanged(value);
 }

@@ -3,6 +3,8 @@ using Mibetix.Common.Database.Entity;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
+using PlaceholderStateB = SystemRestoreChecker;
+using StoryInfo = RestorableEntity;
 
 
 internal sealed partial class BackupViewModel : CancellableWindowBase
@@ -21,9 +23,9 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
     private readonly ICollectionView _systemRestoreCollectionView;
     private bool _isbackupSelected;
     private bool _isSystemRestoreSelected;
-	private readonly RelayCommand2<string> _tabSelectedCommand;
-	private readonly RelayCommand2<StoryInfo> _restoreCommand;
-    private readonly RelayCommand2<StoryInfo> _deleteCommand;
+	private readonly RelayCommand<string> _tabSelectedCommand;
+	private readonly RelayCommand<StoryInfo> _restoreCommand;
+    private readonly RelayCommand<StoryInfo> _deleteCommand;
     private readonly RelayCommand _createNewRestorePointCommand;
 
 	#endregion
@@ -44,13 +46,13 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
 
         BackupEntities = [];
         _backupCollectionView = CollectionViewSource.GetDefaultView(BackupEntities);
-        // Both views group items by the Version property name; items without that property fall
+        // Both views group items by the GroupType property name; items without that property fall
         // into a single group.
-        _backupCollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(BackupEntity.Version)));
+        _backupCollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(RestorableEntity.GroupType)));
 
         SystemRestoreEntities = [];
         _systemRestoreCollectionView = CollectionViewSource.GetDefaultView(SystemRestoreEntities);
-        _systemRestoreCollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(BackupEntity.Version)));
+        _systemRestoreCollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(RestorableEntity.GroupType)));
 
         // Runs with a null tab name before the commands exist, so the initial tab state is set
         // before loading.
@@ -186,13 +188,77 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
         }
     }
 
-    public RelayCommand2<string> TabSelectedCommand => _tabSelectedCommand;
+    public RelayCommand<string> TabSelectedCommand => _tabSelectedCommand;
 
-    public RelayCommand2<StoryInfo> RestoreCommand => _restoreCommand;
+    public RelayCommand<StoryInfo> RestoreCommand => _restoreCommand;
 
-    public RelayCommand2<StoryInfo> DeleteCommand => _deleteCommand;
+    public RelayCommand<StoryInfo> DeleteCommand => _deleteCommand;
 
     public RelayCommand CreateRestorePointCommand => _createNewRestorePointCommand;
 
     #endregion
+
+    // The handlers run on BackupRestoreViewModel's shared work, as the program's restore centre does.
+
+    /// <summary>
+    /// "SystemRestore" shows the restore points; anything else, none included, the backups.
+    /// </summary>
+    private void HandleTabSelectedRestore(string tab)
+    {
+        IsSystemRestoreSelected = BackupRestoreViewModel.IsSystemRestoreTab(tab);
+        IsBackupSelected = !IsSystemRestoreSelected;
+    }
+
+    private void LoadEntities()
+    {
+        HasBackupEntities = BackupEntities?.Count > 0;
+        HasSystemRestoreEntities = SystemRestoreEntities?.Count > 0;
+    }
+
+    private async Task RefreshBackupItems()
+    {
+        var backups = await BackupRestoreViewModel.ReadBackupsAsync(IsBackupEnabled);
+        BackupRestoreViewModel.Fill(BackupEntities, backups);
+        LoadEntities();
+    }
+
+    private async Task RefreshSystemRestoreItems()
+    {
+        var points = await BackupRestoreViewModel.ReadRestorePointsAsync(IsSystemRestoreEnabled);
+        BackupRestoreViewModel.Fill(SystemRestoreEntities, points);
+        LoadEntities();
+    }
+
+    private async void HandleRefresh()
+    {
+        IsLoading = true;
+        await RefreshBackupItems();
+        await RefreshSystemRestoreItems();
+        IsLoading = false;
+    }
+
+    private async void HandleRestore(StoryInfo entity)
+    {
+        if (!BackupRestoreViewModel.ConfirmRestore(Host, entity)) return;
+        _isRefreshing = true;
+        await Task.Run(() => BackupRestoreViewModel.Restore(entity));
+        _isRefreshing = false;
+        HandleRefresh();
+    }
+
+    private void HandleDelete(StoryInfo entity)
+    {
+        if (BackupRestoreViewModel.Delete(Host, entity)) HandleRefresh();
+    }
+
+    /// <summary>
+    /// The create-restore-point overload beside HandleRefresh(), which reloads both lists.
+    /// </summary>
+    private void HandleRefresh(object parameter)
+    {
+        BackupRestoreViewModel.CreateRestorePoint();
+        HandleRefresh();
+    }
+
+    private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !_isRefreshing;
 }
