@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Media.Imaging;
 
 #pragma warning disable 1591
@@ -10,6 +12,33 @@ public static class Global
 {
     private static readonly string _location;
     private static readonly FileVersionInfo _fileVersionInfo;
+
+    /// <summary>
+    /// The product's names, version and icon come from the program file; its addresses from the
+    /// assembly's metadata of the same names (set in the project file).
+    /// </summary>
+    static Global()
+    {
+        _location = System.Environment.ProcessPath ?? typeof(Global).Assembly.Location;
+        _fileVersionInfo = FileVersionInfo.GetVersionInfo(_location);
+        FullPath = _location;
+        Name = _fileVersionInfo.ProductName;
+        Version = _fileVersionInfo.ProductVersion;
+        Copyright = _fileVersionInfo.LegalCopyright;
+        using (var icon = System.Drawing.Icon.ExtractAssociatedIcon(_location))
+        {
+            Icon = icon is null ? null : System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+        }
+
+        var metadata = typeof(Global).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().ToDictionary(attribute => attribute.Key, attribute => attribute.Value);
+        Web = metadata.GetValueOrDefault(nameof(Web));
+        WebUrl = metadata.GetValueOrDefault(nameof(WebUrl));
+        PayPal = metadata.GetValueOrDefault(nameof(PayPal));
+        PayPalUrl = metadata.GetValueOrDefault(nameof(PayPalUrl));
+        Email = metadata.GetValueOrDefault(nameof(Email));
+        EmailTo = metadata.GetValueOrDefault(nameof(EmailTo));
+        DownloadUrl = metadata.GetValueOrDefault(nameof(DownloadUrl));
+    }
 
     public static string Name { get; private set; }
 
