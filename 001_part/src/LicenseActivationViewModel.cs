@@ -1,8 +1,9 @@
 using System.Threading.Tasks;
 
 using Mibetix.DuplicateFinder.Window.Commercial.Subscription;
+using DelegateCommand = RelayCommand;
 
-internal sealed partial class LicenseActivationViewModel : ViewModelBase
+internal sealed partial class LicenseActivationViewModel : ClosableViewModel
 {
     #region FIELDS
 
@@ -26,7 +27,7 @@ internal sealed partial class LicenseActivationViewModel : ViewModelBase
     /// When result is given, the licence change starts at once on a thread-pool thread.
     /// ChangeLicense then runs off the UI thread, while the command runs it on the caller's thread.
     /// </summary>
-    public LicenseActivationViewModel(AppContext owner, ActivationRequest? result = null) : base(owner)
+    public LicenseActivationViewModel(BaseWindow owner, LicenseState? result = null) : base(owner)
     {
         #region Core
 
@@ -56,6 +57,7 @@ internal sealed partial class LicenseActivationViewModel : ViewModelBase
         // Captures the constructor's result, so every later run of the command reuses that same
         // request, possibly null.
         this.ChangeLicenseCommand = new DelegateCommand(_ => ChangeLicense(result), null);
+        this.SaveLicenseCommand = new DelegateCommand(SaveLicense, CanSaveLicense);
 
         #endregion // Command
 
@@ -154,4 +156,33 @@ internal sealed partial class LicenseActivationViewModel : ViewModelBase
     }
 
     #endregion // PROPERTIES
+
+    public DelegateCommand SaveLicenseCommand { get; private set; }
+
+    /// <summary>
+    /// Asks the licence server for the licence (of the edition given, if any) off the UI thread: a
+    /// valid one closes the window, any other answer is shown as its state's text.
+    /// </summary>
+    private async void ChangeLicense(LicenseState? kind)
+    {
+        IsValidating = true;
+        IsValidationFailure = false;
+        var answer = await Task.Run(() => LicenseContext.Activate(Email, SerialNumber, kind));
+        Invoke(() =>
+        {
+            IsValidating = false;
+            if (LicenseChecker2.IsValid(answer))
+            {
+                Owner.Close();
+                return;
+            }
+
+            ValidationFailure = typeof(Mibetix.Common.Wpf.Core.Language.License).GetProperty(answer.Type.ToString())?.GetValue(null) as string ?? string.Empty;
+            IsValidationFailure = true;
+        });
+    }
+
+    private void SaveLicense(object parameter) => ChangeLicense(null);
+
+    private bool CanSaveLicense(object parameter) => !string.IsNullOrWhiteSpace(Email) && !string.IsNullOrWhiteSpace(SerialNumber);
 }

@@ -407,7 +407,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     #region Commands
     // The views that these commands open, and the scan and repair they run, come into the program
     // with their own parts; until then the commands do nothing. ShowConfiguration opens the
-    // configuration window.
+    // configuration window, ShowAbout the About window.
     private void OpenInstall(object parameter = null) { }
 
     private void OpenUninstall(object parameter) { }
@@ -424,7 +424,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
 
     private void ShowScanCategory(object parameter) { }
 
-    private void ShowAbout(object parameter) { }
+    private void ShowAbout(object parameter) => new App.Widgets.DialogWindow { Owner = services }.ShowDialog();
 
     private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = services }.ShowDialog();
 

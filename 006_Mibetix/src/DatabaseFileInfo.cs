@@ -86,42 +86,6 @@ public sealed class TreeBuilder : PageStore
 		public TreeNode?[] children = new TreeNode?[8];
 	}
 }
-internal sealed partial class LicenseViewModel : ClosableViewModel
-{
-	private ItemModel licenseEntity;
-
-	public LicenseViewModel(BaseWindow a) : base(a)
-	{
-		LicenseEntity = AppDefaults.LicenseEntity;
-		changeCommand = new DelegateCommand(new Action<object>(ChangeLicense), null);
-	}
-
-	public ItemModel LicenseEntity
-	{
-		get
-		{
-			return licenseEntity;
-		}
-		set
-		{
-			// Raises a change notice only when the reference differs, so setting the same entity
-			// again does not refresh bindings.
-			if (licenseEntity != value)
-			{
-				licenseEntity = value;
-				OnPropertyChanged(StringLookup.Get(-1834277172));
-			}
-		}
-	}
-
-	public DelegateCommand ChangeLicenseCommand
-	{
-		get
-		{
-			return changeCommand;
-		}
-	}
-}
 public static partial class LinqCaches
 {
 	public static readonly List<DriveSnapshot> Records = new List<DriveSnapshot>();

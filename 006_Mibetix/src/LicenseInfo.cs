@@ -133,4 +133,11 @@ public sealed partial class LicenseInfo : IEquatable<LicenseInfo>
     /// Whether this licence lacks what the tier gives: it is of a lower state, or banned.
     /// </summary>
     public bool IsBelow(LicenseState tier) => type == LicenseState.Banned || type < tier;
+
+    public LicenseState eea() => type;
+
+    /// <summary>
+    /// The expiration date; DateTime.MinValue when none is given or it cannot be read.
+    /// </summary>
+    public DateTime chd() => DateTime.TryParse(expirationDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date) ? date : DateTime.MinValue;
 }

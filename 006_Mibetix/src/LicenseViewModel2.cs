@@ -1,3 +1,5 @@
+using DelegateCommand = RelayCommand;
+
 internal sealed partial class LicenseViewModel2 : ClosableViewModel
 {
     #region Variable
@@ -22,7 +24,7 @@ internal sealed partial class LicenseViewModel2 : ClosableViewModel
         SerialNumber = string.Empty;
         ValidationFailure = string.Empty;
         // This command passes no can-execute predicate, unlike the save command below.
-        CreateAccountCommand = new DelegateCommand(_ => { SystemOperateBusiness.RunCommand(EnumString.WebsiteLoginUrl); }, null);
+        CreateAccountCommand = new DelegateCommand(_ => { ProcessLauncher.bhk(Mibetix.Common.Wpf.Core.Configuration.Global.WebUrl); }, null);
         // Saving stays disabled until both fields hold visible text. Whitespace-only input counts
         // as empty.
         SaveLicenseCommand = new DelegateCommand(SaveLicense, p => !string.IsNullOrWhiteSpace(Email) && !string.IsNullOrWhiteSpace(SerialNumber));
@@ -103,4 +105,27 @@ internal sealed partial class LicenseViewModel2 : ClosableViewModel
     public DelegateCommand SaveLicenseCommand { get; private set; }
 
     #endregion
+
+    /// <summary>
+    /// Asks the licence server for the licence, as the licence window does: a valid one closes the
+    /// window, any other answer is shown as its state's text.
+    /// </summary>
+    private async void SaveLicense(object parameter)
+    {
+        IsValidating = true;
+        IsValidationFailure = false;
+        var answer = await System.Threading.Tasks.Task.Run(() => LicenseContext.Activate(Email, SerialNumber, null));
+        Invoke(() =>
+        {
+            IsValidating = false;
+            if (LicenseChecker2.IsValid(answer))
+            {
+                Owner.Close();
+                return;
+            }
+
+            ValidationFailure = typeof(Mibetix.Common.Wpf.Core.Language.License).GetProperty(answer.Type.ToString())?.GetValue(null) as string ?? string.Empty;
+            IsValidationFailure = true;
+        });
+    }
 }

@@ -65,4 +65,9 @@ public static class ProcessLauncher
 
     [DllImport("shell32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
     private static extern bool ShellExecuteEx(ref ShellExecuteInfo info);
+
+    /// <summary>
+    /// Shell-opens the target: a file with its program, an address in the browser.
+    /// </summary>
+    public static void bhk(string target) => Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
 }

@@ -754,13 +754,14 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
 
     private void ShowRestoreCenter(object parameter) => new App.Widgets.RestoreCenterWindow { Owner = Owner }.ShowDialog();
 
-    // About, the licence and the update come into the program with their own parts; until then
-    // these commands do nothing.
+    private void ShowAbout(object parameter) => new ScanUi.AboutDialog { Owner = Owner }.ShowDialog();
+
+    private void ShowLicense(object parameter) => new Mibetix.DuplicateFinder.Window.Commercial.Subscription.SubscriptionWindow { Owner = Owner }.ShowDialog();
+
+    // The update comes into the program with its own part; until then this command does nothing.
 
 
-    private void ShowAbout(object parameter) { }
 
-    private void ShowLicense(object parameter) { }
 
     private void ShowUpdate(object parameter) { }
 }

@@ -1,3 +1,5 @@
+using LicenseRecord = LicenseInfo;
+
 public static class LicenseHolder
 {
     /// <summary>

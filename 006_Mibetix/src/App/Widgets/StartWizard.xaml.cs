@@ -1,6 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
+using ItemModel = LicenseInfo;
+using ListPanel2 = ScanUi.CredentialsPanel;
+using WindowController = LicenseViewModel;
 
 namespace App.Widgets
 {

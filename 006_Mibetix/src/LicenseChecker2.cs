@@ -1,0 +1,27 @@
+/// <summary>
+/// The one rule of a licence's validity, beside LicenseInfo.IsBelow (its tier).
+/// </summary>
+public static class LicenseChecker2
+{
+    /// <summary>
+    /// A licence is valid when the server gave it an edition: Free, Basic, Professional or Premium.
+    /// </summary>
+    public static bool IsValid(LicenseInfo license) => license.eea() is LicenseState.Free or LicenseState.Basic or LicenseState.Professional or LicenseState.Premium;
+
+    public static bool IsLicensed(LicenseInfo license) => IsValid(license);
+
+    /// <summary>
+    /// A valid licence past its expiration date; one with no date never expires.
+    /// </summary>
+    public static bool IsRestricted(LicenseInfo license) => IsValid(license) && license.chd() != DateTime.MinValue && DateTime.Now > license.chd();
+}
+
+/// <summary>
+/// The licence rule under the names the licence views call it by.
+/// </summary>
+public static class ItemHelper
+{
+    public static bool biu(LicenseInfo license) => LicenseChecker2.IsValid(license);
+
+    public static bool biv(LicenseInfo license) => LicenseChecker2.IsRestricted(license);
+}
