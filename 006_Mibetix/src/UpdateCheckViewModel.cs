@@ -1,0 +1,72 @@
+using System.ComponentModel;
+
+internal sealed partial class UpdateCheckViewModel : ClosableViewModel
+{
+	private CheckState state;
+	private string message;
+	private bool isChecking;
+
+	public UpdateCheckViewModel(BaseWindow a) : base(a)
+	{
+		// Subscribes before starting the check so a state change raised at once is not missed.
+		TempPathHelper.StateChanged += new Action<CheckState>(OnStateChanged);
+		TempPathHelper.CheckForUpdates();
+		Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
+		// IsChecking is set after the check starts, so a result that arrives first can be
+		// overwritten here back to true.
+		IsChecking = true;
+		acceptCommand = new DelegateCommand(new Action<object>(Accept), new Func<object, bool>(CanAccept));
+	}
+
+	public string Message
+	{
+		get
+		{
+			return message;
+		}
+		set
+		{
+			if (message != value)
+			{
+				message = value;
+				OnPropertyChanged(StringLookup.Get(-1834244431));
+			}
+		}
+	}
+
+	public bool IsChecking
+	{
+		get
+		{
+			return isChecking;
+		}
+		set
+		{
+			if (isChecking != value)
+			{
+				isChecking = value;
+				OnPropertyChanged(StringLookup.Get(-1834262048));
+			}
+		}
+	}
+
+	public DelegateCommand AcceptCommand
+	{
+		get
+		{
+			return acceptCommand;
+		}
+	}
+
+	public override void OnWindowClosing(object? sender, CancelEventArgs e)
+	{
+		// Closing is blocked while a check runs; once it ends, the close goes ahead and the
+		// shutdown source is cancelled.
+		if (state == CheckState.Checking)
+		{
+			e.Cancel = true;
+			return;
+		}
+		shutdownSource.Cancel();
+	}
+}
