@@ -1,4 +1,8 @@
 using System.ComponentModel;
+using ViewModelBase = ClosableViewModel;
+using ad = BaseWindow;
+using jw = TempPathHelper;
+using mk = UpdateState;
 
 internal sealed partial class CheckingViewModel : ViewModelBase
 {
@@ -63,4 +67,23 @@ internal sealed partial class CheckingViewModel : ViewModelBase
             cma.Cancel();
         }
     }
+
+    private CancellationTokenSource cma => shutdownSource;
+
+    /// <summary>
+    /// Shows the state's text on the UI thread and re-queries the buttons; Installing exits the
+    /// program for the installer.
+    /// </summary>
+    private void ayj(mk a) => Invoke(() =>
+    {
+        state = a;
+        Message = UpdateDialogViewModel.GetMessage(a);
+        IsChecking = a == mk.Checking;
+        System.Windows.Input.CommandManager.InvalidateRequerySuggested();
+        if (a == mk.Installing) System.Windows.Application.Current.Shutdown();
+    });
+
+    private void ayj(object a) => Task.Run(jw.InstallUpdate);
+
+    private bool drq(object a) => state == mk.UpdateAvailable;
 }

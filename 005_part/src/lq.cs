@@ -407,7 +407,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     #region Commands
     // The views that these commands open, and the scan and repair they run, come into the program
     // with their own parts; until then the commands do nothing. ShowConfiguration opens the
-    // configuration window.
+    // configuration window; ShowUpdate checks for an update.
     private void OpenInstall(object parameter = null) { }
 
     private void OpenUninstall(object parameter) { }
@@ -428,7 +428,10 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
 
     private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = services }.ShowDialog();
 
-    private void ShowUpdate(object parameter) { }
+    /// <summary>
+    /// The update window, built hidden: it checks, and shows itself only when an update is offered.
+    /// </summary>
+    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = services };
 
     /// <summary>
     /// One scan or repair at a time.

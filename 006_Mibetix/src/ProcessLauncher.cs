@@ -8,6 +8,11 @@ using System.Security.Principal;
 public static class ProcessLauncher
 {
     /// <summary>
+    /// Shell-opens the target: a file with its program, an address in the browser.
+    /// </summary>
+    public static void bhk(string target) => Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+
+    /// <summary>
     /// Opens the path's folder in Explorer with the path selected.
     /// </summary>
     public static void OpenLocation(string path) => Process.Start("explorer.exe", $"/select,\"{path}\"");

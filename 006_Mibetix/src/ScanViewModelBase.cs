@@ -754,13 +754,16 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
 
     private void ShowRestoreCenter(object parameter) => new App.Widgets.RestoreCenterWindow { Owner = Owner }.ShowDialog();
 
-    // About, the licence and the update come into the program with their own parts; until then
-    // these commands do nothing.
+    // About and the licence come into the program with their own parts; until then these commands
+    // do nothing.
 
 
     private void ShowAbout(object parameter) { }
 
     private void ShowLicense(object parameter) { }
 
-    private void ShowUpdate(object parameter) { }
+    /// <summary>
+    /// The update window, built hidden: it checks, and shows itself only when an update is offered.
+    /// </summary>
+    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = Owner };
 }

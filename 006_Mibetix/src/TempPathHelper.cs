@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text.Json;
+using CheckState = UpdateState;
 
 public static class TempPathHelper
 {
@@ -9,4 +13,93 @@ public static class TempPathHelper
   /// Resolved once at type initialization; later temp-directory changes are not picked up.
   /// </summary>
   public static readonly string TempFilePath = Path.Combine(Path.GetTempPath(), StringLookup.ala(-1834274992));
+
+  private static readonly HttpClient client = new HttpClient();
+
+  /// <summary>
+  /// The installer's address from the last answer that offered a newer version.
+  /// </summary>
+  private static string installerAddress;
+
+  /// <summary>
+  /// Raised with each state of a check, a download or an install, on the thread that runs it.
+  /// </summary>
+  public static event Action<CheckState> StateChanged
+  {
+    add => checkStateAction += value;
+    remove => checkStateAction -= value;
+  }
+
+  public static event Action<CheckState> dmx { add => StateChanged += value; remove => StateChanged -= value; }
+
+  public static void Subscribe(Action<CheckState> handler) => StateChanged += handler;
+
+  /// <summary>
+  /// Checks the program's update address for a version newer than the program's, off the UI thread.
+  /// </summary>
+  public static void CheckForUpdates() => Task.Run(() => CheckForUpdates(Mibetix.Common.Wpf.Core.Configuration.Global.DownloadUrl, Mibetix.Common.Wpf.Core.Configuration.Global.Version));
+
+  public static void buf() => CheckForUpdates();
+
+  /// <summary>
+  /// Reads the answer {"Version", "Installer"} at the address (a file, relative to the program
+  /// folder, or an http(s) address): a version newer than the given one is UpdateAvailable, else
+  /// AlreadyUpdated; a refusal for too many requests (HTTP 429) is ConnectionLimitReached, any
+  /// other failure ServerFailure.
+  /// </summary>
+  public static void CheckForUpdates(string address, string version)
+  {
+    checkStateAction?.Invoke(CheckState.Checking);
+    CheckState state;
+    try
+    {
+      using JsonDocument answer = JsonDocument.Parse(Read(address));
+      string available = answer.RootElement.GetProperty("Version").GetString();
+      string installer = answer.RootElement.GetProperty("Installer").GetString();
+      state = ParseVersion(available) > ParseVersion(version) ? CheckState.UpdateAvailable : CheckState.AlreadyUpdated;
+      if (state == CheckState.UpdateAvailable) installerAddress = installer;
+    }
+    catch (HttpRequestException e) when (e.StatusCode == HttpStatusCode.TooManyRequests)
+    {
+      state = CheckState.ConnectionLimitReached;
+    }
+    catch (Exception)
+    {
+      state = CheckState.ServerFailure;
+    }
+    checkStateAction?.Invoke(state);
+  }
+
+  /// <summary>
+  /// Downloads the offered installer to TempFilePath and starts it; Installing then tells the
+  /// program to exit, so the installer can replace it. A failure is ServerFailure.
+  /// </summary>
+  public static void InstallUpdate()
+  {
+    checkStateAction?.Invoke(CheckState.Downloading);
+    try
+    {
+      File.WriteAllBytes(TempFilePath, Read(installerAddress));
+      ProcessLauncher.bhk(TempFilePath);
+    }
+    catch (Exception)
+    {
+      checkStateAction?.Invoke(CheckState.ServerFailure);
+      return;
+    }
+    checkStateAction?.Invoke(CheckState.Installing);
+  }
+
+  /// <summary>
+  /// An http(s) address is downloaded; anything else is a file, a relative one in the program folder.
+  /// </summary>
+  private static byte[] Read(string address) =>
+    Uri.TryCreate(address, UriKind.Absolute, out Uri uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)
+      ? client.GetByteArrayAsync(uri).GetAwaiter().GetResult()
+      : File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, address));
+
+  /// <summary>
+  /// The program's version carries its build after a '+' (1.0.0+commit), which does not count.
+  /// </summary>
+  private static Version ParseVersion(string text) => Version.Parse(text.Split('+')[0]);
 }

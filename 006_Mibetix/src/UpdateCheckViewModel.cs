@@ -1,10 +1,13 @@
 using System.ComponentModel;
+using CheckState = UpdateState;
+using DelegateCommand = RelayCommand;
 
 internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 {
 	private CheckState state;
 	private string message;
 	private bool isChecking;
+	private readonly DelegateCommand acceptCommand;
 
 	public UpdateCheckViewModel(BaseWindow a) : base(a)
 	{
@@ -12,8 +15,8 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 		TempPathHelper.StateChanged += new Action<CheckState>(OnStateChanged);
 		TempPathHelper.CheckForUpdates();
 		Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
-		// IsChecking is set after the check starts, so a result that arrives first can be
-		// overwritten here back to true.
+		// IsChecking is set after the check starts; the check's states come on the UI thread, after
+		// this constructor, so none is overwritten here back to true.
 		IsChecking = true;
 		acceptCommand = new DelegateCommand(new Action<object>(Accept), new Func<object, bool>(CanAccept));
 	}
@@ -69,4 +72,21 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 		}
 		shutdownSource.Cancel();
 	}
+
+	/// <summary>
+	/// Shows the state's text on the UI thread and re-queries the buttons; Installing exits the
+	/// program for the installer.
+	/// </summary>
+	private void OnStateChanged(CheckState value) => Invoke(() =>
+	{
+		state = value;
+		Message = UpdateDialogViewModel.GetMessage(value);
+		IsChecking = value == CheckState.Checking;
+		System.Windows.Input.CommandManager.InvalidateRequerySuggested();
+		if (value == CheckState.Installing) System.Windows.Application.Current.Shutdown();
+	});
+
+	private void Accept(object parameter) => Task.Run(TempPathHelper.InstallUpdate);
+
+	private bool CanAccept(object parameter) => state == CheckState.UpdateAvailable;
 }
