@@ -758,10 +758,8 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
 
     private void ShowLicense(object parameter) => new Mibetix.DuplicateFinder.Window.Commercial.Subscription.SubscriptionWindow { Owner = Owner }.ShowDialog();
 
-    // The update comes into the program with its own part; until then this command does nothing.
-
-
-
-
-    private void ShowUpdate(object parameter) { }
+    /// <summary>
+    /// The update window, built hidden: it checks, and shows itself only when an update is offered.
+    /// </summary>
+    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = Owner };
 }
