@@ -1,3 +1,6 @@
+// The scan type of the settings is CleanerKind, as in CleanerSettings, whose twin this is.
+using ReportMode = CleanerKind;
+
 public static class AppSettings
 {
     #region PROFILE
@@ -5,7 +8,7 @@ public static class AppSettings
     /// <summary>
     /// The default profile is the drive cleaner, with every matching and inclusion option off.
     /// </summary>
-    private static CleanerKind cleanerKind = CleanerKind.DriveCleaner;
+    private static ResourceNames cleanerKind = ResourceNames.DriveCleaner;
     private static bool useFileNameMatching = false;
     private static bool useFileSizeMatching = false;
     private static ReportMode directoryComparisonType = ReportMode.Simple;

@@ -1,10 +1,18 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.IO;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Data;
+using Microsoft.Win32;
 
 using Mibetix.Common.Wpf.Core.Language;
+using AppContext = BaseWindow;
+using AppEvents = AppLifecycle;
+using DelegateCommand = RelayCommand;
+using UtilityDetector = UtilitiesProbe;
+using ViewModelBase = ClosableViewModel;
 
 internal sealed partial class DuplicateFinderViewModel : ViewModelBase
 {
@@ -34,10 +42,10 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     private ObservableCollection<ScanTarget> duplicateFinderViewDrives;
     private readonly ICollectionView duplicateFinderViewDrivesSource;
 
-    private readonly DelegateCommand2<string> tabSelectedCommand;
+    private readonly RelayCommand<string> tabSelectedCommand;
     private DelegateCommand checkOrUncheckCommand;
     private readonly DelegateCommand addDirectoriesCommand;
-    private DelegateCommand2<ScanTarget> deleteCommand;
+    private RelayCommand<ScanTarget> deleteCommand;
 
     private readonly DelegateCommand scanDirectoryCommand;
     private readonly DelegateCommand scanDriveCommand;
@@ -137,7 +145,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
         // during this call finds those commands still null.
         RefreshDrives();
 
-        this.tabSelectedCommand = new DelegateCommand2<string>
+        this.tabSelectedCommand = new RelayCommand<string>
         (
             DuplicateFinderView_TabSelectedCommand_Executed,
             null
@@ -151,7 +159,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
 
         this.addDirectoriesCommand = new DelegateCommand(AddDirectoriesView_Executed, null);
 
-        this.DeleteCommand = new DelegateCommand2<ScanTarget>(DeleteView, null);
+        this.DeleteCommand = new RelayCommand<ScanTarget>(DeleteView, null);
 
         // Only the two scan commands have a CanExecute guard; every other command passes null and
         // can always run.
@@ -395,7 +403,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     }
 
     // commands
-    public DelegateCommand2<string> TabSelectedCommand => this.tabSelectedCommand;
+    public RelayCommand<string> TabSelectedCommand => this.tabSelectedCommand;
 
     public DelegateCommand CheckOrUncheckCommand
     {
@@ -405,7 +413,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
 
     public DelegateCommand AddDirectoriesCommand => this.addDirectoriesCommand;
 
-    public DelegateCommand2<ScanTarget> DeleteCommand
+    public RelayCommand<ScanTarget> DeleteCommand
     {
         get => this.deleteCommand;
         private set => this.deleteCommand = value;
@@ -434,7 +442,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     {
         if (this.IsScanning)
         {
-            if (SystemTypes.DialogService.Confirm(this.Owner, Confirmation.CloseApplication))
+            if (ScanUi.ConfirmDialog.ShowAndConfirm(this.Owner, Confirmation.CloseApplication))
             {
                 CancelBackgroundThreads();
                 // Blocks the closing thread for a fixed two seconds after cancellation. Background
@@ -449,4 +457,165 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     }
 
     #endregion // WINDOW METHODS
+
+    #region HANDLERS
+
+    /// <summary>
+    /// The tab names the view passes to TabSelectedCommand.
+    /// </summary>
+    private const string DirectoryTab = nameof(SystemObjectKind.Directory);
+    private const string DriveTab = nameof(SystemObjectKind.Drive);
+
+    /// <summary>
+    /// The roots of the drives ticked for a scan.
+    /// </summary>
+    private readonly HashSet<string> checkedDrives = new(StringComparer.OrdinalIgnoreCase);
+
+    private int targetCount;
+
+    /// <summary>
+    /// The running scan's cancellation, linked to the window's.
+    /// </summary>
+    private CancellationTokenSource scanSource;
+
+    private void AppEvents_OnDatabaseEntityUpdated() => RefreshView();
+
+    private void DuplicateFinderViewDirectoriesSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => RefreshView();
+
+    private void DuplicateFinderViewDrivesSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => RefreshView();
+
+    /// <summary>
+    /// Shows the folders (null or the folder tab) or the drives (the drive tab). With null, at
+    /// start, the folder the command line names is listed, if it exists.
+    /// </summary>
+    private void DuplicateFinderView_TabSelectedCommand_Executed(string tab)
+    {
+        this.IsDriveSelected = tab == DriveTab;
+        this.IsDirectorySelected = !this.IsDriveSelected;
+        if (tab is null && Directory.Exists(CleanerSettings.GetExtraText()))
+        {
+            AddDirectories([CleanerSettings.GetExtraText()]);
+        }
+    }
+
+    /// <summary>
+    /// Lists the ready fixed and removable drives, none of them ticked.
+    /// </summary>
+    private void RefreshDrives()
+    {
+        this.checkedDrives.Clear();
+        this.DuplicateFinderViewDrives.Clear();
+        foreach (var drive in DriveInfo.GetDrives().Where(drive => drive.IsReady && drive.DriveType is DriveType.Fixed or DriveType.Removable))
+        {
+            this.DuplicateFinderViewDrives.Add(new ScanTarget
+            {
+                Id = ++this.targetCount,
+                Name = $"{drive.VolumeLabel} ({drive.RootDirectory.FullName})",
+                PathStyle = nameof(SystemObjectKind.Drive),
+                Path = drive.RootDirectory.FullName
+            });
+        }
+    }
+
+    private void RefreshView()
+    {
+        this.TotalDirectoryCount = this.DuplicateFinderViewDirectories.Count;
+        this.TotalDriveCount = this.DuplicateFinderViewDrives.Count;
+        this.CheckedDriveCount = this.checkedDrives.Count;
+        this.HasAvailableDirectories = this.TotalDirectoryCount > 0;
+        this.HasAvailableDrives = this.TotalDriveCount > 0;
+        this.IsLoading = false;
+    }
+
+    private void AddDirectoriesView_Executed(object parameter)
+    {
+        var dialog = new OpenFolderDialog { Multiselect = true, Title = Mibetix.Common.Wpf.Core.Language.DuplicateFinder.SelectFolders };
+        if (dialog.ShowDialog(this.Owner) == true)
+        {
+            AddDirectories(dialog.FolderNames);
+        }
+    }
+
+    /// <summary>
+    /// Lists the folders not listed yet.
+    /// </summary>
+    private void AddDirectories(IEnumerable<string> paths)
+    {
+        foreach (string path in paths)
+        {
+            if (this.DuplicateFinderViewDirectories.Any(target => string.Equals(target.Path, path, StringComparison.OrdinalIgnoreCase))) continue;
+            this.DuplicateFinderViewDirectories.Add(new ScanTarget
+            {
+                Id = ++this.targetCount,
+                Name = path,
+                PathStyle = nameof(SystemObjectKind.Directory),
+                Path = path
+            });
+        }
+    }
+
+    private void DeleteView(ScanTarget target) => this.DuplicateFinderViewDirectories.Remove(target);
+
+    /// <summary>
+    /// Ticks the drive for a scan, or unticks it.
+    /// </summary>
+    private void CheckOrUncheckView(object parameter)
+    {
+        if (parameter is not ScanTarget drive) return;
+        if (!this.checkedDrives.Remove(drive.Path))
+        {
+            this.checkedDrives.Add(drive.Path);
+        }
+
+        this.CheckedDriveCount = this.checkedDrives.Count;
+    }
+
+    private bool ScanDirectoryCommand_CanExecute(object parameter) => !this.IsScanning && this.DuplicateFinderViewDirectories.Count > 0;
+
+    private void ScanDirectoryCommand_Executed(object parameter) => Scan(this.DuplicateFinderViewDirectories.Select(target => target.Path).ToList());
+
+    private bool ScanDriveCommand_CanExecute(object parameter) => !this.IsScanning && this.checkedDrives.Count > 0;
+
+    private void ScanDriveCommand_Executed(object parameter) => Scan(this.checkedDrives.ToList());
+
+    /// <summary>
+    /// Finds the duplicates under the roots on a worker, then shows them in the results window. A
+    /// cancelled scan shows nothing.
+    /// </summary>
+    private async void Scan(List<string> roots)
+    {
+        this.IsScanning = true;
+        this.scanSource = CancellationTokenSource.CreateLinkedTokenSource(this.shutdownSource.Token);
+        CancellationToken token = this.scanSource.Token;
+        try
+        {
+            await Task.Run(() => DuplicateFinder.Find(roots, token), token);
+        }
+        catch (OperationCanceledException)
+        {
+            return;
+        }
+        finally
+        {
+            this.IsScanning = false;
+        }
+
+        if (token.IsCancellationRequested) return;
+        new DuplicateResultsWindow { Owner = this.Owner }.ShowDialog();
+    }
+
+    private void CancelScanCommand_Executed(object parameter) => CancelBackgroundThreads();
+
+    private void CancelBackgroundThreads() => this.scanSource?.Cancel();
+
+    private void ShowAboutCommand_Executed(object parameter) => new App.Widgets.DialogWindow { Owner = this.Owner }.ShowDialog();
+
+    private void ShowConfigurationCommand_Executed(object parameter) => new TaskSettingsWindow { Owner = this.Owner }.ShowDialog();
+
+    /// <summary>
+    /// The update window, built hidden: it checks, and shows itself only when an update is offered.
+    /// </summary>
+    private void ShowUpdateCommand_Executed(object parameter) => new App.Widgets.MainWindow2 { Owner = this.Owner };
+
+    #endregion // HANDLERS
 }

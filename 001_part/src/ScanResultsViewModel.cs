@@ -4,8 +4,14 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Data;
+using Mibetix.Common.Database.Entity;
+using AppContext = BaseWindow;
+using DelegateCommand = RelayCommand;
+using DuplicateFinderTexts = Mibetix.Common.Wpf.Core.Language.DuplicateFinder;
+using TabButton = NavigationItem;
+using ViewModelBase = ClosableViewModel;
 
-internal sealed partial class ScanResultsViewModel : ViewModelBase
+internal sealed partial class DuplicateResultsViewModel : ViewModelBase
 {
 	private List<ScanItem> scanItems;
 
@@ -29,14 +35,14 @@ internal sealed partial class ScanResultsViewModel : ViewModelBase
 
 	private readonly ICollectionView scanDataView;
 
-	private readonly DelegateCommand2<TabButton> tabSelectedCommand;
+	private readonly RelayCommand<TabButton> tabSelectedCommand;
 
 	/// <summary>
 	/// Builds the view in a fixed order: tabs, then the grouped and filtered view over an empty
 	/// collection, then default sort and commands, and only last LoadData, so loaded items land in
 	/// a view that is already grouped, filtered and sorted.
 	/// </summary>
-	public ScanResultsViewModel(AppContext appContext)
+	public DuplicateResultsViewModel(AppContext appContext)
 		: base(appContext)
 	{
 		IsLoading = true;
@@ -55,18 +61,18 @@ internal sealed partial class ScanResultsViewModel : ViewModelBase
 		scanDataView.Filter = MediaTypePredicate;
 		// Setting the property, not the field, runs ApplyOrder; the field starts null so this
 		// first assignment always differs and always applies the sort.
-		OrderBySelected = SystemTypes.SortOrder.SizeDescending;
+		OrderBySelected = App.Widgets.SortOrder.SizeDescending;
 		LoadDataWithLimitCommand = new DelegateCommand(LoadDataWithLimit, CanLoadDataWithLimit);
-		tabSelectedCommand = new DelegateCommand2<TabButton>(SelectTab, null);
-		CheckOrUncheckAllCommand = new DelegateCommand2<bool>(CheckOrUncheckAll, null);
-		CheckOrUncheckCommand = new DelegateCommand2<ScanItem>(CheckOrUncheck, null);
+		tabSelectedCommand = new RelayCommand<TabButton>(SelectTab, null);
+		CheckOrUncheckAllCommand = new RelayCommand<bool>(CheckOrUncheckAll, null);
+		CheckOrUncheckCommand = new RelayCommand<ScanItem>(CheckOrUncheck, null);
 		CheckAllCommand = new DelegateCommand(CheckAll, CanCheckAll);
 		UncheckAllCommand = new DelegateCommand(UncheckAll, CanUncheckAll);
 		DeleteAllCommand = new DelegateCommand(DeleteAll, CanDeleteAll);
-		OpenCommand = new DelegateCommand2<ScanItem>(Open, null);
-		ExcludeCommand = new DelegateCommand2<ScanItem>(Exclude, null);
-		OpenLocationCommand = new DelegateCommand2<ScanItem>(OpenLocation, null);
-		OpenPropertiesCommand = new DelegateCommand2<ScanItem>(OpenProperties, null);
+		OpenCommand = new RelayCommand<ScanItem>(Open, null);
+		ExcludeCommand = new RelayCommand<ScanItem>(Exclude, null);
+		OpenLocationCommand = new RelayCommand<ScanItem>(OpenLocation, null);
+		OpenPropertiesCommand = new RelayCommand<ScanItem>(OpenProperties, null);
 		LoadData();
 	}
 
@@ -231,11 +237,11 @@ internal sealed partial class ScanResultsViewModel : ViewModelBase
 
 	public DelegateCommand LoadDataWithLimitCommand { get; private set; }
 
-	public DelegateCommand2<TabButton> TabSelectedCommand => tabSelectedCommand;
+	public RelayCommand<TabButton> TabSelectedCommand => tabSelectedCommand;
 
-	public DelegateCommand2<bool> CheckOrUncheckAllCommand { get; private set; }
+	public RelayCommand<bool> CheckOrUncheckAllCommand { get; private set; }
 
-	public DelegateCommand2<ScanItem> CheckOrUncheckCommand { get; private set; }
+	public RelayCommand<ScanItem> CheckOrUncheckCommand { get; private set; }
 
 	public DelegateCommand CheckAllCommand { get; private set; }
 
@@ -243,23 +249,217 @@ internal sealed partial class ScanResultsViewModel : ViewModelBase
 
 	public DelegateCommand DeleteAllCommand { get; private set; }
 
-	public DelegateCommand2<ScanItem> OpenCommand { get; private set; }
+	public RelayCommand<ScanItem> OpenCommand { get; private set; }
 
-	public DelegateCommand2<ScanItem> ExcludeCommand { get; private set; }
+	public RelayCommand<ScanItem> ExcludeCommand { get; private set; }
 
-	public DelegateCommand2<ScanItem> OpenLocationCommand { get; private set; }
+	public RelayCommand<ScanItem> OpenLocationCommand { get; private set; }
 
-	public DelegateCommand2<ScanItem> OpenPropertiesCommand { get; private set; }
+	public RelayCommand<ScanItem> OpenPropertiesCommand { get; private set; }
 
 	public override void OnWindowClosing(object sender, CancelEventArgs e)
 	{
 		// Cancels pending work before clearing, so loaders stop adding items to a collection that
 		// is being emptied.
-		CancellationSource.Cancel();
+		shutdownSource.Cancel();
 		ScanDataViewEntities.Clear();
 		// Forces a collection after dropping the items so the memory they held is reclaimed when
 		// the window closes.
 		GC.Collect();
 		GC.WaitForPendingFinalizers();
+	}
+
+	/// <summary>
+	/// How many rows LoadData shows at first; LoadDataWithLimit adds the rest.
+	/// </summary>
+	private const int FirstPageSize = 500;
+
+	/// <summary>
+	/// Tab 0 shows every duplicate, the others one media family each (FileSignatures).
+	/// </summary>
+	private void LoadTabs()
+	{
+		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.None, Name = DuplicateFinderTexts.AllFiles, IsSelected = true });
+		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Images, Name = DuplicateFinderTexts.Images });
+		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Audio, Name = DuplicateFinderTexts.Audio });
+		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Video, Name = DuplicateFinderTexts.Video });
+		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Documents, Name = DuplicateFinderTexts.Documents });
+		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Archives, Name = DuplicateFinderTexts.Archives });
+	}
+
+	private void SelectTab(TabButton tab)
+	{
+		if (tab == null)
+		{
+			return;
+		}
+		foreach (TabButton button in ButtonTabEntities)
+		{
+			button.IsSelected = button == tab;
+		}
+		MediaTypeId = tab.Id;
+	}
+
+	private bool IsMediaTypeMatch(object item)
+	{
+		return MediaTypeId == 0 || item is ScanItem scanItem && scanItem.MediaTypeId == MediaTypeId;
+	}
+
+	/// <summary>
+	/// Shows the first page of the last scan's duplicates.
+	/// </summary>
+	private void LoadData()
+	{
+		HasLimitedFunctionality = LicenseChecker2.IsRestricted(LicenseContext.LicenseEntity) || !LicenseChecker2.IsValid(LicenseContext.LicenseEntity);
+		scanItems = new List<ScanItem>(DuplicateFinder.LastResult);
+		foreach (ScanItem item in scanItems.Take(FirstPageSize))
+		{
+			ScanDataViewEntities.Add(item);
+		}
+		IsLoadDataVisible = scanItems.Count > FirstPageSize;
+		IsLoading = false;
+	}
+
+	private bool CanLoadDataWithLimit(object parameter)
+	{
+		return IsLoadDataVisible && !HasLimitedFunctionality;
+	}
+
+	private void LoadDataWithLimit(object parameter)
+	{
+		foreach (ScanItem item in scanItems.Except(ScanDataViewEntities).ToList())
+		{
+			ScanDataViewEntities.Add(item);
+		}
+		IsLoadDataVisible = false;
+	}
+
+	/// <summary>
+	/// Orders the rows by size, largest first, or by path.
+	/// </summary>
+	private void ApplyOrder(object order)
+	{
+		scanDataView.SortDescriptions.Clear();
+		scanDataView.SortDescriptions.Add(order is App.Widgets.SortOrder.SizeDescending
+			? new SortDescription(nameof(ScanItem.Size), ListSortDirection.Descending)
+			: new SortDescription(nameof(ScanItem.Element), ListSortDirection.Ascending));
+	}
+
+	private void OnScanDataCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+	{
+		UpdateCounts();
+	}
+
+	private void UpdateCounts()
+	{
+		TotalCount = ScanDataViewEntities.Count;
+		CheckedCount = ScanDataViewEntities.Count(item => item.IsChecked);
+		UncheckedCount = TotalCount - CheckedCount;
+		HasAvailableElements = TotalCount > 0;
+	}
+
+	private void CheckOrUncheckAll(bool isChecked)
+	{
+		foreach (ScanItem item in ScanDataViewEntities)
+		{
+			item.IsChecked = isChecked;
+		}
+		UpdateCounts();
+	}
+
+	/// <summary>
+	/// The row's tick, already changed by its check box, is counted.
+	/// </summary>
+	private void CheckOrUncheck(ScanItem item)
+	{
+		UpdateCounts();
+	}
+
+	private bool CanCheckAll(object parameter)
+	{
+		return UncheckedCount > 0;
+	}
+
+	private bool CanUncheckAll(object parameter)
+	{
+		return CheckedCount > 0;
+	}
+
+	private void CheckAll(object parameter)
+	{
+		CheckOrUncheckAll(true);
+	}
+
+	private void UncheckAll(object parameter)
+	{
+		CheckOrUncheckAll(false);
+	}
+
+	private bool CanDeleteAll(object parameter)
+	{
+		return CheckedCount > 0;
+	}
+
+	/// <summary>
+	/// Deletes the checked copies once confirmed; the rows of the files deleted go.
+	/// </summary>
+	private void DeleteAll(object parameter)
+	{
+		if (!ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.DeleteElementLoss))
+		{
+			return;
+		}
+		foreach (ScanItem item in DuplicateFinder.Delete(ScanDataViewEntities.Where(item => item.IsChecked).ToList()))
+		{
+			scanItems.Remove(item);
+			ScanDataViewEntities.Remove(item);
+		}
+	}
+
+	private void Open(ScanItem item)
+	{
+		if (item != null)
+		{
+			ProcessLauncher.bhk(item.Element);
+		}
+	}
+
+	/// <summary>
+	/// Leaves the row's file out of every later scan.
+	/// </summary>
+	private void Exclude(ScanItem item)
+	{
+		if (item == null)
+		{
+			return;
+		}
+		using (OptionsPage options = new OptionsPage())
+		{
+			if (options.HasExcludedLimit(1))
+			{
+				ScanUi.ConfirmDialog.Display(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.ExclusionLimitReached);
+				return;
+			}
+			options.AddOrUpdate([ExcludedEntity.CreateFile(item.Element)]);
+		}
+		scanItems.Remove(item);
+		ScanDataViewEntities.Remove(item);
+		AppLifecycle.RaiseDatabaseEntityUpdated();
+	}
+
+	private void OpenLocation(ScanItem item)
+	{
+		if (item != null)
+		{
+			ProcessLauncher.OpenLocation(item.Element);
+		}
+	}
+
+	private void OpenProperties(ScanItem item)
+	{
+		if (item != null)
+		{
+			ProcessLauncher.ShowProperties(item.Element);
+		}
 	}
 }

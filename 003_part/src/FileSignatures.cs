@@ -34,4 +34,57 @@ internal sealed partial class FileSignatures
     /// Built once on first use of the type and shared by all instances.
     /// </summary>
     private static readonly uint[] table = BuildTable();
+
+    /// <summary>
+    /// The media families a header tells, as the duplicate results' tabs number them; 0 is none.
+    /// </summary>
+    public const int None = 0, Images = 1, Audio = 2, Video = 3, Documents = 4, Archives = 5;
+
+    /// <summary>
+    /// The CRC-32 table of the reflected polynomial 0xEDB88320, one entry per byte value.
+    /// </summary>
+    private static uint[] BuildTable()
+    {
+        var entries = new uint[256];
+        for (uint value = 0; value < entries.Length; value++)
+        {
+            uint crc = value;
+            for (int bit = 0; bit < 8; bit++)
+            {
+                crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+
+            entries[value] = crc;
+        }
+
+        return entries;
+    }
+
+    /// <summary>
+    /// The CRC-32 of the bytes, as zip and PNG compute it.
+    /// </summary>
+    public static uint Crc32(ReadOnlySpan<byte> bytes)
+    {
+        uint crc = uint.MaxValue;
+        foreach (byte value in bytes)
+        {
+            crc = table[(crc ^ value) & 0xFF] ^ (crc >> 8);
+        }
+
+        return ~crc;
+    }
+
+    /// <summary>
+    /// The media family of the file whose first bytes are the header. Each signature is compared
+    /// whole, so the two RAR ones are told apart at their seventh byte.
+    /// </summary>
+    public static int GetMediaType(ReadOnlySpan<byte> header)
+    {
+        if (header.StartsWith(pngSignature) || header.StartsWith(psdSignature)) return Images;
+        if (header.StartsWith(flacSignature)) return Audio;
+        if (header.StartsWith(ebmlSignature)) return Video;
+        if (header.StartsWith(pdfSignature) || header.StartsWith(compoundFileSignature)) return Documents;
+        if (header.StartsWith(sevenZipSignature) || header.StartsWith(rar5Signature) || header.StartsWith(rar4Signature)) return Archives;
+        return None;
+    }
 }

@@ -1,6 +1,12 @@
 public static class AppLifecycle
 {
     public static event Action<LifecycleEvent>? LifecycleChanged;
+
+    /// <summary>
+    /// A store of the database changed, such as the exclusions after a results window excluded a
+    /// row.
+    /// </summary>
+    public static event Action? OnDatabaseEntityUpdated;
     /// <summary>
     /// The folder path always ends with a separator, so file names can be appended directly.
     /// </summary>
@@ -15,4 +21,6 @@ public static class AppLifecycle
     {
         window.Closed += (_, _) => LifecycleChanged?.Invoke(LifecycleEvent.Closed);
     }
+
+    public static void RaiseDatabaseEntityUpdated() => OnDatabaseEntityUpdated?.Invoke();
 }

@@ -48,6 +48,11 @@ public static class CleanerSettings
     public static ResourceNames GetCleanerType() => CurrentCategory;
 
     /// <summary>
+    /// The path given with /ExtraText=, such as the folder the duplicate finder lists at start.
+    /// </summary>
+    public static string GetExtraText() => ExtraText;
+
+    /// <summary>
     /// A language that is not one of LanguageType, or none at all, counts as English.
     /// </summary>
     public static LanguageType GetLanguage() =>

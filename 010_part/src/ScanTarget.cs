@@ -24,6 +24,12 @@ public sealed partial record ScanTarget
         Path = path;
     }
 
+    public int Id
+    {
+        get => _Id;
+        set => _Id = value;
+    }
+
     public string Name
     {
         get => _Name;
@@ -34,5 +40,11 @@ public sealed partial record ScanTarget
     {
         get => _PathStyle;
         set => _PathStyle = value;
+    }
+
+    public string Path
+    {
+        get => _Path;
+        set => _Path = value;
     }
 }

@@ -18,4 +18,14 @@ public static class DuplicateFinder
     public static string ScanningDescription { get; set; } = "Mibetix UninstallManager is scanning selected items for duplicates. Please wait";
     public static string SelectFolders      { get; set; } = "Select Folders";
     public static string SelectDrives       { get; set; } = "Select Drive(s)";
+
+    /// <summary>
+    /// The results window's tabs: every duplicate, then one per media family.
+    /// </summary>
+    public static string AllFiles { get; set; } = "- AllFiles";
+    public static string Images { get; set; } = "- Images";
+    public static string Audio { get; set; } = "- Audio";
+    public static string Video { get; set; } = "- Video";
+    public static string Documents { get; set; } = "- Documents";
+    public static string Archives { get; set; } = "- Archives";
 }
