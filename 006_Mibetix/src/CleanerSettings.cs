@@ -62,6 +62,11 @@ public static class CleanerSettings
     /// </summary>
     public static bool NoInstalled() => PortableMode;
 
+    /// <summary>
+    /// The path an Explorer menu passes (/ExtraText=path); empty when none was given.
+    /// </summary>
+    public static string GetExtraText() => ExtraText;
+
     // The names the scan page reads the command line by.
     public static ResourceNames apc() => GetCleanerType();
 

@@ -8,6 +8,10 @@ using System.Windows.Data;
 using Mibetix.Common.Wpf.Core.Extensions;
 using LicenseLanguage = Mibetix.Common.Wpf.Core.Language.License;
 using DriveAnalyzerLanguage = Mibetix.Common.Wpf.Core.Language.DriveAnalyzer;
+using ViewModelBase = ClosableViewModel;
+using PredicateCommand = RelayCommand;
+using TabButton = NavigationItem;
+using OrderMode = App.Widgets.SortOrder;
 
 internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
 {
@@ -479,5 +483,179 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         // Forces a collection, then blocks the closing thread until pending finalizers finish.
         GC.Collect();
         GC.WaitForPendingFinalizers();
+    }
+
+    /// <summary>
+    /// The rows each list shows once the drive is walked, its largest; LoadDataWithLimit adds the
+    /// rest.
+    /// </summary>
+    private const int FirstPageSize = 100;
+
+    private List<DiskEntry> remainingDirectoryEntities = [];
+
+    private List<DiskEntry> remainingFileEntities = [];
+
+    private List<DiskEntry> remainingExtensionEntities = [];
+
+    private CancellationTokenSource cancellationTokenSource => shutdownSource;
+
+    /// <summary>
+    /// Walks the drive in the background until the window closes; then, on the window's thread,
+    /// each list shows its first page and the licence decides whether the rest may be loaded.
+    /// </summary>
+    private void LoadData()
+    {
+        IsLoading = true;
+        CancellationToken token = shutdownSource.Token;
+        string root = DriveProvider.GetSelectedDrive().RootDirectory.FullName;
+        Task.Run(() =>
+        {
+            var (directories, files, extensions) = DriveProvider.Analyze(root, token);
+            if (token.IsCancellationRequested) return;
+            Invoke(() =>
+            {
+                remainingDirectoryEntities = ShowFirstPage(DirectoryViewEntities, directories);
+                remainingFileEntities = ShowFirstPage(FileViewEntities, files);
+                remainingExtensionEntities = ShowFirstPage(ExtensionViewEntities, extensions);
+                IsLoadDataVisible = remainingDirectoryEntities.Count > 0 || remainingFileEntities.Count > 0 || remainingExtensionEntities.Count > 0;
+                HasLimitedFunctionality = LicenseChecker2.IsRestricted(LicenseContext.LicenseEntity) || !LicenseChecker2.IsValid(LicenseContext.LicenseEntity);
+                IsLoading = false;
+            });
+        }, token);
+    }
+
+    /// <summary>
+    /// Shows the first page of the entries, which come largest first, and gives the rest.
+    /// </summary>
+    private static List<DiskEntry> ShowFirstPage(ObservableCollection<DiskEntry> entities, List<DiskEntry> entries)
+    {
+        foreach (DiskEntry entry in entries.Take(FirstPageSize))
+        {
+            entities.Add(entry);
+        }
+
+        return entries.Skip(FirstPageSize).ToList();
+    }
+
+    private bool CanLoadDataWithLimit(object parameter) => IsLoadDataVisible && !IsLoading && !HasLimitedFunctionality;
+
+    /// <summary>
+    /// Adds the rows left out of the first pages; each view sorts once, after its rows are in.
+    /// </summary>
+    private void LoadDataWithLimit(object parameter)
+    {
+        ShowRest(directoryView, DirectoryViewEntities, remainingDirectoryEntities);
+        ShowRest(fileView, FileViewEntities, remainingFileEntities);
+        ShowRest(extensionView, ExtensionViewEntities, remainingExtensionEntities);
+        remainingDirectoryEntities = [];
+        remainingFileEntities = [];
+        remainingExtensionEntities = [];
+        IsLoadDataVisible = false;
+    }
+
+    private static void ShowRest(ICollectionView view, ObservableCollection<DiskEntry> entities, List<DiskEntry> rest)
+    {
+        using (view.DeferRefresh())
+        {
+            foreach (DiskEntry entry in rest)
+            {
+                entities.Add(entry);
+            }
+        }
+    }
+
+    private void OnDirectoryViewChanged(object sender, NotifyCollectionChangedEventArgs e) => UpdateTotalCount();
+
+    private void OnFileViewChanged(object sender, NotifyCollectionChangedEventArgs e) => UpdateTotalCount();
+
+    private void OnExtensionViewChanged(object sender, NotifyCollectionChangedEventArgs e) => UpdateTotalCount();
+
+    /// <summary>
+    /// The count shown is the selected tab's rows.
+    /// </summary>
+    private void UpdateTotalCount() => TotalCount = TabType switch
+    {
+        TabKind.Directory => DirectoryViewEntities.Count,
+        TabKind.File => FileViewEntities.Count,
+        _ => ExtensionViewEntities.Count
+    };
+
+    /// <summary>
+    /// One tab a list, named by its text; the selected one is the list TabType names.
+    /// </summary>
+    private void CreateTabButtons()
+    {
+        foreach (TabKind kind in Enum.GetValues<TabKind>())
+        {
+            ButtonTabEntities.Add(new TabButton
+            {
+                Id = (int)kind,
+                Name = kind switch
+                {
+                    TabKind.Directory => DriveAnalyzerLanguage.Directories,
+                    TabKind.File => DriveAnalyzerLanguage.Files,
+                    _ => DriveAnalyzerLanguage.Extensions
+                },
+                IsSelected = kind == TabType
+            });
+        }
+    }
+
+    private void SelectTab(TabButton button)
+    {
+        TabType = (TabKind)button.Id;
+        foreach (TabButton tab in ButtonTabEntities)
+        {
+            tab.IsSelected = tab == button;
+        }
+
+        UpdateTotalCount();
+    }
+
+    /// <summary>
+    /// Sorts the three lists by size, largest first, or else by element.
+    /// </summary>
+    private void ApplyOrder(object order)
+    {
+        foreach (ICollectionView view in new[] { directoryView, fileView, extensionView })
+        {
+            view.SortDescriptions.Clear();
+            view.SortDescriptions.Add(order is OrderMode.SizeDescending
+                ? new SortDescription(nameof(DiskEntry.Size), ListSortDirection.Descending)
+                : new SortDescription(nameof(DiskEntry.Element), ListSortDirection.Ascending));
+        }
+    }
+
+    /// <summary>
+    /// Once confirmed, deletes the row's file or folder; the row goes only when it is deleted. The
+    /// handlers take no row when the list's menu opens where none is selected.
+    /// </summary>
+    private void Delete(DiskEntry entry)
+    {
+        if (entry is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.DeleteElement) || !DriveProvider.Delete(entry.Element)) return;
+        if (!DirectoryViewEntities.Remove(entry))
+        {
+            FileViewEntities.Remove(entry);
+        }
+    }
+
+    private void OpenFileLocation(DiskEntry entry)
+    {
+        if (entry is not null) ProcessLauncher.OpenLocation(entry.Element);
+    }
+
+    private void OpenFolderLocation(DiskEntry entry)
+    {
+        if (entry is not null) ProcessLauncher.bhk(entry.Element);
+    }
+
+    private void OpenFileProperties(DiskEntry entry)
+    {
+        if (entry is not null) ProcessLauncher.ShowProperties(entry.Element);
+    }
+
+    private void OpenFolderProperties(DiskEntry entry)
+    {
+        if (entry is not null) ProcessLauncher.ShowProperties(entry.Element);
     }
 }
