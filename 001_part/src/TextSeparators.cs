@@ -1,4 +1,4 @@
-public static class TextSeparators
+public static partial class TextSeparators
 {
     private static readonly char[] WordSeparators = [' ', ';', ',', '"', '@'];
 

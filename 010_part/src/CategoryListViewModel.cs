@@ -1,6 +1,10 @@
 using System.ComponentModel;
 using System.Windows.Data;
 using System.Collections.ObjectModel;
+using AppContext = BaseWindow;
+using NotifyBase = CancellableWindowBase;
+using CategoryEntity = Mibetix.Common.Database.Entity.PasswordManagerCategoryEntity;
+using Texts = Mibetix.Common.Wpf.Core.Language;
 
 internal sealed partial class CategoryListViewModel : NotifyBase
 {
@@ -9,8 +13,8 @@ internal sealed partial class CategoryListViewModel : NotifyBase
     private bool hasAvailableElements;
     private ObservableCollection<CategoryEntity> categoryViewEntities;
     private readonly ICollectionView categoryView;
-    private RelayCommand2<CategoryEntity> editCommand;
-    private RelayCommand2<CategoryEntity> deleteCommand;
+    private RelayCommand<CategoryEntity> editCommand;
+    private RelayCommand<CategoryEntity> deleteCommand;
     public CategoryListViewModel(AppContext owner) : base(owner)
     {
         IsLoading = true;
@@ -23,8 +27,8 @@ internal sealed partial class CategoryListViewModel : NotifyBase
         // Runs before the commands exist, so UpdateState must not use them.
         UpdateState();
         addCommand = new RelayCommand(AddCategory, null);
-        EditCommand = new RelayCommand2<CategoryEntity>(EditCategory, null);
-        DeleteCommand = new RelayCommand2<CategoryEntity>(DeleteCategory, null);
+        EditCommand = new RelayCommand<CategoryEntity>(EditCategory, null);
+        DeleteCommand = new RelayCommand<CategoryEntity>(DeleteCategory, null);
         // Loading starts last, after the view and commands are ready.
         LoadCategories();
     }
@@ -94,7 +98,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
             return addCommand;
         }
     }
-    public RelayCommand2<CategoryEntity> EditCommand
+    public RelayCommand<CategoryEntity> EditCommand
     {
         get
         {
@@ -105,7 +109,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
             editCommand = value;
         }
     }
-    public RelayCommand2<CategoryEntity> DeleteCommand
+    public RelayCommand<CategoryEntity> DeleteCommand
     {
         get
         {
@@ -122,5 +126,51 @@ internal sealed partial class CategoryListViewModel : NotifyBase
         DialogWindow.DialogResult = HasAvailableElements;
         // Cancels pending loading work when the window closes.
         CancellationSource.Cancel();
+    }
+
+    private readonly RelayCommand addCommand;
+
+    private BaseWindow DialogWindow => Owner;
+
+    /// <summary>
+    /// The categories of the open database.
+    /// </summary>
+    private void LoadCategories()
+    {
+        foreach (var category in PasswordManagerViewModel.Store!.GetCategories())
+            CategoryViewEntities.Add(category);
+        IsLoading = false;
+    }
+
+    private void UpdateState()
+    {
+        TotalCount = CategoryViewEntities.Count;
+        HasAvailableElements = TotalCount > 0;
+    }
+
+    private void OnEntitiesChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => UpdateState();
+
+    /// <summary>
+    /// A new category with the default name, which the user renames in its row.
+    /// </summary>
+    private void AddCategory(object parameter) =>
+        CategoryViewEntities.Add(PasswordManagerViewModel.Store!.AddCategory(Texts.PasswordManager.CategoryName));
+
+    /// <summary>
+    /// Saves the name typed in the category's row.
+    /// </summary>
+    private void EditCategory(CategoryEntity category)
+    {
+        if (category is not null) PasswordManagerViewModel.Store!.RenameCategory(category, category.Name);
+    }
+
+    /// <summary>
+    /// Deletes the category and its entries, once the user agrees.
+    /// </summary>
+    private void DeleteCategory(CategoryEntity category)
+    {
+        if (category is null || !ScanUi.ConfirmDialog.ShowAndConfirm(DialogWindow, Texts.PasswordManager.DeleteCategoryInformation)) return;
+        PasswordManagerViewModel.Store!.DeleteCategory(category);
+        CategoryViewEntities.Remove(category);
     }
 }

@@ -1,4 +1,5 @@
 using System.Windows;
+using TabItemBase = CheckableViewEntity;
 
 public sealed class MenuTabItem : TabItemBase
 {

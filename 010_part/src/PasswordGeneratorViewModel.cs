@@ -1,5 +1,7 @@
 using System.Windows;
 using System;
+using AppContext = BaseWindow;
+using NotifyBase = ClosableViewModel;
 
 internal sealed partial class PasswordGeneratorViewModel : NotifyBase
 {
@@ -10,7 +12,7 @@ internal sealed partial class PasswordGeneratorViewModel : NotifyBase
     private bool hasSymbols;
     private string symbols;
     private int length;
-    private readonly RelayCommand2<string> copyCommand;
+    private readonly RelayCommand<string> copyCommand;
     public PasswordGeneratorViewModel(AppContext owner) : base(owner)
     {
         // Each setter below regenerates the password, so the constructor triggers several
@@ -24,7 +26,7 @@ internal sealed partial class PasswordGeneratorViewModel : NotifyBase
         // Default length of twenty characters.
         Length = 20;
         Password = string.Empty;
-        copyCommand = new RelayCommand2<string>(CopyToClipboard, null);
+        copyCommand = new RelayCommand<string>(CopyToClipboard, null);
         // The generate command is enabled only while CanGeneratePassword allows it.
         generatePasswordCommand = new RelayCommand(OnGeneratePassword, CanGeneratePassword);
         GeneratePassword();
@@ -143,7 +145,7 @@ internal sealed partial class PasswordGeneratorViewModel : NotifyBase
             }
         }
     }
-    public RelayCommand2<string> CopyCommand
+    public RelayCommand<string> CopyCommand
     {
         get
         {
@@ -157,4 +159,22 @@ internal sealed partial class PasswordGeneratorViewModel : NotifyBase
             return generatePasswordCommand;
         }
     }
+
+    private readonly RelayCommand generatePasswordCommand;
+
+    /// <summary>
+    /// A new password from the chosen sets; the setters run it before Symbols and Length are set.
+    /// </summary>
+    private void GeneratePassword() =>
+        Password = PasswordBuilder.Build(Length, HasLowercase, HasUppercase, HasNumbers, HasSymbols ? Symbols : null);
+
+    /// <summary>
+    /// A length and at least one set of characters.
+    /// </summary>
+    private bool CanGeneratePassword(object parameter) =>
+        Length > 0 && (HasLowercase || HasUppercase || HasNumbers || HasSymbols && !string.IsNullOrEmpty(Symbols));
+
+    private void OnGeneratePassword(object parameter) => GeneratePassword();
+
+    private void CopyToClipboard(string text) => Clipboard.SetText(text);
 }

@@ -3,6 +3,14 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Data;
+using System.IO;
+using System.Security;
+using System.Windows.Controls;
+using Microsoft.Win32;
+using AppContext = BaseWindow;
+using NotifyBase = ClosableViewModel;
+using EntityItem = Mibetix.Common.Database.Entity.PasswordManagerEntity;
+using SortDirection = App.Widgets.SortOrder;
 
 internal sealed partial class PasswordManagerViewModel : NotifyBase
 {
@@ -196,8 +204,8 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
 
     private static ObservableCollection<EntityItem> _PasswordManagerEntities = [];
 
-    private readonly RelayCommand2<MenuTabItem?> _TabSelectedCommand;
-    public RelayCommand2<MenuTabItem?> TabSelectedCommand => _TabSelectedCommand;
+    private readonly RelayCommand<MenuTabItem?> _TabSelectedCommand;
+    public RelayCommand<MenuTabItem?> TabSelectedCommand => _TabSelectedCommand;
 
     public RelayCommand CreateCommand => _CreateCommand;
 
@@ -211,20 +219,20 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
 
     public RelayCommand CategoryCommand => _CategoryCommand;
 
-    private readonly RelayCommand2<byte[]?> _CopyCommand;
-    public RelayCommand2<byte[]?> CopyCommand => _CopyCommand;
+    private readonly RelayCommand<byte[]?> _CopyCommand;
+    public RelayCommand<byte[]?> CopyCommand => _CopyCommand;
 
-    private readonly RelayCommand2<byte[]?> _OpenHyperlinkCommand;
-    public RelayCommand2<byte[]?> OpenHyperlinkCommand => _OpenHyperlinkCommand;
+    private readonly RelayCommand<byte[]?> _OpenHyperlinkCommand;
+    public RelayCommand<byte[]?> OpenHyperlinkCommand => _OpenHyperlinkCommand;
 
-    private readonly RelayCommand2<EntityItem?> _ShowCommand;
-    public RelayCommand2<EntityItem?> ShowCommand => _ShowCommand;
+    private readonly RelayCommand<EntityItem?> _ShowCommand;
+    public RelayCommand<EntityItem?> ShowCommand => _ShowCommand;
 
-    private readonly RelayCommand2<EntityItem?> _EditCommand;
-    public RelayCommand2<EntityItem?> EditCommand => _EditCommand;
+    private readonly RelayCommand<EntityItem?> _EditCommand;
+    public RelayCommand<EntityItem?> EditCommand => _EditCommand;
 
-    private readonly RelayCommand2<EntityItem?> _DeleteCommand;
-    public RelayCommand2<EntityItem?> DeleteCommand => _DeleteCommand;
+    private readonly RelayCommand<EntityItem?> _DeleteCommand;
+    public RelayCommand<EntityItem?> DeleteCommand => _DeleteCommand;
 
     public RelayCommand ShowAboutCommand => _ShowAboutCommand;
 
@@ -253,7 +261,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
         HasAvailableElements = false;
         HasConfigurationNotification = false;
         HasAboutNotification = false;
-        IsMibetixUtilities = SystemInfo.IsWindows();
+        IsMibetixUtilities = UtilitiesProbe.IsMibetixUtilities();
         PasswordCategoryId = 0;
 
         // The collection must be assigned before its default view is fetched. The view is tied to
@@ -276,18 +284,18 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
         // view created just above.
         OrderBySelected = SortDirection.ElementAscending;
 
-        _TabSelectedCommand = new RelayCommand2<MenuTabItem?>(TabSelectedCommandExecute, null);
+        _TabSelectedCommand = new RelayCommand<MenuTabItem?>(TabSelectedCommandExecute, null);
         _CreateCommand = new RelayCommand(ExecuteCreateCommand, null);
         _OpenCommand = new RelayCommand(ExecuteOpenCommand, null);
         _SelectCommand = new RelayCommand(ExecuteSelectCommand, null);
         _GenerateCommand = new RelayCommand(ExecuteGenerateCommand, null);
         _CategoryCommand = new RelayCommand(ExecuteCategoryCommand, null);
-        _CopyCommand = new RelayCommand2<byte[]?>(ExecuteCopyCommand, null);
-        _OpenHyperlinkCommand = new RelayCommand2<byte[]?>(ExecuteOpenHyperlinkCommand, null);
+        _CopyCommand = new RelayCommand<byte[]?>(ExecuteCopyCommand, null);
+        _OpenHyperlinkCommand = new RelayCommand<byte[]?>(ExecuteOpenHyperlinkCommand, null);
         _AddCommand = new RelayCommand(ExecuteAddCommand, null);
-        _ShowCommand = new RelayCommand2<EntityItem?>(ExecuteShowCommand, null);
-        _EditCommand = new RelayCommand2<EntityItem?>(ExecuteEditCommand, null);
-        _DeleteCommand = new RelayCommand2<EntityItem?>(ExecuteDeleteCommand, null);
+        _ShowCommand = new RelayCommand<EntityItem?>(ExecuteShowCommand, null);
+        _EditCommand = new RelayCommand<EntityItem?>(ExecuteEditCommand, null);
+        _DeleteCommand = new RelayCommand<EntityItem?>(ExecuteDeleteCommand, null);
         _ShowAboutCommand = new RelayCommand(ExecuteShowAboutCommand, null);
         _ShowConfigurationCommand = new RelayCommand(ExecuteShowConfigurationCommand, null);
         _ShowUpdateCommand = new RelayCommand(ExecuteShowUpdateCommand, null);
@@ -301,7 +309,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     {
         if (IsOpen && IsLoading)
         {
-            if (TextMatcher.ShowQuestion(Handler, Confirmation.CloseApplication))
+            if (ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.CloseApplication))
             {
                 // Signals cancellation to running work before the window goes away.
                 ExecutePasswordManagerCancellationTokenSource();
@@ -317,6 +325,240 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
             }
         }
     }
+
+    #endregion
+
+    #region Commands
+
+    private readonly RelayCommand _CreateCommand;
+    private readonly RelayCommand _OpenCommand;
+    private readonly RelayCommand _SelectCommand;
+    private readonly RelayCommand _GenerateCommand;
+    private readonly RelayCommand _AddCommand;
+    private readonly RelayCommand _CategoryCommand;
+    private readonly RelayCommand _ShowAboutCommand;
+    private readonly RelayCommand _ShowConfigurationCommand;
+    private readonly RelayCommand _ShowUpdateCommand;
+
+    /// <summary>
+    /// The entries of the open database, every category; the view shows the selected one's.
+    /// </summary>
+    public static ObservableCollection<EntityItem> PasswordManagerEntities
+    {
+        get => _PasswordManagerEntities;
+        set => _PasswordManagerEntities = value;
+    }
+
+    /// <summary>
+    /// The open database, which the category dialog reads too; null until one is opened.
+    /// </summary>
+    public static SecuredFileSource? Store { get; private set; }
+
+    private bool FilterPasswordType(object? item) => item is EntityItem entity && entity.CategoryId == PasswordCategoryId;
+
+    /// <summary>
+    /// Orders the entries by name, descending for ElementDescending and ascending otherwise.
+    /// </summary>
+    private void SetOrderByDescriptions(object? value)
+    {
+        _PasswordManagerEntitiesICollectionView.SortDescriptions.Clear();
+        _PasswordManagerEntitiesICollectionView.SortDescriptions.Add(new SortDescription(nameof(EntityItem.Name),
+            value is SortDirection.ElementDescending ? ListSortDirection.Descending : ListSortDirection.Ascending));
+    }
+
+    private void PasswordManagerEntitiesOnUpdateIsVisible(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+    {
+        TotalCount = _PasswordManagerEntitiesICollectionView.Cast<object>().Count();
+        HasAvailableElements = TotalCount > 0;
+    }
+
+    /// <summary>
+    /// The first tab to come is selected; later loads keep their selection.
+    /// </summary>
+    private void ButtonTabEntitiesOnFirstChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+    {
+        if (ButtonTabEntities.FirstOrDefault() is not { } first) return;
+        _ButtonTabEntitiesICollectionView.CollectionChanged -= ButtonTabEntitiesOnFirstChanged;
+        TabSelectedCommandExecute(first);
+    }
+
+    private void TabSelectedCommandExecute(MenuTabItem? tab)
+    {
+        if (tab is null) return;
+        foreach (var item in ButtonTabEntities) item.IsSelected = item == tab;
+        PasswordCategoryId = tab.Id;
+        _PasswordManagerEntitiesICollectionView.Refresh();
+    }
+
+    /// <summary>
+    /// The password boxes of the panel the command is given: the master password, then its
+    /// confirmation.
+    /// </summary>
+    private static PasswordBox[] PasswordBoxes(object parameter) => ((Panel)parameter).Children.OfType<PasswordBox>().ToArray();
+
+    private static string DatabaseFilter => $"*{Local.ZIP_ZIP64_ZIP}|*{Local.ZIP_ZIP64_ZIP}";
+
+    private void ExecuteOpenCommand(object parameter) =>
+        OpenDatabase(Mibetix.Common.Wpf.Core.Configuration.PasswordManager.LastDatabasePath, PasswordBoxes(parameter)[0].SecurePassword, false);
+
+    private void ExecuteSelectCommand(object parameter)
+    {
+        var dialog = new OpenFileDialog { Filter = DatabaseFilter, DefaultExt = Local.ZIP_ZIP64_ZIP };
+        if (dialog.ShowDialog(Owner) == true)
+            OpenDatabase(dialog.FileName, PasswordBoxes(parameter)[0].SecurePassword, false);
+    }
+
+    /// <summary>
+    /// A new database in the file chosen, which it replaces; the master password must be typed
+    /// twice alike.
+    /// </summary>
+    private void ExecuteCreateCommand(object parameter)
+    {
+        var boxes = PasswordBoxes(parameter);
+        if (boxes[0].Password != boxes[1].Password)
+        {
+            ScanUi.ConfirmDialog.Display(Owner, PasswordManager.PasswordMismatch);
+            return;
+        }
+
+        var dialog = new SaveFileDialog { Filter = DatabaseFilter, DefaultExt = Local.ZIP_ZIP64_ZIP, FileName = Local.ZIP_ZIP64 };
+        if (dialog.ShowDialog(Owner) == true)
+            OpenDatabase(dialog.FileName, boxes[0].SecurePassword, true);
+    }
+
+    /// <summary>
+    /// Opens the database off the UI thread. One the password does not open stays closed; else it
+    /// becomes the last database and its categories and entries are shown.
+    /// </summary>
+    private async void OpenDatabase(string path, SecureString password, bool replace)
+    {
+        IsCommandLoading = true;
+        var store = await Task.Run(() =>
+        {
+            if (replace) File.Delete(path);
+            using (password) return new SecuredFileSource(path, password);
+        });
+        IsCommandLoading = false;
+        if (!store.IsReadable)
+        {
+            store.Dispose();
+            return;
+        }
+
+        Store?.Dispose();
+        Store = store;
+        Mibetix.Common.Wpf.Core.Configuration.PasswordManager.LastDatabasePath = path;
+        Mibetix.Common.Wpf.Core.Configuration.Manager.Save();
+        IsLastDatabaseEnabled = true;
+        IsOpen = true;
+        LoadTabs();
+        await LoadEntries();
+    }
+
+    /// <summary>
+    /// One tab per category; the selected one stays selected while it exists, else the first is.
+    /// </summary>
+    private void LoadTabs()
+    {
+        ButtonTabEntities.Clear();
+        foreach (var category in Store!.GetCategories())
+            ButtonTabEntities.Add(new MenuTabItem { Id = category.Id, Name = category.Name });
+        var selected = ButtonTabEntities.FirstOrDefault(tab => tab.Id == PasswordCategoryId) ?? ButtonTabEntities.FirstOrDefault();
+        if (selected is null) PasswordCategoryId = 0;
+        TabSelectedCommandExecute(selected);
+    }
+
+    private async Task LoadEntries()
+    {
+        IsLoading = true;
+        var store = Store!;
+        var token = shutdownSource.Token;
+        List<EntityItem> entries;
+        try
+        {
+            entries = await Task.Run(store.GetEntries, token);
+        }
+        catch (OperationCanceledException)
+        {
+            return;
+        }
+
+        if (token.IsCancellationRequested) return;
+        PasswordManagerEntities.Clear();
+        foreach (var entry in entries) PasswordManagerEntities.Add(entry);
+        IsLoading = false;
+    }
+
+    /// <summary>
+    /// The category dialog; the tabs and entries are loaded again after it. True when categories
+    /// exist.
+    /// </summary>
+    private async Task<bool> ShowCategories()
+    {
+        bool result = new CategoryListWindow { Owner = Owner }.ShowDialog() == true;
+        LoadTabs();
+        await LoadEntries();
+        return result;
+    }
+
+    private async void ExecuteCategoryCommand(object parameter) => await ShowCategories();
+
+    private void ExecuteGenerateCommand(object parameter) => new PasswordGeneratorWindow { Owner = Owner }.ShowDialog();
+
+    /// <summary>
+    /// A new entry in the selected category; without one, the categories are edited first.
+    /// </summary>
+    private async void ExecuteAddCommand(object parameter)
+    {
+        if (PasswordCategoryId == 0 && (!await ShowCategories() || PasswordCategoryId == 0)) return;
+        var entry = ShowEntry(EntityItem.Create(PasswordCategoryId, string.Empty, [], [], [], []), false);
+        if (entry is null) return;
+        Store!.AddEntry(entry);
+        PasswordManagerEntities.Add(entry);
+    }
+
+    private void ExecuteShowCommand(EntityItem? entry)
+    {
+        if (entry is not null) ShowEntry(entry, true);
+    }
+
+    private void ExecuteEditCommand(EntityItem? entry)
+    {
+        if (entry is null || ShowEntry(entry, false) is not { } edited) return;
+        Store!.UpdateEntry(edited);
+        PasswordManagerEntities[PasswordManagerEntities.IndexOf(entry)] = edited;
+    }
+
+    private void ExecuteDeleteCommand(EntityItem? entry)
+    {
+        if (entry is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement)) return;
+        Store!.DeleteEntry(entry);
+        PasswordManagerEntities.Remove(entry);
+    }
+
+    /// <summary>
+    /// The entry editor; the entry it saved, or null.
+    /// </summary>
+    private EntityItem? ShowEntry(EntityItem entry, bool isReadOnly)
+    {
+        var window = new PasswordEntryWindow(entry, isReadOnly) { Owner = Owner };
+        return window.ShowDialog() == true ? window.Entry : null;
+    }
+
+    private void ExecuteCopyCommand(byte[]? content) => System.Windows.Clipboard.SetText(Store!.Decrypt(content ?? []));
+
+    private void ExecuteOpenHyperlinkCommand(byte[]? content) => ProcessLauncher.bhk(Store!.Decrypt(content ?? []));
+
+    private void ExecuteShowAboutCommand(object parameter) => new App.Widgets.DialogWindow { Owner = Owner }.ShowDialog();
+
+    private void ExecuteShowConfigurationCommand(object parameter) => new TaskSettingsWindow { Owner = Owner }.ShowDialog();
+
+    /// <summary>
+    /// The update window, built hidden: it checks, and shows itself only when an update is offered.
+    /// </summary>
+    private void ExecuteShowUpdateCommand(object parameter) => new App.Widgets.MainWindow2 { Owner = Owner };
+
+    private void ExecutePasswordManagerCancellationTokenSource() => shutdownSource.Cancel();
 
     #endregion
 }

@@ -36,6 +36,7 @@ namespace App.Widgets
             {
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.dup() => MaintenancePageWindow(),
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner => new ScanUi.ScanWindow(),
+                ResourceNames.PasswordManager => new PasswordManagerWindow(),
                 _ => null
             };
             if (window is null) return;

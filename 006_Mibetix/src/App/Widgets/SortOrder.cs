@@ -1,10 +1,11 @@
 namespace App.Widgets;
 
 /// <summary>
-/// How the results window orders its rows.
+/// How the results window and the password manager order their rows.
 /// </summary>
 public enum SortOrder
 {
     ElementAscending,
-    SizeDescending
+    SizeDescending,
+    ElementDescending
 }

@@ -1,0 +1,10 @@
+/// <summary>
+/// The password manager's database file: its default name, and its extension, which the file also
+/// keeps, encrypted, as the check of its master password.
+/// </summary>
+public static class Local
+{
+    public const string ZIP_ZIP64_ZIP = ".mpdb";
+
+    public const string ZIP_ZIP64 = "Passwords" + ZIP_ZIP64_ZIP;
+}
