@@ -38,6 +38,7 @@ namespace App.Widgets
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner => new ScanUi.ScanWindow(),
                 ResourceNames.DuplicateFinder => new DuplicateFinderWindow(),
                 ResourceNames.DriveAnalyzer => new AnalyzerWindow(),
+                ResourceNames.PasswordManager => new PasswordManagerWindow(),
                 _ => null
             };
             if (window is null) return;
