@@ -4,9 +4,11 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using Mibetix.Common.Database.Manager;
-using Mibetix.Common.Scanner;
 using Mibetix.Common.Wpf.Core.Language;
+using AppState = LicenseContext;
+using StringDecoder = StringLookup;
+using UninstallItemViewModel = InstalledAppItem;
+using ViewModelContext = BaseWindow;
 
 internal sealed partial class ComponentSelectionViewModel : CancelableViewModelBase
 {
@@ -40,7 +42,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 
 	private bool isIntelligentSelected;
 
-	private readonly ParameterCommand<string> tabSelectedCommand;
+	private readonly RelayCommand<string> tabSelectedCommand;
 
 	public bool IsLoading
 	{
@@ -194,7 +196,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 		}
 	}
 
-	public ParameterCommand<string> TabSelectedCommand => tabSelectedCommand;
+	public RelayCommand<string> TabSelectedCommand => tabSelectedCommand;
 
 	public RelayCommand CheckOrUncheckCustomCommand
 	{
@@ -251,7 +253,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 		SelectTab(null);
 		UpdateCustomState();
 		UpdateIntelligentState();
-		tabSelectedCommand = new ParameterCommand<string>(SelectTab);
+		tabSelectedCommand = new RelayCommand<string>(SelectTab);
 		CheckOrUncheckCustomCommand = new RelayCommand(CheckOrUncheckCustom);
 		CheckOrUncheckIntelligentCommand = new RelayCommand(CheckOrUncheckIntelligent);
 		acceptCustomCommand = new RelayCommand(AcceptCustom, CanAcceptCustom);
@@ -261,4 +263,125 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 		// Runs last so the views, handlers and commands are all wired before entities arrive.
 		LoadEntities();
 	}
+}
+
+/// <summary>
+/// The uninstall selection: the installed programs and packages on the Custom tab, the bloatware
+/// among them on the Intelligent tab; accepting gives the ticked rows as Uninstall entries.
+/// </summary>
+internal sealed partial class ComponentSelectionViewModel
+{
+	private RelayCommand checkOrUncheckCustomCommand;
+
+	private RelayCommand checkOrUncheckIntelligentCommand;
+
+	private readonly RelayCommand acceptCustomCommand;
+
+	private readonly RelayCommand acceptIntelligentCommand;
+
+	private readonly RelayCommand cancelCustomCommand;
+
+	private readonly RelayCommand cancelIntelligentCommand;
+
+	/// <summary>
+	/// Shows the tab named "Intelligent", else the Custom tab.
+	/// </summary>
+	private void SelectTab(string tab)
+	{
+		IsIntelligentSelected = tab == "Intelligent";
+		IsCustomSelected = !IsIntelligentSelected;
+	}
+
+	private void UpdateCustomState()
+	{
+		CustomCheckedCount = CustomViewEntities.Count(entity => entity.IsChecked);
+		HasAvailableCustomElements = CustomViewEntities.Count > 0;
+	}
+
+	private void UpdateIntelligentState()
+	{
+		IntelligentCheckedCount = IntelligentViewEntities.Count(entity => entity.IsChecked);
+		HasAvailableIntelligentElements = IntelligentViewEntities.Count > 0;
+	}
+
+	private void OnCustomViewChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => UpdateCustomState();
+
+	private void OnIntelligentViewChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => UpdateIntelligentState();
+
+	private void CheckOrUncheckCustom(object row) => CheckOrUncheck(CustomViewEntities, row, UpdateCustomState);
+
+	private void CheckOrUncheckIntelligent(object row) => CheckOrUncheck(IntelligentViewEntities, row, UpdateIntelligentState);
+
+	/// <summary>
+	/// A row: its box has changed, so the rows are counted again. No row: ticks every row, or
+	/// unticks every row when all are ticked.
+	/// </summary>
+	private static void CheckOrUncheck(ObservableCollection<InstalledAppItem> rows, object row, Action update)
+	{
+		if (row is null)
+		{
+			bool isChecked = !rows.All(entity => entity.IsChecked);
+			foreach (var entity in rows) entity.IsChecked = isChecked;
+		}
+
+		update();
+	}
+
+	private bool CanAcceptCustom(object parameter) => CustomCheckedCount > 0;
+
+	private bool CanAcceptIntelligent(object parameter) => IntelligentCheckedCount > 0;
+
+	private void AcceptCustom(object parameter) => Accept(CustomViewEntities, true);
+
+	/// <summary>
+	/// With limited functionality the Intelligent tab adds nothing.
+	/// </summary>
+	private void AcceptIntelligent(object parameter) => Accept(HasLimitedFunctionality ? [] : IntelligentViewEntities, false);
+
+	/// <summary>
+	/// The ticked rows become the Uninstall entries, manual when picked on the Custom tab.
+	/// </summary>
+	private void Accept(IEnumerable<InstalledAppItem> rows, bool isManual)
+	{
+		includedEntities = rows.Where(row => row.IsChecked)
+			.Select(row => SystemManagerIncludedEntity.CreateUninstall(row.Name, row.Detail, SystemScanner.Identity(row.UninstallEntity), isManual)).ToList();
+		services.DialogResult = true;
+	}
+
+	private void CancelCustom(object parameter) => services.DialogResult = false;
+
+	private void CancelIntelligent(object parameter) => services.DialogResult = false;
+
+	/// <summary>
+	/// Reads the installed programs off the UI thread, then lists them, by name, with the bloatware
+	/// also on the Intelligent tab; the included ones start ticked.
+	/// </summary>
+	private void LoadEntities() => Task.Run(() =>
+	{
+		using var scanner = new SystemScanner();
+		var programs = SystemScanner.GetInstalledPrograms();
+		var bloatware = scanner.GetBloatware(programs);
+		var included = scanner.GetIncluded().Where(entity => entity.SystemManagerType == SystemManagerAction.Uninstall).Select(entity => entity.Data).ToHashSet();
+		Invoke(() =>
+		{
+			foreach (var program in programs.OrderBy(program => program.Name, StringComparer.CurrentCultureIgnoreCase))
+			{
+				bool isBloatware = program.UninstallType == UninstallSource.Package && bloatware.Contains(new PackageIdentifier { PackageId = program.PackageFamilyName });
+				CustomViewEntities.Add(CreateRow(program, isBloatware, included));
+				if (isBloatware) IntelligentViewEntities.Add(CreateRow(program, isBloatware, included));
+			}
+
+			IsLoading = false;
+		});
+	}, cancellationSource.Token);
+
+	private static InstalledAppItem CreateRow(DialogArgs program, bool isBloatware, HashSet<string> included) => new()
+	{
+		Name = program.Name,
+		Detail = $"{program.Publisher} {program.Version}".Trim(),
+		FormattedSize = SizeFormatter.Format(program.Size, 1),
+		IsBloatware = isBloatware,
+		IsChecked = included.Contains(SystemScanner.Identity(program)),
+		UninstallEntity = program
+	};
 }

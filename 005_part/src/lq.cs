@@ -64,6 +64,8 @@ public sealed partial class SystemScanner : ScanBase
     /// </summary>
     private static bool DetectUcpd()
     {
+        // Elsewhere there is no registry, and no such driver.
+        if (!OperatingSystem.IsWindows()) return false;
         using Microsoft.Win32.RegistryKey service = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\UCPD");
         return service?.GetValue("Start") is int start && start != 4;
     }
@@ -92,7 +94,7 @@ public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
     public override string ToString()
     {
         System.Text.StringBuilder builder = new("PackageId");
-        builder.Append(": ");
+        builder.Append(" { ");
         if (this.CurrentType(builder))
             _ = builder.Append(' ');
         _ = builder.Append('}');
@@ -180,6 +182,12 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     #region Properties
 
     private SystemScanner _scanner;
+
+    /// <summary>
+    /// The installed programs of the last scan, and the cancellation of the scan that runs.
+    /// </summary>
+    private List<DialogArgs> _installed = [];
+    private CancellationTokenSource _scanSource;
 
     private readonly Lock _syncLock = new();
 
@@ -401,28 +409,114 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
 
             OpenStartup();
         }
+
+        UpdateStatistics();
     }
     #endregion
 
     #region Commands
-    // The views that these commands open, and the scan and repair they run, come into the program
-    // with their own parts; until then the commands do nothing. ShowConfiguration opens the
-    // configuration window, ShowAbout the About window; ShowUpdate checks for an update.
+    // The install, startup and configure views come into the program with their own parts; until
+    // then those commands do nothing. ShowConfiguration opens the configuration window, ShowAbout
+    // the About window; ShowUpdate checks for an update.
     private void OpenInstall(object parameter = null) { }
 
-    private void OpenUninstall(object parameter) { }
+    /// <summary>
+    /// The uninstall selection; what it accepts becomes the Uninstall entries.
+    /// </summary>
+    private void OpenUninstall(object parameter)
+    {
+        ComponentSelectionViewModel.includedEntities = [];
+        if (new App.Widgets.SelectionWindow(window => new ComponentSelectionViewModel(window)) { Owner = services }.ShowDialog() != true || ComponentSelectionViewModel.includedEntities.Count == 0) return;
+        using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Uninstall, ComponentSelectionViewModel.includedEntities);
+        UpdateStatistics();
+    }
 
     private void OpenStartup(object parameter = null) { }
 
     private void OpenConfigure(object parameter) { }
 
-    private void Scan(object parameter) { }
+    /// <summary>
+    /// Scans the included entries off the UI thread against the installed programs; the findings
+    /// are stored as the System Manager's scan, which the categories dialog shows.
+    /// </summary>
+    private void Scan(object parameter)
+    {
+        IsScanning = true;
+        IsResultFailure = false;
+        _scanSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationSource.Token);
+        var token = _scanSource.Token;
+        Task.Run(() =>
+        {
+            try
+            {
+                _scanner ??= new SystemScanner();
+                var installed = SystemScanner.GetInstalledPrograms();
+                var findings = _scanner.Scan(installed, token);
+                using (var store = new ScanController(ResourceNames.SystemManager, false)) store.ReplaceFindings(store.CreateScan(), findings);
+                Invoke(() =>
+                {
+                    _installed = installed;
+                    ResultCount = findings.Count;
+                    _hasScanned = true;
+                });
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception)
+            {
+                Invoke(() => IsResultFailure = true);
+            }
+            finally
+            {
+                Invoke(() => IsScanning = false);
+            }
+        });
+    }
 
-    private void Cancel(object parameter) { }
+    private void Cancel(object parameter) => _scanSource?.Cancel();
 
-    private void Repair(object parameter) { }
+    /// <summary>
+    /// Uninstalls the program of each ticked finding in a dialog of its own, then scans again.
+    /// </summary>
+    private void Repair(object parameter)
+    {
+        IsRepairing = true;
+        bool failed = false;
+        using (var store = new ScanController(ResourceNames.SystemManager, false))
+        {
+            foreach (var finding in store.bpv.Where(finding => finding.IsChecked))
+            {
+                var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
+                if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(services, program);
+            }
+        }
 
-    private void ShowScanCategory(object parameter) { }
+        _hasRepaired = true;
+        IsRepairing = false;
+        Scan(null);
+        IsResultFailure = failed;
+        UpdateStatistics();
+    }
+
+    private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(ResourceNames.SystemManager, false) { Owner = services }.ShowDialog();
+
+    /// <summary>
+    /// Each line shows how many entries of its kind are included, counted off the UI thread.
+    /// </summary>
+    private void UpdateStatistics() => Task.Run(() =>
+    {
+        using var scanner = new SystemScanner();
+        var counts = scanner.GetIncluded().CountBy(entity => entity.SystemManagerType).ToDictionary();
+        string Count(SystemManagerAction kind) => counts.GetValueOrDefault(kind).ToString();
+        Invoke(() =>
+        {
+            InstallStatistics = Count(SystemManagerAction.Install);
+            UninstallStatistics = Count(SystemManagerAction.Uninstall);
+            OptimizeStatistics = Count(SystemManagerAction.Optimize);
+            ConfigureStatistics = Count(SystemManagerAction.Configure);
+        });
+    });
 
     private void ShowAbout(object parameter) => new App.Widgets.DialogWindow { Owner = services }.ShowDialog();
 

@@ -20,4 +20,6 @@ public abstract class CheckableViewEntity : INotifyPropertyChanged
     protected void bne(string value) => OnPropertyChanged(value);
 
     protected void blr(string value) => OnPropertyChanged(value);
+
+    protected void Set(string value) => OnPropertyChanged(value);
 }

@@ -376,4 +376,23 @@ public sealed partial class DialogArgs : IEquatable<DialogArgs>
 
         return hashCode;
     }
+
+    /// <summary>
+    ///     Appends the members as a record prints them: "Name = value", separated by commas.
+    /// </summary>
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append("UninstallType = ").Append(UninstallType).Append(", IsProtected = ").Append(IsProtected)
+            .Append(", IsWindowsInstaller = ").Append(IsWindowsInstaller).Append(", Name = ").Append(Name)
+            .Append(", Version = ").Append(Version).Append(", Publisher = ").Append(Publisher)
+            .Append(", InstallDate = ").Append(InstallDate).Append(", InstallLocation = ").Append(InstallLocation)
+            .Append(", InstallSource = ").Append(InstallSource).Append(", DisplayIcon = ").Append(DisplayIcon)
+            .Append(", ProductIcon = ").Append(ProductIcon).Append(", Icon = ").Append(Icon)
+            .Append(", LocalPackage = ").Append(LocalPackage).Append(", PackageName = ").Append(PackageName)
+            .Append(", PackageFamilyName = ").Append(PackageFamilyName).Append(", Size = ").Append(Size)
+            .Append(", UninstallString = ").Append(UninstallString).Append(", QuietUninstallString = ").Append(QuietUninstallString)
+            .Append(", ModifyPath = ").Append(ModifyPath).Append(", RegistryHive = ").Append(RegistryHive)
+            .Append(", RegistryKey = ").Append(RegistryKey).Append(", RegistryView = ").Append(RegistryView);
+        return true;
+    }
 }

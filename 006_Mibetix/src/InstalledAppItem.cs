@@ -12,6 +12,7 @@ public sealed class InstalledAppItem : CheckableViewEntity
    private bool hasModifyAvaiable;
    private bool isBloatware;
    private DialogArgs? uninstallEntity = null;
+   private bool isChecked;
 
    public InstalledAppItem() { }
 
@@ -94,6 +95,22 @@ public sealed class InstalledAppItem : CheckableViewEntity
          if (isBloatware != value)
          {
             isBloatware = value;
+            NotifyPropertyChanged();
+         }
+      }
+   }
+
+   /// <summary>
+   /// Whether the row is ticked for the selection.
+   /// </summary>
+   public bool IsChecked
+   {
+      get => isChecked;
+      set
+      {
+         if (isChecked != value)
+         {
+            isChecked = value;
             NotifyPropertyChanged();
          }
       }

@@ -100,13 +100,14 @@ public sealed partial class ScanController
 {
 	/// <summary>
 	/// The findings grouped by the rule that found them, a category each: named after the drive
-	/// cleaner's rule with that Id, else after the kind of its findings.
+	/// cleaner's rule with that Id, else after the kind of its findings; the System Manager's are
+	/// grouped and named by the kind of entry that found them.
 	/// </summary>
 	public List<ScanCategoryItem> GetCategories() =>
 		GetFindings(CreateScan()).GroupBy(finding => finding.ItemId).Select(group =>
 		{
 			var rule = DriveCleanerQueries.Entities.Append(DriveCleanerQueries.Included).FirstOrDefault(entity => entity.Id == group.Key);
-			string kind = group.First().SystemObjectType.ToString();
+			string kind = source == ResourceNames.SystemManager ? ((SystemManagerAction)group.Key).ToString() : group.First().SystemObjectType.ToString();
 			string name = rule?.ToDriveCleanerViewEntity().Element ?? kind;
 			return new ScanCategoryItem
 			{

@@ -1,6 +1,7 @@
 using Mibetix.Common.Database.Entity;
 using Mibetix.Common.Wpf.Core;
 using System.Windows;
+using Language = Mibetix.Common.Wpf.Core.Language;
 
 internal sealed partial class WindowViewModel : ClosableViewModel
 {
@@ -76,5 +77,60 @@ internal sealed partial class WindowViewModel : ClosableViewModel
         // width 600 give Left = 960 - 300 = 660.
         owner.Left = SystemParameters.PrimaryScreenWidth / 2 - ((FrameworkElement)owner).Width / 2;
         WinLoad();
+    }
+}
+
+/// <summary>
+/// The uninstall of one program, run once its window shows.
+/// </summary>
+internal sealed partial class WindowViewModel
+{
+    /// <summary>
+    /// Once the window shows: asks, makes a restore point named after the program if the settings
+    /// say so, uninstalls it off the UI thread, showing each step, and closes with the result.
+    /// </summary>
+    private void WinLoad() => Owner.ContentRendered += async (_, _) =>
+    {
+        if (!ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Language.UninstallManager.UninstallConfirm))
+        {
+            Owner.DialogResult = false;
+            return;
+        }
+
+        var program = UninstallEntity;
+        isUninstalling = true;
+        bool result = await Task.Run(() =>
+        {
+            if (Mibetix.Common.Wpf.Core.Configuration.UninstallManager.IsRestorePointCreationEnabled) CreateRestorePoint(program.Name);
+            return SystemScanner.Uninstall(program, text => Invoke(() => Message = text));
+        });
+        isUninstalling = false;
+        Owner.DialogResult = result;
+    };
+
+    private bool isUninstalling;
+
+    /// <summary>
+    /// The window stays open while the uninstall runs; it closes with the result.
+    /// </summary>
+    public override void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
+    {
+        e.Cancel = isUninstalling;
+        if (!e.Cancel) base.OnWindowClosing(sender, e);
+    }
+
+    /// <summary>
+    /// A restore point that Windows refuses (system restore off, no administrator) does not stop
+    /// the uninstall.
+    /// </summary>
+    private static void CreateRestorePoint(string name)
+    {
+        try
+        {
+            SystemRestoreChecker.CreateRestorePoint(name);
+        }
+        catch (Exception exception) when (exception is System.Management.ManagementException or UnauthorizedAccessException)
+        {
+        }
     }
 }

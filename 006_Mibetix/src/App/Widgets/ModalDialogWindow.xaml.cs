@@ -1,3 +1,5 @@
+using DialogViewModel = WindowViewModel;
+
 namespace App.Widgets;
 
 public sealed partial class ModalDialogWindow
