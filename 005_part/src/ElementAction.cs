@@ -1,3 +1,6 @@
+using ActionKind = SystemManagerAction;
+using NotifyingModel = CheckableViewEntity;
+
 /// <summary>
 /// Entity that represents the data of a system element.
 /// </summary>

@@ -1,3 +1,10 @@
+using System.Collections.Specialized;
+using Mibetix.Common.Database.Entity;
+using AppState = LicenseContext;
+using ElementModel = ElementSelection;
+using StringDecoder = StringLookup;
+using ViewModelContext = BaseWindow;
+
 internal sealed partial class ElementSelectionViewModel :
      CancelableViewModelBase
 {
@@ -5,8 +12,9 @@ internal sealed partial class ElementSelectionViewModel :
     /// Constructor.
     /// </summary>
     public ElementSelectionViewModel(
-        ViewModelContext parameters) : base(parameters)
+        ViewModelContext parameters, SystemManagerAction kind) : base(parameters)
     {
+        this.kind = kind;
         #region [Exclude strings]
         // These pattern lists must be built before LoadElements, which is the last call in this
         // constructor.
@@ -71,7 +79,7 @@ internal sealed partial class ElementSelectionViewModel :
         this.OnChangedIntelligentCollectionView();
         // A null canExecute keeps these commands always enabled; only the Accept commands depend
         // on state.
-        this.tabSelectedCommand = new ParameterCommand<string>(
+        this.tabSelectedCommand = new RelayCommand<string>(
             execute: (o) => this.OnChangedCollectionView(o),
             canExecute: null);
         this.CheckOrUncheckCustomCommand = new RelayCommand(
@@ -301,8 +309,8 @@ internal sealed partial class ElementSelectionViewModel :
             }
         }
     }
-    private readonly ParameterCommand<string> tabSelectedCommand;
-    public ParameterCommand<string> TabSelectedCommand
+    private readonly RelayCommand<string> tabSelectedCommand;
+    public RelayCommand<string> TabSelectedCommand
     {
         get
         {
@@ -336,4 +344,120 @@ internal sealed partial class ElementSelectionViewModel :
         get;
     }
     #endregion
+}
+
+/// <summary>
+/// The selection of one kind of entry (Install, Optimize or Configure): its candidates on the
+/// Custom tab, the recommended ones on the Intelligent tab; accepting gives the ticked rows as
+/// entries of that kind.
+/// </summary>
+internal sealed partial class ElementSelectionViewModel
+{
+    private readonly SystemManagerAction kind;
+
+    /// <summary>
+    /// The properties above name their argument; the base names it otherwise.
+    /// </summary>
+    private new void OnPropertyChanged(string propertyName) => base.OnPropertyChanged(propertyName);
+
+    /// <summary>
+    /// Shows the tab named "Intelligent", else the Custom tab.
+    /// </summary>
+    private void OnChangedCollectionView(string tab)
+    {
+        this.IsIntelligentSelected = tab == "Intelligent";
+        this.IsCustomSelected = !this.IsIntelligentSelected;
+    }
+
+    private void OnChangedCustomCollectionView()
+    {
+        this.CustomCheckedCount = this.CustomViewEntities.Count(entity => entity.IsChecked);
+        this.HasAvailableCustomElements = this.CustomViewEntities.Count > 0;
+    }
+
+    private void OnChangedIntelligentCollectionView()
+    {
+        this.IntelligentCheckedCount = this.IntelligentViewEntities.Count(entity => entity.IsChecked);
+        this.HasAvailableIntelligentElements = this.IntelligentViewEntities.Count > 0;
+    }
+
+    private void OnChangedCustomCollectionView(object sender, NotifyCollectionChangedEventArgs e) => this.OnChangedCustomCollectionView();
+
+    private void OnChangedIntelligentCollectionView(object sender, NotifyCollectionChangedEventArgs e) => this.OnChangedIntelligentCollectionView();
+
+    private void OnCheckOrUncheckCustom(object row) => CheckOrUncheck(this.CustomViewEntities, row, this.OnChangedCustomCollectionView);
+
+    private void OnCheckOrUncheckIntelligent(object row) => CheckOrUncheck(this.IntelligentViewEntities, row, this.OnChangedIntelligentCollectionView);
+
+    /// <summary>
+    /// A row: its box has changed, so the rows are counted again. No row: ticks every row, or
+    /// unticks every row when all are ticked.
+    /// </summary>
+    private static void CheckOrUncheck(System.Collections.ObjectModel.ObservableCollection<ElementSelection> rows, object row, Action update)
+    {
+        if (row is null)
+        {
+            bool isChecked = !rows.All(entity => entity.IsChecked);
+            foreach (var entity in rows) entity.IsChecked = isChecked;
+        }
+
+        update();
+    }
+
+    private void OnAcceptingCustom(object parameter) => this.Accept(this.CustomViewEntities, true);
+
+    /// <summary>
+    /// With limited functionality the Intelligent tab adds nothing.
+    /// </summary>
+    private void OnAcceptingIntelligent(object parameter) => this.Accept(this.HasLimitedFunctionality ? [] : this.IntelligentViewEntities, false);
+
+    /// <summary>
+    /// The ticked rows become entries of the kind, manual when picked on the Custom tab.
+    /// </summary>
+    private void Accept(IEnumerable<ElementSelection> rows, bool isManual)
+    {
+        Func<string, string, string, bool, SystemManagerIncludedEntity> create = this.kind switch
+        {
+            SystemManagerAction.Install => SystemManagerIncludedEntity.CreateInstall,
+            SystemManagerAction.Optimize => SystemManagerIncludedEntity.CreateStartup,
+            _ => SystemManagerIncludedEntity.CreateConfigure
+        };
+        includedEntities = rows.Where(row => row.IsChecked).Select(row => create(row.Element, row.Detail, row.Id, isManual)).ToList();
+        this.services.DialogResult = true;
+    }
+
+    private void OnCancelingCustom(object parameter) => this.services.DialogResult = false;
+
+    private void OnCancelingIntelligent(object parameter) => this.services.DialogResult = false;
+
+    /// <summary>
+    /// Reads the kind's candidates off the UI thread (the managed packages against the installed
+    /// programs, the startup entries, or the tweaks), then lists those that no expression leaves
+    /// out.
+    /// </summary>
+    private void LoadElements() => Task.Run(() =>
+    {
+        using var scanner = new SystemScanner();
+        var (custom, intelligent) = this.kind switch
+        {
+            SystemManagerAction.Install => scanner.GetInstallCandidates(SystemScanner.GetInstalledPrograms()),
+            SystemManagerAction.Optimize => scanner.GetOptimizeCandidates(SystemScanner.GetStartupEntries()),
+            _ => scanner.GetConfigureCandidates()
+        };
+        this.Invoke(() =>
+        {
+            foreach (var row in custom.Where(this.IsCandidate)) this.CustomViewEntities.Add(row);
+            foreach (var row in intelligent.Where(this.IsCandidate)) this.IntelligentViewEntities.Add(row);
+            this.IsLoading = false;
+        });
+    }, this.cancellationSource.Token);
+
+    /// <summary>
+    /// A row stays unless its Id matches an Id expression, its Element a name expression, or
+    /// either of them one of the additional expressions.
+    /// </summary>
+    private bool IsCandidate(ElementSelection row) =>
+        !this.excludedItemIdExpressions.Any(expression => expression.IsMatch(row.Id))
+        && !this.excludedItemDisplayNameExpressions.Any(expression => expression.IsMatch(row.Element))
+        && !this.additionalExcludedExpressions.Any(expression => expression.IsMatch(row.Id) || expression.IsMatch(row.Element));
 }

@@ -184,9 +184,11 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     private SystemScanner _scanner;
 
     /// <summary>
-    /// The installed programs of the last scan, and the cancellation of the scan that runs.
+    /// The installed programs and the startup entries of the last scan, and the cancellation of the
+    /// scan that runs.
     /// </summary>
     private List<DialogArgs> _installed = [];
+    private List<StartupEntry> _startups = [];
     private CancellationTokenSource _scanSource;
 
     private readonly Lock _syncLock = new();
@@ -401,13 +403,12 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         ShowConfigurationCommand = new RelayCommand(ShowConfiguration, null);
         ShowUpdateCommand = new RelayCommand(ShowUpdate, null);
 
-        // The install and startup views open at construction only when the command line says the
-        // program is neither installed nor portable.
+        // The install and startup views open once the main window shows (a dialog needs an owner
+        // that has shown), only when the command line says the program is neither installed nor
+        // portable.
         if (!CleanerSettings.IsInstalled() && !CleanerSettings.NoInstalled())
         {
-            OpenInstall();
-
-            OpenStartup();
+            services.ContentRendered += OpenFirstViews;
         }
 
         UpdateStatistics();
@@ -415,10 +416,24 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     #endregion
 
     #region Commands
-    // The install, startup and configure views come into the program with their own parts; until
-    // then those commands do nothing. ShowConfiguration opens the configuration window, ShowAbout
-    // the About window; ShowUpdate checks for an update.
-    private void OpenInstall(object parameter = null) { }
+    // ShowConfiguration opens the configuration window, ShowAbout the About window; ShowUpdate
+    // checks for an update.
+
+    /// <summary>
+    /// The install view, then the startup view, once the main window has shown.
+    /// </summary>
+    private void OpenFirstViews(object sender, EventArgs e)
+    {
+        services.ContentRendered -= OpenFirstViews;
+        OpenInstall();
+
+        OpenStartup();
+    }
+
+    /// <summary>
+    /// The install selection; what it accepts becomes the Install entries.
+    /// </summary>
+    private void OpenInstall(object parameter = null) => Select(SystemManagerAction.Install);
 
     /// <summary>
     /// The uninstall selection; what it accepts becomes the Uninstall entries.
@@ -431,13 +446,35 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         UpdateStatistics();
     }
 
-    private void OpenStartup(object parameter = null) { }
-
-    private void OpenConfigure(object parameter) { }
+    /// <summary>
+    /// The Optimize list; its window tells on closing whether it holds entries.
+    /// </summary>
+    private void OpenStartup(object parameter = null)
+    {
+        new App.Widgets.OptimizeWindow { Owner = services }.ShowDialog();
+        UpdateStatistics();
+    }
 
     /// <summary>
-    /// Scans the included entries off the UI thread against the installed programs; the findings
-    /// are stored as the System Manager's scan, which the categories dialog shows.
+    /// The tweak selection; what it accepts becomes the Configure entries.
+    /// </summary>
+    private void OpenConfigure(object parameter) => Select(SystemManagerAction.Configure);
+
+    /// <summary>
+    /// The selection of a kind; what it accepts becomes that kind's entries.
+    /// </summary>
+    private void Select(SystemManagerAction kind)
+    {
+        ElementSelectionViewModel.includedEntities = [];
+        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, kind)) { Owner = services }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
+        using (var scanner = new SystemScanner()) scanner.SetIncluded(kind, ElementSelectionViewModel.includedEntities);
+        UpdateStatistics();
+    }
+
+    /// <summary>
+    /// Scans the included entries off the UI thread against the installed programs, the enabled
+    /// startup entries and the tweaks' values; the findings are stored as the System Manager's
+    /// scan, which the categories dialog shows.
     /// </summary>
     private void Scan(object parameter)
     {
@@ -451,11 +488,14 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
             {
                 _scanner ??= new SystemScanner();
                 var installed = SystemScanner.GetInstalledPrograms();
-                var findings = _scanner.Scan(installed, token);
+                var startups = SystemScanner.GetStartupEntries();
+                var enabled = startups.Where(entry => entry.IsEnabled).Select(SystemScanner.Identity).ToHashSet();
+                var findings = _scanner.Scan(installed, enabled, SystemScanner.ReadTweakData(_scanner.GetSystemManagerEntities()), token);
                 using (var store = new ScanController(ResourceNames.SystemManager, false)) store.ReplaceFindings(store.CreateScan(), findings);
                 Invoke(() =>
                 {
                     _installed = installed;
+                    _startups = startups;
                     ResultCount = findings.Count;
                     _hasScanned = true;
                 });
@@ -477,21 +517,52 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     private void Cancel(object parameter) => _scanSource?.Cancel();
 
     /// <summary>
-    /// Uninstalls the program of each ticked finding in a dialog of its own, then scans again.
+    /// Repairs each ticked finding by its kind: uninstalls the program in a dialog of its own,
+    /// opens the package's page in the Store, turns the startup entry off or writes the tweak (then
+    /// lets Explorer show the tweaks); tells once of tweaks that User Choice Protection blocks; then
+    /// scans again.
     /// </summary>
     private void Repair(object parameter)
     {
         IsRepairing = true;
-        bool failed = false;
+        bool failed = false, blocked = false, tweaked = false;
         using (var store = new ScanController(ResourceNames.SystemManager, false))
+        using (var scanner = new SystemScanner())
         {
+            var tweaks = scanner.GetSystemManagerEntities();
             foreach (var finding in store.bpv.Where(finding => finding.IsChecked))
             {
-                var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
-                if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(services, program);
+                switch ((SystemManagerAction)finding.ItemId)
+                {
+                    case SystemManagerAction.Install:
+                        ProcessLauncher.bhk("ms-windows-store://pdp/?PFN=" + finding.FullPath);
+                        break;
+                    case SystemManagerAction.Optimize:
+                        var entry = _startups.FirstOrDefault(entry => SystemScanner.Identity(entry) == finding.FullPath);
+                        if (entry is not null) failed |= !SystemScanner.DisableStartup(entry);
+                        break;
+                    case SystemManagerAction.Configure:
+                        var tweak = tweaks.FirstOrDefault(tweak => (tweak.RegistryHive, tweak.RegistryKey, tweak.RegistryValue) == (finding.RegistryHive, finding.RegistryKey, finding.RegistryValue));
+                        if (tweak is null) break;
+                        if (SystemScanner.IsBlocked(tweak))
+                        {
+                            blocked = true;
+                            break;
+                        }
+
+                        failed |= !SystemScanner.ApplyTweak(tweak);
+                        tweaked = true;
+                        break;
+                    default:
+                        var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
+                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(services, program);
+                        break;
+                }
             }
         }
 
+        if (tweaked) SystemRefresher.Refresh();
+        if (blocked) ScanUi.ConfirmDialog.Display(services, Mibetix.Common.Wpf.Core.Language.Confirmation.UserChoiceProtectionBlocked);
         _hasRepaired = true;
         IsRepairing = false;
         Scan(null);
