@@ -3,4 +3,14 @@
 /// </summary>
 public class BaseWindow : System.Windows.Window
 {
+    /// <summary>
+    /// Shows, restores and activates the window, so a dialog opened over it next is seen.
+    /// </summary>
+    public static void wx(BaseWindow window)
+    {
+        window.Show();
+        if (window.WindowState == System.Windows.WindowState.Minimized)
+            window.WindowState = System.Windows.WindowState.Normal;
+        window.Activate();
+    }
 }

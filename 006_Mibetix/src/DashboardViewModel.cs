@@ -4,6 +4,11 @@
 /// </summary>
 public sealed class DashboardViewModel : ScanViewModelBase
 {
+    /// <summary>
+    /// Heard by every tool-run panel (ApplicationScanPanel.OnUpdate); nothing raises it.
+    /// </summary>
+    public static event Action<object?> dse;
+
     public DashboardViewModel(BaseWindow owner) : base(owner, CreateProcessor(CleanerSettings.GetCleanerType()))
     {
     }

@@ -18,4 +18,13 @@ public static partial class FocusHelper
     {
         return (bool)element.GetValue(IsFocusedProperty);
     }
+
+    /// <summary>
+    /// When the value turns true, the element takes the keyboard focus.
+    /// </summary>
+    private static void IsFocusedPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        if (d is UIElement element && (bool)e.NewValue)
+            element.Focus();
+    }
 }

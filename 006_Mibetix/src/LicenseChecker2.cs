@@ -25,3 +25,13 @@ public static class ItemHelper
 
     public static bool biv(LicenseInfo license) => LicenseChecker2.IsRestricted(license);
 }
+
+/// <summary>
+/// The licence rule under the names the scan window's style converter calls it by.
+/// </summary>
+public static class LicenseValidator
+{
+    public static bool bjv(LicenseInfo license) => LicenseChecker2.IsValid(license);
+
+    public static bool bjw(LicenseInfo license) => LicenseChecker2.IsRestricted(license);
+}

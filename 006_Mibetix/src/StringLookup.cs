@@ -9,4 +9,6 @@ public static class StringLookup
     public static string ala(int key) => key.ToString(CultureInfo.InvariantCulture);
 
     public static string Get(int key) => ala(key);
+
+    public static string cnk(int key) => ala(key);
 }

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Input;
+using StringDecoder = StringLookup;
 
 namespace ScanUi;
 
@@ -165,5 +166,10 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
         /// </summary>
         public ApplicationScanPanel owner = null!;
         public ScanState state;
+
+        /// <summary>
+        /// Hands the state to the panel's OnUpdate.
+        /// </summary>
+        public void dbx() => owner.OnUpdate(state);
     }
 }

@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
+using StringDecoder = StringLookup;
 
 namespace ScanUi;
 

@@ -7,6 +7,17 @@ namespace ScanUi;
 public sealed partial class OneWayConverter : IValueConverter
 {
     /// <summary>
+    /// The value goes to the view unchanged.
+    /// </summary>
+    public object Convert(
+        object value,
+        Type targetType,
+        object parameter,
+        CultureInfo culture
+        ) =>
+        value;
+
+    /// <summary>
     /// Only conversion toward the view is supported.
     /// </summary>
     public object ConvertBack(

@@ -1,4 +1,6 @@
 using System.Windows;
+using StartupViewModel = UpdateDialogViewModel;
+using ToolbarPanel = App.Widgets.ContentPanel2;
 
 namespace ScanUi;
 

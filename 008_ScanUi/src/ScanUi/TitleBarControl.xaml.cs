@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Global = Mibetix.Common.Wpf.Core.Configuration.Global;
+using StringDecoder = StringLookup;
 
 namespace ScanUi;
 
@@ -229,8 +230,8 @@ public sealed partial class TitleBarControl : UserControl
         // call only sets the size limits.
         if (userResize)
         {
-            window.Top  = workArea.dro;
-            window.Left = workArea.p;
+            window.Top  = factors.Transform(new System.Windows.Point(workArea.p, workArea.dro)).Y;
+            window.Left = factors.Transform(new System.Windows.Point(workArea.p, workArea.dro)).X;
         }
 
         if (!CanResize)

@@ -1,4 +1,5 @@
 using System.Windows;
+using DelegateCommand = RelayCommand;
 
 namespace App.Widgets
 {

@@ -1,4 +1,5 @@
 using Mibetix.Common.Wpf.Core.Language;
+using DelegateCommand = RelayCommand;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
@@ -65,7 +66,7 @@ namespace App.Widgets
         private void UpdateMode()
         {
             string tiposRegistroBusquedaSimple = this.IsPasteMode ? StringLookup.ala(-1834261973) : StringLookup.ala(-1834262009);
-            if (Application.Current.TryFindResource((object)tiposRegistroBusquedaSimple) is Style style)
+            if (System.Windows.Application.Current.TryFindResource((object)tiposRegistroBusquedaSimple) is Style style)
                 this.copyIcon.Style = style;
             if (this.copyButton == null || !(this.copyButton.ToolTip is ToolTip toolTip))
                 return;
@@ -83,7 +84,7 @@ namespace App.Widgets
             this.contentLoaded = true;
             FrameworkElement frameworkElement = this;
             Uri resourceLocator = new Uri(StringLookup.ala(-1834261028), UriKind.Relative);
-            Application.LoadComponent((object)frameworkElement, resourceLocator);
+            System.Windows.Application.LoadComponent((object)frameworkElement, resourceLocator);
         }
 
         [DebuggerNonUserCode]

@@ -223,6 +223,19 @@ namespace App.Widgets
             public FilterContext()
             {
             }
+
+            /// <summary>
+            /// An item passes when the external filter, if set, accepts it and the filter text is
+            /// empty or found, ignoring case, in the text of one of its columns (dotted paths).
+            /// </summary>
+            public bool cyr(object item)
+            {
+                if (this.Owner.ExternalFilter != null && !this.Owner.ExternalFilter(item))
+                    return false;
+                string filterText = this.Owner.FilterText;
+                return string.IsNullOrEmpty(filterText) || this.Columns.Any(column =>
+                    FilterBox.GetPropertyValue<object>(item, column)?.ToString()?.Contains(filterText, StringComparison.CurrentCultureIgnoreCase) == true);
+            }
         }
     }
 }

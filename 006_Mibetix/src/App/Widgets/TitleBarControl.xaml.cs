@@ -191,8 +191,8 @@ public sealed partial class TitleBarControl
         */
         var windowInteropHelper = new WindowInteropHelper(thisWindow);
 
-        // Win32 values are device pixels; the width and height are scaled to WPF units below, but
-        // Top and Left are assigned raw.
+        // Win32 values are device pixels; the width and height and, on a maximize, Top and Left
+        // are scaled to WPF units below.
         var workingAreawin32 = GetMonitorInfo(thisWindow, NativeMethods.p(windowInteropHelper.Handle,
             2));
 
@@ -212,8 +212,8 @@ public sealed partial class TitleBarControl
 
         if (maximized)
         {
-            thisWindow.Top = workingAreawin32.r.dsy;
-            thisWindow.Left = workingAreawin32.r.p;
+            thisWindow.Top = dpiAdjustment.Transform(new Point(workingAreawin32.r.p, workingAreawin32.r.dsy)).Y;
+            thisWindow.Left = dpiAdjustment.Transform(new Point(workingAreawin32.r.p, workingAreawin32.r.dsy)).X;
         }
 
         // Non-resizable windows keep their own size limits.

@@ -16,4 +16,8 @@ public static class Global
     public static string FilesSubfolders { get; set; } = "- FilesSubfolders";
 
     public static string FilesSubfoldersAndCurrent { get; set; } = "- FilesSubfoldersAndCurrent";
+
+    public static string Copy { get; set; } = "- Copy";
+
+    public static string Paste { get; set; } = "- Paste";
 }
