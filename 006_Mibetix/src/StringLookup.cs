@@ -11,4 +11,6 @@ public static class StringLookup
     public static string Get(int key) => ala(key);
 
     public static string Decode(int key) => ala(key);
+
+    public static string cnk(int key) => ala(key);
 }
