@@ -1,8 +1,9 @@
 using System.IO;
 using System.Runtime.InteropServices;
+using ArchiveEntry = ArchiveDirectory;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct ArchiveHeader
+internal partial struct ArchiveHeader001
 {
     public ushort entryCount;
     public ArchiveEntry[] entries;
@@ -14,9 +15,23 @@ internal partial struct ArchiveHeader
     /// Starts from all defaults so every field has a value before ReadFrom fills it from the
     /// stream.
     /// </summary>
-    public ArchiveHeader(Stream stream)
+    public ArchiveHeader001(Stream stream)
     {
         this = default;
         ReadFrom(stream);
+    }
+
+    /// <summary>
+    /// Reads an NE resource table as 006's ResourceEntry, its twin: the first word (the alignment
+    /// shift), the type records, the zero that ends them, the names and the zero that ends them.
+    /// </summary>
+    public void ReadFrom(Stream stream)
+    {
+        ResourceEntry table = new ResourceEntry(stream);
+        entryCount = table.Signature;
+        entries = table.Entries;
+        flags = table.Checksum;
+        data = table.Payload;
+        version = table.Flags;
     }
 }

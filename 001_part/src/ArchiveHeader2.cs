@@ -25,4 +25,9 @@ internal partial struct ArchiveHeader2
 		this = default(ArchiveHeader2);
 		Read(stream);
 	}
+
+	/// <summary>
+	/// Reads the fields in order.
+	/// </summary>
+	public void Read(Stream stream) => this = StreamStructs.Read<ArchiveHeader2>(stream);
 }

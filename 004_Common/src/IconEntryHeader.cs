@@ -18,4 +18,9 @@ internal partial struct IconEntryHeader
         this = new IconEntryHeader();
         bfi(a);
     }
+
+    /// <summary>
+    /// Reads the fields in order.
+    /// </summary>
+    public void bfi(System.IO.Stream a) => this = StreamStructs.Read<IconEntryHeader>(a);
 }

@@ -2,6 +2,10 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
+using A = PackedColor;
+using bj = WordTriple;
+using nl = StreamHeader;
+using r = IconCompressionType;
 
 internal abstract partial class IconFileBase
 {
@@ -83,4 +87,9 @@ internal abstract partial class IconFileBase
                             entry.chy);
         }
     }
+
+    /// <summary>
+    /// The palette's length.
+    /// </summary>
+    protected int __nfef4f14c2d37f51004cec43e() => images.Length;
 }

@@ -1,5 +1,8 @@
 using Mibetix.Common.Database.Entity;
-using Mibetix.Common.Functions;
+using AppServicesBase = ServiceBase;
+using BaseNodeBuilder = PageStore;
+using BlankWindow = DefaultHandler;
+using WindowBase = Clock;
 
 /// <summary>
 /// Keeps the node builder and owner window given to it; the parameterless constructor uses a
@@ -21,4 +24,8 @@ public sealed class AppServices : AppServicesBase
 		: this(new NodeTreeBuilder(), new BlankWindow())
 	{
 	}
+
+	protected override PageStore Palettes => nodeBuilder;
+
+	protected override Clock Mapper => window;
 }

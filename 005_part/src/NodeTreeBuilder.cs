@@ -1,3 +1,5 @@
+using BaseNodeBuilder = PageStore;
+
 /// <summary>
 /// Builder of a tree whose nodes have up to eight children.
 /// </summary>
@@ -6,6 +8,11 @@ public sealed class NodeTreeBuilder : BaseNodeBuilder
     public NodeTreeBuilder()
     {
     }
+
+    /// <summary>
+    /// TreeBuilder's octree palette.
+    /// </summary>
+    public override System.Drawing.Color[] BuildPalette(System.Collections.Generic.IEnumerable<System.Drawing.Color> pixels, int colours) => new TreeBuilder().BuildPalette(pixels, colours);
 
     private sealed class TreeNode
     {

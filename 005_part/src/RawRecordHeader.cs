@@ -25,4 +25,9 @@ internal partial struct RawRecordHeader
 		this = default(RawRecordHeader);
 		ReadFrom(stream);
 	}
+
+	/// <summary>
+	/// Reads the fields in order.
+	/// </summary>
+	public void ReadFrom(System.IO.Stream stream) => this = StreamStructs.Read<RawRecordHeader>(stream);
 }

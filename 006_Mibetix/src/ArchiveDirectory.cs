@@ -21,4 +21,16 @@ internal partial struct ArchiveDirectory
         this = default;
         this.Read(stream);
     }
+
+    /// <summary>
+    /// Reads the fields in order, then the entries, as many as DiskWithDirectory counts (the type
+    /// record of an NE resource table: type id, count, reserved, then the resources).
+    /// </summary>
+    public void Read(Stream stream)
+    {
+        DiskNumber = StreamStructs.Read<ushort>(stream);
+        DiskWithDirectory = StreamStructs.Read<ushort>(stream);
+        CentralDirectoryOffset = StreamStructs.Read<uint>(stream);
+        Entries = StreamStructs.Read<ImageHeader>(stream, DiskWithDirectory);
+    }
 }

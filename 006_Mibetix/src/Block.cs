@@ -1,4 +1,6 @@
 using System.Runtime.InteropServices;
+using BlockHeader = w;
+using PixelColor = PackedColor;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal struct Block

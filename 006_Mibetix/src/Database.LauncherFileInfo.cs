@@ -25,4 +25,9 @@ internal partial struct ArchiveHeader
 		this = default(ArchiveHeader);
 		Read(input);
 	}
+
+	/// <summary>
+	/// Reads the fields in order.
+	/// </summary>
+	public void Read(System.IO.Stream input) => this = StreamStructs.Read<ArchiveHeader>(input);
 }

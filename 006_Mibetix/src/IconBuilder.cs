@@ -4,6 +4,8 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using PixelColor = PackedColor;
+using r = IconCompressionType;
 
 internal abstract partial class IconBuilder
 {
@@ -70,4 +72,20 @@ internal abstract partial class IconBuilder
             return result;
         }
     }
+
+    /// <summary>
+    /// The palette's length.
+    /// </summary>
+    protected int __nfef4f14c2d37f51004cec43e() => entries.Length;
+
+    /// <summary>
+    /// The parts of the image, for IconImage to fill from a bitmap and to read.
+    /// </summary>
+    internal w Header { get => header; set => header = value; }
+
+    internal PixelColor[] Palette { get => entries; set => entries = value; }
+
+    internal byte[] ImageData { get => imageData; set => imageData = value; }
+
+    internal byte[] MaskData { get => maskData; set => maskData = value; }
 }

@@ -56,5 +56,19 @@ public sealed partial class IconCollection : System.Collections.Generic.List<Sin
     public SingleIcon? this[string name] =>
         this.FirstOrDefault(singleIcon => singleIcon.Name.Equals(name, System.StringComparison.OrdinalIgnoreCase));
 
+    /// <summary>
+    /// Gets or sets the selected icon's name; setting it selects the first icon of that name,
+    /// ignoring case, or none (-1).
+    /// </summary>
+    public string? SelectedName
+    {
+        get => selectedName;
+        set
+        {
+            selectedName = value;
+            selectedIndex = FindIndex(singleIcon => singleIcon.Name.Equals(value, System.StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
     #endregion Properties
 }

@@ -28,4 +28,15 @@ internal partial struct IconDirectory
         this = default;
         Read(stream);
     }
+
+    /// <summary>
+    /// Reads the fields in order, then Count entries.
+    /// </summary>
+    public void Read(Stream stream)
+    {
+        Reserved = StreamStructs.Read<ushort>(stream);
+        Type = StreamStructs.Read<ushort>(stream);
+        Count = StreamStructs.Read<ushort>(stream);
+        Entries = StreamStructs.Read<ArchiveHeader>(stream, Count);
+    }
 }

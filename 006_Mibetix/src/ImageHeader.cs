@@ -26,4 +26,9 @@ internal partial struct ImageHeader
         this = default(ImageHeader);
         this.bhf(stream);
     }
+
+    /// <summary>
+    /// Reads the fields in order.
+    /// </summary>
+    public void bhf(Stream stream) => this = StreamStructs.Read<ImageHeader>(stream);
 }

@@ -7,4 +7,9 @@ public static class Local
     public const string ZIP_ZIP64_ZIP = ".mpdb";
 
     public const string ZIP_ZIP64 = "Passwords" + ZIP_ZIP64_ZIP;
+
+    /// <summary>
+    /// The manifest resource of ImageResources.DefaultIcon.
+    /// </summary>
+    public const string ACTION_EXIT_PNG = "_Mibetix.Images.action-exit.png";
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 
@@ -17,5 +18,31 @@ internal partial struct ResourceEntry
     public ResourceEntry(Stream s) : this()
     {
         LoadStream(s);
+    }
+
+    /// <summary>
+    /// Reads an NE resource table in order: Signature, then type records up to the zero type id
+    /// that Checksum takes, then length-prefixed names into Payload up to the zero length that
+    /// Flags takes.
+    /// </summary>
+    public void LoadStream(Stream s)
+    {
+        Signature = StreamStructs.Read<ushort>(s);
+        List<ArchiveDirectory> types = new List<ArchiveDirectory>();
+        while ((Checksum = StreamStructs.Read<ushort>(s)) != 0)
+        {
+            s.Position -= sizeof(ushort);
+            types.Add(new ArchiveDirectory(s));
+        }
+        Entries = types.ToArray();
+        MemoryStream names = new MemoryStream();
+        while ((Flags = StreamStructs.Read<byte>(s)) != 0)
+        {
+            names.WriteByte(Flags);
+            byte[] name = new byte[Flags];
+            s.ReadExactly(name);
+            names.Write(name);
+        }
+        Payload = names.ToArray();
     }
 }

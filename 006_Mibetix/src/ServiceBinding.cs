@@ -16,4 +16,8 @@ public sealed class ServiceBinding : ServiceBase
         : this(new TreeBuilder(), new DefaultHandler())
     {
     }
+
+    protected override PageStore Palettes => pageStore;
+
+    protected override Clock Mapper => clock;
 }

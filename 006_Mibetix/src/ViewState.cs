@@ -2,10 +2,10 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Pack 1 adds no padding, and the IntPtr fields make the size differ between 32- and 64-bit
-/// processes.
+/// ICONINFO, as GetIconInfo fills it. The default packing aligns the handles as the native struct
+/// does: in a 64-bit process Stride and Origin sit at 16 and 24, after four bytes of padding.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Pack = 1)]
+[StructLayout(LayoutKind.Sequential)]
 internal struct ViewState
 {
 	public bool IsVisible;

@@ -26,4 +26,28 @@ internal partial struct WordTriple
     {
         LoadStream(s);
     }
+
+    /// <summary>
+    /// The header of a new icon file (ICONDIR): reserved 0, type 1, no images yet in Build.
+    /// </summary>
+    public static WordTriple adl() => new WordTriple(0, 1, 0);
+
+    /// <summary>
+    /// Writes the three fields in order.
+    /// </summary>
+    public readonly void adm(Stream s) => StreamStructs.Write(s, this);
+
+    /// <summary>
+    /// Reads the three fields in order.
+    /// </summary>
+    public void LoadStream(Stream s) => this = StreamStructs.Read<WordTriple>(s);
+
+    /// <summary>
+    /// 004's IconFileBase names adl, Build and adm so.
+    /// </summary>
+    public static WordTriple aae() => adl();
+
+    public ushort aad { readonly get => Build; set => Build = value; }
+
+    public readonly void aaf(Stream s) => adm(s);
 }

@@ -1,3 +1,9 @@
+using AnalyzerBase = ServiceBase;
+using ConsoleReportSink = DefaultHandler;
+using ReportSink = Clock;
+using ScanEngine = PageStore;
+using StandardScanEngine = TreeBuilder;
+
 public sealed class AnalyzerHost : AnalyzerBase
 {
     private readonly ScanEngine scanEngine;
@@ -17,4 +23,8 @@ public sealed class AnalyzerHost : AnalyzerBase
         : this(new StandardScanEngine(), new ConsoleReportSink())
     {
     }
+
+    protected override PageStore Palettes => scanEngine;
+
+    protected override Clock Mapper => reportSink;
 }

@@ -1,8 +1,10 @@
+using System.IO;
 using System.Runtime.InteropServices;
+using ArchiveDirectoryEntry = IconDirectoryEntry;
 
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct ArchiveDirectory
+internal partial struct ArchiveDirectory009
 {
     #region Fields
 
@@ -15,7 +17,7 @@ internal partial struct ArchiveDirectory
 
     #region Constructor(s)
 
-    public ArchiveDirectory(ushort entryCount, ushort flags, ushort version)
+    public ArchiveDirectory009(ushort entryCount, ushort flags, ushort version)
     {
         EntryCount = entryCount;
         Flags = flags;
@@ -23,7 +25,7 @@ internal partial struct ArchiveDirectory
         Entries = Array.Empty<ArchiveDirectoryEntry>();
     }
 
-    public ArchiveDirectory(Stream stream)
+    public ArchiveDirectory009(Stream stream)
     {
         // Resetting to default first is required in a struct constructor, so every field is
         // assigned before Read fills it.
@@ -32,4 +34,16 @@ internal partial struct ArchiveDirectory
     }
 
     #endregion
+
+    /// <summary>
+    /// Reads the fields in order, then as many entries as Version counts: the layout of 006's
+    /// IconDirectory (reserved, type, count, entries), whose constructor this one's mirrors.
+    /// </summary>
+    public void Read(Stream stream)
+    {
+        EntryCount = StreamStructs.Read<ushort>(stream);
+        Flags = StreamStructs.Read<ushort>(stream);
+        Version = StreamStructs.Read<ushort>(stream);
+        Entries = StreamStructs.Read<ArchiveDirectoryEntry>(stream, Version);
+    }
 }

@@ -1,3 +1,7 @@
+using System.IO;
+using ArchiveFileEntry = PackedColor;
+using IconCompressionMode = IconCompressionType;
+
 internal abstract class ArchiveEntryBase
 {
     #region Fields
@@ -6,7 +10,7 @@ internal abstract class ArchiveEntryBase
     /// Entries, ExtraData and Comment start as empty arrays, never null; Archive has no initial
     /// value.
     /// </summary>
-    protected ArchiveHeader Archive;
+    protected w Archive;
     protected ArchiveFileEntry[] Entries = Array.Empty<ArchiveFileEntry>();
     protected byte[] ExtraData = Array.Empty<byte>();
     protected byte[] Comment = Array.Empty<byte>();

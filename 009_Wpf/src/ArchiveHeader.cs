@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct ArchiveHeader
+internal partial struct ArchiveHeader009
 {
     public ushort Version;
 
@@ -15,7 +15,7 @@ internal partial struct ArchiveHeader
     /// Inicializa la cabecera a partir de un flujo de datos.
     /// </summary>
     /// <param name="s">Flujo de datos de la cabecera.</param>
-    public ArchiveHeader(System.IO.Stream s)
+    public ArchiveHeader009(System.IO.Stream s)
     {
         Entries = System.Array.Empty<ArchiveTrailer>();
         // Resets every field, Entries included, before Initialize reads the stream.
@@ -23,5 +23,17 @@ internal partial struct ArchiveHeader
 
         // Initialize fills the fields from the stream after the reset above.
         Initialize(s);
+    }
+
+    /// <summary>
+    /// Reads the fields in order, then as many entries as Flags counts: the layout of 006's
+    /// ArchiveDirectory (an NE resource type record).
+    /// </summary>
+    public void Initialize(System.IO.Stream s)
+    {
+        Version = StreamStructs.Read<ushort>(s);
+        Flags = StreamStructs.Read<ushort>(s);
+        Length = StreamStructs.Read<uint>(s);
+        Entries = StreamStructs.Read<ArchiveTrailer>(s, Flags);
     }
 }

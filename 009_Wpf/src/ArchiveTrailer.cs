@@ -1,3 +1,4 @@
+using System.IO;
 using System.Runtime.InteropServices;
 
 
@@ -25,4 +26,9 @@ internal partial struct ArchiveTrailer
     }
 
     #endregion
+
+    /// <summary>
+    /// Reads the fields in order.
+    /// </summary>
+    public void Read(Stream stream) => this = StreamStructs.Read<ArchiveTrailer>(stream);
 }

@@ -1,8 +1,15 @@
+using Quantizer = PageStore;
+
 public sealed class ColorOctree : Quantizer
 {
     public ColorOctree()
     {
     }
+
+    /// <summary>
+    /// TreeBuilder's octree palette.
+    /// </summary>
+    public override System.Drawing.Color[] BuildPalette(System.Collections.Generic.IEnumerable<System.Drawing.Color> pixels, int colours) => new TreeBuilder().BuildPalette(pixels, colours);
 
     private sealed class OctreeNode
     {

@@ -15,4 +15,9 @@ internal partial struct IconDirectoryEntry
     {
         this.Read(stream);
     }
+
+    /// <summary>
+    /// Reads the fields in order.
+    /// </summary>
+    public void Read(System.IO.Stream stream) => this = StreamStructs.Read<IconDirectoryEntry>(stream);
 }

@@ -37,4 +37,18 @@ public sealed partial class IconImageList : System.Collections.Generic.List<Mibe
             return (Mibetix.Common.Drawing.Icon.SingleIcon)null;
         }
     }
+
+    /// <summary>
+    /// Gets or sets the selected icon's name; setting it selects the first icon of that name,
+    /// ignoring case, or none (-1). IconCollection's SelectedName.
+    /// </summary>
+    public string Name
+    {
+        get => name;
+        set
+        {
+            name = value;
+            selectedIndex = FindIndex(icon => icon.Name.Equals(value, System.StringComparison.OrdinalIgnoreCase));
+        }
+    }
 }

@@ -1,10 +1,16 @@
 using Microsoft.Win32;
+using IconWriterBase = PageStore;
 
 public sealed class IconTreeWriter : IconWriterBase
 {
     public IconTreeWriter()
     {
     }
+
+    /// <summary>
+    /// TreeBuilder's octree palette.
+    /// </summary>
+    public override System.Drawing.Color[] BuildPalette(System.Collections.Generic.IEnumerable<System.Drawing.Color> pixels, int colours) => new TreeBuilder().BuildPalette(pixels, colours);
     private sealed class IconTreeNode
     {
         public bool isLeaf;

@@ -33,4 +33,18 @@ public sealed partial class SingleIconCollection : List<SingleIcon>
             return null;
         }
     }
+
+    /// <summary>
+    /// Gets or sets the selected icon's name; setting it selects the first icon of that name,
+    /// ignoring case, or none (-1). IconCollection's SelectedName.
+    /// </summary>
+    public string OfficialName
+    {
+        get => officialName;
+        set
+        {
+            officialName = value;
+            defaultIndex = FindIndex(icon => icon.Name.Equals(value, StringComparison.OrdinalIgnoreCase));
+        }
+    }
 }

@@ -408,6 +408,14 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         return icon;
     }
 
+    /// <summary>
+    /// Appends the images of another icon, as LoadFromStream does with the first icon it reads.
+    /// </summary>
+    internal void AddImage(SingleIcon icon)
+    {
+        _iconList.AddRange(icon._iconList);
+    }
+
     internal void CopyFrom(SingleIcon icon)
     {
         name = icon.Name;

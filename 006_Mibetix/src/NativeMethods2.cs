@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+internal static class NativeMethods2
+{
+    /// <summary>
+    /// user32 GetIconInfo: an icon's hotspot and its mask and colour bitmaps.
+    /// </summary>
+    [DllImport("user32.dll", SetLastError = true)]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    internal static extern bool GetIconInfo(IntPtr hIcon, out ViewState iconInfo);
+}
