@@ -28,7 +28,7 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
         , SecurityIdentifier ownerSid
     ) : this(rawAccess, rawAudit)
     {
-        _OwnerSid = ownerSid;
+        this.ownerSid = ownerSid;
     }
 
     /// <summary>
@@ -109,5 +109,23 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
                     , a.ownerSid
                 )
             );
+    }
+
+    private void ProcessRawDacl(List<AuthorizationRule> rules) => accessRules = rules;
+
+    private void ProcessRawSacl(List<AuthorizationRule> rules) => auditRules = rules;
+
+    /// <summary>
+    /// The type that Equals requires of the other policy, as a record's EqualityContract.
+    /// </summary>
+    private Type EqualityContract() => typeof(AccessPolicy);
+
+    /// <summary>
+    /// Writes the members as a record's PrintMembers does; always true.
+    /// </summary>
+    private bool ToString(StringBuilder builder)
+    {
+        builder.Append("AccessRules = ").Append(accessRules).Append(", AuditRules = ").Append(auditRules).Append(", OwnerSid = ").Append(ownerSid);
+        return true;
     }
 }

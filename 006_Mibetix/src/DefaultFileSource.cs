@@ -11,4 +11,18 @@ public sealed partial class DefaultFileSource : ScanBase
         this.InitPasswordAdvancedProperties();
         this.ApplyFileFilter();
     }
+
+    // The file's names and NamedBase's two calls, as this store names them: the file lies in the
+    // data folder; the extension and signature are kept, the database being unencrypted.
+    private string ArchiveFileName { get => System.IO.Path.GetFileName(databasePath); set => databasePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(databasePath)!, value); }
+
+    private string Comment { get => Description; set => Description = value; }
+
+    private string Extension { get => cvj; set => cvj = value; }
+
+    private string SignatureFieldString { get => cvi; set => cvi = value; }
+
+    private void InitPasswordAdvancedProperties() { cvp(); bhs(); }
+
+    private void ApplyFileFilter() => eak();
 }

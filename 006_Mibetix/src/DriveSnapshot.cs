@@ -148,4 +148,23 @@ public sealed partial class DriveSnapshot : IEquatable<DriveSnapshot>
             && EqualityComparer<string>.Default.Equals(_DriveFormat, other._DriveFormat)
             && EqualityComparer<bool>.Default.Equals(_DriveIsReady, other._DriveIsReady);
     }
+
+    public string Label { get => _Label; private set => _Label = value; }
+
+    public System.IO.DriveType DriveType { get => _DriveType; private set => _DriveType = value; }
+
+    public long DriveSize { get => _DriveSize; private set => _DriveSize = value; }
+
+    public long DriveFreeSpace { get => _DriveFreeSpace; private set => _DriveFreeSpace = value; }
+
+    public bool DriveIsReady { get => _DriveIsReady; private set => _DriveIsReady = value; }
+
+    private Type EqualityContract => typeof(DriveSnapshot);
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append($"Name = {_Name}, Label = {_Label}, VolumeSerial = {_VolumeSerial}, DriveType = {_DriveType}, ");
+        builder.Append($"DriveSize = {_DriveSize}, DriveFreeSpace = {_DriveFreeSpace}, DriveFormat = {_DriveFormat}, DriveIsReady = {_DriveIsReady}");
+        return true;
+    }
 }

@@ -187,4 +187,15 @@ public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
 			&& fileSizeWithCompressLong == value.fileSizeWithCompressLong
 			&& indexLong == value.indexLong;
 	}
+
+	/// <summary>
+	/// Writes the values as "Name = value" pairs, as a record does; the handle is left out.
+	/// </summary>
+	private bool PrintMembers(StringBuilder builder)
+	{
+		builder.Append($"DifferenceType = {differenceType}, Differencia = {differencia}, EsCarpeta = {esCarpeta}, FileSize = {fileSize}, IsNormal = {IsNormal}, FileID = {fileID}, ");
+		builder.Append($"FileSizeWithCompress = {fileSizeWithCompress}, Checksum = {checksum}, CreationTime = {creationTime}, LastWriteTime = {lastWriteTime}, LastAccessTime = {lastAccessTime}, ");
+		builder.Append($"Index = {Index}, FileSizeLong = {fileSizeLong}, FileSizeLowLevelLong = {fileSizeLowLevelLong}, FileSizeWithCompressLong = {fileSizeWithCompressLong}, IndexLong = {indexLong}");
+		return true;
+	}
 }

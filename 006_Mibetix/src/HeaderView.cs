@@ -48,4 +48,6 @@ public ref partial struct HeaderView
         position = base_ + firstEntryOffset;
         valid = true;
     }
+
+    private void SetFlags(HeaderFlags flags) => kind = flags;
 }

@@ -7,4 +7,8 @@ public static class Local
     public const string ZIP_ZIP64_ZIP = ".mpdb";
 
     public const string ZIP_ZIP64 = "Passwords" + ZIP_ZIP64_ZIP;
+
+    public const string UI_UI_TXT = ".txt";
+
+    public const string UI_UI_TXT_UI_BIN = "ui.bin";
 }

@@ -52,4 +52,6 @@ public sealed partial class OpenFileInfo : System.IDisposable
         // Skips finalization, since the handle has been released explicitly here.
         GC.SuppressFinalize(this);
     }
+
+    public SafeFileHandle SafeFileHandle => _SafeFileHandle;
 }

@@ -11,4 +11,13 @@ public sealed class ProfileSettings : ScanBase
         InitializeScan();
         LoadSettings();
     }
+
+    // NamedBase's names and its two calls, as this store names them.
+    private string Category { get => tableName; set => tableName = value; }
+
+    private string IconPath { get => valueColumnName; set => valueColumnName = value; }
+
+    private void InitializeScan() { cvp(); bhs(); }
+
+    private void LoadSettings() => eak();
 }

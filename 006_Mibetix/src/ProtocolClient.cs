@@ -13,4 +13,13 @@ public sealed class ProtocolClient : ScanBase
 		Prepare();
 		Start();
 	}
+
+	// The captions and NamedBase's two calls, as this store names them.
+	private string PrimaryText { get => Title; set => Title = value; }
+
+	private string SecondaryText { get => Description; set => Description = value; }
+
+	private void Prepare() { cvp(); bhs(); }
+
+	private void Start() => eak();
 }

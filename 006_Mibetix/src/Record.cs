@@ -109,4 +109,19 @@ public sealed class Record
         using var subKey = baseKey.CreateSubKey(key, true);
         if (Name is not null) subKey.SetValue(Name, Value!, ValueKind);
     }
+
+    /// <summary>
+    /// The key the record sits in: a value's own key, a key's parent; null for a key at the top of
+    /// the hive.
+    /// </summary>
+    public Record? ajs() => Name is not null ? CreateRegistryKey(Hive, key, View) : cgw();
+
+    /// <summary>
+    /// The parent of the record's key; null for a key at the top of the hive.
+    /// </summary>
+    public Record? cgw() => key.LastIndexOf('\\') is > 0 and var index ? CreateRegistryKey(Hive, key[..index], View) : null;
+
+    public Record? bdm() => ajs();
+
+    public Record? dze() => cgw();
 }

@@ -66,4 +66,14 @@ public partial struct RecordKey : IEquatable<RecordKey>
     {
         return EqualityComparer<ulong>.Default.Equals(this.primaryId, other.primaryId) && EqualityComparer<ushort>.Default.Equals(this.kind, other.kind) && EqualityComparer<ulong>.Default.Equals(this.secondaryId, other.secondaryId) && EqualityComparer<string>.Default.Equals(this.name, other.name) && EqualityComparer<string>.Default.Equals(this.detail, other.detail) && EqualityComparer<long>.Default.Equals(this.stamp, other.stamp) && EqualityComparer<bool>.Default.Equals(this.firstFlag, other.firstFlag) && EqualityComparer<bool>.Default.Equals(this.secondFlag, other.secondFlag);
     }
+
+    /// <summary>
+    /// Writes the values as "Name = value" pairs, as a record struct's PrintMembers does.
+    /// </summary>
+    private readonly bool bdv(StringBuilder builder)
+    {
+        builder.Append($"PrimaryId = {primaryId}, Kind = {kind}, SecondaryId = {secondaryId}, Name = {name}, Detail = {detail}, ");
+        builder.Append($"Stamp = {stamp}, FirstFlag = {firstFlag}, SecondFlag = {secondFlag}");
+        return true;
+    }
 }

@@ -1,4 +1,5 @@
 using Microsoft.Win32.TaskScheduler;
+using TaskAction = Microsoft.Win32.TaskScheduler.Action;
 
 using System.Text;
 
@@ -205,5 +206,61 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
         hashCode = (hashCode * -1521134295) + EqualityComparer<List<ScheduleTrigger>>.Default.GetHashCode(Triggers);
 
         return hashCode;
+    }
+
+    /// <summary>
+    ///     Gets the path of the task.
+    /// </summary>
+    public string Path { get => _path; private set => _path = value; }
+
+    /// <summary>
+    ///     Gets the description of the task.
+    /// </summary>
+    public string Description { get => _description; private set => _description = value; }
+
+    /// <summary>
+    ///     Gets the state of the task.
+    /// </summary>
+    public string State { get => _state; private set => _state = value; }
+
+    /// <summary>
+    ///     Gets the scheduler state of the task.
+    /// </summary>
+    public TaskState TaskState { get => _taskState; private set => _taskState = value; }
+
+    /// <summary>
+    ///     Gets the run level of the task.
+    /// </summary>
+    public string RunLevel { get => _runLevel; private set => _runLevel = value; }
+
+    /// <summary>
+    ///     Gets the user under which the task is run.
+    /// </summary>
+    public string User { get => _user; private set => _user = value; }
+
+    /// <summary>
+    ///     Gets the list of actions that occur when the task is run.
+    /// </summary>
+    public List<TaskAction> Actions { get => _actions; private set => _actions = value; }
+
+    /// <summary>
+    ///     Reads the values the short constructor does not take from the Task Scheduler's task at
+    ///     this path; a task that is not there keeps the defaults.
+    /// </summary>
+    private void Initialize()
+    {
+        using var task = TaskService.Instance.GetTask(Path);
+        if (task is null) return;
+        IsEnabled = task.Enabled;
+        TaskState = task.State;
+        RunLevel = task.Definition.Principal.RunLevel.ToString();
+        User = task.Definition.Principal.UserId;
+    }
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append($"Name = {_name}, Path = {_path}, Description = {_description}, State = {_state}, IsEnabled = {_isEnabled}, ");
+        builder.Append($"TaskState = {_taskState}, RunLevel = {_runLevel}, Actions = {_actions}, User = {_user}, Triggers = {_triggers}");
+        return true;
     }
 }

@@ -111,4 +111,24 @@ public sealed partial class SettingsRecord : IEquatable<SettingsRecord>
             && EqualityComparer<bool>.Default.Equals(_IsDefault, other._IsDefault)
             && EqualityComparer<object>.Default.Equals(_InitialiseLock, other._InitialiseLock);
     }
+
+    public SettingKind Kind { get => _Kind; private set => _Kind = value; }
+
+    public string Name { get => _Name; private set => _Name = value; }
+
+    public long Size { get => _Size; private set => _Size = value; }
+
+    public bool DataInitialised { get => _DataInitialised; private set => _DataInitialised = value; }
+
+    public bool IsDefault { get => _IsDefault; private set => _IsDefault = value; }
+
+    public object InitialiseLock { get => _InitialiseLock; private set => _InitialiseLock = value; }
+
+    private Type EqualityContract => typeof(SettingsRecord);
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append($"Kind = {_Kind}, Name = {_Name}, Size = {_Size}, DataInitialised = {_DataInitialised}, IsDefault = {_IsDefault}, InitialiseLock = {_InitialiseLock}");
+        return true;
+    }
 }

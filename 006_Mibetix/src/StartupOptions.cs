@@ -12,4 +12,9 @@ public sealed partial class StartupOptions : ScanBase
         this.cvp();
         this.bev();
     }
+
+    /// <summary>
+    /// Opens the database, its folder made by cvp, and creates the store's table.
+    /// </summary>
+    private void bev() { bhs(); eak(); }
 }

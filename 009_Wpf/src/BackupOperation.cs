@@ -1,6 +1,8 @@
+using FixedCountResult = HostEventArgs;
+
 public class BackupOperation
 {
-    private CleanerKind cleanerKind;
+    private ResourceNames cleanerKind;
     private bool isAutomatic;
     private System.EventHandler<FixedCountResult> completed;
     protected bool isRunning;
@@ -11,7 +13,7 @@ public class BackupOperation
     /// <summary>
     /// isEnabled starts true. The other flags start false and completed has no subscribers.
     /// </summary>
-    public BackupOperation(CleanerKind kind, bool isAutomatic = false)
+    public BackupOperation(ResourceNames kind, bool isAutomatic = false)
     {
         this.cleanerKind = kind;
         this.isAutomatic = isAutomatic;

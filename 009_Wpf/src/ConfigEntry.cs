@@ -1,4 +1,5 @@
 using System.Text;
+using ScanType2 = CleanerKind;
 
 
 public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
@@ -12,7 +13,7 @@ public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
     /// </summary>
     private bool _isChecked = true;
     private bool _isConfigurable = true;
-    private CleanerKind _optionsType;
+    private ResourceNames _optionsType;
     private string _name = string.Empty;
     private string _path = string.Empty;
     private string _pathInfo = string.Empty;
@@ -44,13 +45,13 @@ public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
     /// Chains to the five-argument constructor first, so options type and path are set after the
     /// name, style, info and scan type.
     /// </summary>
-    private ConfigEntry(int id, CleanerKind optionsType, string name, string path, string pathStyle, string pathInfo, ScanType2 scanType) : this(id, name, pathStyle, pathInfo, scanType)
+    private ConfigEntry(int id, ResourceNames optionsType, string name, string path, string pathStyle, string pathInfo, ScanType2 scanType) : this(id, name, pathStyle, pathInfo, scanType)
     {
         _optionsType = optionsType;
         _path = path;
     }
 
-    private ConfigEntry(int id, CleanerKind optionsType, string name, string path, string pathStyle, string pathInfo, ScanType2 scanType, bool ischecked, bool isconfigurable) : this(id, optionsType, name, path, pathStyle, pathInfo, scanType)
+    private ConfigEntry(int id, ResourceNames optionsType, string name, string path, string pathStyle, string pathInfo, ScanType2 scanType, bool ischecked, bool isconfigurable) : this(id, optionsType, name, path, pathStyle, pathInfo, scanType)
     {
         IsChecked = ischecked;
         IsConfigurable = isconfigurable;
@@ -174,4 +175,13 @@ public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
     }
 
     #endregion
+
+    private Type EqualityContract => typeof(ConfigEntry);
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append($"Id = {_id}, IsChecked = {_isChecked}, IsConfigurable = {_isConfigurable}, OptionsType = {_optionsType}, Name = {_name}, ");
+        builder.Append($"Path = {_path}, PathInfo = {_pathInfo}, PathStyle = {_pathStyle}, ScanType = {_scanType}");
+        return true;
+    }
 }

@@ -121,4 +121,25 @@ public sealed partial class DriveDetails : System.IEquatable<DriveDetails>
         }
         return false;
     }
+
+    private void SetVolumeLabel(string value) => this.volumeLabel = value;
+
+    private void SetDriveFormat(string value) => this.driveFormat = value;
+
+    private void SetDriveType(System.IO.DriveType value) => this.driveType = value;
+
+    private void SetTotalSize(long value) => this.totalSize = value;
+
+    private void SetAvailableFreeSpace(long value) => this.availableFreeSpace = value;
+
+    private void SetIsReady(bool value) => this.isReady = value;
+
+    private System.Type GetEqualityContract() => typeof(DriveDetails);
+
+    private bool PrintMembers(System.Text.StringBuilder builder)
+    {
+        builder.Append($"Name = {this.name}, VolumeLabel = {this.volumeLabel}, DriveFormat = {this.driveFormat}, DriveType = {this.driveType}, ");
+        builder.Append($"TotalSize = {this.totalSize}, AvailableFreeSpace = {this.availableFreeSpace}, RootDirectory = {this.rootDirectory}, IsReady = {this.isReady}");
+        return true;
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TreeNode = Record;
 
 public static class ParentChain
 {

@@ -22,4 +22,12 @@ public sealed partial record ScanRequest
         Payload = payload;
         Scope = scope;
     }
+
+    public string Name { get => _name; private set => _name = value; }
+
+    public RequestKind Kind { get => _kind; private set => _kind = value; }
+
+    public object Payload { get => _payload; private set => _payload = value; }
+
+    public RequestScope? Scope { get => _scope; private set => _scope = value; }
 }

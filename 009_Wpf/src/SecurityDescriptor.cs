@@ -102,4 +102,18 @@ public sealed partial class SecurityDescriptor : IEquatable<SecurityDescriptor>
     }
 
     #endregion
+
+    private void SetAccessRules(List<AuthorizationRule> value) => _accessRules = value;
+
+    private void SetAuditRules(List<AuthorizationRule> value) => _auditRules = value;
+
+    public SecurityIdentifier? Owner { get => _owner; private set => _owner = value; }
+
+    private Type EqualityContract => typeof(SecurityDescriptor);
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append("Owner = ").Append(_owner).Append(", AccessRules = ").Append(_accessRules).Append(", AuditRules = ").Append(_auditRules);
+        return true;
+    }
 }

@@ -84,4 +84,18 @@ public sealed partial class TimestampedEntry : System.IEquatable<TimestampedEntr
         }
         return false;
     }
+
+    private void SetId(uint value) => this.id = value;
+
+    private void SetTimestamp(System.DateTime value) => this.timestamp = value;
+
+    private void SetText(string value) => this.text = value;
+
+    private System.Type GetEqualityContract() => typeof(TimestampedEntry);
+
+    private bool PrintMembers(System.Text.StringBuilder builder)
+    {
+        builder.Append($"Id = {this.id}, Timestamp = {this.timestamp}, Text = {this.text}");
+        return true;
+    }
 }

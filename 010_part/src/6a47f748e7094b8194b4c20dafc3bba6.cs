@@ -124,6 +124,19 @@ public sealed partial class DriveEntry : IEquatable<DriveEntry>
             && EqualityComparer<string>.Default.Equals(volumeLabel, other.volumeLabel)
             && EqualityComparer<bool>.Default.Equals(isReady, other.isReady));
     }
+    public string FileSystem { get => fileSystem; private set => fileSystem = value; }
+    public string Format { get => driveFormat; private set => driveFormat = value; }
+    public DriveType Type { get => driveType; private set => driveType = value; }
+    public long MaximumSize { get => maximumSize; private set => maximumSize = value; }
+    public long AvailableFreeSpace { get => availableFreeSpace; private set => availableFreeSpace = value; }
+    public bool Ready { get => isReady; private set => isReady = value; }
+    private Type GetEqualityContract() => typeof(DriveEntry);
+    private bool PrintMembers(StringBuilder sb)
+    {
+        sb.Append($"Name = {name}, FileSystem = {fileSystem}, Format = {driveFormat}, Type = {driveType}, MaximumSize = {maximumSize}, ");
+        sb.Append($"AvailableFreeSpace = {availableFreeSpace}, VolumeLabel = {volumeLabel}, Ready = {isReady}");
+        return true;
+    }
 }
 public sealed partial class VolumeHeader : IDisposable
 {
@@ -185,11 +198,12 @@ public sealed partial class VolumeHeader : IDisposable
         // Dispose.
         GC.SuppressFinalize(this);
     }
+    private Microsoft.Win32.SafeHandles.SafeFileHandle GetHandle() => fileHandle;
 }
 public sealed partial class ValueRecord : IEquatable<ValueRecord>
 {
     private string fullPath = string.Empty;
-    private Record objectRecord;
+    private SystemObjectKind objectRecord;
     private long size;
     private bool isFileEntry;
     private bool canModify;
@@ -201,7 +215,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     public ValueRecord()
     {
     }
-    private ValueRecord(Record systemObjectType, string fullName, long length, bool isFile, bool isModifieable, object data)
+    private ValueRecord(SystemObjectKind systemObjectType, string fullName, long length, bool isFile, bool isModifieable, object data)
     {
         SystemObjectType = systemObjectType;
         FullName = fullName;
@@ -239,7 +253,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     public override int GetHashCode()
     {
         return (((((EqualityComparer<Type>.Default.GetHashCode(GetEqualityContract()) * -1521134295
-            + EqualityComparer<Record>.Default.GetHashCode(objectRecord)) * -1521134295
+            + EqualityComparer<SystemObjectKind>.Default.GetHashCode(objectRecord)) * -1521134295
             + EqualityComparer<string>.Default.GetHashCode(fullPath)) * -1521134295
             + EqualityComparer<long>.Default.GetHashCode(size)) * -1521134295
             + EqualityComparer<bool>.Default.GetHashCode(isFileEntry)) * -1521134295
@@ -254,15 +268,27 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     {
         return ReferenceEquals(this, other) || (other is not null
             && GetEqualityContract() == other.GetEqualityContract()
-            && EqualityComparer<Record>.Default.Equals(objectRecord, other.objectRecord)
+            && EqualityComparer<SystemObjectKind>.Default.Equals(objectRecord, other.objectRecord)
             && EqualityComparer<string>.Default.Equals(fullPath, other.fullPath)
             && EqualityComparer<long>.Default.Equals(size, other.size)
             && EqualityComparer<bool>.Default.Equals(isFileEntry, other.isFileEntry)
             && EqualityComparer<bool>.Default.Equals(canModify, other.canModify)
             && EqualityComparer<object>.Default.Equals(payload, other.payload));
     }
+    public SystemObjectKind SystemObjectType { get => objectRecord; private set => objectRecord = value; }
+    public string FullName { get => fullPath; private set => fullPath = value; }
+    public long Length { get => size; private set => size = value; }
+    public bool IsFile { get => isFileEntry; private set => isFileEntry = value; }
+    public bool IsModifieable { get => canModify; private set => canModify = value; }
+    public object Data { get => payload; private set => payload = value; }
+    private Type GetEqualityContract() => typeof(ValueRecord);
+    private bool PrintMembers(StringBuilder sb)
+    {
+        sb.Append($"SystemObjectType = {objectRecord}, FullName = {fullPath}, Length = {size}, IsFile = {isFileEntry}, IsModifieable = {canModify}, Data = {payload}");
+        return true;
+    }
 }
-public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
+public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader010>
 {
     /// <summary>
     /// Fields are mutable but only set in constructors.
@@ -284,7 +310,7 @@ public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
     private long availableSize;
     private long extendedAccessTime;
     private ulong extendedWriteTime;
-    private FileHeader(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint getSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long lastAccessTime2, ulong lastWriteTime2)
+    private FileHeader010(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint getSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long lastAccessTime2, ulong lastWriteTime2)
     {
         fileHandle = handle;
         filePath = path;
@@ -307,7 +333,7 @@ public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
     /// <summary>
     /// Copying shares the same handle, so disposing either copy closes it for both.
     /// </summary>
-    private FileHeader(FileHeader source)
+    private FileHeader010(FileHeader010 source)
     {
         fileHandle = source.fileHandle;
         filePath = source.filePath;
@@ -341,11 +367,11 @@ public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
         sb.Append('}');
         return sb.ToString();
     }
-    public static bool operator !=(FileHeader left, FileHeader right)
+    public static bool operator !=(FileHeader010 left, FileHeader010 right)
     {
         return !(left == right);
     }
-    public static bool operator ==(FileHeader left, FileHeader right)
+    public static bool operator ==(FileHeader010 left, FileHeader010 right)
     {
         return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
     }
@@ -372,9 +398,9 @@ public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
     }
     public override bool Equals(object obj)
     {
-        return Equals(obj as FileHeader);
+        return Equals(obj as FileHeader010);
     }
-    public bool Equals(FileHeader other)
+    public bool Equals(FileHeader010 other)
     {
         return ReferenceEquals(this, other) || (other is not null
             && GetEqualityContract() == other.GetEqualityContract()
@@ -395,6 +421,15 @@ public sealed partial class FileHeader : IDisposable, IEquatable<FileHeader>
             && EqualityComparer<long>.Default.Equals(availableSize, other.availableSize)
             && EqualityComparer<long>.Default.Equals(extendedAccessTime, other.extendedAccessTime)
             && EqualityComparer<ulong>.Default.Equals(extendedWriteTime, other.extendedWriteTime));
+    }
+    private Microsoft.Win32.SafeHandles.SafeFileHandle GetHandle() => fileHandle;
+    private Type GetEqualityContract() => typeof(FileHeader010);
+    private bool PrintMembers(StringBuilder sb)
+    {
+        sb.Append($"FilePath = {filePath}, MajorVersion = {majorVersion}, MinorVersion = {minorVersion}, Attributes = {attributes}, Kind = {kind}, Settings = {settings}, ");
+        sb.Append($"LinkCount = {linkCount}, ModeBits = {modeBits}, FileSize = {fileSize}, AccessTime = {accessTime}, WriteTime = {writeTime}, CreatedTime = {createdTime}, ");
+        sb.Append($"TotalSize = {totalSize}, AvailableSize = {availableSize}, ExtendedAccessTime = {extendedAccessTime}, ExtendedWriteTime = {extendedWriteTime}");
+        return true;
     }
 }
 public static class TextFormatting

@@ -24,4 +24,25 @@ internal partial struct BinaryHeader
 
         Read(stream);
     }
+
+    /// <summary>
+    /// Reads the table as an NE resource table lies, little-endian: the signature word, the type
+    /// blocks up to the zero word that ends them (left in recordCount), then the length-prefixed
+    /// names up to the zero length that ends them (left in flags), kept with their lengths.
+    /// </summary>
+    private void Read(Stream stream)
+    {
+        using var reader = new BinaryReader(stream, System.Text.Encoding.UTF8, true);
+        signature = reader.ReadUInt16();
+        var entries = new System.Collections.Generic.List<RecordEntry>();
+        while ((recordCount = reader.ReadUInt16()) != 0) entries.Add(new RecordEntry(recordCount, reader));
+        records = entries.ToArray();
+        var names = new System.Collections.Generic.List<byte>();
+        while ((flags = reader.ReadByte()) != 0)
+        {
+            names.Add(flags);
+            names.AddRange(reader.ReadBytes(flags));
+        }
+        payload = names.ToArray();
+    }
 }

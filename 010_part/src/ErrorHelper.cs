@@ -1,3 +1,5 @@
+using CategoryItem = ApplicationInfo;
+
 public sealed partial record DiagnosticEntry
 {
     private uint _SecurityLevel;
@@ -27,6 +29,10 @@ public sealed partial record DiagnosticEntry
         // change it.
         private set => _Description = value;
     }
+
+    public uint SecurityLevel { get => _SecurityLevel; private set => _SecurityLevel = value; }
+
+    public DateTime LastReviewed { get => _LastReviewed; private set => _LastReviewed = value; }
 }
 
 public static class CategoryRegistry

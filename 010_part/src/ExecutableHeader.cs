@@ -22,4 +22,20 @@ internal partial struct ExecutableHeader
         this = default(ExecutableHeader);
         Read(stream);
     }
+
+    /// <summary>
+    /// Reads the fields in order, little-endian.
+    /// </summary>
+    private void Read(Stream stream)
+    {
+        using var reader = new BinaryReader(stream, System.Text.Encoding.UTF8, true);
+        majorVersion = reader.ReadByte();
+        minorVersion = reader.ReadByte();
+        buildNumber = reader.ReadByte();
+        revision = reader.ReadByte();
+        columns = reader.ReadUInt16();
+        rows = reader.ReadUInt16();
+        timestamp = reader.ReadUInt32();
+        checksum = reader.ReadUInt16();
+    }
 }

@@ -1,3 +1,7 @@
+using ViewModelBase = CheckableViewEntity;
+using Category = ResourceNames;
+using CategoryRepository = ScanController;
+
 public sealed partial class ItemEditorViewModel : ViewModelBase
 {
     private readonly Category currentCategory;
@@ -14,4 +18,21 @@ public sealed partial class ItemEditorViewModel : ViewModelBase
         LoadEntries();
         repository = new CategoryRepository(category, app);
     }
+
+    /// <summary>
+    /// The keys of the editor's icon and title.
+    /// </summary>
+    public string IconKey { get; private set; }
+
+    public string TitleKey { get; private set; }
+
+    /// <summary>
+    /// The editor has no view, commands or entries of its own to set up; the three steps run
+    /// before the repository exists and leave it alone.
+    /// </summary>
+    private void InitializeView() { }
+
+    private void InitializeCommands() { }
+
+    private void LoadEntries() { }
 }

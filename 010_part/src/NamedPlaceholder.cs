@@ -1,3 +1,5 @@
+using NamedItemBase = NamedBase;
+
 public sealed class NamedPlaceholder : NamedItemBase
 {
     /// <summary>

@@ -55,4 +55,34 @@ internal partial struct OptionalHeader
         this = default(OptionalHeader);
         Read(stream);
     }
+
+    /// <summary>
+    /// Reads the fields in order, little-endian; each block takes its full size, its first short
+    /// kept.
+    /// </summary>
+    private void Read(Stream stream)
+    {
+        using var reader = new BinaryReader(stream, System.Text.Encoding.UTF8, true);
+        headerSize = reader.ReadUInt16();
+        tableCount = reader.ReadUInt16();
+        tableOffset = reader.ReadUInt16();
+        entryCount = reader.ReadUInt16();
+        entrySize = reader.ReadUInt16();
+        flagsWord = reader.ReadUInt16();
+        minimumValue = reader.ReadUInt16();
+        maximumValue = reader.ReadUInt16();
+        stepValue = reader.ReadUInt16();
+        defaultValue = reader.ReadUInt16();
+        offsetWord = reader.ReadUInt16();
+        lengthWord = reader.ReadUInt16();
+        indexWord = reader.ReadUInt16();
+        countWord = reader.ReadUInt16();
+        shortBlock.firstElement = reader.ReadInt16();
+        reader.ReadBytes(Marshal.SizeOf<SmallBlock>() - sizeof(short));
+        paddingWord = reader.ReadUInt16();
+        extraWord = reader.ReadUInt16();
+        largeBlock.firstElement = reader.ReadInt16();
+        reader.ReadBytes(Marshal.SizeOf<LargeBlock>() - sizeof(short));
+        totalSize = reader.ReadUInt32();
+    }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Dialog view model with no state of its own.
 /// </summary>
-internal sealed class ReadOnlyViewModel : DialogBase
+internal sealed class ReadOnlyViewModel
 {
     public ReadOnlyViewModel()
     {

@@ -7,6 +7,7 @@ using System.Windows.Media.Imaging;
 
 namespace Mibetix.Common.Wpf.Core.Configuration
 {
+using FileVersionInfo = System.Diagnostics.FileVersionInfo;
 [AssemblyMarker]
 public static class Global
 {

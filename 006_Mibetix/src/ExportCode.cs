@@ -1,0 +1,8 @@
+/// <summary>
+/// How an export went, or the form it takes.
+/// </summary>
+public enum ExportCode
+{
+    Default,
+    Success
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The kind of file a FileVersionInfo describes.
+/// </summary>
+public enum FileCode
+{
+    Unknown
+}

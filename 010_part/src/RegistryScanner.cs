@@ -1,6 +1,0 @@
-/// <summary>
-/// Static holder with no members in this part.
-/// </summary>
-public static class RegistryScanner
-{
-}
