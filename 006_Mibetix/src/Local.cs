@@ -12,4 +12,8 @@ public static class Local
     /// The manifest resource of ImageResources.DefaultIcon.
     /// </summary>
     public const string ACTION_EXIT_PNG = "_Mibetix.Images.action-exit.png";
+
+    public const string UI_UI_TXT = ".txt";
+
+    public const string UI_UI_TXT_UI_BIN = "ui.bin";
 }
