@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CleanupEntry = CleanupRule;
 
 public static class CleanupRuleRegistry
 {

@@ -1,4 +1,5 @@
 using System;
+using ScanEventArgs = HostEventArgs;
 
 public sealed class CleanupTask
 {

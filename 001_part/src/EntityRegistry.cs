@@ -1,6 +1,7 @@
 using System.Collections.Generic;
+using CleanupEntry = CleanupRule;
 
-public static class EntityRegistry
+public static class EntityRegistry001
 {
 	/// <summary>
 	/// One shared mutable list for the whole process; access is not synchronized.

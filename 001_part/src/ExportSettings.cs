@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using ExportFormat = ExportCode;
+using ExportRecord = AppManifest;
 
 /// <summary>
 /// Defaults are non-portable, default format and an empty list; Data may be replaced, so it can be

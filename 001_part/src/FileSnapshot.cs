@@ -19,4 +19,10 @@ public sealed partial record FileSnapshot
         this.Timestamp = timestamp;
         this.FilePath = filePath;
     }
+
+    public uint Checksum { get => checksum; private set => checksum = value; }
+
+    public DateTime Timestamp { get => timestamp; private set => timestamp = value; }
+
+    public string FilePath { get => filePath; private set => filePath = value; }
 }

@@ -5,7 +5,7 @@ using System.Text;
 
 public sealed partial class ItemIdentity : IEquatable<ItemIdentity>
 {
-	private SystemTypes.SystemObjectKind systemObjectType;
+	private SystemObjectKind systemObjectType;
 
 	private string section = string.Empty;
 
@@ -13,7 +13,7 @@ public sealed partial class ItemIdentity : IEquatable<ItemIdentity>
 	/// Default snapshot uses DateTime.Now for all three times, so two default instances made at
 	/// different moments need not be equal.
 	/// </summary>
-	private FileInfoSnapshot fileInfo = FileInfoSnapshot.Create(SystemTypes.SystemObjectKind.Drive, FileAttributes.None, DateTime.Now, DateTime.Now, DateTime.Now, 0L, string.Empty, string.Empty);
+	private FileInfoSnapshot fileInfo = FileInfoSnapshot.Create(SystemObjectKind.Drive, FileAttributes.None, DateTime.Now, DateTime.Now, DateTime.Now, 0L, string.Empty, string.Empty);
 
 	private ItemCategory category = ItemCategory.Other;
 
@@ -23,7 +23,7 @@ public sealed partial class ItemIdentity : IEquatable<ItemIdentity>
 
 	private ItemIdentity(string section, FileInfoSnapshot fileInfo, ItemCategory category)
 	{
-		SystemObjectType = SystemTypes.SystemObjectKind.File;
+		SystemObjectType = SystemObjectKind.File;
 		Section = section;
 		this.SetFileInfo(fileInfo);
 		this.SetCategory(category);
@@ -41,7 +41,7 @@ public sealed partial class ItemIdentity : IEquatable<ItemIdentity>
 		category = original.category;
 	}
 
-	public SystemTypes.SystemObjectKind SystemObjectType
+	public SystemObjectKind SystemObjectType
 	{
 		get
 		{
@@ -98,7 +98,7 @@ public sealed partial class ItemIdentity : IEquatable<ItemIdentity>
 	public override int GetHashCode()
 	{
 		int hash = EqualityComparer<Type>.Default.GetHashCode(this.GetEqualityContract());
-		hash = hash * -1521134295 + EqualityComparer<SystemTypes.SystemObjectKind>.Default.GetHashCode(systemObjectType);
+		hash = hash * -1521134295 + EqualityComparer<SystemObjectKind>.Default.GetHashCode(systemObjectType);
 		hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(section);
 		hash = hash * -1521134295 + EqualityComparer<FileInfoSnapshot>.Default.GetHashCode(fileInfo);
 		return hash * -1521134295 + EqualityComparer<ItemCategory>.Default.GetHashCode(category);
@@ -116,9 +116,21 @@ public sealed partial class ItemIdentity : IEquatable<ItemIdentity>
 		return ReferenceEquals(this, other)
 			|| (other is not null
 				&& this.GetEqualityContract() == other.GetEqualityContract()
-				&& EqualityComparer<SystemTypes.SystemObjectKind>.Default.Equals(systemObjectType, other.systemObjectType)
+				&& EqualityComparer<SystemObjectKind>.Default.Equals(systemObjectType, other.systemObjectType)
 				&& EqualityComparer<string>.Default.Equals(section, other.section)
 				&& EqualityComparer<FileInfoSnapshot>.Default.Equals(fileInfo, other.fileInfo)
 				&& EqualityComparer<ItemCategory>.Default.Equals(category, other.category));
+	}
+
+	private void SetFileInfo(FileInfoSnapshot value) => fileInfo = value;
+
+	private void SetCategory(ItemCategory value) => category = value;
+
+	private Type GetEqualityContract() => typeof(ItemIdentity);
+
+	private bool PrintMembers(StringBuilder builder)
+	{
+		builder.Append("SystemObjectType = ").Append(systemObjectType).Append(", Section = ").Append(section).Append(", FileInfo = ").Append(fileInfo).Append(", Category = ").Append(category);
+		return true;
 	}
 }

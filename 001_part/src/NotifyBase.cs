@@ -1,8 +1,8 @@
 using System.ComponentModel;
 
-public abstract class NotifyBase : INotifyPropertyChanged
+public abstract class NotifyBase001 : INotifyPropertyChanged
 {
-	protected NotifyBase()
+	protected NotifyBase001()
 	{
 	}
 

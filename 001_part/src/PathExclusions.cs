@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using PathCombiner = fd;
 
 public static class PathExclusions
 {
@@ -7,7 +8,7 @@ public static class PathExclusions
 	/// Matching ignores case, as Windows paths do; every entry joins a different root with the same
 	/// child segment.
 	/// </summary>
-	private static readonly HashSet<string> excludedPaths = new HashSet<string>(new ArrayEnumerable<string>(new string[4]
+	private static readonly HashSet<string> excludedPaths = new HashSet<string>(new ReadOnlyArray<string>(new string[4]
 	{
 		PathCombiner.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
 		PathCombiner.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),

@@ -1,3 +1,5 @@
+using SettingsBase = ScanBase;
+
 public sealed partial class SettingsProfile : SettingsBase
 {
 	/// <summary>
@@ -12,4 +14,21 @@ public sealed partial class SettingsProfile : SettingsBase
 		LoadProfile();
 		ApplyProfile();
 	}
+}
+
+/// <summary>
+/// The profile's names over the store's table and message; its three steps make the folder, open
+/// the database and create the table.
+/// </summary>
+public sealed partial class SettingsProfile
+{
+	private string SettingsName { get => tableName; set => tableName = value; }
+
+	private string SettingsFileName { get => errorMessage; set => errorMessage = value; }
+
+	private void Initialize() => cvp();
+
+	private void LoadProfile() => bhs();
+
+	private void ApplyProfile() => eak();
 }

@@ -1,3 +1,5 @@
+using MessageBase = NamedBase;
+
 public sealed class StatusMessage : MessageBase
 {
 	/// <summary>

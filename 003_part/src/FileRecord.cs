@@ -1,7 +1,7 @@
 /// <summary>
 /// 文件记录模型类
 /// </summary>
-public sealed class FileRecord
+public sealed class FileRecord003
 {
     private long length;
 
@@ -18,7 +18,7 @@ public sealed class FileRecord
     /// </summary>
     private bool isAvailable = true;
 
-    public FileRecord()
+    public FileRecord003()
     {
 
     }

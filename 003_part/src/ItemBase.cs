@@ -1,3 +1,6 @@
+using ObservableBase = ScanBase;
+using StringTable = StringLookup;
+
 /// <summary>
 /// 可观察项基类
 /// </summary>
@@ -13,4 +16,21 @@ public abstract partial class ItemBase : ObservableBase
         Refresh();
         Initialize();
     }
+}
+
+/// <summary>
+/// The item's names over the store's table, status and value column; Refresh opens the database and
+/// Initialize creates the table.
+/// </summary>
+public abstract partial class ItemBase
+{
+    protected string Key { get => tableName; set => tableName = value; }
+
+    protected string Category { get => statusText; set => statusText = value; }
+
+    protected string Glyph { get => valueColumnName; set => valueColumnName = value; }
+
+    protected void Refresh() { cvp(); bhs(); }
+
+    protected void Initialize() => eak();
 }

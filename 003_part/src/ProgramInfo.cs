@@ -1,3 +1,5 @@
+using PackageType = ProgramType;
+
 /// <summary>
 /// 程序信息模型类
 /// </summary>

@@ -1,3 +1,5 @@
+using NativeBuffer = SectionHeader;
+
 /// <summary>
 /// 扫描辅助方法
 /// </summary>

@@ -1,7 +1,10 @@
+using TaskAction = Microsoft.Win32.TaskScheduler.Action;
+using TaskTrigger = ScheduleTrigger;
+
 /// <summary>
 /// 计划任务模型类
 /// </summary>
-public sealed partial record ScheduledTask : IEquatable<ScheduledTask>
+public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
 {
     private bool isEnabled;
 
@@ -26,12 +29,12 @@ public sealed partial record ScheduledTask : IEquatable<ScheduledTask>
 
     private List<TaskTrigger> triggers = new List<TaskTrigger>();
 
-    public ScheduledTask()
+    public ScheduledTask003()
     {
 
     }
 
-    private ScheduledTask(string nm,
+    private ScheduledTask003(string nm,
                           string taskPath,
                           string taskAuthor,
                           string desc,
@@ -60,7 +63,7 @@ public sealed partial record ScheduledTask : IEquatable<ScheduledTask>
     /// Unlike the overload above, this takes no enabled flag, state, last run time or principal;
     /// those are left to RefreshState.
     /// </summary>
-    private ScheduledTask(string nm,
+    private ScheduledTask003(string nm,
                           string taskPath,
                           string taskAuthor,
                           string desc,
@@ -82,4 +85,29 @@ public sealed partial record ScheduledTask : IEquatable<ScheduledTask>
     public bool IsEnabled { get => isEnabled; set => isEnabled = value; }
 
     public List<TaskTrigger> Triggers { get => triggers; private set => triggers = value; }
+
+    public string Path { get => path; private set => path = value; }
+
+    public string Author { get => author; private set => author = value; }
+
+    public string Description { get => description; private set => description = value; }
+
+    public Microsoft.Win32.TaskScheduler.TaskState State { get => state; private set => state = value; }
+
+    public string LastRunTime { get => lastRunTime; private set => lastRunTime = value; }
+
+    public string Principal { get => principal; private set => principal = value; }
+
+    public List<TaskAction> Actions { get => actions; private set => actions = value; }
+
+    /// <summary>
+    /// Reads the enabled flag, state, last run time and principal of the task at Path from the Task
+    /// Scheduler.
+    /// </summary>
+    private void RefreshState()
+    {
+        using Microsoft.Win32.TaskScheduler.TaskService service = new();
+        Microsoft.Win32.TaskScheduler.Task task = service.GetTask(Path);
+        (IsEnabled, State, LastRunTime, Principal) = (task.Enabled, task.State, task.LastRunTime.ToString(), task.Definition.Principal.UserId);
+    }
 }

@@ -36,4 +36,12 @@ public sealed partial record ShortcutEntry : IEquatable<ShortcutEntry>
     }
 
     public string Name { get => name; set => name = value; }
+
+    public string ShortcutPath { get => shortcutPath; set => shortcutPath = value; }
+
+    public string TargetPath { get => targetPath; set => targetPath = value; }
+
+    public string Arguments { get => arguments; set => arguments = value; }
+
+    public string WorkingDirectory { get => workingDirectory; set => workingDirectory = value; }
 }

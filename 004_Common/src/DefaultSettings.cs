@@ -1,3 +1,5 @@
+using SettingsBase = ScanBase;
+
 public sealed partial class DefaultSettings : SettingsBase
 {
     /// <summary>
@@ -13,4 +15,23 @@ public sealed partial class DefaultSettings : SettingsBase
         cpp();
         bda();
     }
+}
+
+/// <summary>
+/// The four settings names over the store's fields, as StartupOptions sets them; cpp opens the
+/// database and bda creates the table.
+/// </summary>
+public sealed partial class DefaultSettings
+{
+    private string cpi { get => cvi; set => cvi = value; }
+
+    private string cpm { get => tableName; set => tableName = value; }
+
+    private string cpj { get => cvj; set => cvj = value; }
+
+    private string cpl { get => valueColumnName; set => valueColumnName = value; }
+
+    private void cpp() { cvp(); bhs(); }
+
+    private void bda() => eak();
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using RegistryItem = Record;
 
 public sealed partial class FieldPair : IEquatable<FieldPair>
 {
@@ -81,5 +82,17 @@ public sealed partial class FieldPair : IEquatable<FieldPair>
                                                              a.first) &&
                EqualityComparer<RegistryItem>.Default.Equals(second,
                                                              a.second);
+    }
+
+    private Type dmu => typeof(FieldPair);
+
+    private void bbq(RegistryItem a) => first = a;
+
+    private void bbr(RegistryItem a) => second = a;
+
+    private bool bbq(System.Text.StringBuilder a)
+    {
+        a.Append("First = ").Append(first).Append(", Second = ").Append(second);
+        return true;
     }
 }

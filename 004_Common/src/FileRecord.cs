@@ -97,4 +97,10 @@ public partial struct FileRecord : IEquatable<FileRecord>
                EqualityComparer<bool>.Default.Equals(isDeleted,
                                                      a.isDeleted);
     }
+
+    private readonly bool bca(System.Text.StringBuilder a)
+    {
+        a.Append("FileReferenceNumber = ").Append(fileReferenceNumber).Append(", SequenceNumber = ").Append(sequenceNumber).Append(", ParentReferenceNumber = ").Append(parentReferenceNumber).Append(", Name = ").Append(name).Append(", Path = ").Append(path).Append(", Size = ").Append(size).Append(", IsDirectory = ").Append(isDirectory).Append(", IsDeleted = ").Append(isDeleted);
+        return true;
+    }
 }

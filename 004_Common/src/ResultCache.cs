@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using jm = ApplicationInfo;
+using dm = DriveSnapshot;
 
 /// <summary>
 /// Shared static lists with no locking; callers from several threads must synchronise themselves.

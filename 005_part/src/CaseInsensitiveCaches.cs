@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using Mibetix.Common.Database.Entity;
-using Mibetix.Common.Functions;
 
 /// <summary>
 /// Every cache compares keys with OrdinalIgnoreCase, so keys differing only in letter case share

@@ -384,4 +384,11 @@ internal sealed partial class ComponentSelectionViewModel
 		IsChecked = included.Contains(SystemScanner.Identity(program)),
 		UninstallEntity = program
 	};
+
+	/// <summary>
+	/// The row work its twin, ElementSelectionViewModel, shares.
+	/// </summary>
+	internal static void CheckOrUncheckRows(ObservableCollection<InstalledAppItem> rows, object row, Action update) => CheckOrUncheck(rows, row, update);
+
+	internal static InstalledAppItem Row(DialogArgs program, bool isBloatware, HashSet<string> included) => CreateRow(program, isBloatware, included);
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Adds nothing of its own; all behaviour comes from CacheBase.
 /// </summary>
-internal sealed class DefaultViewModel : CacheBase {
+internal sealed class DefaultViewModel {
     public DefaultViewModel()
     {
     }

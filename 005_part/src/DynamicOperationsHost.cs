@@ -1,9 +1,13 @@
-public sealed class DynamicOperationsHost : BaseProcessor
+public sealed class DynamicOperationsHost
 {
     private static bool isArrayComparerTemporallyUnsuported;
-    public DynamicOperationsHost(ScanTarget diskInformation, bool onlyThis = false) : base(diskInformation, onlyThis)
+    private readonly ScanTarget diskInformation;
+    private readonly bool onlyThis;
+    public DynamicOperationsHost(ScanTarget diskInformation, bool onlyThis = false)
     {
-        // Runs after the base constructor, so this value replaces any the base set.
-        this.isComparerTemporallyUnsuported = true;
+        this.diskInformation = diskInformation;
+        this.onlyThis = onlyThis;
+        // Every host sets the shared flag, so it stays set once one host exists.
+        isArrayComparerTemporallyUnsuported = true;
     }
 }

@@ -1,3 +1,6 @@
+using NotifyingModel = CheckableViewEntity;
+using ActionKind = SystemManagerAction;
+
 /// <summary>
 /// Entity that represents the data of a system element.
 /// </summary>

@@ -1,4 +1,5 @@
 using Mibetix.Common.Database.Entity;
+using NotifyingModel = CheckableViewEntity;
 
 /// <summary>
 /// Pairs a display element with its kind and a persisted included entity, which starts as a fresh

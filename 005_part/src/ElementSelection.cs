@@ -1,4 +1,6 @@
 using Mibetix.Common.Database.Entity;
+using NotifyingModel = CheckableViewEntity;
+using StringDecoder = StringLookup;
 
 /// <summary>
 /// One user-checkable entry; only IsChecked raises change notification, so the other properties

@@ -1,3 +1,10 @@
+using System.Collections.Specialized;
+using Mibetix.Common.Database.Entity;
+using AppState = LicenseContext;
+using ElementModel = InstalledAppItem;
+using StringDecoder = StringLookup;
+using ViewModelContext = BaseWindow;
+
 internal sealed partial class ElementSelectionViewModel :
      CancelableViewModelBase
 {
@@ -71,7 +78,7 @@ internal sealed partial class ElementSelectionViewModel :
         this.OnChangedIntelligentCollectionView();
         // A null canExecute keeps these commands always enabled; only the Accept commands depend
         // on state.
-        this.tabSelectedCommand = new ParameterCommand<string>(
+        this.tabSelectedCommand = new RelayCommand<string>(
             execute: (o) => this.OnChangedCollectionView(o),
             canExecute: null);
         this.CheckOrUncheckCustomCommand = new RelayCommand(
@@ -301,8 +308,8 @@ internal sealed partial class ElementSelectionViewModel :
             }
         }
     }
-    private readonly ParameterCommand<string> tabSelectedCommand;
-    public ParameterCommand<string> TabSelectedCommand
+    private readonly RelayCommand<string> tabSelectedCommand;
+    public RelayCommand<string> TabSelectedCommand
     {
         get
         {
@@ -336,4 +343,79 @@ internal sealed partial class ElementSelectionViewModel :
         get;
     }
     #endregion
+}
+
+/// <summary>
+/// The twin of ComponentSelectionViewModel: the same Custom and Intelligent tabs over the installed
+/// programs, leaving out those an exclusion pattern matches.
+/// </summary>
+internal sealed partial class ElementSelectionViewModel
+{
+    private new void OnPropertyChanged(string propertyName) => base.OnPropertyChanged(propertyName);
+
+    /// <summary>
+    /// Shows the tab named "Intelligent", else the Custom tab.
+    /// </summary>
+    private void OnChangedCollectionView(string tab) => (IsIntelligentSelected, IsCustomSelected) = (tab == "Intelligent", tab != "Intelligent");
+
+    private void OnChangedCustomCollectionView(object sender = null, NotifyCollectionChangedEventArgs e = null) =>
+        (CustomCheckedCount, HasAvailableCustomElements) = (CustomViewEntities.Count(entity => entity.IsChecked), CustomViewEntities.Count > 0);
+
+    private void OnChangedIntelligentCollectionView(object sender = null, NotifyCollectionChangedEventArgs e = null) =>
+        (IntelligentCheckedCount, HasAvailableIntelligentElements) = (IntelligentViewEntities.Count(entity => entity.IsChecked), IntelligentViewEntities.Count > 0);
+
+    private void OnCheckOrUncheckCustom(object row) => ComponentSelectionViewModel.CheckOrUncheckRows(CustomViewEntities, row, () => OnChangedCustomCollectionView());
+
+    private void OnCheckOrUncheckIntelligent(object row) => ComponentSelectionViewModel.CheckOrUncheckRows(IntelligentViewEntities, row, () => OnChangedIntelligentCollectionView());
+
+    private void OnAcceptingCustom(object parameter) => Accept(CustomViewEntities, true);
+
+    /// <summary>
+    /// With limited functionality the Intelligent tab adds nothing.
+    /// </summary>
+    private void OnAcceptingIntelligent(object parameter) => Accept(HasLimitedFunctionality ? [] : IntelligentViewEntities, false);
+
+    /// <summary>
+    /// The ticked rows become the Uninstall entries, manual when picked on the Custom tab.
+    /// </summary>
+    private void Accept(IEnumerable<ElementModel> rows, bool isManual)
+    {
+        includedEntities = rows.Where(row => row.IsChecked)
+            .Select(row => SystemManagerIncludedEntity.CreateUninstall(row.Name, row.Detail, SystemScanner.Identity(row.UninstallEntity), isManual)).ToList();
+        services.DialogResult = true;
+    }
+
+    private void OnCancelingCustom(object parameter) => services.DialogResult = false;
+
+    private void OnCancelingIntelligent(object parameter) => services.DialogResult = false;
+
+    /// <summary>
+    /// An identity pattern matches the program's identity; the name patterns match its name.
+    /// </summary>
+    private bool IsExcluded(DialogArgs program) =>
+        excludedItemIdExpressions.Any(expression => expression.IsMatch(SystemScanner.Identity(program)))
+        || excludedItemDisplayNameExpressions.Concat(additionalExcludedExpressions).Any(expression => expression.IsMatch(program.Name));
+
+    /// <summary>
+    /// Reads the installed programs off the UI thread, then lists those not excluded, by name, with
+    /// the bloatware also on the Intelligent tab; the included ones start ticked.
+    /// </summary>
+    private void LoadElements() => Task.Run(() =>
+    {
+        using var scanner = new SystemScanner();
+        var programs = SystemScanner.GetInstalledPrograms().Where(program => !IsExcluded(program)).ToList();
+        var bloatware = scanner.GetBloatware(programs);
+        var included = scanner.GetIncluded().Where(entity => entity.SystemManagerType == SystemManagerAction.Uninstall).Select(entity => entity.Data).ToHashSet();
+        Invoke(() =>
+        {
+            foreach (var program in programs.OrderBy(program => program.Name, StringComparer.CurrentCultureIgnoreCase))
+            {
+                bool isBloatware = program.UninstallType == UninstallSource.Package && bloatware.Contains(new PackageIdentifier { PackageId = program.PackageFamilyName });
+                CustomViewEntities.Add(ComponentSelectionViewModel.Row(program, isBloatware, included));
+                if (isBloatware) IntelligentViewEntities.Add(ComponentSelectionViewModel.Row(program, isBloatware, included));
+            }
+
+            IsLoading = false;
+        });
+    }, cancellationSource.Token);
 }

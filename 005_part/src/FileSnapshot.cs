@@ -1,7 +1,7 @@
 /// <summary>
 /// Snapshot of the state of a system object.
 /// </summary>
-public sealed record FileSnapshot
+public sealed record FileInfoSnapshot
 {
     /// <summary>
     /// System object type.
@@ -23,14 +23,14 @@ public sealed record FileSnapshot
     /// Both constructors are private, so instances can only be made inside this record; a snapshot
     /// made this way keeps every field at its default, with the strings empty.
     /// </summary>
-    private FileSnapshot()
+    private FileInfoSnapshot()
     {
     }
     /// <summary>
     /// Stores the arguments as given, with no checks; a null value or property name would replace
     /// the empty-string defaults.
     /// </summary>
-    private FileSnapshot(
+    private FileInfoSnapshot(
         SystemObjectKind systemObjectType,
         System.IO.FileAttributes fileAttributes,
         System.DateTime creationTime,
@@ -49,4 +49,7 @@ public sealed record FileSnapshot
         this.ChangedObjectValue = value;
         this.ChangedPropertyName = changedPropertyName;
     }
+
+    public static FileInfoSnapshot Create(SystemObjectKind systemObjectType, System.IO.FileAttributes fileAttributes, System.DateTime creationTime, System.DateTime accessTime, System.DateTime writeTime, long size, string value, string changedPropertyName) =>
+        new(systemObjectType, fileAttributes, creationTime, accessTime, writeTime, size, value, changedPropertyName);
 }

@@ -1,3 +1,5 @@
+using BaseController = ScanBase;
+
 public sealed partial class ItemEditor : BaseController
 {
     private readonly ScanTarget SystemDisk;
@@ -16,4 +18,21 @@ public sealed partial class ItemEditor : BaseController
         this.ConfigureDesktopProtectedElements();
         this.ModifierEntity = new ProgressReport(systemDisk, enableDesktopProtection);
     }
+}
+
+/// <summary>
+/// The editor's names over the store's title and description; its three steps make the folder,
+/// open the database and create the table.
+/// </summary>
+public sealed partial class ItemEditor
+{
+    private string Category { get => Title; set => Title = value; }
+
+    private string Property { get => Description; set => Description = value; }
+
+    private void ConfigureDefaultPairs() => cvp();
+
+    private void ConfigureProtectionPairs() => bhs();
+
+    private void ConfigureDesktopProtectedElements() => eak();
 }

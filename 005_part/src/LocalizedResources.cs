@@ -1,3 +1,6 @@
+using BaseController = ScanBase;
+using StringDecoder = StringLookup;
+
 /// <summary>
 /// The four resource settings must be assigned before LoadResources and Initialize run, since both
 /// come after them.
@@ -12,4 +15,16 @@ public sealed class LocalizedResources : BaseController {
 		LoadResources();
 		Initialize();
 	}
+
+	private string ResourceName { get => cvi; set => cvi = value; }
+
+	private string ResourcePath { get => tableName; set => tableName = value; }
+
+	private string ResourcePrefix { get => cvj; set => cvj = value; }
+
+	private string DefaultCulture { get => valueColumnName; set => valueColumnName = value; }
+
+	private void LoadResources() { cvp(); bhs(); }
+
+	private void Initialize() => eak();
 }

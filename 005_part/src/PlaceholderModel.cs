@@ -1,7 +1,7 @@
 /// <summary>
 /// Declares no members of its own; all behaviour comes from BaseHandler.
 /// </summary>
-internal sealed class PlaceholderModel : BaseHandler
+internal sealed class PlaceholderModel
 {
     public PlaceholderModel()
     {

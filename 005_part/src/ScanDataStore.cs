@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
-using Mibetix.Common.Functions;
-using Mibetix.Common.Network.Core;
+using SystemPackage = ApplicationInfo;
+using ScanEntry = DriveSnapshot;
 
 /// <summary>
 /// Static shared lists with no locking; callers must not use them from several threads at once.

@@ -1,3 +1,5 @@
+using ProfileBase = ScanBase;
+
 public abstract partial class ConfigurationBase : ProfileBase
 {
     protected ConfigurationBase(string companyName, string productName)

@@ -1,3 +1,5 @@
+using ProfileBase = ScanBase;
+
 public sealed class DefaultTemplate : ProfileBase
 {
     /// <summary>
@@ -13,4 +15,6 @@ public sealed class DefaultTemplate : ProfileBase
         ApplyDefaults();
         Initialize();
     }
+
+    private void Initialize() => LoadConfiguration();
 }

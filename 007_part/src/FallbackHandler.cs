@@ -1,4 +1,4 @@
-internal sealed class FallbackHandler : ResultBase
+internal sealed class FallbackHandler
 {
     /// <summary>
     /// Adds nothing to ResultBase; it only runs the base constructor.

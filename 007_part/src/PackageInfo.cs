@@ -1,4 +1,5 @@
 using System;
+using PackageKind = ProgramType;
 
 /// <summary>
 /// Plain holder for one package's details. Every string starts as empty and Type starts as Unknown,

@@ -2,7 +2,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct PackedHeader
+internal partial struct PackedHeader007
 {
     /// <summary>
     /// Sequential layout with Pack = 2 puts the fields in declared order with no padding. The
@@ -28,9 +28,22 @@ internal partial struct PackedHeader
     /// <summary>
     /// The call to this() zeroes every field before Read fills them.
     /// </summary>
-    public PackedHeader(Stream stream)
+    public PackedHeader007(Stream stream)
     : this()
     {
         Read(stream);
+    }
+}
+
+internal partial struct PackedHeader007
+{
+    /// <summary>
+    /// Reads the fields little-endian, in their order.
+    /// </summary>
+    private void Read(Stream stream)
+    {
+        using BinaryReader reader = new(stream, System.Text.Encoding.UTF8, leaveOpen: true);
+        (firstByte, secondByte, thirdByte, fourthByte) = (reader.ReadByte(), reader.ReadByte(), reader.ReadByte(), reader.ReadByte());
+        (width, height, size, offset) = (reader.ReadUInt16(), reader.ReadUInt16(), reader.ReadUInt32(), reader.ReadUInt32());
     }
 }

@@ -107,4 +107,20 @@ public sealed partial class RegistryPermissionEntry : IEquatable<RegistryPermiss
         // case differences make entries unequal.
         return (object)this == a || ((object)a != null && GetEqualityContract() == a.GetEqualityContract() && EqualityComparer<string>.Default.Equals(keyPath, a.keyPath) && EqualityComparer<string>.Default.Equals(name, a.name) && EqualityComparer<string>.Default.Equals(account, a.account) && EqualityComparer<string>.Default.Equals(rights, a.rights) && EqualityComparer<string>.Default.Equals(accessType, a.accessType));
     }
+
+    private void SetKeyPath(string value) => keyPath = value;
+
+    private void SetAccount(string value) => account = value;
+
+    private void SetRights(string value) => rights = value;
+
+    private void SetAccessType(string value) => accessType = value;
+
+    private Type GetEqualityContract() => typeof(RegistryPermissionEntry);
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append("KeyPath = ").Append(keyPath).Append(", Name = ").Append(name).Append(", Account = ").Append(account).Append(", Rights = ").Append(rights).Append(", AccessType = ").Append(accessType);
+        return true;
+    }
 }

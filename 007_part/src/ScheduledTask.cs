@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Microsoft.Win32.TaskScheduler;
+using TaskAction = Microsoft.Win32.TaskScheduler.Action;
+using TaskTrigger = ScheduleTrigger;
 
-public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
+public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
 {
     private bool isEnabled;
 
@@ -25,14 +27,14 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
 
     private List<TaskTrigger> triggers = new List<TaskTrigger>();
 
-    public ScheduledTask()
+    public ScheduledTask007()
     {
     }
 
     /// <summary>
     /// Takes every value from the caller, including enabled state, task state and run times.
     /// </summary>
-    private ScheduledTask(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
+    private ScheduledTask007(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -50,7 +52,7 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
     /// Sets no enabled state, task state or run times here. Refresh is called last, after name,
     /// path, description, author, triggers and actions are in place.
     /// </summary>
-    private ScheduledTask(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
+    private ScheduledTask007(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -65,7 +67,7 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
     /// Shares the actions and triggers lists with the source instead of copying them, so adding to
     /// one list shows in both tasks.
     /// </summary>
-    private ScheduledTask(ScheduledTask other)
+    private ScheduledTask007(ScheduledTask007 other)
     {
         name = other.name;
         path = other.path;
@@ -136,12 +138,12 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
         return stringBuilder.ToString();
     }
 
-    public static bool operator !=(ScheduledTask a, ScheduledTask m)
+    public static bool operator !=(ScheduledTask007 a, ScheduledTask007 m)
     {
         return !(a == m);
     }
 
-    public static bool operator ==(ScheduledTask a, ScheduledTask m)
+    public static bool operator ==(ScheduledTask007 a, ScheduledTask007 m)
     {
         return (object)a == m || ((object)a != null && a.Equals(m));
     }
@@ -168,7 +170,7 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
 
     public override bool Equals(object a)
     {
-        return Equals(a as ScheduledTask);
+        return Equals(a as ScheduledTask007);
     }
 
     /// <summary>
@@ -176,7 +178,7 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
     /// triggers and actions are therefore unequal, while copies made by the copy constructor stay
     /// equal because they share the lists.
     /// </summary>
-    public bool Equals(ScheduledTask a)
+    public bool Equals(ScheduledTask007 a)
     {
         if ((object)this == a)
         {
@@ -198,5 +200,38 @@ public sealed partial class ScheduledTask : IEquatable<ScheduledTask>
             && EqualityComparer<List<TaskAction>>.Default.Equals(actions, a.actions)
             && EqualityComparer<string>.Default.Equals(nextRun, a.nextRun)
             && EqualityComparer<List<TaskTrigger>>.Default.Equals(triggers, a.triggers);
+    }
+
+    private void SetPath(string value) => path = value;
+
+    private void SetDescription(string value) => description = value;
+
+    private void SetAuthor(string value) => author = value;
+
+    private void SetState(TaskState value) => state = value;
+
+    private void SetLastRun(string value) => lastRun = value;
+
+    private void SetNextRun(string value) => nextRun = value;
+
+    private void SetActions(List<TaskAction> value) => actions = value;
+
+    /// <summary>
+    /// Reads the enabled flag, state and run times of the task at its path from the Task Scheduler.
+    /// </summary>
+    private void Refresh()
+    {
+        using TaskService service = new();
+        Microsoft.Win32.TaskScheduler.Task task = service.GetTask(path);
+        (IsEnabled, state, lastRun, nextRun) = (task.Enabled, task.State, task.LastRunTime.ToString(), task.NextRunTime.ToString());
+    }
+
+    private Type GetEqualityContract() => typeof(ScheduledTask007);
+
+    private bool PrintMembers(StringBuilder builder)
+    {
+        builder.Append("Name = ").Append(name).Append(", Path = ").Append(path).Append(", Description = ").Append(description).Append(", Author = ").Append(author).Append(", IsEnabled = ").Append(isEnabled).Append(", State = ").Append(state)
+            .Append(", LastRun = ").Append(lastRun).Append(", Actions = ").Append(actions).Append(", NextRun = ").Append(nextRun).Append(", Triggers = ").Append(triggers);
+        return true;
     }
 }

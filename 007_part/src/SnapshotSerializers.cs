@@ -1,3 +1,5 @@
+using NativeBuffer = SectionHeader;
+
 internal static class SnapshotSerializers
 {
     /// <summary>

@@ -1,0 +1,7 @@
+/// <summary>
+/// The group an item identity is filed under.
+/// </summary>
+public enum ItemCategory
+{
+    Other
+}
