@@ -1,10 +1,9 @@
 using ActionKind = SystemManagerAction;
-using NotifyingModel = CheckableViewEntity;
 
 /// <summary>
 /// Entity that represents the data of a system element.
 /// </summary>
-public sealed class ElementAction : NotifyingModel
+public sealed class ElementAction : CheckableViewEntity
 {
     public ElementAction()
     {

@@ -1,11 +1,10 @@
 using Mibetix.Common.Database.Entity;
-using NotifyingModel = CheckableViewEntity;
 
 /// <summary>
 /// Pairs a display element with its kind and a persisted included entity, which starts as a fresh
 /// entity rather than null.
 /// </summary>
-public sealed class ElementDescriptor : NotifyingModel
+public sealed class ElementDescriptor : CheckableViewEntity
 {
 	private string element = string.Empty;
 

@@ -1,12 +1,11 @@
 using Mibetix.Common.Database.Entity;
-using NotifyingModel = CheckableViewEntity;
 using StringDecoder = StringLookup;
 
 /// <summary>
 /// One user-checkable entry; only IsChecked raises change notification, so the other properties
 /// must be set before the item is bound.
 /// </summary>
-public sealed class ElementSelection : NotifyingModel
+public sealed class ElementSelection : CheckableViewEntity
 {
 	private bool isChecked;
 

@@ -9,9 +9,11 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Data;
+using BaseController = ScanBase;
+using StringDecoder = StringLookup;
 
 #region RegistryKey
-public readonly struct RegistryKey
+public readonly struct RegistryKey005
 {
     public readonly long Offset;
     public readonly ulong LowPart;
@@ -19,7 +21,7 @@ public readonly struct RegistryKey
     public readonly bool IsValid;
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public RegistryKey(long offset, ulong lowPart, ulong highPart, bool isValid)
+    public RegistryKey005(long offset, ulong lowPart, ulong highPart, bool isValid)
     {
         Offset = offset;
         LowPart = lowPart;
@@ -71,7 +73,7 @@ internal sealed partial class ProgressReport : BaseController
 #endregion
 
 #region CancelPolicy
-internal sealed class CancelPolicy : BaseHandler
+internal sealed class CancelPolicy
 {
     public CancelPolicy() : base()
     {
@@ -168,3 +170,48 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     #endregion
 }
 #endregion
+
+/// <summary>
+/// The quarantine's progress report over the program's database: its names over the store's
+/// title and description; Initialize opens the database, Configure creates its table.
+/// </summary>
+internal sealed partial class ProgressReport
+{
+    private string Source { get => Description; set => Description = value; }
+
+    private void Initialize()
+    {
+        cvp();
+        bhs();
+    }
+
+    private void Configure() => eak();
+}
+
+/// <summary>
+/// The progress of a quarantine scan; the report only keeps one.
+/// </summary>
+internal sealed class ProgressTracker
+{
+}
+
+/// <summary>
+/// The record members of the rule set: its setters, the equality contract and the members
+/// ToString writes.
+/// </summary>
+public sealed partial class AccessRuleSet
+{
+    public SecurityIdentifier Owner { get => _owner; private set => _owner = value; }
+
+    private void SetAccessRules(List<AuthorizationRule> accessRules) => _accessRules = accessRules;
+
+    private void SetAuditRules(List<AuthorizationRule> auditRules) => _auditRules = auditRules;
+
+    private Type CurrentType() => typeof(AccessRuleSet);
+
+    private bool SetAccessRules(StringBuilder builder)
+    {
+        builder.Append("AccessRules = ").Append(_accessRules).Append(", AuditRules = ").Append(_auditRules).Append(", Owner = ").Append(_owner);
+        return true;
+    }
+}
