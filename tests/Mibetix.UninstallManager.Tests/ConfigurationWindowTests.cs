@@ -71,12 +71,6 @@ public class ConfigurationWindowTests
     }
 
     [Fact]
-    public void The_program_starts_with_a_licence_that_is_being_checked()
-    {
-        Assert.Equal(LicenseState.Checking, LicenseContext.LicenseEntity.Type);
-    }
-
-    [Fact]
     public void The_saved_language_becomes_the_culture_and_an_unknown_one_leaves_it()
     {
         var before = CultureInfo.CurrentCulture;

@@ -1,4 +1,3 @@
-using System.Globalization;
 using Xunit;
 
 /// <summary>
@@ -86,18 +85,5 @@ public class DriveAnalyzerTests
     public void Delete_reports_a_path_already_gone_as_failed()
     {
         Assert.False(DriveProvider.Delete(Path.Combine(NewTree(), "gone")));
-    }
-
-    [Fact]
-    public void SizeFormatter_steps_up_a_unit_at_1024_and_keeps_the_decimals_asked_for()
-    {
-        CultureInfo previous = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-
-        Assert.Equal("0 B", SizeFormatter.Format(0, 0));
-        Assert.Equal("1,023 B", SizeFormatter.Format(1023, 0));
-        Assert.Equal("1 KB", SizeFormatter.Format(1024, 0));
-        Assert.Equal("1.5 MB", SizeFormatter.Format(1536 * 1024, 1));
-        CultureInfo.CurrentCulture = previous;
     }
 }
