@@ -25,6 +25,20 @@ public abstract partial class ClosableViewModel : CheckableViewEntity
 
     protected void SafeInvoke(Action action) => Invoke(action);
 
+    private Task storeWork = Task.CompletedTask;
+
+    /// <summary>
+    /// The last piece of background work asked for.
+    /// </summary>
+    protected Task StoreWork => storeWork;
+
+    /// <summary>
+    /// Runs the work in the background, one piece after another in the order it was asked for;
+    /// once the window closes, pieces not yet started are dropped.
+    /// </summary>
+    protected void InBackground(Action action) =>
+        storeWork = storeWork.ContinueWith(_ => action(), shutdownSource.Token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Default);
+
     protected void RunOnMainThread(Action action) => Invoke(action);
 
     protected void OnMainThread(Action action) => Invoke(action);

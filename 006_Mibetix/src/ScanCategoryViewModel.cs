@@ -146,14 +146,6 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
     #endregion
 
     /// <summary>
-    /// Store work runs in the background one piece after another, in the order it was asked for.
-    /// </summary>
-    private System.Threading.Tasks.Task _storeWork = System.Threading.Tasks.Task.CompletedTask;
-
-    private void InBackground(Action action) =>
-        _storeWork = _storeWork.ContinueWith(_ => action(), shutdownSource.Token, System.Threading.Tasks.TaskContinuationOptions.LazyCancellation, System.Threading.Tasks.TaskScheduler.Default);
-
-    /// <summary>
     /// Loads the stored findings of the tool's scan as categories.
     /// </summary>
     private void InitializeAutomaticTransition()
@@ -213,6 +205,6 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
     public override void OnWindowClosing(object sender, CancelEventArgs e)
     {
         shutdownSource.Cancel();
-        _storeWork.ContinueWith(_ => _scanController.Dispose());
+        StoreWork.ContinueWith(_ => _scanController.Dispose());
     }
 }

@@ -154,14 +154,6 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
     private RelayCommand uncheckAllCommand;
 
     /// <summary>
-    /// Store work runs in the background one piece after another, in the order it was asked for.
-    /// </summary>
-    private System.Threading.Tasks.Task storeWork = System.Threading.Tasks.Task.CompletedTask;
-
-    private void InBackground(System.Action action) =>
-        this.storeWork = this.storeWork.ContinueWith(_ => action(), this.CancellationSource.Token, System.Threading.Tasks.TaskContinuationOptions.LazyCancellation, System.Threading.Tasks.TaskScheduler.Default);
-
-    /// <summary>
     /// Loads the stored findings of the tool's scan as categories.
     /// </summary>
     private void LoadCategories() => this.InBackground(() =>
