@@ -40,7 +40,7 @@ public static class DuplicateFinder
             foreach (FileInfo file in new DirectoryInfo(root).EnumerateFiles("*", enumeration))
             {
                 token.ThrowIfCancellationRequested();
-                if (file.Length > 0 && !exclusions.Any(exclusion => IsExcluded(file.FullName, exclusion)))
+                if (file.Length > 0 && !exclusions.Any(exclusion => ScanProcessor.IsExcluded(ScanDataEntity.CreateFile(0, file.FullName), exclusion)))
                 {
                     files.TryAdd(file.FullName, file.Length);
                 }
@@ -109,16 +109,6 @@ public static class DuplicateFinder
 
         return deleted;
     }
-
-    /// <summary>
-    /// A file exclusion takes that file, a folder one what lies inside; case is ignored.
-    /// </summary>
-    private static bool IsExcluded(string path, ExcludedEntity exclusion) => exclusion.SystemObjectType switch
-    {
-        SystemObjectKind.File => string.Equals(path, exclusion.FullPath, StringComparison.OrdinalIgnoreCase),
-        SystemObjectKind.Directory => path.StartsWith(exclusion.FullPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase),
-        _ => false
-    };
 
     /// <summary>
     /// The CRC-32 of the file's first 64 KiB and the media family its header tells; null when it

@@ -233,7 +233,7 @@ public partial class ScanProcessor
 	/// A file exclusion takes that file, a folder one what lies inside, a key one the key with its
 	/// subkeys and values, a value one that value; case is ignored.
 	/// </summary>
-	private static bool IsExcluded(ScanDataEntity finding, ExcludedEntity exclusion) => exclusion.SystemObjectType switch
+	internal static bool IsExcluded(ScanDataEntity finding, ExcludedEntity exclusion) => exclusion.SystemObjectType switch
 	{
 		SystemObjectKind.File => finding.SystemObjectType == SystemObjectKind.File && string.Equals(finding.FullPath, exclusion.FullPath, StringComparison.OrdinalIgnoreCase),
 		SystemObjectKind.Directory => finding.SystemObjectType is SystemObjectKind.File or SystemObjectKind.Directory && IsWithin(finding.FullPath, exclusion.FullPath, Path.DirectorySeparatorChar),
