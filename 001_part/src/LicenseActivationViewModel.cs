@@ -177,7 +177,7 @@ internal sealed partial class LicenseActivationViewModel : ClosableViewModel
                 return;
             }
 
-            ValidationFailure = typeof(Mibetix.Common.Wpf.Core.Language.License).GetProperty(answer.Type.ToString())?.GetValue(null) as string ?? string.Empty;
+            ValidationFailure = (string)new App.Widgets.LicenseStateTextConverter().Convert(answer, typeof(string), null, null);
             IsValidationFailure = true;
         });
     }

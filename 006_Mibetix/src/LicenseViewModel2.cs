@@ -124,7 +124,7 @@ internal sealed partial class LicenseViewModel2 : ClosableViewModel
                 return;
             }
 
-            ValidationFailure = typeof(Mibetix.Common.Wpf.Core.Language.License).GetProperty(answer.Type.ToString())?.GetValue(null) as string ?? string.Empty;
+            ValidationFailure = (string)new App.Widgets.LicenseStateTextConverter().Convert(answer, typeof(string), null, null);
             IsValidationFailure = true;
         });
     }
