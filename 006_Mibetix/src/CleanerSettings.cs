@@ -48,6 +48,13 @@ public static class CleanerSettings
     public static ResourceNames GetCleanerType() => CurrentCategory;
 
     /// <summary>
+    /// Whether the command line names a tool: a CurrentCategory value that apu takes.
+    /// </summary>
+    public static bool NamesCategory(string[] args) => args.Any(argument =>
+        argument.TrimStart('/', '-').Split('=', 2) is [var name, var value] && name.Equals(nameof(CurrentCategory), StringComparison.OrdinalIgnoreCase) &&
+        Enum.TryParse(value, true, out ResourceNames tool) && Enum.IsDefined(tool));
+
+    /// <summary>
     /// The path given with /ExtraText=, such as the folder the duplicate finder lists at start.
     /// </summary>
     public static string GetExtraText() => ExtraText;

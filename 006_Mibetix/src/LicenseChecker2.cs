@@ -11,9 +11,10 @@ public static class LicenseChecker2
     public static bool IsLicensed(LicenseInfo license) => IsValid(license);
 
     /// <summary>
-    /// A valid licence past its expiration date; one with no date never expires.
+    /// A valid licence past its expiration date; one with no date never expires, and a date that
+    /// cannot be read counts as past.
     /// </summary>
-    public static bool IsRestricted(LicenseInfo license) => IsValid(license) && license.chd() != DateTime.MinValue && DateTime.Now > license.chd();
+    public static bool IsRestricted(LicenseInfo license) => IsValid(license) && !string.IsNullOrWhiteSpace(license.ExpirationDate) && DateTime.Now > license.chd();
 }
 
 /// <summary>

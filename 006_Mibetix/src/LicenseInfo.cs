@@ -130,9 +130,9 @@ public sealed partial class LicenseInfo : IEquatable<LicenseInfo>
     public static LicenseInfo CreateDefault() => new();
 
     /// <summary>
-    /// Whether this licence lacks what the tier gives: it is of a lower state, or banned.
+    /// Whether this licence lacks what the tier gives: it is of a lower state, banned, or expired.
     /// </summary>
-    public bool IsBelow(LicenseState tier) => type == LicenseState.Banned || type < tier;
+    public bool IsBelow(LicenseState tier) => type == LicenseState.Banned || type < tier || LicenseChecker2.IsRestricted(this);
 
     public LicenseState eea() => type;
 

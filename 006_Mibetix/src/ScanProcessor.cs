@@ -149,7 +149,7 @@ public partial class ScanProcessor
 					}
 				}
 
-				controller.Backups.Add(BackupEntity.Create(source, kept.Count), kept);
+				if (kept.Count > 0) controller.Backups.Add(BackupEntity.Create(source, kept.Count), kept);
 			}
 
 			long fixedCount = 0L;

@@ -34,6 +34,14 @@ public class CommandLineTests
     }
 
     [Theory]
+    [InlineData("/CurrentCategory=Bogus", false)]
+    [InlineData("-currentcategory=driveanalyzer", true)]
+    public void Only_a_value_that_names_a_tool_counts_as_a_tool_named(string argument, bool named)
+    {
+        Assert.Equal(named, CleanerSettings.NamesCategory(["/Elevated", argument]));
+    }
+
+    [Theory]
     [InlineData("/CurrentLanguage=Klingon")]
     [InlineData("/CurrentLanguage=")]
     [InlineData("/CurrentLanguage=42")]

@@ -18,17 +18,17 @@ public class LicenceTests
     }
 
     [Theory]
-    [InlineData(LicenseState.Checking, "", false, false)]
-    [InlineData(LicenseState.None, "", false, false)]
-    [InlineData(LicenseState.Banned, "2000-01-01", false, false)]
-    [InlineData(LicenseState.Free, "", true, false)]
-    [InlineData(LicenseState.Basic, "2999-01-01", true, false)]
-    [InlineData(LicenseState.Professional, "2000-01-01", true, true)]
-    [InlineData(LicenseState.Premium, "not a date", true, false)]
-    public void A_licence_is_valid_for_an_edition_and_restricted_once_it_expires(LicenseState state, string expiration, bool isValid, bool isRestricted)
+    [InlineData(LicenseState.Checking, "", false, false, true)]
+    [InlineData(LicenseState.None, "", false, false, true)]
+    [InlineData(LicenseState.Banned, "2000-01-01", false, false, true)]
+    [InlineData(LicenseState.Free, "", true, false, true)]
+    [InlineData(LicenseState.Basic, "2999-01-01", true, false, false)]
+    [InlineData(LicenseState.Premium, "2000-01-01", true, true, true)]
+    [InlineData(LicenseState.Premium, "not a date", true, true, true)]
+    public void A_licence_is_valid_for_an_edition_and_restricted_and_below_every_tier_once_it_expires(LicenseState state, string expiration, bool isValid, bool isRestricted, bool isBelowBasic)
     {
         var license = new LicenseInfo { Type = state, ExpirationDate = expiration };
 
-        Assert.Equal((isValid, isRestricted), (LicenseChecker2.IsValid(license), LicenseChecker2.IsRestricted(license)));
+        Assert.Equal((isValid, isRestricted, isBelowBasic), (LicenseChecker2.IsValid(license), LicenseChecker2.IsRestricted(license), license.IsBelow(LicenseState.Basic)));
     }
 }

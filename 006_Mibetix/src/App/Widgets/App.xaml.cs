@@ -30,8 +30,8 @@ namespace App.Widgets
             Mibetix.Common.Wpf.Core.Configuration.Manager.Apply();
 
             // A tool named on the command line opens its own window in place of the main window; a
-            // cleaner's scheduled task run opens the maintenance page.
-            if (!e.Args.Any(argument => argument.TrimStart('/', '-').StartsWith("CurrentCategory=", System.StringComparison.OrdinalIgnoreCase))) return;
+            // cleaner's scheduled task run opens the maintenance page, the update task the update check.
+            if (!CleanerSettings.NamesCategory(e.Args)) return;
             BaseWindow window = CleanerSettings.GetCleanerType() switch
             {
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.dup() => MaintenancePageWindow(),
@@ -39,12 +39,14 @@ namespace App.Widgets
                 ResourceNames.DuplicateFinder => new DuplicateFinderWindow(),
                 ResourceNames.DriveAnalyzer => new AnalyzerWindow(),
                 ResourceNames.PasswordManager => new PasswordManagerWindow(),
+                ResourceNames.SoftwareUpdater => new MainWindow2(),
                 _ => null
             };
             if (window is null) return;
             StartupUri = null;
             MainWindow = window;
-            window.Show();
+            // The update check's window stays hidden until it offers an update.
+            if (window is not MainWindow2) window.Show();
         }
         /// <summary>
         /// The maintenance page in a plain window, the program's main window; it scans as soon as it
