@@ -29,19 +29,32 @@ public static class CleanerSettings
     {
         foreach (string argument in args)
         {
-            string[] parts = argument.TrimStart('/', '-').Split('=', 2);
-            System.Reflection.FieldInfo field = typeof(CleanerSettings).GetField(parts[0],
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase);
-            string value = parts.Length > 1 ? parts[1] : null;
-            if (field == null) continue;
-            if (field.FieldType == typeof(string))
-                field.SetValue(null, value ?? string.Empty);
-            else if (field.FieldType == typeof(bool) && (value == null || bool.TryParse(value, out _)))
-                field.SetValue(null, value == null || bool.Parse(value));
-            else if (field.FieldType.IsEnum && Enum.TryParse(field.FieldType, value, true, out object member) && Enum.IsDefined(field.FieldType, member))
-                field.SetValue(null, member);
+            var (field, value) = Read(argument);
+            if (field != null && Fit(field, value) is { } taken) field.SetValue(null, taken);
         }
     }
+
+    /// <summary>
+    /// The field an argument names, in any case, and the value it gives (null for a bare name).
+    /// </summary>
+    private static (System.Reflection.FieldInfo field, string value) Read(string argument)
+    {
+        string[] parts = argument.TrimStart('/', '-').Split('=', 2);
+        return (typeof(CleanerSettings).GetField(parts[0], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase),
+            parts.Length > 1 ? parts[1] : null);
+    }
+
+    /// <summary>
+    /// What the field takes from the value: a text as given, a flag on when bare, a defined enum
+    /// member; null when the value does not fit.
+    /// </summary>
+    private static object Fit(System.Reflection.FieldInfo field, string value) => field.FieldType switch
+    {
+        Type type when type == typeof(string) => value ?? string.Empty,
+        Type type when type == typeof(bool) => value == null ? true : bool.TryParse(value, out bool flag) ? flag : null,
+        Type type when type.IsEnum && Enum.TryParse(type, value, true, out object member) && Enum.IsDefined(type, member) => member,
+        _ => null
+    };
 
     public static CleanerKind GetMode() => Theme;
 
@@ -50,9 +63,8 @@ public static class CleanerSettings
     /// <summary>
     /// Whether the command line names a tool: a CurrentCategory value that apu takes.
     /// </summary>
-    public static bool NamesCategory(string[] args) => args.Any(argument =>
-        argument.TrimStart('/', '-').Split('=', 2) is [var name, var value] && name.Equals(nameof(CurrentCategory), StringComparison.OrdinalIgnoreCase) &&
-        Enum.TryParse(value, true, out ResourceNames tool) && Enum.IsDefined(tool));
+    public static bool NamesCategory(string[] args) =>
+        args.Select(Read).Any(argument => argument.field?.Name == nameof(CurrentCategory) && Fit(argument.field, argument.value) != null);
 
     /// <summary>
     /// The path given with /ExtraText=, such as the folder the duplicate finder lists at start.
