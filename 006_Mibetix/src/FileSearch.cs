@@ -80,66 +80,68 @@ public static partial class FileSearch {
             finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
         }
 
-        if (finder != -1) {
-            var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
-            // This flag is cleared by the first entry not skipped below, so it stays set only for
-            // a folder holding nothing else.
-            node.avk(true);
+        try {
+            if (finder != -1) {
+                var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
+                // This flag is cleared by the first entry not skipped below, so it stays set only for
+                // a folder holding nothing else.
+                node.avk(true);
 
-            do {
-                if (cancellationToken.IsCancellationRequested) {
-                    // Breaking instead of returning still lets the handle close and the folder's
-                    // protection be restored below.
-                    break;
-                }
-                // 排除當前與上層路徑
-                if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
-                    // In a do-while, continue still evaluates the condition, so this moves on to
-                    // the next find result.
-                    continue;
-                }
-
-                node.avk(false);
-                string next = string.Concat(basePath, item.U);
-
-                // 如果判定項目為實體目錄，
-                // 並且不是符號連結，才執行遞迴操作
-                if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                    (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
-                    // 如果不需要遞迴時，跳過此項目
-                    if (!isRecursive) {
-                        // Folders are never yielded here. Without recursion they are passed over,
-                        // and reparse-point folders are neither descended into nor yielded.
+                do {
+                    if (cancellationToken.IsCancellationRequested) {
+                        // Breaking instead of returning still lets the handle close and the folder's
+                        // protection be restored below.
+                        break;
+                    }
+                    // 排除當前與上層路徑
+                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                        // In a do-while, continue still evaluates the condition, so this moves on to
+                        // the next find result.
                         continue;
                     }
 
-                    // 遞迴枚舉下層目錄
-                    foreach (FileSystemEntry nested in EnumerateEntries(next, isFiltered, searchPattern, isRecursive, includeRoot, cancellationToken)) {
-                        yield return nested;
+                    node.avk(false);
+                    string next = string.Concat(basePath, item.U);
+
+                    // 如果判定項目為實體目錄，
+                    // 並且不是符號連結，才執行遞迴操作
+                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
+                        // 如果不需要遞迴時，跳過此項目
+                        if (!isRecursive) {
+                            // Folders are never yielded here. Without recursion they are passed over,
+                            // and reparse-point folders are neither descended into nor yielded.
+                            continue;
+                        }
+
+                        // 遞迴枚舉下層目錄
+                        foreach (FileSystemEntry nested in EnumerateEntries(next, isFiltered, searchPattern, isRecursive, includeRoot, cancellationToken)) {
+                            yield return nested;
+                        }
                     }
-                }
-                // 如果判定項目為檔案，
-                // 並且名稱符合表達式語法時，回傳項目
-                if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
-                    (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                    yield return EntryFactory.bok(item, SystemObjectKind.File, next);
-                }
-            } while (NativeFind.p(finder, out item));
+                    // 如果判定項目為檔案，
+                    // 並且名稱符合表達式語法時，回傳項目
+                    if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
+                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
+                        yield return EntryFactory.bok(item, SystemObjectKind.File, next);
+                    }
+                } while (NativeFind.p(finder, out item));
 
-            // 回傳目前所在的目錄項目
-            if (!cancellationToken.IsCancellationRequested && includeRoot && node.dyg()) {
-                // Needs includeRoot and the empty-folder flag, and is skipped after cancellation.
-                yield return node;
+                // 回傳目前所在的目錄項目
+                if (!cancellationToken.IsCancellationRequested && includeRoot && node.dyg()) {
+                    // Needs includeRoot and the empty-folder flag, and is skipped after cancellation.
+                    yield return node;
+                }
             }
-        }
-
-        if (finder != -1) {
-            // The handle is closed before protection is restored, the reverse of the
-            // unlock-then-open order above.
-            NativeFind.p(finder);
-        }
-        if (restore is not null) {
-            PathGuard.bfl(basePath, restore);
+        } finally {
+            if (finder != -1) {
+                // The handle is closed before protection is restored, the reverse of the
+                // unlock-then-open order above.
+                NativeFind.p(finder);
+            }
+            if (restore is not null) {
+                PathGuard.bfl(basePath, restore);
+            }
         }
     }
 
@@ -166,58 +168,60 @@ public static partial class FileSearch {
             finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
         }
 
-        if (finder != -1) {
-            // The folder's entry is built from the first find result and basePath with its
-            // trailing separator.
-            var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
-            node.avk(true);
+        try {
+            if (finder != -1) {
+                // The folder's entry is built from the first find result and basePath with its
+                // trailing separator.
+                var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
+                node.avk(true);
 
-            do {
-                if (cancellationToken.IsCancellationRequested) {
-                    break;
-                }
-                // 排除當前與上層路徑
-                if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
-                    continue;
-                }
-
-                node.avk(false);
-                string next = string.Concat(basePath, item.U);
-
-                // 如果判定項目為實體目錄，
-                // 並且不是符號連結，才執行遞迴操作
-                if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                    (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
-                    // 如果不需要遞迴時，跳過此項目
-                    if (!isRecursive) {
+                do {
+                    if (cancellationToken.IsCancellationRequested) {
+                        break;
+                    }
+                    // 排除當前與上層路徑
+                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
                         continue;
                     }
 
-                    // 遞迴枚舉下層目錄
-                    foreach (FileSystemEntry nested in EnumerateEntriesWithDirectories(next, isFiltered, searchPattern, isRecursive, cancellationToken)) {
-                        yield return nested;
+                    node.avk(false);
+                    string next = string.Concat(basePath, item.U);
+
+                    // 如果判定項目為實體目錄，
+                    // 並且不是符號連結，才執行遞迴操作
+                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
+                        // 如果不需要遞迴時，跳過此項目
+                        if (!isRecursive) {
+                            continue;
+                        }
+
+                        // 遞迴枚舉下層目錄
+                        foreach (FileSystemEntry nested in EnumerateEntriesWithDirectories(next, isFiltered, searchPattern, isRecursive, cancellationToken)) {
+                            yield return nested;
+                        }
                     }
-                }
-                // 如果判定項目為檔案，
-                // 並且名稱符合表達式語法時，回傳項目
-                if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
-                    (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                    yield return EntryFactory.bok(item, SystemObjectKind.File, next);
-                }
-            } while (NativeFind.p(finder, out item));
+                    // 如果判定項目為檔案，
+                    // 並且名稱符合表達式語法時，回傳項目
+                    if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
+                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
+                        yield return EntryFactory.bok(item, SystemObjectKind.File, next);
+                    }
+                } while (NativeFind.p(finder, out item));
 
-            // 回傳目前所在的目錄項目
-            if (!cancellationToken.IsCancellationRequested) {
-                // Unlike EnumerateEntries, the folder is returned whether or not it held anything.
-                yield return node;
+                // 回傳目前所在的目錄項目
+                if (!cancellationToken.IsCancellationRequested) {
+                    // Unlike EnumerateEntries, the folder is returned whether or not it held anything.
+                    yield return node;
+                }
             }
-        }
-
-        if (finder != -1) {
-            NativeFind.p(finder);
-        }
-        if (restore is not null) {
-            PathGuard.bfl(basePath, restore);
+        } finally {
+            if (finder != -1) {
+                NativeFind.p(finder);
+            }
+            if (restore is not null) {
+                PathGuard.bfl(basePath, restore);
+            }
         }
     }
 
@@ -244,40 +248,42 @@ public static partial class FileSearch {
             finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
         }
 
-        if (finder != -1) {
-            do {
-                if (cancellationToken.IsCancellationRequested) {
-                    break;
-                }
-                // 排除當前與上層路徑
-                if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
-                    continue;
-                }
-
-                string next = string.Concat(basePath, item.U);
-
-                // 僅處理不是符號連結的實體目錄
-                if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                    (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
-                    if (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U))) {
-                        yield return EntryFactory.bok(item, SystemObjectKind.Directory, next);
+        try {
+            if (finder != -1) {
+                do {
+                    if (cancellationToken.IsCancellationRequested) {
+                        break;
+                    }
+                    // 排除當前與上層路徑
+                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                        continue;
                     }
 
-                    // 遞迴枚舉下層目錄
-                    if (isRecursive) {
-                        foreach (FileSystemEntry nested in EnumerateDirectories(next, isFiltered, searchPattern, isRecursive, cancellationToken)) {
-                            yield return nested;
+                    string next = string.Concat(basePath, item.U);
+
+                    // 僅處理不是符號連結的實體目錄
+                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
+                        if (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U))) {
+                            yield return EntryFactory.bok(item, SystemObjectKind.Directory, next);
+                        }
+
+                        // 遞迴枚舉下層目錄
+                        if (isRecursive) {
+                            foreach (FileSystemEntry nested in EnumerateDirectories(next, isFiltered, searchPattern, isRecursive, cancellationToken)) {
+                                yield return nested;
+                            }
                         }
                     }
-                }
-            } while (NativeFind.p(finder, out item));
-        }
-
-        if (finder != -1) {
-            NativeFind.p(finder);
-        }
-        if (restore is not null) {
-            PathGuard.bfl(basePath, restore);
+                } while (NativeFind.p(finder, out item));
+            }
+        } finally {
+            if (finder != -1) {
+                NativeFind.p(finder);
+            }
+            if (restore is not null) {
+                PathGuard.bfl(basePath, restore);
+            }
         }
     }
 
@@ -303,30 +309,32 @@ public static partial class FileSearch {
             finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
         }
 
-        if (finder != -1) {
-            do {
-                if (cancellationToken.IsCancellationRequested) {
-                    break;
-                }
-                // 排除當前與上層路徑
-                if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
-                    continue;
-                }
+        try {
+            if (finder != -1) {
+                do {
+                    if (cancellationToken.IsCancellationRequested) {
+                        break;
+                    }
+                    // 排除當前與上層路徑
+                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                        continue;
+                    }
 
-                string next = string.Concat(basePath, item.U);
-                if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                    (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint &&
-                    (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                    yield return next;
-                }
-            } while (NativeFind.p(finder, out item));
-        }
-
-        if (finder != -1) {
-            NativeFind.p(finder);
-        }
-        if (restore is not null) {
-            PathGuard.bfl(basePath, restore);
+                    string next = string.Concat(basePath, item.U);
+                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint &&
+                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
+                        yield return next;
+                    }
+                } while (NativeFind.p(finder, out item));
+            }
+        } finally {
+            if (finder != -1) {
+                NativeFind.p(finder);
+            }
+            if (restore is not null) {
+                PathGuard.bfl(basePath, restore);
+            }
         }
     }
 

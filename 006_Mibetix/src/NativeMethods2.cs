@@ -9,4 +9,11 @@ internal static class NativeMethods2
     [DllImport("user32.dll", SetLastError = true)]
     [return: MarshalAs(UnmanagedType.Bool)]
     internal static extern bool GetIconInfo(IntPtr hIcon, out ViewState iconInfo);
+
+    /// <summary>
+    /// gdi32 DeleteObject: frees a bitmap handle, such as those GetIconInfo hands back.
+    /// </summary>
+    [DllImport("gdi32.dll")]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    internal static extern bool DeleteObject(IntPtr hObject);
 }

@@ -26,10 +26,7 @@ public sealed class PinnedBuffer : IDisposable
         if (handle.IsAllocated)
             handle.Free();
 
-        byte[] toReturn = buffer;
+        // The array is the caller's, never rented from the pool, so it is only let go.
         buffer = null!;
-
-        if (toReturn is not null)
-            System.Buffers.ArrayPool<byte>.Shared.Return(toReturn);
     }
 }

@@ -116,6 +116,8 @@ namespace App.Widgets
             if (!string.IsNullOrEmpty(this.FilterText))
             {
                 this.placeholderText.Visibility = Visibility.Collapsed;
+                this.unfocusedBorder.Visibility = Visibility.Visible;
+                this.focusedBorder.Visibility = Visibility.Collapsed;
             }
             else
             {

@@ -101,10 +101,10 @@ public sealed partial class TitleBarControl
         if (sender is not Window thisWindow) return;
 
         // A minimize that CanMinimize forbids, coming from the system rather than our button, is
-        // undone at once.
+        // undone at once, back to the place and state the window had.
         if (thisWindow.WindowState is WindowState.Minimized && !CanMinimize)
         {
-            RestoreWindow(thisWindow);
+            thisWindow.WindowState = isMaximized ? WindowState.Maximized : WindowState.Normal;
         }
         else if (thisWindow.WindowState is WindowState.Maximized && !isMaximized)
         {
@@ -177,7 +177,7 @@ public sealed partial class TitleBarControl
         thisWindow.Top = restoreTop;
         thisWindow.Left = restoreLeft;
         thisWindow.WindowState = WindowState.Normal;
-        thisWindow.ResizeMode = ResizeMode.CanResize;
+        if (CanResize) thisWindow.ResizeMode = ResizeMode.CanResize;
     }
 
     private void ApplyWorkingArea(
@@ -244,7 +244,7 @@ public sealed partial class TitleBarControl
         ApplyWorkingArea(thisWindow, true);
 
         // NoResize while maximized keeps the edges from being dragged; RestoreWindow switches back
-        // to CanResize.
+        // to CanResize, which a window without CanResize never gets.
         thisWindow.ResizeMode = ResizeMode.NoResize;
         thisWindow.WindowState = WindowState.Maximized;
     }

@@ -256,9 +256,9 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         {
             bitmap = Image.FromHbitmap(iconInfo.Origin);
             bitmap2 = Image.FromHbitmap(iconInfo.Stride);
-            // A 16-bit color bitmap goes through Icon.ToBitmap keyed on transparency instead of
-            // the mask pair.
-            if (PixelFormatHelper.FormatToBpp(bitmap.PixelFormat) == 16)
+            // A 32-bit color bitmap goes through Icon.ToBitmap keyed on transparency instead of
+            // the mask pair, so its alpha channel is kept.
+            if (PixelFormatHelper.FormatToBpp(bitmap.PixelFormat) == 32)
             {
                 return AddFromBitmapKeyed(icon.ToBitmap(), Color.Transparent);
             }
@@ -266,9 +266,12 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         }
         finally
         {
-            // Both bitmaps are disposed on every path, including the early 16-bit return.
+            // Both bitmaps and the handles GetIconInfo made are released on every path, including
+            // the early 32-bit return.
             bitmap?.Dispose();
             bitmap2?.Dispose();
+            NativeMethods2.DeleteObject(iconInfo.Origin);
+            NativeMethods2.DeleteObject(iconInfo.Stride);
         }
     }
 
@@ -319,16 +322,19 @@ public sealed class SingleIcon : IEnumerable<IconImage>
             // variants.
             AddFromBitmap(image);
         }
+        // A size that RealSize added already is taken as it is, since each size and depth is kept
+        // once.
+        IconImage AddSize(Bitmap bitmap) => Index(bitmap.Size, 32) is int index and not -1 ? _iconList [index] : AddFromBitmap(bitmap);
         if ((options & IconSaveOptions.ExtendedSizes) == IconSaveOptions.ExtendedSizes)
         {
             Bitmap bitmap = new Bitmap(image, 64, 64);
-            biggestOne = AddFromBitmap(bitmap);
+            biggestOne = AddSize(bitmap);
             bitmap.Dispose();
         }
         Bitmap bitmap2 = new Bitmap(image, 48, 48);
         if ((options & IconSaveOptions.StandardSizes) == IconSaveOptions.StandardSizes)
         {
-            biggestOne = AddFromBitmap(bitmap2);
+            biggestOne = AddSize(bitmap2);
         }
         // Reduced-depth variants need a full-color image added earlier and reuse the transparent
         // color of the latest one, which may be a larger size. With only ExtendedSizes and
@@ -345,7 +351,7 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         bitmap2 = new Bitmap(image, 32, 32);
         if ((options & IconSaveOptions.StandardSizes) == IconSaveOptions.StandardSizes)
         {
-            biggestOne = AddFromBitmap(bitmap2);
+            biggestOne = AddSize(bitmap2);
         }
         if ((options & IconSaveOptions.StandardSizes24Bpp) == IconSaveOptions.StandardSizes24Bpp && biggestOne != null)
         {
@@ -364,7 +370,7 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         bitmap2 = new Bitmap(image, 24, 24);
         if ((options & IconSaveOptions.ExtendedSizes) == IconSaveOptions.ExtendedSizes)
         {
-            biggestOne = AddFromBitmap(bitmap2);
+            biggestOne = AddSize(bitmap2);
         }
         if ((options & IconSaveOptions.ExtendedSizes24Bpp) == IconSaveOptions.ExtendedSizes24Bpp && biggestOne != null)
         {
@@ -382,7 +388,7 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         bitmap2 = new Bitmap(image, 16, 16);
         if ((options & IconSaveOptions.StandardSizes) == IconSaveOptions.StandardSizes)
         {
-            biggestOne = AddFromBitmap(bitmap2);
+            biggestOne = AddSize(bitmap2);
         }
         if ((options & IconSaveOptions.StandardSizes24Bpp) == IconSaveOptions.StandardSizes24Bpp && biggestOne != null)
         {

@@ -11,6 +11,7 @@ public static class Manager
 
     private static FileSystemWatcher _configurationWatcher;
     private static string _configurationHash = string.Empty;
+    private static readonly System.Threading.Lock _reloadLock = new();
 
     /// <summary>
     /// Drops the previous watcher first so reloads do not stack handlers. If the file cannot be
@@ -87,8 +88,9 @@ public static class Manager
     {
         try
         {
-            // Runs on the watcher's thread pool thread, and reload errors are swallowed.
-            Load();
+            // Runs on the watcher's thread pool thread, one reload at a time, so two events of one
+            // write do not both replace the watcher. Reload errors are swallowed.
+            lock (_reloadLock) Load();
         }
         catch (Exception)
         {
