@@ -28,44 +28,52 @@ public static partial class FileSearch
 		// Access changes only when the first find fails and the check on the folder returns false.
 		// A folder that is just missing or empty does not cause an access change.
 		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
-		// A non-null saved value means access was changed, and it is restored below. The restore
-		// runs only if the caller enumerates to the end, because a break in foreach or a thrown
-		// exception skips it.
+		// A non-null saved value means access was changed, and it is restored below, also when the
+		// caller stops early or an exception is thrown.
 		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
 		if (grantAccess)
 		{
 			findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
 		}
-		if (findHandle != -1)
+		try
 		{
-			do
+			if (findHandle != -1)
 			{
-				if (cancelToken.IsCancellationRequested)
+				do
 				{
-					break;
-				}
-				// The two compared names are the entries the find call returns for the folder
-				// itself and its parent. Leaving them in would make the scan recurse forever.
-				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
-				{
-					string path = directoryPath + data.U;
-					// Reparse points are skipped so that junctions and links are not followed,
-					// which would count targets twice or loop. With the filter on and a null
-					// matcher, nothing matches.
-					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.U)))
+					if (cancelToken.IsCancellationRequested)
 					{
-						yield return path;
+						break;
+					}
+					// The two compared names are the entries the find call returns for the folder
+					// itself and its parent. Leaving them in would make the scan recurse forever.
+					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					{
+						string path = directoryPath + data.U;
+						// Reparse points are skipped so that junctions and links are not followed,
+						// which would count targets twice or loop. With the filter on and a null
+						// matcher, nothing matches.
+						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.U)))
+						{
+							yield return path;
+						}
 					}
 				}
+				while (NativeFind.p(findHandle, out data));
 			}
-			while (NativeFind.p(findHandle, out data));
-			// The handle is closed only after the loop ends, which includes a break on
-			// cancellation. If the enumerator is dropped early, the handle stays open.
-			NativeFind.p(findHandle);
 		}
-		if (savedAccess is not null)
+		finally
 		{
-			AccessRuleFormatter.asz(directoryPath, savedAccess);
+			if (findHandle != -1)
+			{
+				// The handle is closed once the loop ends, which includes a break on cancellation,
+				// or once the enumerator is dropped early.
+				NativeFind.p(findHandle);
+			}
+			if (savedAccess is not null)
+			{
+				AccessRuleFormatter.asz(directoryPath, savedAccess);
+			}
 		}
 	}
 
@@ -91,36 +99,45 @@ public static partial class FileSearch
 		{
 			findHandle = NativeFind.p(directoryPath + pattern, out data);
 		}
-		if (findHandle != -1)
+		try
 		{
-			do
+			if (findHandle != -1)
 			{
-				if (cancelToken.IsCancellationRequested)
+				do
 				{
-					break;
-				}
-				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
-				{
-					string subPath = directoryPath + data.U;
-					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+					if (cancelToken.IsCancellationRequested)
 					{
-						yield return EntryFactory.bjz(data, SystemObjectKind.Directory, subPath);
-						if (recurse)
+						break;
+					}
+					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					{
+						string subPath = directoryPath + data.U;
+						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
-							foreach (FileEntry entry in EnumerateDirectoryEntries(subPath, pattern, recurse, cancelToken))
+							yield return EntryFactory.bjz(data, SystemObjectKind.Directory, subPath);
+							if (recurse)
 							{
-								yield return entry;
+								foreach (FileEntry entry in EnumerateDirectoryEntries(subPath, pattern, recurse, cancelToken))
+								{
+									yield return entry;
+								}
 							}
 						}
 					}
 				}
+				while (NativeFind.p(findHandle, out data));
 			}
-			while (NativeFind.p(findHandle, out data));
-			NativeFind.p(findHandle);
 		}
-		if (savedAccess is not null)
+		finally
 		{
-			AccessRuleFormatter.asz(directoryPath, savedAccess);
+			if (findHandle != -1)
+			{
+				NativeFind.p(findHandle);
+			}
+			if (savedAccess is not null)
+			{
+				AccessRuleFormatter.asz(directoryPath, savedAccess);
+			}
 		}
 	}
 
@@ -180,45 +197,54 @@ public static partial class FileSearch
 			findHandle = NativeFind.p(rootPath + pattern, out data);
 		}
 		var directoryEntry = EntryFactory.bjz(data, SystemObjectKind.Directory, rootPath);
-		if (findHandle != -1)
+		try
 		{
-			directoryEntry.zq(true);
-			do
+			if (findHandle != -1)
 			{
-				if (cancelToken.IsCancellationRequested)
+				directoryEntry.zq(true);
+				do
 				{
-					break;
-				}
-				if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
-				{
-					directoryEntry.zq(false);
-					string path = rootPath + data.U;
-					if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+					if (cancelToken.IsCancellationRequested)
 					{
-						if (recurse)
+						break;
+					}
+					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					{
+						directoryEntry.zq(false);
+						string path = rootPath + data.U;
+						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
-							foreach (FileEntry entry in EnumerateEntries(path, pattern, recurse, yieldDirectories, cancelToken))
+							if (recurse)
 							{
-								yield return entry;
+								foreach (FileEntry entry in EnumerateEntries(path, pattern, recurse, yieldDirectories, cancelToken))
+								{
+									yield return entry;
+								}
 							}
 						}
-					}
-					else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
-					{
-						yield return EntryFactory.bjz(data, SystemObjectKind.File, path);
+						else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
+						{
+							yield return EntryFactory.bjz(data, SystemObjectKind.File, path);
+						}
 					}
 				}
+				while (NativeFind.p(findHandle, out data));
+				if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
+				{
+					yield return directoryEntry;
+				}
 			}
-			while (NativeFind.p(findHandle, out data));
-			if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
-			{
-				yield return directoryEntry;
-			}
-			NativeFind.p(findHandle);
 		}
-		if (savedAccess is not null)
+		finally
 		{
-			AccessRuleFormatter.asz(rootPath, savedAccess);
+			if (findHandle != -1)
+			{
+				NativeFind.p(findHandle);
+			}
+			if (savedAccess is not null)
+			{
+				AccessRuleFormatter.asz(rootPath, savedAccess);
+			}
 		}
 	}
 

@@ -236,11 +236,10 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                                 {
                                     var includedViewEntity = driveCleanerEntity.ToIncludedViewEntity();
 
-                                    // Skips an entry whose path already appears, compared without
-                                    // regard to case, so reloading after an add keeps one row per
-                                    // path. With C:\Temp listed, a stored c:\temp is not added
-                                    // again.
-                                    if (IncludedViewEntities.Any(includedViewEntity => includedViewEntity.DriveCleanerEntity.FullPath.Equals(driveCleanerEntity.FullPath, StringComparison.OrdinalIgnoreCase)))
+                                    // Skips a stored row that is listed already, so reloading after
+                                    // an add keeps one row per stored entry, and every stored entry
+                                    // (c:\temp beside C:\Temp too) is listed and can be deleted.
+                                    if (IncludedViewEntities.Any(includedViewEntity => includedViewEntity.DriveCleanerEntity.RowId == driveCleanerEntity.RowId))
                                     {
                                         continue;
                                     }
@@ -424,10 +423,11 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
             // The caller gets true only when at least one entry is listed.
             Owner.DialogResult = HasAvailableElements;
 
-            _included?.Dispose();
-
-            // Cancels any queued load or recount tasks that have not started yet.
+            // Cancels any queued load or recount tasks that have not started yet, before the store
+            // they use is disposed.
             shutdownSource.Cancel();
+
+            _included?.Dispose();
         }
 
         #endregion

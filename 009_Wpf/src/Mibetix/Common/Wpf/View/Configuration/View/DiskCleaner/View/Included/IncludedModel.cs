@@ -258,7 +258,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
         /// <summary>
         /// Builds entities for the picked paths, skips any already listed with the same kind and
-        /// exact path, stores the rest and reloads.
+        /// path (in any case), stores the rest and reloads.
         /// </summary>
         private void AddSystemObjectType(SystemObjectKind systemObjectType, string[] fullPaths)
         {
@@ -288,10 +288,10 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
                     return;
                 }
 
-                // This check compares paths with case, while LoadData compares without case.
+                // Paths are compared without case, as LoadData compares them.
                 bool exists = IncludedViewEntities.Any((includedViewEntity) =>
                 {
-                    return includedViewEntity.DiskCleanerEntity.SystemObjectType == includedEntity.SystemObjectType && includedViewEntity.DiskCleanerEntity.FullPath == includedEntity.FullPath;
+                    return includedViewEntity.DiskCleanerEntity.SystemObjectType == includedEntity.SystemObjectType && includedViewEntity.DiskCleanerEntity.FullPath.Equals(includedEntity.FullPath, StringComparison.OrdinalIgnoreCase);
                 });
 
                 if (!exists)
@@ -312,10 +312,10 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         {
             // The dialog result tells the caller whether any included entry remains.
             Host.DialogResult = HasAvailableElements;
-            _included.Dispose();
-            // Cancelling the token keeps pending continuations from touching the closed window and
-            // the disposed store.
+            // Cancelling the token first keeps pending continuations from touching the closed window
+            // and the disposed store.
             CancellationSource.Cancel();
+            _included.Dispose();
         }
     }
 }
