@@ -103,10 +103,11 @@ public sealed partial class TitleBarControl : UserControl
             return;
         }
 
-        // Minimizing by other means, such as the taskbar, is undone when minimizing is disabled.
+        // Minimizing by other means, such as the taskbar, is undone when minimizing is disabled,
+        // back to the place and state the window had.
         if (window.WindowState == WindowState.Minimized && !CanMinimize)
         {
-            RestoreWindow(window);
+            window.WindowState = isMaximized ? WindowState.Maximized : WindowState.Normal;
             return;
         }
 
@@ -192,8 +193,11 @@ public sealed partial class TitleBarControl : UserControl
         window.Left        = restoreLeft;
         window.WindowState = WindowState.Normal;
 
-        // Maximizing turns resizing off, so it must be turned back on here.
-        window.ResizeMode  = ResizeMode.CanResize;
+        // Maximizing turns resizing off, so it must be turned back on here, for a resizable window.
+        if (CanResize)
+        {
+            window.ResizeMode  = ResizeMode.CanResize;
+        }
     }
 
     private void UpdateWorkArea(
