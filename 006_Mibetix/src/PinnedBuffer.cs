@@ -3,7 +3,6 @@
 /// </summary>
 public sealed class PinnedBuffer : IDisposable
 {
-    private byte[] buffer;
     private System.Runtime.InteropServices.GCHandle handle;
     private bool disposed;
 
@@ -13,7 +12,6 @@ public sealed class PinnedBuffer : IDisposable
         if (data.Length == 0)
             throw new ArgumentException(StringLookup.Get(-1834238045), StringLookup.Get(-1834238131));
 
-        buffer = data;
         handle = System.Runtime.InteropServices.GCHandle.Alloc(data, System.Runtime.InteropServices.GCHandleType.Pinned);
     }
 
@@ -25,8 +23,5 @@ public sealed class PinnedBuffer : IDisposable
 
         if (handle.IsAllocated)
             handle.Free();
-
-        // The array is the caller's, never rented from the pool, so it is only let go.
-        buffer = null!;
     }
 }

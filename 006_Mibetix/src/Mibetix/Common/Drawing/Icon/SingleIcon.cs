@@ -324,7 +324,7 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         }
         // A size that RealSize added already is taken as it is, since each size and depth is kept
         // once.
-        IconImage AddSize(Bitmap bitmap) => Index(bitmap.Size, 32) is int index and not -1 ? _iconList [index] : AddFromBitmap(bitmap);
+        IconImage AddSize(Bitmap bitmap) => Index(bitmap.Size, PixelFormatHelper.FormatToBpp(bitmap.PixelFormat)) is int index and not -1 ? _iconList [index] : AddFromBitmap(bitmap);
         if ((options & IconSaveOptions.ExtendedSizes) == IconSaveOptions.ExtendedSizes)
         {
             Bitmap bitmap = new Bitmap(image, 64, 64);
