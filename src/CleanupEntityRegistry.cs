@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CleanupEntry = CleanupRule;
 
-public static class EntityRegistry001
+public static class CleanupEntityRegistry
 {
 	/// <summary>
 	/// One shared mutable list for the whole process; access is not synchronized.

@@ -1,8 +1,8 @@
 using System.ComponentModel;
 
-public abstract class NotifyBase001 : INotifyPropertyChanged
+public abstract class PropertyChangedBase : INotifyPropertyChanged
 {
-	protected NotifyBase001()
+	protected PropertyChangedBase()
 	{
 	}
 

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using ArchiveEntry = ArchiveDirectory;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct ArchiveHeader001
+internal partial struct ResourceTable
 {
     public ushort entryCount;
     public ArchiveEntry[] entries;
@@ -15,14 +15,14 @@ internal partial struct ArchiveHeader001
     /// Starts from all defaults so every field has a value before ReadFrom fills it from the
     /// stream.
     /// </summary>
-    public ArchiveHeader001(Stream stream)
+    public ResourceTable(Stream stream)
     {
         this = default;
         ReadFrom(stream);
     }
 
     /// <summary>
-    /// Reads an NE resource table as 006's ResourceEntry, its twin: the first word (the alignment
+    /// Reads an NE resource table as ResourceEntry, its twin: the first word (the alignment
     /// shift), the type records, the zero that ends them, the names and the zero that ends them.
     /// </summary>
     public void ReadFrom(Stream stream)
