@@ -1,6 +1,3 @@
-// The scan type of the settings is CleanerKind, as in CleanerSettings, whose twin this is.
-using ReportMode = CleanerKind;
-
 public static class AppSettings
 {
     #region PROFILE
@@ -11,7 +8,7 @@ public static class AppSettings
     private static ResourceNames cleanerKind = ResourceNames.DriveCleaner;
     private static bool useFileNameMatching = false;
     private static bool useFileSizeMatching = false;
-    private static ReportMode directoryComparisonType = ReportMode.Simple;
+    private static CleanerKind directoryComparisonType = CleanerKind.Simple;
     private static bool useAdvancedMatching = false;
     private static bool useHiddenItem = false;
     private static bool useDirectoryNoModifyDate = false;

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using CleanupEntry = CleanupRule;
 
 public static class CleanupEntityRegistry
 {
 	/// <summary>
 	/// One shared mutable list for the whole process; access is not synchronized.
 	/// </summary>
-	public static readonly List<CleanupEntry> entities = new List<CleanupEntry>();
+	public static readonly List<CleanupRule> entities = new List<CleanupRule>();
 }

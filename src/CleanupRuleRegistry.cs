@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CleanupEntry = CleanupRule;
 
 public static class CleanupRuleRegistry
 {
@@ -7,5 +6,5 @@ public static class CleanupRuleRegistry
     /// A shared, mutable static list. List&lt;T&gt; gives no locking, so concurrent writers must
     /// synchronise.
     /// </summary>
-    public static readonly List<CleanupEntry> ruleList = new List<CleanupEntry>();
+    public static readonly List<CleanupRule> ruleList = new List<CleanupRule>();
 }

@@ -1,5 +1,4 @@
 using System;
-using ScanEventArgs = HostEventArgs;
 
 public sealed class CleanupTask
 {
@@ -7,7 +6,7 @@ public sealed class CleanupTask
 
 	private bool isSilent = false;
 
-	private EventHandler<ScanEventArgs> scanHandler;
+	private EventHandler<HostEventArgs> scanHandler;
 
 	protected bool isActive = false;
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ExportFormat = ExportCode;
-using ExportRecord = AppManifest;
 
 /// <summary>
 /// Defaults are non-portable, default format and an empty list; Data may be replaced, so it can be
@@ -10,11 +8,11 @@ public sealed class ExportSettings
 {
 	private bool isPortableMode = false;
 
-	private ExportFormat code = ExportFormat.Default;
+	private ExportCode code = ExportCode.Default;
 
-	private List<ExportRecord> data = new List<ExportRecord>();
+	private List<AppManifest> data = new List<AppManifest>();
 
-	public ExportFormat Code
+	public ExportCode Code
 	{
 		get
 		{
@@ -38,7 +36,7 @@ public sealed class ExportSettings
 		}
 	}
 
-	public List<ExportRecord> Data
+	public List<AppManifest> Data
 	{
 		get
 		{

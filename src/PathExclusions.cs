@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PathCombiner = fd;
 
 public static class PathExclusions
 {
@@ -10,9 +9,9 @@ public static class PathExclusions
 	/// </summary>
 	private static readonly HashSet<string> excludedPaths = new HashSet<string>(new ReadOnlyArray<string>(new string[4]
 	{
-		PathCombiner.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
-		PathCombiner.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),
-		PathCombiner.Combine(ResourceLookup.GetString(-107548342), ResourceLookup.GetString(-107548404)),
-		PathCombiner.Combine(ResourceLookup.GetString(-107548265), ResourceLookup.GetString(-107548404))
+		fd.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
+		fd.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),
+		fd.Combine(ResourceLookup.GetString(-107548342), ResourceLookup.GetString(-107548404)),
+		fd.Combine(ResourceLookup.GetString(-107548265), ResourceLookup.GetString(-107548404))
 	}), StringComparer.OrdinalIgnoreCase);
 }

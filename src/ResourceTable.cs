@@ -1,12 +1,11 @@
 using System.IO;
 using System.Runtime.InteropServices;
-using ArchiveEntry = ArchiveDirectory;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal partial struct ResourceTable
 {
     public ushort entryCount;
-    public ArchiveEntry[] entries;
+    public ArchiveDirectory[] entries;
     public ushort flags;
     public byte[] data;
     public byte version;

@@ -1,6 +1,4 @@
-using SettingsBase = ScanBase;
-
-public sealed partial class SettingsProfile : SettingsBase
+public sealed partial class SettingsProfile : ScanBase
 {
 	/// <summary>
 	/// Name and file name must be set before Initialize, and the profile loaded before it is

@@ -1,6 +1,4 @@
-using MessageBase = NamedBase;
-
-public sealed class StatusMessage : MessageBase
+public sealed class StatusMessage : NamedBase
 {
 	/// <summary>
 	/// Both base arguments come from the resource lookup.
