@@ -4,8 +4,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using CleanupItem = ScanResultItem;
-using DelegateCommand = RelayCommand;
 
 internal sealed partial class CleanupViewModel : ClosableViewModel
 {
@@ -43,7 +41,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 
 	private object orderBySelected = null;
 
-	private ObservableCollection<CleanupItem> scanDataViewEntities;
+	private ObservableCollection<ScanResultItem> scanDataViewEntities;
 
 	private readonly ICollectionView scanDataView;
 
@@ -51,13 +49,13 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 
 	private RelayCommand<bool> checkOrUncheckAllCommand;
 
-	private RelayCommand<CleanupItem> excludeCommand;
+	private RelayCommand<ScanResultItem> excludeCommand;
 
-	private RelayCommand<CleanupItem> openLocationCommand;
+	private RelayCommand<ScanResultItem> openLocationCommand;
 
-	private RelayCommand<CleanupItem> openRegEditCommand;
+	private RelayCommand<ScanResultItem> openRegEditCommand;
 
-	private RelayCommand<CleanupItem> openPropertiesCommand;
+	private RelayCommand<ScanResultItem> openPropertiesCommand;
 
 	/// <summary>
 	/// Order matters: counts and flags are reset, the view is hooked before the sort default is
@@ -79,21 +77,21 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		IsSaving = false;
 		// Size ordering is offered only for the drive cleaner.
 		IsOrderBySizeVisible = kind == ResourceNames.DriveCleaner;
-		ScanDataViewEntities = new ObservableCollection<CleanupItem>();
+		ScanDataViewEntities = new ObservableCollection<ScanResultItem>();
 		scanDataView = CollectionViewSource.GetDefaultView(ScanDataViewEntities);
 		((INotifyCollectionChanged)scanDataView).CollectionChanged += OnScanDataCollectionChanged;
 		scanDataEntities = new List<ScanDataEntity>();
 		// The field starts null, so this assignment always triggers ApplyOrder.
 		OrderBySelected = App.Widgets.SortOrder.ElementAscending;
-		LoadDataWithLimitCommand = new DelegateCommand(LoadDataWithLimit, CanLoadDataWithLimit);
+		LoadDataWithLimitCommand = new RelayCommand(LoadDataWithLimit, CanLoadDataWithLimit);
 		CheckOrUncheckAllCommand = new RelayCommand<bool>(CheckOrUncheckAll, null);
-		CheckOrUncheckCommand = new DelegateCommand(CheckOrUncheck, null);
-		CheckAllCommand = new DelegateCommand(CheckAll, CanCheckAll);
-		UncheckAllCommand = new DelegateCommand(UncheckAll, CanUncheckAll);
-		ExcludeCommand = new RelayCommand<CleanupItem>(Exclude, null);
-		OpenLocationCommand = new RelayCommand<CleanupItem>(OpenLocation, null);
-		OpenRegEditCommand = new RelayCommand<CleanupItem>(OpenRegEdit, null);
-		OpenPropertiesCommand = new RelayCommand<CleanupItem>(OpenProperties, null);
+		CheckOrUncheckCommand = new RelayCommand(CheckOrUncheck, null);
+		CheckAllCommand = new RelayCommand(CheckAll, CanCheckAll);
+		UncheckAllCommand = new RelayCommand(UncheckAll, CanUncheckAll);
+		ExcludeCommand = new RelayCommand<ScanResultItem>(Exclude, null);
+		OpenLocationCommand = new RelayCommand<ScanResultItem>(OpenLocation, null);
+		OpenRegEditCommand = new RelayCommand<ScanResultItem>(OpenRegEdit, null);
+		OpenPropertiesCommand = new RelayCommand<ScanResultItem>(OpenProperties, null);
 		LoadData();
 	}
 
@@ -274,7 +272,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	public ObservableCollection<CleanupItem> ScanDataViewEntities
+	public ObservableCollection<ScanResultItem> ScanDataViewEntities
 	{
 		get
 		{
@@ -286,7 +284,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	public DelegateCommand LoadDataWithLimitCommand { get; private set; }
+	public RelayCommand LoadDataWithLimitCommand { get; private set; }
 
 	public RelayCommand<bool> CheckOrUncheckAllCommand
 	{
@@ -300,13 +298,13 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	public DelegateCommand CheckOrUncheckCommand { get; private set; }
+	public RelayCommand CheckOrUncheckCommand { get; private set; }
 
-	public DelegateCommand CheckAllCommand { get; private set; }
+	public RelayCommand CheckAllCommand { get; private set; }
 
-	public DelegateCommand UncheckAllCommand { get; private set; }
+	public RelayCommand UncheckAllCommand { get; private set; }
 
-	public RelayCommand<CleanupItem> ExcludeCommand
+	public RelayCommand<ScanResultItem> ExcludeCommand
 	{
 		get
 		{
@@ -318,7 +316,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	public RelayCommand<CleanupItem> OpenLocationCommand
+	public RelayCommand<ScanResultItem> OpenLocationCommand
 	{
 		get
 		{
@@ -330,7 +328,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	public RelayCommand<CleanupItem> OpenRegEditCommand
+	public RelayCommand<ScanResultItem> OpenRegEditCommand
 	{
 		get
 		{
@@ -342,7 +340,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	public RelayCommand<CleanupItem> OpenPropertiesCommand
+	public RelayCommand<ScanResultItem> OpenPropertiesCommand
 	{
 		get
 		{
@@ -436,7 +434,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 
 	private void CheckOrUncheckAll(bool isChecked)
 	{
-		foreach (CleanupItem item in ScanDataViewEntities)
+		foreach (ScanResultItem item in ScanDataViewEntities)
 		{
 			item.IsChecked = isChecked;
 		}
@@ -449,7 +447,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 	/// </summary>
 	private void CheckOrUncheck(object parameter)
 	{
-		if (parameter is CleanupItem item)
+		if (parameter is ScanResultItem item)
 		{
 			scanWorker?.CheckFindings([item.ScanDataEntity], item.IsChecked);
 			UpdateCounts();
@@ -479,7 +477,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 	/// <summary>
 	/// Leaves the row's file, folder, key or value out of every later scan.
 	/// </summary>
-	private void Exclude(CleanupItem item)
+	private void Exclude(ScanResultItem item)
 	{
 		if (item == null || scanWorker == null)
 		{
@@ -494,7 +492,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		ScanDataViewEntities.Remove(item);
 	}
 
-	private void OpenLocation(CleanupItem item)
+	private void OpenLocation(ScanResultItem item)
 	{
 		if (item != null)
 		{
@@ -502,7 +500,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	private void OpenRegEdit(CleanupItem item)
+	private void OpenRegEdit(ScanResultItem item)
 	{
 		if (item != null)
 		{
@@ -510,7 +508,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		}
 	}
 
-	private void OpenProperties(CleanupItem item)
+	private void OpenProperties(ScanResultItem item)
 	{
 		if (item != null)
 		{

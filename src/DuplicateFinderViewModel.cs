@@ -8,13 +8,8 @@ using System.Windows.Data;
 using Microsoft.Win32;
 
 using Mibetix.Common.Wpf.Core.Language;
-using AppContext = BaseWindow;
-using AppEvents = AppLifecycle;
-using DelegateCommand = RelayCommand;
-using UtilityDetector = UtilitiesProbe;
-using ViewModelBase = ClosableViewModel;
 
-internal sealed partial class DuplicateFinderViewModel : ViewModelBase
+internal sealed partial class DuplicateFinderViewModel : ClosableViewModel
 {
     #region FIELDS
 
@@ -43,17 +38,17 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     private readonly ICollectionView duplicateFinderViewDrivesSource;
 
     private readonly RelayCommand<string> tabSelectedCommand;
-    private DelegateCommand checkOrUncheckCommand;
-    private readonly DelegateCommand addDirectoriesCommand;
+    private RelayCommand checkOrUncheckCommand;
+    private readonly RelayCommand addDirectoriesCommand;
     private RelayCommand<ScanTarget> deleteCommand;
 
-    private readonly DelegateCommand scanDirectoryCommand;
-    private readonly DelegateCommand scanDriveCommand;
-    private readonly DelegateCommand cancelCommand;
+    private readonly RelayCommand scanDirectoryCommand;
+    private readonly RelayCommand scanDriveCommand;
+    private readonly RelayCommand cancelCommand;
 
-    private readonly DelegateCommand showAboutCommand;
-    private readonly DelegateCommand showConfigurationCommand;
-    private readonly DelegateCommand showUpdateCommand;
+    private readonly RelayCommand showAboutCommand;
+    private readonly RelayCommand showConfigurationCommand;
+    private readonly RelayCommand showUpdateCommand;
 
     #endregion // FIELDS
 
@@ -64,13 +59,13 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     /// fills them. The tab handler and the drive refresh run before the command fields are
     /// assigned, so they must not touch those commands.
     /// </summary>
-    public DuplicateFinderViewModel(AppContext owner) : base(owner)
+    public DuplicateFinderViewModel(BaseWindow owner) : base(owner)
     {
         /*****************/
         /*    GENERIC    */
         /*****************/
 
-        AppEvents.OnDatabaseEntityUpdated += AppEvents_OnDatabaseEntityUpdated;
+        AppLifecycle.OnDatabaseEntityUpdated += AppLifecycle_OnDatabaseEntityUpdated;
 
         #region Window Controls
 
@@ -85,7 +80,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
         this.HasConfigurationNotification = false;
         this.HasAboutNotification = false;
 
-        this.IsMibetixUtilities = UtilityDetector.IsRunningFromMibetixUtilities();
+        this.IsMibetixUtilities = UtilitiesProbe.IsMibetixUtilities();
 
         #endregion // Window Controls
 
@@ -151,31 +146,31 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
             null
         );
 
-        this.CheckOrUncheckCommand = new DelegateCommand
+        this.CheckOrUncheckCommand = new RelayCommand
         (
             CheckOrUncheckView,
             null
         );
 
-        this.addDirectoriesCommand = new DelegateCommand(AddDirectoriesView_Executed, null);
+        this.addDirectoriesCommand = new RelayCommand(AddDirectoriesView_Executed, null);
 
         this.DeleteCommand = new RelayCommand<ScanTarget>(DeleteView, null);
 
         // Only the two scan commands have a CanExecute guard; every other command passes null and
         // can always run.
-        this.scanDirectoryCommand = new DelegateCommand
+        this.scanDirectoryCommand = new RelayCommand
         (
             ScanDirectoryCommand_Executed,
             ScanDirectoryCommand_CanExecute
         );
 
-        this.scanDriveCommand = new DelegateCommand
+        this.scanDriveCommand = new RelayCommand
         (
             ScanDriveCommand_Executed,
             ScanDriveCommand_CanExecute
         );
 
-        this.cancelCommand = new DelegateCommand
+        this.cancelCommand = new RelayCommand
         (
             CancelScanCommand_Executed,
             null
@@ -185,19 +180,19 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
 
         #region Application - Commands
 
-        this.showAboutCommand = new DelegateCommand
+        this.showAboutCommand = new RelayCommand
         (
             ShowAboutCommand_Executed,
             null
         );
 
-        this.showConfigurationCommand = new DelegateCommand
+        this.showConfigurationCommand = new RelayCommand
         (
             ShowConfigurationCommand_Executed,
             null
         );
 
-        this.showUpdateCommand = new DelegateCommand
+        this.showUpdateCommand = new RelayCommand
         (
             ShowUpdateCommand_Executed,
             null
@@ -405,13 +400,13 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     // commands
     public RelayCommand<string> TabSelectedCommand => this.tabSelectedCommand;
 
-    public DelegateCommand CheckOrUncheckCommand
+    public RelayCommand CheckOrUncheckCommand
     {
         get => this.checkOrUncheckCommand;
         private set => this.checkOrUncheckCommand = value;
     }
 
-    public DelegateCommand AddDirectoriesCommand => this.addDirectoriesCommand;
+    public RelayCommand AddDirectoriesCommand => this.addDirectoriesCommand;
 
     public RelayCommand<ScanTarget> DeleteCommand
     {
@@ -419,16 +414,16 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
         private set => this.deleteCommand = value;
     }
 
-    public DelegateCommand ScanDirectoryCommand => this.scanDirectoryCommand;
+    public RelayCommand ScanDirectoryCommand => this.scanDirectoryCommand;
 
-    public DelegateCommand ScanDriveCommand => this.scanDriveCommand;
+    public RelayCommand ScanDriveCommand => this.scanDriveCommand;
 
-    public DelegateCommand CancelCommand => this.cancelCommand;
+    public RelayCommand CancelCommand => this.cancelCommand;
 
-    public DelegateCommand ShowAboutCommand => this.showAboutCommand;
+    public RelayCommand ShowAboutCommand => this.showAboutCommand;
 
-    public DelegateCommand ShowConfigurationCommand => this.showConfigurationCommand;
-    public DelegateCommand ShowUpdateCommand => this.showUpdateCommand;
+    public RelayCommand ShowConfigurationCommand => this.showConfigurationCommand;
+    public RelayCommand ShowUpdateCommand => this.showUpdateCommand;
 
     #endregion // PROPERTIES
 
@@ -478,7 +473,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     /// </summary>
     private CancellationTokenSource scanSource;
 
-    private void AppEvents_OnDatabaseEntityUpdated() => RefreshView();
+    private void AppLifecycle_OnDatabaseEntityUpdated() => RefreshView();
 
     private void DuplicateFinderViewDirectoriesSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => RefreshView();
 

@@ -5,13 +5,9 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using AppContext = BaseWindow;
-using DelegateCommand = RelayCommand;
 using DuplicateFinderTexts = Mibetix.Common.Wpf.Core.Language.DuplicateFinder;
-using TabButton = NavigationItem;
-using ViewModelBase = ClosableViewModel;
 
-internal sealed partial class DuplicateResultsViewModel : ViewModelBase
+internal sealed partial class DuplicateResultsViewModel : ClosableViewModel
 {
 	private List<ScanItem> scanItems;
 
@@ -35,20 +31,20 @@ internal sealed partial class DuplicateResultsViewModel : ViewModelBase
 
 	private readonly ICollectionView scanDataView;
 
-	private readonly RelayCommand<TabButton> tabSelectedCommand;
+	private readonly RelayCommand<NavigationItem> tabSelectedCommand;
 
 	/// <summary>
 	/// Builds the view in a fixed order: tabs, then the grouped and filtered view over an empty
 	/// collection, then default sort and commands, and only last LoadData, so loaded items land in
 	/// a view that is already grouped, filtered and sorted.
 	/// </summary>
-	public DuplicateResultsViewModel(AppContext appContext)
+	public DuplicateResultsViewModel(BaseWindow appContext)
 		: base(appContext)
 	{
 		IsLoading = true;
 		IsLoadDataVisible = false;
 		MediaTypeId = 0;
-		ButtonTabEntities = new ObservableCollection<TabButton>();
+		ButtonTabEntities = new ObservableCollection<NavigationItem>();
 		LoadTabs();
 		ScanDataViewEntities = new ObservableCollection<ScanItem>();
 		// The default view is shared by every binding to this collection, so the grouping, filter
@@ -62,13 +58,13 @@ internal sealed partial class DuplicateResultsViewModel : ViewModelBase
 		// Setting the property, not the field, runs ApplyOrder; the field starts null so this
 		// first assignment always differs and always applies the sort.
 		OrderBySelected = App.Widgets.SortOrder.SizeDescending;
-		LoadDataWithLimitCommand = new DelegateCommand(LoadDataWithLimit, CanLoadDataWithLimit);
-		tabSelectedCommand = new RelayCommand<TabButton>(SelectTab, null);
+		LoadDataWithLimitCommand = new RelayCommand(LoadDataWithLimit, CanLoadDataWithLimit);
+		tabSelectedCommand = new RelayCommand<NavigationItem>(SelectTab, null);
 		CheckOrUncheckAllCommand = new RelayCommand<bool>(CheckOrUncheckAll, null);
 		CheckOrUncheckCommand = new RelayCommand<ScanItem>(CheckOrUncheck, null);
-		CheckAllCommand = new DelegateCommand(CheckAll, CanCheckAll);
-		UncheckAllCommand = new DelegateCommand(UncheckAll, CanUncheckAll);
-		DeleteAllCommand = new DelegateCommand(DeleteAll, CanDeleteAll);
+		CheckAllCommand = new RelayCommand(CheckAll, CanCheckAll);
+		UncheckAllCommand = new RelayCommand(UncheckAll, CanUncheckAll);
+		DeleteAllCommand = new RelayCommand(DeleteAll, CanDeleteAll);
 		OpenCommand = new RelayCommand<ScanItem>(Open, null);
 		ExcludeCommand = new RelayCommand<ScanItem>(Exclude, null);
 		OpenLocationCommand = new RelayCommand<ScanItem>(OpenLocation, null);
@@ -231,23 +227,23 @@ internal sealed partial class DuplicateResultsViewModel : ViewModelBase
 
 	public Predicate<object> MediaTypePredicate => IsMediaTypeMatch;
 
-	public ObservableCollection<TabButton> ButtonTabEntities { get; set; }
+	public ObservableCollection<NavigationItem> ButtonTabEntities { get; set; }
 
 	public ObservableCollection<ScanItem> ScanDataViewEntities { get; set; }
 
-	public DelegateCommand LoadDataWithLimitCommand { get; private set; }
+	public RelayCommand LoadDataWithLimitCommand { get; private set; }
 
-	public RelayCommand<TabButton> TabSelectedCommand => tabSelectedCommand;
+	public RelayCommand<NavigationItem> TabSelectedCommand => tabSelectedCommand;
 
 	public RelayCommand<bool> CheckOrUncheckAllCommand { get; private set; }
 
 	public RelayCommand<ScanItem> CheckOrUncheckCommand { get; private set; }
 
-	public DelegateCommand CheckAllCommand { get; private set; }
+	public RelayCommand CheckAllCommand { get; private set; }
 
-	public DelegateCommand UncheckAllCommand { get; private set; }
+	public RelayCommand UncheckAllCommand { get; private set; }
 
-	public DelegateCommand DeleteAllCommand { get; private set; }
+	public RelayCommand DeleteAllCommand { get; private set; }
 
 	public RelayCommand<ScanItem> OpenCommand { get; private set; }
 
@@ -279,21 +275,21 @@ internal sealed partial class DuplicateResultsViewModel : ViewModelBase
 	/// </summary>
 	private void LoadTabs()
 	{
-		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.None, Name = DuplicateFinderTexts.AllFiles, IsSelected = true });
-		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Images, Name = DuplicateFinderTexts.Images });
-		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Audio, Name = DuplicateFinderTexts.Audio });
-		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Video, Name = DuplicateFinderTexts.Video });
-		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Documents, Name = DuplicateFinderTexts.Documents });
-		ButtonTabEntities.Add(new TabButton { Id = FileSignatures.Archives, Name = DuplicateFinderTexts.Archives });
+		ButtonTabEntities.Add(new NavigationItem { Id = FileSignatures.None, Name = DuplicateFinderTexts.AllFiles, IsSelected = true });
+		ButtonTabEntities.Add(new NavigationItem { Id = FileSignatures.Images, Name = DuplicateFinderTexts.Images });
+		ButtonTabEntities.Add(new NavigationItem { Id = FileSignatures.Audio, Name = DuplicateFinderTexts.Audio });
+		ButtonTabEntities.Add(new NavigationItem { Id = FileSignatures.Video, Name = DuplicateFinderTexts.Video });
+		ButtonTabEntities.Add(new NavigationItem { Id = FileSignatures.Documents, Name = DuplicateFinderTexts.Documents });
+		ButtonTabEntities.Add(new NavigationItem { Id = FileSignatures.Archives, Name = DuplicateFinderTexts.Archives });
 	}
 
-	private void SelectTab(TabButton tab)
+	private void SelectTab(NavigationItem tab)
 	{
 		if (tab == null)
 		{
 			return;
 		}
-		foreach (TabButton button in ButtonTabEntities)
+		foreach (NavigationItem button in ButtonTabEntities)
 		{
 			button.IsSelected = button == tab;
 		}
