@@ -72,17 +72,17 @@ internal static class SystemHelpers
             string[] parts = line.Split(',');
             foreach (string part in parts)
             {
-                string brt = part.Trim();
-                if (brt.StartsWith("aaver=", StringComparison.OrdinalIgnoreCase))
+                string tag = part.Trim();
+                if (tag.StartsWith("aaver=", StringComparison.OrdinalIgnoreCase))
                 {
                     // new Version throws on text it cannot parse, so one bad aaver tag aborts the
                     // whole parse.
-                    this.version = new Version(brt[6..]);
+                    this.version = new Version(tag[6..]);
                     this.hasVersion = true;
                 }
-                else if (brt.StartsWith("ahash=", StringComparison.OrdinalIgnoreCase))
+                else if (tag.StartsWith("ahash=", StringComparison.OrdinalIgnoreCase))
                 {
-                    this.channelName = brt[6..];
+                    this.channelName = tag[6..];
                     // The literal text "null" in any letter case means no value. hasChannel is
                     // still set true, which tells an explicit null apart from an absent tag.
                     if (this.channelName.Equals("null", StringComparison.OrdinalIgnoreCase))
@@ -92,9 +92,9 @@ internal static class SystemHelpers
 
                     this.hasChannel = true;
                 }
-                else if (brt.StartsWith("acurt=", StringComparison.OrdinalIgnoreCase))
+                else if (tag.StartsWith("acurt=", StringComparison.OrdinalIgnoreCase))
                 {
-                    this.sourceName = brt[6..];
+                    this.sourceName = tag[6..];
                     // Same rule as the channel: "null" clears the name, but hasSource records that
                     // the tag was present.
                     if (this.sourceName.Equals("null", StringComparison.OrdinalIgnoreCase))
@@ -106,7 +106,7 @@ internal static class SystemHelpers
                 }
                 else
                 {
-                    this.otherTag = brt;
+                    this.otherTag = tag;
                 }
             }
         }
