@@ -79,7 +79,7 @@ internal sealed partial class CleanupViewModel : ClosableViewModel
 		IsOrderBySizeVisible = kind == ResourceNames.DriveCleaner;
 		ScanDataViewEntities = new ObservableCollection<ScanResultItem>();
 		scanDataView = CollectionViewSource.GetDefaultView(ScanDataViewEntities);
-		((INotifyCollectionChanged)scanDataView).CollectionChanged += OnScanDataCollectionChanged;
+		scanDataView.CollectionChanged += OnScanDataCollectionChanged;
 		scanDataEntities = new List<ScanDataEntity>();
 		// The field starts null, so this assignment always triggers ApplyOrder.
 		OrderBySelected = App.Widgets.SortOrder.ElementAscending;
