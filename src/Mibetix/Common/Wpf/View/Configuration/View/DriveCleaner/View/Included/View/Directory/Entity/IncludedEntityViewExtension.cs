@@ -8,7 +8,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
         /// Builds an unchecked list entry whose caption is either a registry path or a file system
         /// path.
         /// </summary>
-        public static DirectoryViewEntity ToExcludedViewEntity(this DriveCleanerEntity driveCleanerEntity)
+        public static DirectoryViewEntity ToDirectoryViewEntity(this DriveCleanerEntity driveCleanerEntity)
         {
             // Both registry kinds show hive and key, while only the value kind adds the value name
             // on the end.
