@@ -1,7 +1,7 @@
 /// <summary>
 /// 文件记录模型类
 /// </summary>
-public sealed class FileRecord003
+public sealed class FileDetails
 {
     private long length;
 
@@ -18,7 +18,7 @@ public sealed class FileRecord003
     /// </summary>
     private bool isAvailable = true;
 
-    public FileRecord003()
+    public FileDetails()
     {
 
     }

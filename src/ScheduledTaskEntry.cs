@@ -4,7 +4,7 @@ using TaskTrigger = ScheduleTrigger;
 /// <summary>
 /// 计划任务模型类
 /// </summary>
-public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
+public sealed partial record ScheduledTaskEntry : IEquatable<ScheduledTaskEntry>
 {
     private bool isEnabled;
 
@@ -29,12 +29,12 @@ public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
 
     private List<TaskTrigger> triggers = new List<TaskTrigger>();
 
-    public ScheduledTask003()
+    public ScheduledTaskEntry()
     {
 
     }
 
-    private ScheduledTask003(string nm,
+    private ScheduledTaskEntry(string nm,
                           string taskPath,
                           string taskAuthor,
                           string desc,
@@ -63,7 +63,7 @@ public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
     /// Unlike the overload above, this takes no enabled flag, state, last run time or principal;
     /// those are left to RefreshState.
     /// </summary>
-    private ScheduledTask003(string nm,
+    private ScheduledTaskEntry(string nm,
                           string taskPath,
                           string taskAuthor,
                           string desc,
