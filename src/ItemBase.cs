@@ -1,17 +1,14 @@
-using ObservableBase = ScanBase;
-using StringTable = StringLookup;
-
 /// <summary>
 /// 可观察项基类
 /// </summary>
-public abstract partial class ItemBase : ObservableBase
+public abstract partial class ItemBase : ScanBase
 {
     protected ItemBase(string key, string title)
     {
         Key = !string.IsNullOrEmpty(key) ? key : Key;
         Title = title;
-        Category = StringTable.Get(-1210647911);
-        Glyph = !string.IsNullOrEmpty(key) ? StringTable.Get(-1210647958) : Glyph;
+        Category = StringLookup.Get(-1210647911);
+        Glyph = !string.IsNullOrEmpty(key) ? StringLookup.Get(-1210647958) : Glyph;
         // Runs after Key, Title, Category and Glyph are set, and before Initialize.
         Refresh();
         Initialize();

@@ -1,5 +1,3 @@
-using PackageType = ProgramType;
-
 /// <summary>
 /// 程序信息模型类
 /// </summary>
@@ -17,7 +15,7 @@ public sealed class ProgramInfo
     /// Defaults to a desktop package while every other member starts empty, so an unfilled record
     /// reads as a nameless desktop program.
     /// </summary>
-    private PackageType type = PackageType.Desktop;
+    private ProgramType type = ProgramType.Desktop;
 
     private string hash = string.Empty;
 
@@ -34,7 +32,7 @@ public sealed class ProgramInfo
 
     public string Version { get => version; set => version = value; }
 
-    public PackageType Type { get => type; set => type = value; }
+    public ProgramType Type { get => type; set => type = value; }
 
     public string Hash { get => hash; set => hash = value; }
 }

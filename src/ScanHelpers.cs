@@ -1,5 +1,3 @@
-using NativeBuffer = SectionHeader;
-
 /// <summary>
 /// 扫描辅助方法
 /// </summary>
@@ -8,5 +6,5 @@ internal static class ScanHelpers
     /// <summary>
     /// State is passed by ref so the callback can update it in place.
     /// </summary>
-    private unsafe delegate void ScanCallback<T>(NativeBuffer* buffer, ref T state);
+    private unsafe delegate void ScanCallback<T>(SectionHeader* buffer, ref T state);
 }

@@ -1,5 +1,4 @@
 using TaskAction = Microsoft.Win32.TaskScheduler.Action;
-using TaskTrigger = ScheduleTrigger;
 
 /// <summary>
 /// 计划任务模型类
@@ -27,7 +26,7 @@ public sealed partial record ScheduledTaskEntry : IEquatable<ScheduledTaskEntry>
 
     private string lastRunTime = string.Empty;
 
-    private List<TaskTrigger> triggers = new List<TaskTrigger>();
+    private List<ScheduleTrigger> triggers = new List<ScheduleTrigger>();
 
     public ScheduledTaskEntry()
     {
@@ -41,7 +40,7 @@ public sealed partial record ScheduledTaskEntry : IEquatable<ScheduledTaskEntry>
                           bool isEn,
                           Microsoft.Win32.TaskScheduler.TaskState taskState,
                           string lastRun,
-                          List<TaskTrigger> taskTriggers,
+                          List<ScheduleTrigger> taskTriggers,
                           string runAs,
                           List<TaskAction> taskActions)
     {
@@ -67,7 +66,7 @@ public sealed partial record ScheduledTaskEntry : IEquatable<ScheduledTaskEntry>
                           string taskPath,
                           string taskAuthor,
                           string desc,
-                          List<TaskTrigger> taskTriggers,
+                          List<ScheduleTrigger> taskTriggers,
                           List<TaskAction> taskActions)
     {
         Name = nm;
@@ -84,7 +83,7 @@ public sealed partial record ScheduledTaskEntry : IEquatable<ScheduledTaskEntry>
 
     public bool IsEnabled { get => isEnabled; set => isEnabled = value; }
 
-    public List<TaskTrigger> Triggers { get => triggers; private set => triggers = value; }
+    public List<ScheduleTrigger> Triggers { get => triggers; private set => triggers = value; }
 
     public string Path { get => path; private set => path = value; }
 
