@@ -5,29 +5,21 @@ public abstract partial class ItemBase : ScanBase
 {
     protected ItemBase(string key, string title)
     {
-        Key = !string.IsNullOrEmpty(key) ? key : Key;
+        tableName = !string.IsNullOrEmpty(key) ? key : tableName;
         Title = title;
-        Category = StringLookup.Get(-1210647911);
-        Glyph = !string.IsNullOrEmpty(key) ? StringLookup.Get(-1210647958) : Glyph;
-        // Runs after Key, Title, Category and Glyph are set, and before Initialize.
-        Refresh();
-        Initialize();
+        statusText = StringLookup.Get(-1210647911);
+        valueColumnName = !string.IsNullOrEmpty(key) ? StringLookup.Get(-1210647958) : valueColumnName;
+        // Runs after the table name, title, status text and value column are set, and before the
+        // table is created.
+        PrepareDatabase();
+        eak();
     }
 }
 
 /// <summary>
-/// The item's names over the store's table, status and value column; Refresh opens the database and
-/// Initialize creates the table.
+/// Opens the database file, creating its folder first.
 /// </summary>
 public abstract partial class ItemBase
 {
-    protected string Key { get => tableName; set => tableName = value; }
-
-    protected string Category { get => statusText; set => statusText = value; }
-
-    protected string Glyph { get => valueColumnName; set => valueColumnName = value; }
-
-    protected void Refresh() { cvp(); bhs(); }
-
-    protected void Initialize() => eak();
+    protected void PrepareDatabase() { cvp(); bhs(); }
 }
