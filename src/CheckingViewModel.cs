@@ -1,21 +1,17 @@
 using System.ComponentModel;
-using ViewModelBase = ClosableViewModel;
-using ad = BaseWindow;
-using jw = TempPathHelper;
-using mk = UpdateState;
 
-internal sealed partial class CheckingViewModel : ViewModelBase
+internal sealed partial class CheckingViewModel : ClosableViewModel
 {
-    private mk state;
+    private UpdateState state;
     private string message;
     private bool isChecking;
 
-    public CheckingViewModel(ad a) : base(a)
+    public CheckingViewModel(BaseWindow a) : base(a)
     {
         // The handler is attached before the check starts so that a result raised at once is not
         // missed.
-        jw.dmx += ayj;
-        jw.buf();
+        TempPathHelper.dmx += ayj;
+        TempPathHelper.buf();
 
         Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
         IsChecking = true;
@@ -58,7 +54,7 @@ internal sealed partial class CheckingViewModel : ViewModelBase
     {
         // While the state is still its default value the check has not finished, so closing is
         // refused; afterwards closing cancels the pending work.
-        if (state == default(mk))
+        if (state == default(UpdateState))
         {
             m.Cancel = true;
         }
@@ -74,16 +70,16 @@ internal sealed partial class CheckingViewModel : ViewModelBase
     /// Shows the state's text on the UI thread and re-queries the buttons; Installing exits the
     /// program for the installer.
     /// </summary>
-    private void ayj(mk a) => Invoke(() =>
+    private void ayj(UpdateState a) => Invoke(() =>
     {
         state = a;
         Message = UpdateDialogViewModel.GetMessage(a);
-        IsChecking = a == mk.Checking;
+        IsChecking = a == UpdateState.Checking;
         System.Windows.Input.CommandManager.InvalidateRequerySuggested();
-        if (a == mk.Installing) System.Windows.Application.Current.Shutdown();
+        if (a == UpdateState.Installing) System.Windows.Application.Current.Shutdown();
     });
 
-    private void ayj(object a) => Task.Run(jw.InstallUpdate);
+    private void ayj(object a) => Task.Run(TempPathHelper.InstallUpdate);
 
-    private bool drq(object a) => state == mk.UpdateAvailable;
+    private bool drq(object a) => state == UpdateState.UpdateAvailable;
 }

@@ -1,6 +1,4 @@
-using SettingsBase = ScanBase;
-
-public sealed partial class DefaultSettings : SettingsBase
+public sealed partial class DefaultSettings : ScanBase
 {
     /// <summary>
     /// The four settings values are assigned before the two setup calls, which may depend on them.

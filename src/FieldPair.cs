@@ -1,17 +1,16 @@
 using System;
 using System.Collections.Generic;
-using RegistryItem = Record;
 
 public sealed partial class FieldPair : IEquatable<FieldPair>
 {
-    private RegistryItem first;
-    private RegistryItem second;
+    private Record first;
+    private Record second;
 
     /// <summary>
     /// The private constructors mean instances come only from factory members of this type.
     /// </summary>
-    private FieldPair(RegistryItem a,
-                      RegistryItem m)
+    private FieldPair(Record a,
+                      Record m)
     {
         bbq(a);
         bbr(m);
@@ -60,9 +59,9 @@ public sealed partial class FieldPair : IEquatable<FieldPair>
         // step, matching the fields compared in Equals so equal pairs hash alike.
         return ((EqualityComparer<Type>.Default.GetHashCode(dmu) *
                  -1521134295) +
-                EqualityComparer<RegistryItem>.Default.GetHashCode(first)) *
+                EqualityComparer<Record>.Default.GetHashCode(first)) *
                -1521134295 +
-               EqualityComparer<RegistryItem>.Default.GetHashCode(second);
+               EqualityComparer<Record>.Default.GetHashCode(second);
     }
 
     public override bool Equals(object a)
@@ -78,17 +77,17 @@ public sealed partial class FieldPair : IEquatable<FieldPair>
         return ReferenceEquals(this, a) ||
                a is not null &&
                dmu == a.dmu &&
-               EqualityComparer<RegistryItem>.Default.Equals(first,
+               EqualityComparer<Record>.Default.Equals(first,
                                                              a.first) &&
-               EqualityComparer<RegistryItem>.Default.Equals(second,
+               EqualityComparer<Record>.Default.Equals(second,
                                                              a.second);
     }
 
     private Type dmu => typeof(FieldPair);
 
-    private void bbq(RegistryItem a) => first = a;
+    private void bbq(Record a) => first = a;
 
-    private void bbr(RegistryItem a) => second = a;
+    private void bbr(Record a) => second = a;
 
     private bool bbq(System.Text.StringBuilder a)
     {

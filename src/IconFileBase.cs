@@ -2,20 +2,16 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
-using A = PackedColor;
-using bj = WordTriple;
-using nl = StreamHeader;
-using r = IconCompressionType;
 
 internal abstract partial class IconFileBase
 {
     protected w
         imageInfo;
 
-    protected A[]                   images = Array.Empty<A>();
+    protected PackedColor[]         images = Array.Empty<PackedColor>();
     protected byte[]                xorMask = [];
     protected byte[]                andMask = [];
-    public    abstract r            GetHeader();
+    public    abstract IconCompressionType GetHeader();
     public    abstract void         WriteIconData(Stream stream, int index);
     public    abstract void         WriteIconData(Stream stream);
 
@@ -29,22 +25,22 @@ internal abstract partial class IconFileBase
         {
             using MemoryStream stream = new MemoryStream();
 
-            bj fileHeader = bj.aae();
+            WordTriple fileHeader = WordTriple.aae();
             fileHeader.aad = 1;
             fileHeader.aaf(stream);
 
-            nl entry = new nl
+            StreamHeader entry = new StreamHeader
             {
                 chz = (byte)imageInfo.M,
                 chy = (byte)(imageInfo.r / 2),
                 cia = 0,
                 chx = (byte)imageInfo.dml,
                 cid = (uint)(sizeof(w) +
-                             (sizeof(A) *
+                             (sizeof(PackedColor) *
                               __nfef4f14c2d37f51004cec43e()) +
                              xorMask.Length +
                              andMask.Length),
-                cie = (uint)(sizeof(bj) + sizeof(nl)),
+                cie = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
                 cic = imageInfo.X,
                 cib = imageInfo.P
             };
@@ -56,7 +52,7 @@ internal abstract partial class IconFileBase
 
             imageInfo.dmn(stream);
 
-            byte[] imageBytes = new byte[sizeof(A) * __nfef4f14c2d37f51004cec43e()];
+            byte[] imageBytes = new byte[sizeof(PackedColor) * __nfef4f14c2d37f51004cec43e()];
 
             // The array is pinned so its raw struct bytes can be copied; the handle is freed even
             // if the copy throws.

@@ -1,12 +1,8 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
-using ViewModelBase = ClosableViewModel;
-using ad = BaseWindow;
-using lz = RestorableEntity;
-using pj = SystemRestoreChecker;
 
-internal sealed partial class RestorePointViewModel : ViewModelBase
+internal sealed partial class RestorePointViewModel : ClosableViewModel
 {
     private bool isLoading;
     private bool isBackupEnabled;
@@ -16,31 +12,31 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     private bool hasSystemRestoreEntities;
     private bool isBackupSelected;
     private bool isSystemRestoreSelected;
-    private ObservableCollection<lz> backupEntities;
+    private ObservableCollection<RestorableEntity> backupEntities;
     private readonly ICollectionView backupEntitiesView;
-    private ObservableCollection<lz> systemRestoreEntities;
+    private ObservableCollection<RestorableEntity> systemRestoreEntities;
     private readonly ICollectionView systemRestoreEntitiesView;
 
     /// <summary>
     /// Order matters: the grouped views must wrap the collections before anything fills them, or
     /// the initial items would appear ungrouped.
     /// </summary>
-    public RestorePointViewModel(ad a) : base(a)
+    public RestorePointViewModel(BaseWindow a) : base(a)
     {
         IsLoading = true;
         IsBackupEnabled = Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled;
-        IsSystemRestoreEnabled = pj.crh();
+        IsSystemRestoreEnabled = SystemRestoreChecker.crh();
 
         HasBackupEntities = false;
         HasSystemRestoreEntities = false;
 
-        BackupEntities = new ObservableCollection<lz>();
+        BackupEntities = new ObservableCollection<RestorableEntity>();
         backupEntitiesView = CollectionViewSource.GetDefaultView(BackupEntities);
         // Both views group by the same property name, so items in either tab are shown in the same
         // kind of grouping.
         backupEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
 
-        SystemRestoreEntities = new ObservableCollection<lz>();
+        SystemRestoreEntities = new ObservableCollection<RestorableEntity>();
         systemRestoreEntitiesView = CollectionViewSource.GetDefaultView(SystemRestoreEntities);
         systemRestoreEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
 
@@ -51,10 +47,10 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
 
         TabSelectedCommand = new RelayCommand<string>(aze, default);
 
-        RestoreCommand = new RelayCommand<lz>(aze,
+        RestoreCommand = new RelayCommand<RestorableEntity>(aze,
                                                      default);
 
-        DeleteCommand = new RelayCommand<lz>(azf, default);
+        DeleteCommand = new RelayCommand<RestorableEntity>(azf, default);
 
         CreateRestorePointCommand = new RelayCommand(aze, drr);
 
@@ -165,13 +161,13 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     /// These setters raise no notification and replace the collection the grouped view was built
     /// on; reassigning them leaves the view pointing at the old collection.
     /// </summary>
-    public ObservableCollection<lz> BackupEntities
+    public ObservableCollection<RestorableEntity> BackupEntities
     {
         get => backupEntities;
         set => backupEntities = value;
     }
 
-    public ObservableCollection<lz> SystemRestoreEntities
+    public ObservableCollection<RestorableEntity> SystemRestoreEntities
     {
         get => systemRestoreEntities;
         set => systemRestoreEntities = value;
@@ -182,8 +178,8 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     public RelayCommand
         CreateRestorePointCommand { get; }
 
-    public RelayCommand<lz> RestoreCommand { get; }
-    public RelayCommand<lz> DeleteCommand { get; }
+    public RelayCommand<RestorableEntity> RestoreCommand { get; }
+    public RelayCommand<RestorableEntity> DeleteCommand { get; }
 
     // The handlers run on BackupRestoreViewModel's shared work, as the program's restore centre does.
 
@@ -224,7 +220,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
         IsLoading = false;
     }
 
-    private async void aze(lz a)
+    private async void aze(RestorableEntity a)
     {
         if (!BackupRestoreViewModel.ConfirmRestore(Owner, a)) return;
         isBusy = true;
@@ -233,7 +229,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
         aze();
     }
 
-    private void azf(lz a)
+    private void azf(RestorableEntity a)
     {
         if (BackupRestoreViewModel.Delete(Owner, a)) aze();
     }

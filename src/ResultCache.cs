@@ -1,13 +1,11 @@
 using System.Collections.Generic;
-using jm = ApplicationInfo;
-using dm = DriveSnapshot;
 
 /// <summary>
 /// Shared static lists with no locking; callers from several threads must synchronise themselves.
 /// </summary>
 public static class ResultCache
 {
-    public static readonly List<jm> Results = new List<jm>();
+    public static readonly List<ApplicationInfo> Results = new List<ApplicationInfo>();
 
-    public static readonly List<dm> Items = new List<dm>();
+    public static readonly List<DriveSnapshot> Items = new List<DriveSnapshot>();
 }
