@@ -6,18 +6,18 @@ internal sealed partial class CheckingViewModel : ClosableViewModel
     private string message;
     private bool isChecking;
 
-    public CheckingViewModel(BaseWindow a) : base(a)
+    public CheckingViewModel(BaseWindow owner) : base(owner)
     {
         // The handler is attached before the check starts so that a result raised at once is not
         // missed.
-        TempPathHelper.dmx += ayj;
+        TempPathHelper.dmx += OnStateChanged;
         TempPathHelper.buf();
 
         Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
         IsChecking = true;
 
-        AcceptCommand = new RelayCommand(ayj,
-                                         drq);
+        AcceptCommand = new RelayCommand(Accept,
+                                         CanAccept);
     }
 
     public string Message
@@ -49,37 +49,35 @@ internal sealed partial class CheckingViewModel : ClosableViewModel
     public RelayCommand AcceptCommand { get; }
 
     public override void OnWindowClosing(
-        object     a,
-        CancelEventArgs m)
+        object     sender,
+        CancelEventArgs e)
     {
         // While the state is still its default value the check has not finished, so closing is
         // refused; afterwards closing cancels the pending work.
         if (state == default(UpdateState))
         {
-            m.Cancel = true;
+            e.Cancel = true;
         }
         else
         {
-            cma.Cancel();
+            shutdownSource.Cancel();
         }
     }
-
-    private CancellationTokenSource cma => shutdownSource;
 
     /// <summary>
     /// Shows the state's text on the UI thread and re-queries the buttons; Installing exits the
     /// program for the installer.
     /// </summary>
-    private void ayj(UpdateState a) => Invoke(() =>
+    private void OnStateChanged(UpdateState value) => Invoke(() =>
     {
-        state = a;
-        Message = UpdateDialogViewModel.GetMessage(a);
-        IsChecking = a == UpdateState.Checking;
+        state = value;
+        Message = UpdateDialogViewModel.GetMessage(value);
+        IsChecking = value == UpdateState.Checking;
         System.Windows.Input.CommandManager.InvalidateRequerySuggested();
-        if (a == UpdateState.Installing) System.Windows.Application.Current.Shutdown();
+        if (value == UpdateState.Installing) System.Windows.Application.Current.Shutdown();
     });
 
-    private void ayj(object a) => Task.Run(TempPathHelper.InstallUpdate);
+    private void Accept(object parameter) => Task.Run(TempPathHelper.InstallUpdate);
 
-    private bool drq(object a) => state == UpdateState.UpdateAvailable;
+    private bool CanAccept(object parameter) => state == UpdateState.UpdateAvailable;
 }
