@@ -21,7 +21,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
     /// Order matters: the grouped views must wrap the collections before anything fills them, or
     /// the initial items would appear ungrouped.
     /// </summary>
-    public RestorePointViewModel(BaseWindow a) : base(a)
+    public RestorePointViewModel(BaseWindow owner) : base(owner)
     {
         IsLoading = true;
         IsBackupEnabled = Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled;
@@ -40,21 +40,21 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
         systemRestoreEntitiesView = CollectionViewSource.GetDefaultView(SystemRestoreEntities);
         systemRestoreEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
 
-        // The null cast selects the string overload, loading with no tab selected.
-        aze((string)null);
+        // No tab selected: the backups show.
+        OnTabSelected(null);
 
-        azf();
+        UpdateHasEntities();
 
-        TabSelectedCommand = new RelayCommand<string>(aze, default);
+        TabSelectedCommand = new RelayCommand<string>(OnTabSelected, default);
 
-        RestoreCommand = new RelayCommand<RestorableEntity>(aze,
+        RestoreCommand = new RelayCommand<RestorableEntity>(OnRestore,
                                                      default);
 
-        DeleteCommand = new RelayCommand<RestorableEntity>(azf, default);
+        DeleteCommand = new RelayCommand<RestorableEntity>(OnDelete, default);
 
-        CreateRestorePointCommand = new RelayCommand(aze, drr);
+        CreateRestorePointCommand = new RelayCommand(OnCreateRestorePoint, CanCreateRestorePoint);
 
-        aze();
+        ReloadEntities();
     }
 
     public bool IsLoading
@@ -83,7 +83,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             {
                 isBackupEnabled = value;
                 blr(ResourceLookup.bev(2041950553));
-                azg();
+                LoadBackupDataAsync();
             }
         }
     }
@@ -113,7 +113,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             {
                 isSystemRestoreEnabled = value;
                 blr(ResourceLookup.bev(2041951879));
-                azh();
+                LoadSystemRestoreDataAsync();
             }
         }
     }
@@ -186,59 +186,59 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
     /// <summary>
     /// "SystemRestore" shows the restore points; anything else, none included, the backups.
     /// </summary>
-    private void aze(string a)
+    private void OnTabSelected(string tab)
     {
-        IsSystemRestoreSelected = BackupRestoreViewModel.IsSystemRestoreTab(a);
+        IsSystemRestoreSelected = BackupRestoreViewModel.IsSystemRestoreTab(tab);
         IsBackupSelected = !IsSystemRestoreSelected;
     }
 
-    private void azf()
+    private void UpdateHasEntities()
     {
         HasBackupEntities = BackupEntities?.Count > 0;
         HasSystemRestoreEntities = SystemRestoreEntities?.Count > 0;
     }
 
-    private async Task azg()
+    private async Task LoadBackupDataAsync()
     {
         var backups = await BackupRestoreViewModel.ReadBackupsAsync(IsBackupEnabled);
         BackupRestoreViewModel.Fill(BackupEntities, backups);
-        azf();
+        UpdateHasEntities();
     }
 
-    private async Task azh()
+    private async Task LoadSystemRestoreDataAsync()
     {
         var points = await BackupRestoreViewModel.ReadRestorePointsAsync(IsSystemRestoreEnabled);
         BackupRestoreViewModel.Fill(SystemRestoreEntities, points);
-        azf();
+        UpdateHasEntities();
     }
 
-    private async void aze()
+    private async void ReloadEntities()
     {
         IsLoading = true;
-        await azg();
-        await azh();
+        await LoadBackupDataAsync();
+        await LoadSystemRestoreDataAsync();
         IsLoading = false;
     }
 
-    private async void aze(RestorableEntity a)
+    private async void OnRestore(RestorableEntity entity)
     {
-        if (!BackupRestoreViewModel.ConfirmRestore(Owner, a)) return;
+        if (!BackupRestoreViewModel.ConfirmRestore(Owner, entity)) return;
         isBusy = true;
-        await Task.Run(() => BackupRestoreViewModel.Restore(a));
+        await Task.Run(() => BackupRestoreViewModel.Restore(entity));
         isBusy = false;
-        aze();
+        ReloadEntities();
     }
 
-    private void azf(RestorableEntity a)
+    private void OnDelete(RestorableEntity entity)
     {
-        if (BackupRestoreViewModel.Delete(Owner, a)) aze();
+        if (BackupRestoreViewModel.Delete(Owner, entity)) ReloadEntities();
     }
 
-    private void aze(object a)
+    private void OnCreateRestorePoint(object parameter)
     {
         BackupRestoreViewModel.CreateRestorePoint();
-        aze();
+        ReloadEntities();
     }
 
-    private bool drr(object a) => IsSystemRestoreEnabled && !IsLoading && !isBusy;
+    private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !isBusy;
 }
