@@ -9,89 +9,89 @@ public sealed partial class FieldPair : IEquatable<FieldPair>
     /// <summary>
     /// The private constructors mean instances come only from factory members of this type.
     /// </summary>
-    private FieldPair(Record a,
-                      Record m)
+    private FieldPair(Record first,
+                      Record second)
     {
-        bbq(a);
-        bbr(m);
+        SetFirst(first);
+        SetSecond(second);
     }
 
-    private FieldPair(FieldPair a)
+    private FieldPair(FieldPair original)
     {
-        first = a.first;
-        second = a.second;
+        first = original.first;
+        second = original.second;
     }
 
     public override string ToString()
     {
-        System.Text.StringBuilder a = new System.Text.StringBuilder(ResourceLookup.bev(2041914014));
+        System.Text.StringBuilder builder = new System.Text.StringBuilder(ResourceLookup.bev(2041914014));
 
-        a.Append(ResourceLookup.bev(2041931909));
+        builder.Append(ResourceLookup.bev(2041931909));
 
-        if (bbq(a))
+        if (PrintMembers(builder))
         {
-            a.Append(' ');
+            builder.Append(' ');
         }
 
-        a.Append('}');
+        builder.Append('}');
 
-        return a.ToString();
+        return builder.ToString();
     }
 
-    public static bool operator !=(FieldPair a,
-                                   FieldPair m)
+    public static bool operator !=(FieldPair left,
+                                   FieldPair right)
     {
-        return !(a == m);
+        return !(left == right);
     }
 
-    public static bool operator ==(FieldPair a,
-                                   FieldPair m)
+    public static bool operator ==(FieldPair left,
+                                   FieldPair right)
     {
         // Two null operands compare equal; a null left operand never calls Equals.
-        return a is not null ?
-               a.Equals(m) :
-               m is null;
+        return left is not null ?
+               left.Equals(right) :
+               right is null;
     }
 
     public override int GetHashCode()
     {
         // Hash combines the type key with both items using the multiplier -1521134295 at each
         // step, matching the fields compared in Equals so equal pairs hash alike.
-        return ((EqualityComparer<Type>.Default.GetHashCode(dmu) *
+        return ((EqualityComparer<Type>.Default.GetHashCode(EqualityContract) *
                  -1521134295) +
                 EqualityComparer<Record>.Default.GetHashCode(first)) *
                -1521134295 +
                EqualityComparer<Record>.Default.GetHashCode(second);
     }
 
-    public override bool Equals(object a)
+    public override bool Equals(object obj)
     {
-        return Equals(a as
+        return Equals(obj as
                                FieldPair);
     }
 
-    public bool Equals(FieldPair a)
+    public bool Equals(FieldPair other)
     {
         // Equality needs the same type key and equal first and second items, in order; swapped
         // items make a different pair.
-        return ReferenceEquals(this, a) ||
-               a is not null &&
-               dmu == a.dmu &&
+        return ReferenceEquals(this, other) ||
+               other is not null &&
+               EqualityContract == other.EqualityContract &&
                EqualityComparer<Record>.Default.Equals(first,
-                                                             a.first) &&
+                                                             other.first) &&
                EqualityComparer<Record>.Default.Equals(second,
-                                                             a.second);
+                                                             other.second);
     }
 
-    private Type dmu => typeof(FieldPair);
+    private Type EqualityContract => typeof(FieldPair);
 
-    private void bbq(Record a) => first = a;
+    private void SetFirst(Record value) => first = value;
 
-    private void bbr(Record a) => second = a;
+    private void SetSecond(Record value) => second = value;
 
-    private bool bbq(System.Text.StringBuilder a)
+    private bool PrintMembers(System.Text.StringBuilder builder)
     {
-        a.Append("First = ").Append(first).Append(", Second = ").Append(second);
+        builder.Append("First = ").Append(first).Append(", Second = ").Append(second);
         return true;
     }
 }
