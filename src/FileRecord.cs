@@ -22,7 +22,7 @@ public partial struct FileRecord : IEquatable<FileRecord>
 
         a.Append(ResourceLookup.bev(2041931909));
 
-        if (bca(a))
+        if (PrintMembers(a))
         {
             a.Append(' ');
         }
@@ -98,7 +98,7 @@ public partial struct FileRecord : IEquatable<FileRecord>
                                                      a.isDeleted);
     }
 
-    private readonly bool bca(System.Text.StringBuilder a)
+    private readonly bool PrintMembers(System.Text.StringBuilder a)
     {
         a.Append("FileReferenceNumber = ").Append(fileReferenceNumber).Append(", SequenceNumber = ").Append(sequenceNumber).Append(", ParentReferenceNumber = ").Append(parentReferenceNumber).Append(", Name = ").Append(name).Append(", Path = ").Append(path).Append(", Size = ").Append(size).Append(", IsDirectory = ").Append(isDirectory).Append(", IsDeleted = ").Append(isDeleted);
         return true;
