@@ -11,16 +11,16 @@ internal partial struct IconEntryHeader
     public ushort BitCount;
     public ushort Padding;
 
-    public IconEntryHeader(System.IO.Stream a)
+    public IconEntryHeader(System.IO.Stream stream)
     {
         // Resetting this first gives every field a defined value before the stream read fills
         // them.
         this = new IconEntryHeader();
-        bfi(a);
+        ReadFields(stream);
     }
 
     /// <summary>
     /// Reads the fields in order.
     /// </summary>
-    public void bfi(System.IO.Stream a) => this = StreamStructs.Read<IconEntryHeader>(a);
+    public void ReadFields(System.IO.Stream stream) => this = StreamStructs.Read<IconEntryHeader>(stream);
 }

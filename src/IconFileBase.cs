@@ -8,7 +8,7 @@ internal abstract partial class IconFileBase
     protected w
         imageInfo;
 
-    protected PackedColor[]         images = Array.Empty<PackedColor>();
+    protected PackedColor[]         palette = Array.Empty<PackedColor>();
     protected byte[]                xorMask = [];
     protected byte[]                andMask = [];
     public    abstract IconCompressionType GetHeader();
@@ -37,7 +37,7 @@ internal abstract partial class IconFileBase
                 chx = (byte)imageInfo.dml,
                 cid = (uint)(sizeof(w) +
                              (sizeof(PackedColor) *
-                              __nfef4f14c2d37f51004cec43e()) +
+                              PaletteLength()) +
                              xorMask.Length +
                              andMask.Length),
                 cie = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
@@ -52,26 +52,26 @@ internal abstract partial class IconFileBase
 
             imageInfo.dmn(stream);
 
-            byte[] imageBytes = new byte[sizeof(PackedColor) * __nfef4f14c2d37f51004cec43e()];
+            byte[] paletteBytes = new byte[sizeof(PackedColor) * PaletteLength()];
 
             // The array is pinned so its raw struct bytes can be copied; the handle is freed even
             // if the copy throws.
-            GCHandle handle = GCHandle.Alloc(images,
+            GCHandle handle = GCHandle.Alloc(palette,
                                              GCHandleType.Pinned);
 
             try
             {
                 Marshal.Copy(handle.AddrOfPinnedObject(),
-                             imageBytes,
+                             paletteBytes,
                              0,
-                             imageBytes.Length);
+                             paletteBytes.Length);
             }
             finally
             {
                 handle.Free();
             }
 
-            stream.Write(imageBytes, 0, imageBytes.Length);
+            stream.Write(paletteBytes, 0, paletteBytes.Length);
             stream.Write(xorMask, 0, xorMask.Length);
             stream.Write(andMask, 0, andMask.Length);
 
@@ -87,5 +87,5 @@ internal abstract partial class IconFileBase
     /// <summary>
     /// The palette's length.
     /// </summary>
-    protected int __nfef4f14c2d37f51004cec43e() => images.Length;
+    protected int PaletteLength() => palette.Length;
 }
