@@ -28,7 +28,7 @@ internal sealed partial class CheckingViewModel : ClosableViewModel
             if (message != value)
             {
                 message = value;
-                blr(ResourceLookup.bev(2041925095));
+                blr(ResourceLookup.GetString(2041925095));
             }
         }
     }
@@ -41,7 +41,7 @@ internal sealed partial class CheckingViewModel : ClosableViewModel
             if (isChecking != value)
             {
                 isChecking = value;
-                blr(ResourceLookup.bev(2041951522));
+                blr(ResourceLookup.GetString(2041951522));
             }
         }
     }

@@ -5,10 +5,10 @@ public sealed partial class DefaultSettings : ScanBase
     /// </summary>
     public DefaultSettings()
     {
-        cpi = ResourceLookup.bev(2041924345);
-        cpm = ResourceLookup.bev(2041937437);
-        cpj = ResourceLookup.bev(2041924121);
-        cpl = ResourceLookup.bev(2041937665);
+        cpi = ResourceLookup.GetString(2041924345);
+        cpm = ResourceLookup.GetString(2041937437);
+        cpj = ResourceLookup.GetString(2041924121);
+        cpl = ResourceLookup.GetString(2041937665);
 
         cpp();
         bda();

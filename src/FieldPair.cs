@@ -24,9 +24,9 @@ public sealed partial class FieldPair : IEquatable<FieldPair>
 
     public override string ToString()
     {
-        System.Text.StringBuilder builder = new System.Text.StringBuilder(ResourceLookup.bev(2041914014));
+        System.Text.StringBuilder builder = new System.Text.StringBuilder(ResourceLookup.GetString(2041914014));
 
-        builder.Append(ResourceLookup.bev(2041931909));
+        builder.Append(ResourceLookup.GetString(2041931909));
 
         if (PrintMembers(builder))
         {

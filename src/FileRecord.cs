@@ -18,9 +18,9 @@ public partial struct FileRecord : IEquatable<FileRecord>
 
     public override readonly string ToString()
     {
-        System.Text.StringBuilder a = new System.Text.StringBuilder(ResourceLookup.bev(2041928175));
+        System.Text.StringBuilder a = new System.Text.StringBuilder(ResourceLookup.GetString(2041928175));
 
-        a.Append(ResourceLookup.bev(2041931909));
+        a.Append(ResourceLookup.GetString(2041931909));
 
         if (PrintMembers(a))
         {

@@ -43,8 +43,6 @@ internal static partial class ResourceLookup
 
     public static string GetString(int key) => StringLookup.ala(key);
 
-    public static string bev(int key) => StringLookup.ala(key);
-
     private sealed class ByteReader
     {
         private Stream stream;

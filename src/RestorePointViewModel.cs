@@ -34,11 +34,11 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
         backupEntitiesView = CollectionViewSource.GetDefaultView(BackupEntities);
         // Both views group by the same property name, so items in either tab are shown in the same
         // kind of grouping.
-        backupEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
+        backupEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.GetString(2041937757)));
 
         SystemRestoreEntities = new ObservableCollection<RestorableEntity>();
         systemRestoreEntitiesView = CollectionViewSource.GetDefaultView(SystemRestoreEntities);
-        systemRestoreEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
+        systemRestoreEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.GetString(2041937757)));
 
         // No tab selected: the backups show.
         OnTabSelected(null);
@@ -65,7 +65,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isLoading != value)
             {
                 isLoading = value;
-                blr(ResourceLookup.bev(2041946677));
+                blr(ResourceLookup.GetString(2041946677));
             }
         }
     }
@@ -82,7 +82,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isBackupEnabled != value)
             {
                 isBackupEnabled = value;
-                blr(ResourceLookup.bev(2041950553));
+                blr(ResourceLookup.GetString(2041950553));
                 LoadBackupDataAsync();
             }
         }
@@ -96,7 +96,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (hasBackupEntities != value)
             {
                 hasBackupEntities = value;
-                blr(ResourceLookup.bev(2041950575));
+                blr(ResourceLookup.GetString(2041950575));
             }
         }
     }
@@ -112,7 +112,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isSystemRestoreEnabled != value)
             {
                 isSystemRestoreEnabled = value;
-                blr(ResourceLookup.bev(2041951879));
+                blr(ResourceLookup.GetString(2041951879));
                 LoadSystemRestoreDataAsync();
             }
         }
@@ -126,7 +126,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (hasSystemRestoreEntities != value)
             {
                 hasSystemRestoreEntities = value;
-                blr(ResourceLookup.bev(2041951908));
+                blr(ResourceLookup.GetString(2041951908));
             }
         }
     }
@@ -139,7 +139,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isBackupSelected != value)
             {
                 isBackupSelected = value;
-                blr(ResourceLookup.bev(2041951939));
+                blr(ResourceLookup.GetString(2041951939));
             }
         }
     }
@@ -152,7 +152,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isSystemRestoreSelected != value)
             {
                 isSystemRestoreSelected = value;
-                blr(ResourceLookup.bev(2041951962));
+                blr(ResourceLookup.GetString(2041951962));
             }
         }
     }
