@@ -12,7 +12,7 @@ internal static partial class ResourceLookup
 
     private static int dataLength;
 
-    private static gn flags;
+    private static LookupFlags flags;
 
     /// <summary>
     /// Caches looked-up strings by key; concurrent access is allowed.
@@ -38,7 +38,7 @@ internal static partial class ResourceLookup
         seed += ~-~-(-~~-~(-1895921356 - baseValue - mask));
 
         // Sets flag bit 16 once at type initialisation without clearing others.
-        flags |= (gn)16;
+        flags |= (LookupFlags)16;
     }
 
     public static string GetString(int key) => StringLookup.ala(key);
@@ -48,9 +48,9 @@ internal static partial class ResourceLookup
         private Stream stream;
         private byte[] buffer;
 
-        public ByteReader(Stream a)
+        public ByteReader(Stream source)
         {
-            stream = a;
+            stream = source;
             buffer = new byte[4];
         }
     }
@@ -60,6 +60,6 @@ internal static partial class ResourceLookup
 /// Flags of the string lookup.
 /// </summary>
 [System.Flags]
-internal enum gn
+internal enum LookupFlags
 {
 }
