@@ -5,31 +5,20 @@ public sealed partial class DefaultSettings : ScanBase
     /// </summary>
     public DefaultSettings()
     {
-        cpi = ResourceLookup.GetString(2041924345);
-        cpm = ResourceLookup.GetString(2041937437);
-        cpj = ResourceLookup.GetString(2041924121);
-        cpl = ResourceLookup.GetString(2041937665);
+        cvi = ResourceLookup.GetString(2041924345);
+        tableName = ResourceLookup.GetString(2041937437);
+        cvj = ResourceLookup.GetString(2041924121);
+        valueColumnName = ResourceLookup.GetString(2041937665);
 
-        cpp();
-        bda();
+        PrepareDatabase();
+        eak();
     }
 }
 
 /// <summary>
-/// The four settings names over the store's fields, as StartupOptions sets them; cpp opens the
-/// database and bda creates the table.
+/// Opens the database file, creating its folder first.
 /// </summary>
 public sealed partial class DefaultSettings
 {
-    private string cpi { get => cvi; set => cvi = value; }
-
-    private string cpm { get => tableName; set => tableName = value; }
-
-    private string cpj { get => cvj; set => cvj = value; }
-
-    private string cpl { get => valueColumnName; set => valueColumnName = value; }
-
-    private void cpp() { cvp(); bhs(); }
-
-    private void bda() => eak();
+    private void PrepareDatabase() { cvp(); bhs(); }
 }
