@@ -6,5 +6,5 @@ public static class ExcludedPaths
     /// <summary>
     /// Lookups ignore case, so paths differing only in letter case count as one entry.
     /// </summary>
-    private static readonly HashSet<string> paths = new((IEnumerable<string>) new ReadOnlyArray<string>(new string[] { fd.awm(ResourceLookup.GetString(2041932379),ResourceLookup.GetString(2041932686)),fd.awm(ResourceLookup.GetString(2041932705),ResourceLookup.GetString(2041932686)),fd.awm(ResourceLookup.GetString(2041932756),ResourceLookup.GetString(2041932686)),fd.awm(ResourceLookup.GetString(2041932551),ResourceLookup.GetString(2041932686)) }),(IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
+    private static readonly HashSet<string> paths = new(new ReadOnlyArray<string>(new string[] { fd.awm(ResourceLookup.GetString(2041932379),ResourceLookup.GetString(2041932686)),fd.awm(ResourceLookup.GetString(2041932705),ResourceLookup.GetString(2041932686)),fd.awm(ResourceLookup.GetString(2041932756),ResourceLookup.GetString(2041932686)),fd.awm(ResourceLookup.GetString(2041932551),ResourceLookup.GetString(2041932686)) }),StringComparer.OrdinalIgnoreCase);
 }
