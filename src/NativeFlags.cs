@@ -6,7 +6,7 @@ public static class NativeFlags
         handler;
 
     private static readonly
-        Win32Native.ViewFlags defaultFlags = (Win32Native.ViewFlags)15;
+        Win32Native.ViewFlags defaultFlags = Win32Native.ViewFlags.All;
 
     /// <summary>
     /// The Wow64 variants add 0x100 and 0x200 to the full-access mask to pick the 64-bit or 32-bit
