@@ -1,27 +1,23 @@
 using System.ComponentModel;
-using ViewModelBase = ClosableViewModel;
-using ad = BaseWindow;
-using jw = TempPathHelper;
-using mk = UpdateState;
 
-internal sealed partial class CheckingViewModel : ViewModelBase
+internal sealed partial class CheckingViewModel : ClosableViewModel
 {
-    private mk state;
+    private UpdateState state;
     private string message;
     private bool isChecking;
 
-    public CheckingViewModel(ad a) : base(a)
+    public CheckingViewModel(BaseWindow owner) : base(owner)
     {
         // The handler is attached before the check starts so that a result raised at once is not
         // missed.
-        jw.dmx += ayj;
-        jw.buf();
+        TempPathHelper.dmx += OnStateChanged;
+        TempPathHelper.buf();
 
         Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
         IsChecking = true;
 
-        AcceptCommand = new RelayCommand(ayj,
-                                         drq);
+        AcceptCommand = new RelayCommand(Accept,
+                                         CanAccept);
     }
 
     public string Message
@@ -32,7 +28,7 @@ internal sealed partial class CheckingViewModel : ViewModelBase
             if (message != value)
             {
                 message = value;
-                blr(ResourceLookup.bev(2041925095));
+                blr(ResourceLookup.GetString(2041925095));
             }
         }
     }
@@ -45,7 +41,7 @@ internal sealed partial class CheckingViewModel : ViewModelBase
             if (isChecking != value)
             {
                 isChecking = value;
-                blr(ResourceLookup.bev(2041951522));
+                blr(ResourceLookup.GetString(2041951522));
             }
         }
     }
@@ -53,37 +49,35 @@ internal sealed partial class CheckingViewModel : ViewModelBase
     public RelayCommand AcceptCommand { get; }
 
     public override void OnWindowClosing(
-        object     a,
-        CancelEventArgs m)
+        object     sender,
+        CancelEventArgs e)
     {
         // While the state is still its default value the check has not finished, so closing is
         // refused; afterwards closing cancels the pending work.
-        if (state == default(mk))
+        if (state == default(UpdateState))
         {
-            m.Cancel = true;
+            e.Cancel = true;
         }
         else
         {
-            cma.Cancel();
+            shutdownSource.Cancel();
         }
     }
-
-    private CancellationTokenSource cma => shutdownSource;
 
     /// <summary>
     /// Shows the state's text on the UI thread and re-queries the buttons; Installing exits the
     /// program for the installer.
     /// </summary>
-    private void ayj(mk a) => Invoke(() =>
+    private void OnStateChanged(UpdateState value) => Invoke(() =>
     {
-        state = a;
-        Message = UpdateDialogViewModel.GetMessage(a);
-        IsChecking = a == mk.Checking;
+        state = value;
+        Message = UpdateDialogViewModel.GetMessage(value);
+        IsChecking = value == UpdateState.Checking;
         System.Windows.Input.CommandManager.InvalidateRequerySuggested();
-        if (a == mk.Installing) System.Windows.Application.Current.Shutdown();
+        if (value == UpdateState.Installing) System.Windows.Application.Current.Shutdown();
     });
 
-    private void ayj(object a) => Task.Run(jw.InstallUpdate);
+    private void Accept(object parameter) => Task.Run(TempPathHelper.InstallUpdate);
 
-    private bool drq(object a) => state == mk.UpdateAvailable;
+    private bool CanAccept(object parameter) => state == UpdateState.UpdateAvailable;
 }

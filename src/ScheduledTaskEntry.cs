@@ -1,10 +1,9 @@
 using TaskAction = Microsoft.Win32.TaskScheduler.Action;
-using TaskTrigger = ScheduleTrigger;
 
 /// <summary>
 /// 计划任务模型类
 /// </summary>
-public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
+public sealed partial record ScheduledTaskEntry : IEquatable<ScheduledTaskEntry>
 {
     private bool isEnabled;
 
@@ -27,21 +26,21 @@ public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
 
     private string lastRunTime = string.Empty;
 
-    private List<TaskTrigger> triggers = new List<TaskTrigger>();
+    private List<ScheduleTrigger> triggers = new List<ScheduleTrigger>();
 
-    public ScheduledTask003()
+    public ScheduledTaskEntry()
     {
 
     }
 
-    private ScheduledTask003(string nm,
+    private ScheduledTaskEntry(string nm,
                           string taskPath,
                           string taskAuthor,
                           string desc,
                           bool isEn,
                           Microsoft.Win32.TaskScheduler.TaskState taskState,
                           string lastRun,
-                          List<TaskTrigger> taskTriggers,
+                          List<ScheduleTrigger> taskTriggers,
                           string runAs,
                           List<TaskAction> taskActions)
     {
@@ -63,11 +62,11 @@ public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
     /// Unlike the overload above, this takes no enabled flag, state, last run time or principal;
     /// those are left to RefreshState.
     /// </summary>
-    private ScheduledTask003(string nm,
+    private ScheduledTaskEntry(string nm,
                           string taskPath,
                           string taskAuthor,
                           string desc,
-                          List<TaskTrigger> taskTriggers,
+                          List<ScheduleTrigger> taskTriggers,
                           List<TaskAction> taskActions)
     {
         Name = nm;
@@ -84,7 +83,7 @@ public sealed partial record ScheduledTask003 : IEquatable<ScheduledTask003>
 
     public bool IsEnabled { get => isEnabled; set => isEnabled = value; }
 
-    public List<TaskTrigger> Triggers { get => triggers; private set => triggers = value; }
+    public List<ScheduleTrigger> Triggers { get => triggers; private set => triggers = value; }
 
     public string Path { get => path; private set => path = value; }
 

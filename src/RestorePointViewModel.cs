@@ -1,12 +1,8 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
-using ViewModelBase = ClosableViewModel;
-using ad = BaseWindow;
-using lz = RestorableEntity;
-using pj = SystemRestoreChecker;
 
-internal sealed partial class RestorePointViewModel : ViewModelBase
+internal sealed partial class RestorePointViewModel : ClosableViewModel
 {
     private bool isLoading;
     private bool isBackupEnabled;
@@ -16,49 +12,49 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     private bool hasSystemRestoreEntities;
     private bool isBackupSelected;
     private bool isSystemRestoreSelected;
-    private ObservableCollection<lz> backupEntities;
+    private ObservableCollection<RestorableEntity> backupEntities;
     private readonly ICollectionView backupEntitiesView;
-    private ObservableCollection<lz> systemRestoreEntities;
+    private ObservableCollection<RestorableEntity> systemRestoreEntities;
     private readonly ICollectionView systemRestoreEntitiesView;
 
     /// <summary>
     /// Order matters: the grouped views must wrap the collections before anything fills them, or
     /// the initial items would appear ungrouped.
     /// </summary>
-    public RestorePointViewModel(ad a) : base(a)
+    public RestorePointViewModel(BaseWindow owner) : base(owner)
     {
         IsLoading = true;
         IsBackupEnabled = Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled;
-        IsSystemRestoreEnabled = pj.crh();
+        IsSystemRestoreEnabled = SystemRestoreChecker.crh();
 
         HasBackupEntities = false;
         HasSystemRestoreEntities = false;
 
-        BackupEntities = new ObservableCollection<lz>();
+        BackupEntities = new ObservableCollection<RestorableEntity>();
         backupEntitiesView = CollectionViewSource.GetDefaultView(BackupEntities);
         // Both views group by the same property name, so items in either tab are shown in the same
         // kind of grouping.
-        backupEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
+        backupEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.GetString(2041937757)));
 
-        SystemRestoreEntities = new ObservableCollection<lz>();
+        SystemRestoreEntities = new ObservableCollection<RestorableEntity>();
         systemRestoreEntitiesView = CollectionViewSource.GetDefaultView(SystemRestoreEntities);
-        systemRestoreEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.bev(2041937757)));
+        systemRestoreEntitiesView.GroupDescriptions.Add(new PropertyGroupDescription(ResourceLookup.GetString(2041937757)));
 
-        // The null cast selects the string overload, loading with no tab selected.
-        aze((string)null);
+        // No tab selected: the backups show.
+        OnTabSelected(null);
 
-        azf();
+        UpdateHasEntities();
 
-        TabSelectedCommand = new RelayCommand<string>(aze, default);
+        TabSelectedCommand = new RelayCommand<string>(OnTabSelected, default);
 
-        RestoreCommand = new RelayCommand<lz>(aze,
+        RestoreCommand = new RelayCommand<RestorableEntity>(OnRestore,
                                                      default);
 
-        DeleteCommand = new RelayCommand<lz>(azf, default);
+        DeleteCommand = new RelayCommand<RestorableEntity>(OnDelete, default);
 
-        CreateRestorePointCommand = new RelayCommand(aze, drr);
+        CreateRestorePointCommand = new RelayCommand(OnCreateRestorePoint, CanCreateRestorePoint);
 
-        aze();
+        ReloadEntities();
     }
 
     public bool IsLoading
@@ -69,7 +65,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isLoading != value)
             {
                 isLoading = value;
-                blr(ResourceLookup.bev(2041946677));
+                blr(ResourceLookup.GetString(2041946677));
             }
         }
     }
@@ -86,8 +82,8 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isBackupEnabled != value)
             {
                 isBackupEnabled = value;
-                blr(ResourceLookup.bev(2041950553));
-                azg();
+                blr(ResourceLookup.GetString(2041950553));
+                LoadBackupDataAsync();
             }
         }
     }
@@ -100,7 +96,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (hasBackupEntities != value)
             {
                 hasBackupEntities = value;
-                blr(ResourceLookup.bev(2041950575));
+                blr(ResourceLookup.GetString(2041950575));
             }
         }
     }
@@ -116,8 +112,8 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isSystemRestoreEnabled != value)
             {
                 isSystemRestoreEnabled = value;
-                blr(ResourceLookup.bev(2041951879));
-                azh();
+                blr(ResourceLookup.GetString(2041951879));
+                LoadSystemRestoreDataAsync();
             }
         }
     }
@@ -130,7 +126,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (hasSystemRestoreEntities != value)
             {
                 hasSystemRestoreEntities = value;
-                blr(ResourceLookup.bev(2041951908));
+                blr(ResourceLookup.GetString(2041951908));
             }
         }
     }
@@ -143,7 +139,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isBackupSelected != value)
             {
                 isBackupSelected = value;
-                blr(ResourceLookup.bev(2041951939));
+                blr(ResourceLookup.GetString(2041951939));
             }
         }
     }
@@ -156,7 +152,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isSystemRestoreSelected != value)
             {
                 isSystemRestoreSelected = value;
-                blr(ResourceLookup.bev(2041951962));
+                blr(ResourceLookup.GetString(2041951962));
             }
         }
     }
@@ -165,13 +161,13 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     /// These setters raise no notification and replace the collection the grouped view was built
     /// on; reassigning them leaves the view pointing at the old collection.
     /// </summary>
-    public ObservableCollection<lz> BackupEntities
+    public ObservableCollection<RestorableEntity> BackupEntities
     {
         get => backupEntities;
         set => backupEntities = value;
     }
 
-    public ObservableCollection<lz> SystemRestoreEntities
+    public ObservableCollection<RestorableEntity> SystemRestoreEntities
     {
         get => systemRestoreEntities;
         set => systemRestoreEntities = value;
@@ -182,67 +178,67 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     public RelayCommand
         CreateRestorePointCommand { get; }
 
-    public RelayCommand<lz> RestoreCommand { get; }
-    public RelayCommand<lz> DeleteCommand { get; }
+    public RelayCommand<RestorableEntity> RestoreCommand { get; }
+    public RelayCommand<RestorableEntity> DeleteCommand { get; }
 
     // The handlers run on BackupRestoreViewModel's shared work, as the program's restore centre does.
 
     /// <summary>
     /// "SystemRestore" shows the restore points; anything else, none included, the backups.
     /// </summary>
-    private void aze(string a)
+    private void OnTabSelected(string tab)
     {
-        IsSystemRestoreSelected = BackupRestoreViewModel.IsSystemRestoreTab(a);
+        IsSystemRestoreSelected = BackupRestoreViewModel.IsSystemRestoreTab(tab);
         IsBackupSelected = !IsSystemRestoreSelected;
     }
 
-    private void azf()
+    private void UpdateHasEntities()
     {
         HasBackupEntities = BackupEntities?.Count > 0;
         HasSystemRestoreEntities = SystemRestoreEntities?.Count > 0;
     }
 
-    private async Task azg()
+    private async Task LoadBackupDataAsync()
     {
         var backups = await BackupRestoreViewModel.ReadBackupsAsync(IsBackupEnabled);
         BackupRestoreViewModel.Fill(BackupEntities, backups);
-        azf();
+        UpdateHasEntities();
     }
 
-    private async Task azh()
+    private async Task LoadSystemRestoreDataAsync()
     {
         var points = await BackupRestoreViewModel.ReadRestorePointsAsync(IsSystemRestoreEnabled);
         BackupRestoreViewModel.Fill(SystemRestoreEntities, points);
-        azf();
+        UpdateHasEntities();
     }
 
-    private async void aze()
+    private async void ReloadEntities()
     {
         IsLoading = true;
-        await azg();
-        await azh();
+        await LoadBackupDataAsync();
+        await LoadSystemRestoreDataAsync();
         IsLoading = false;
     }
 
-    private async void aze(lz a)
+    private async void OnRestore(RestorableEntity entity)
     {
-        if (!BackupRestoreViewModel.ConfirmRestore(Owner, a)) return;
+        if (!BackupRestoreViewModel.ConfirmRestore(Owner, entity)) return;
         isBusy = true;
-        await Task.Run(() => BackupRestoreViewModel.Restore(a));
+        await Task.Run(() => BackupRestoreViewModel.Restore(entity));
         isBusy = false;
-        aze();
+        ReloadEntities();
     }
 
-    private void azf(lz a)
+    private void OnDelete(RestorableEntity entity)
     {
-        if (BackupRestoreViewModel.Delete(Owner, a)) aze();
+        if (BackupRestoreViewModel.Delete(Owner, entity)) ReloadEntities();
     }
 
-    private void aze(object a)
+    private void OnCreateRestorePoint(object parameter)
     {
         BackupRestoreViewModel.CreateRestorePoint();
-        aze();
+        ReloadEntities();
     }
 
-    private bool drr(object a) => IsSystemRestoreEnabled && !IsLoading && !isBusy;
+    private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !isBusy;
 }

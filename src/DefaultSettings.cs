@@ -1,0 +1,24 @@
+public sealed partial class DefaultSettings : ScanBase
+{
+    /// <summary>
+    /// The four settings values are assigned before the two setup calls, which may depend on them.
+    /// </summary>
+    public DefaultSettings()
+    {
+        cvi = ResourceLookup.GetString(2041924345);
+        tableName = ResourceLookup.GetString(2041937437);
+        cvj = ResourceLookup.GetString(2041924121);
+        valueColumnName = ResourceLookup.GetString(2041937665);
+
+        PrepareDatabase();
+        eak();
+    }
+}
+
+/// <summary>
+/// Opens the database file, creating its folder first.
+/// </summary>
+public sealed partial class DefaultSettings
+{
+    private void PrepareDatabase() { cvp(); bhs(); }
+}
