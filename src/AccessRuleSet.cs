@@ -12,8 +12,8 @@ using System.Windows.Data;
 using BaseController = ScanBase;
 using StringDecoder = StringLookup;
 
-#region RegistryKey
-public readonly struct RegistryKey005
+#region OffsetKey
+public readonly struct OffsetKey
 {
     public readonly long Offset;
     public readonly ulong LowPart;
@@ -21,7 +21,7 @@ public readonly struct RegistryKey005
     public readonly bool IsValid;
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public RegistryKey005(long offset, ulong lowPart, ulong highPart, bool isValid)
+    public OffsetKey(long offset, ulong lowPart, ulong highPart, bool isValid)
     {
         Offset = offset;
         LowPart = lowPart;
