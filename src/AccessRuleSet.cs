@@ -12,75 +12,6 @@ using System.Windows.Data;
 using BaseController = ScanBase;
 using StringDecoder = StringLookup;
 
-#region OffsetKey
-public readonly struct OffsetKey
-{
-    public readonly long Offset;
-    public readonly ulong LowPart;
-    public readonly ulong HighPart;
-    public readonly bool IsValid;
-
-    [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public OffsetKey(long offset, ulong lowPart, ulong highPart, bool isValid)
-    {
-        Offset = offset;
-        LowPart = lowPart;
-        HighPart = highPart;
-        IsValid = isValid;
-    }
-}
-#endregion
-
-#region NotifyingModel
-public abstract class NotifyingModel : INotifyPropertyChanged
-{
-    #region Events
-
-    public event PropertyChangedEventHandler PropertyChanged;
-    #endregion
-    #region Life
-    protected NotifyingModel()
-    {
-
-    }
-    #endregion
-}
-
-#endregion
-
-#region ProgressReport
-internal sealed partial class ProgressReport : BaseController
-{
-    private readonly int _mode;
-    private readonly ProgressTracker _tracker;
-
-    public ProgressReport(ScanTarget target, bool isLiveScan) : base()
-    {
-        Title = $"Scaning quarantine: {target}...";
-        Source = "QuarantineManager";
-
-        // The live flag is stored as 1 or 0.
-        _mode = isLiveScan ? 1 : 0;
-
-        _tracker = new ProgressTracker();
-
-        // Initialize runs before Configure, and both run after the tracker exists, so they can use
-        // it.
-        Initialize();
-        Configure();
-    }
-}
-#endregion
-
-#region CancelPolicy
-internal sealed class CancelPolicy
-{
-    public CancelPolicy() : base()
-    {
-    }
-}
-#endregion
-
 #region AccessRuleSet
 public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
 {
@@ -170,30 +101,6 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     #endregion
 }
 #endregion
-
-/// <summary>
-/// The quarantine's progress report over the program's database: its names over the store's
-/// title and description; Initialize opens the database, Configure creates its table.
-/// </summary>
-internal sealed partial class ProgressReport
-{
-    private string Source { get => Description; set => Description = value; }
-
-    private void Initialize()
-    {
-        cvp();
-        bhs();
-    }
-
-    private void Configure() => eak();
-}
-
-/// <summary>
-/// The progress of a quarantine scan; the report only keeps one.
-/// </summary>
-internal sealed class ProgressTracker
-{
-}
 
 /// <summary>
 /// The record members of the rule set: its setters, the equality contract and the members

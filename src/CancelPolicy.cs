@@ -1,0 +1,8 @@
+#region CancelPolicy
+internal sealed class CancelPolicy
+{
+    public CancelPolicy() : base()
+    {
+    }
+}
+#endregion
