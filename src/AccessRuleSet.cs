@@ -9,8 +9,6 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Data;
-using BaseController = ScanBase;
-using StringDecoder = StringLookup;
 
 #region AccessRuleSet
 public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
@@ -54,7 +52,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     #region Overrides
     public override string ToString()
     {
-        StringBuilder builder = new(StringDecoder.Decode(1634409062));
+        StringBuilder builder = new(StringLookup.Decode(1634409062));
         _ = builder.Append(": ");
 
         if (this.SetAccessRules(builder))

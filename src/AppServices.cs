@@ -1,27 +1,23 @@
 using Mibetix.Common.Database.Entity;
-using AppServicesBase = ServiceBase;
-using BaseNodeBuilder = PageStore;
-using BlankWindow = DefaultHandler;
-using WindowBase = Clock;
 
 /// <summary>
 /// Keeps the node builder and owner window given to it; the parameterless constructor uses a
-/// NodeTreeBuilder and a BlankWindow.
+/// NodeTreeBuilder and a DefaultHandler.
 /// </summary>
-public sealed class AppServices : AppServicesBase
+public sealed class AppServices : ServiceBase
 {
-	private readonly BaseNodeBuilder nodeBuilder;
+	private readonly PageStore nodeBuilder;
 
-	private readonly WindowBase window;
+	private readonly Clock window;
 
-	public AppServices(BaseNodeBuilder builder, WindowBase ownerWindow)
+	public AppServices(PageStore builder, Clock ownerWindow)
 	{
 		nodeBuilder = builder;
 		window = ownerWindow;
 	}
 
 	public AppServices()
-		: this(new NodeTreeBuilder(), new BlankWindow())
+		: this(new NodeTreeBuilder(), new DefaultHandler())
 	{
 	}
 

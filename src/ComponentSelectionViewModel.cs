@@ -6,9 +6,6 @@ using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
 using Mibetix.Common.Wpf.Core.Language;
 using AppState = LicenseContext;
-using StringDecoder = StringLookup;
-using UninstallItemViewModel = InstalledAppItem;
-using ViewModelContext = BaseWindow;
 
 internal sealed partial class ComponentSelectionViewModel : CancelableViewModelBase
 {
@@ -24,7 +21,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 
 	private bool hasAvailableCustomElements;
 
-	private ObservableCollection<UninstallItemViewModel> customViewEntities;
+	private ObservableCollection<InstalledAppItem> customViewEntities;
 
 	private readonly ICollectionView customView;
 
@@ -32,7 +29,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 
 	private bool hasAvailableIntelligentElements;
 
-	private ObservableCollection<UninstallItemViewModel> intelligentViewEntities;
+	private ObservableCollection<InstalledAppItem> intelligentViewEntities;
 
 	private readonly ICollectionView intelligentView;
 
@@ -55,7 +52,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isLoading != value)
 			{
 				isLoading = value;
-				OnPropertyChanged(StringDecoder.Decode(1634456364));
+				OnPropertyChanged(StringLookup.Decode(1634456364));
 			}
 		}
 	}
@@ -71,7 +68,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (customCheckedCount != value)
 			{
 				customCheckedCount = value;
-				OnPropertyChanged(StringDecoder.Decode(1634463631));
+				OnPropertyChanged(StringLookup.Decode(1634463631));
 			}
 		}
 	}
@@ -87,12 +84,12 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasAvailableCustomElements != value)
 			{
 				hasAvailableCustomElements = value;
-				OnPropertyChanged(StringDecoder.Decode(1634463654));
+				OnPropertyChanged(StringLookup.Decode(1634463654));
 			}
 		}
 	}
 
-	public ObservableCollection<UninstallItemViewModel> CustomViewEntities
+	public ObservableCollection<InstalledAppItem> CustomViewEntities
 	{
 		get
 		{
@@ -115,7 +112,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (intelligentCheckedCount != value)
 			{
 				intelligentCheckedCount = value;
-				OnPropertyChanged(StringDecoder.Decode(1634462598));
+				OnPropertyChanged(StringLookup.Decode(1634462598));
 			}
 		}
 	}
@@ -131,12 +128,12 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasAvailableIntelligentElements != value)
 			{
 				hasAvailableIntelligentElements = value;
-				OnPropertyChanged(StringDecoder.Decode(1634462628));
+				OnPropertyChanged(StringLookup.Decode(1634462628));
 			}
 		}
 	}
 
-	public ObservableCollection<UninstallItemViewModel> IntelligentViewEntities
+	public ObservableCollection<InstalledAppItem> IntelligentViewEntities
 	{
 		get
 		{
@@ -159,7 +156,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasLimitedFunctionality != value)
 			{
 				hasLimitedFunctionality = value;
-				OnPropertyChanged(StringDecoder.Decode(1634452796));
+				OnPropertyChanged(StringLookup.Decode(1634452796));
 			}
 		}
 	}
@@ -175,7 +172,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isCustomSelected != value)
 			{
 				isCustomSelected = value;
-				OnPropertyChanged(StringDecoder.Decode(1634463681));
+				OnPropertyChanged(StringLookup.Decode(1634463681));
 			}
 		}
 	}
@@ -191,7 +188,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isIntelligentSelected != value)
 			{
 				isIntelligentSelected = value;
-				OnPropertyChanged(StringDecoder.Decode(1634462715));
+				OnPropertyChanged(StringLookup.Decode(1634462715));
 			}
 		}
 	}
@@ -230,7 +227,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 
 	public RelayCommand CancelIntelligentCommand => cancelIntelligentCommand;
 
-	public ComponentSelectionViewModel(ViewModelContext context)
+	public ComponentSelectionViewModel(BaseWindow context)
 		: base(context)
 	{
 		// Functionality is limited when the license is restricted or does not pass validation;
@@ -242,10 +239,10 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 		// Each collection must exist before its default view is taken, since the view and its
 		// CollectionChanged handler are bound to this instance; replacing it later through the
 		// setter leaves the handler on the old collection.
-		CustomViewEntities = new ObservableCollection<UninstallItemViewModel>();
+		CustomViewEntities = new ObservableCollection<InstalledAppItem>();
 		customView = CollectionViewSource.GetDefaultView(CustomViewEntities);
 		customView.CollectionChanged += OnCustomViewChanged;
-		IntelligentViewEntities = new ObservableCollection<UninstallItemViewModel>();
+		IntelligentViewEntities = new ObservableCollection<InstalledAppItem>();
 		intelligentView = CollectionViewSource.GetDefaultView(IntelligentViewEntities);
 		intelligentView.CollectionChanged += OnIntelligentViewChanged;
 		// Runs before the commands are created, so the initial tab and the Update calls cannot

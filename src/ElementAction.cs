@@ -1,4 +1,3 @@
-using ActionKind = SystemManagerAction;
 
 /// <summary>
 /// Entity that represents the data of a system element.
@@ -40,11 +39,11 @@ public sealed class ElementAction : CheckableViewEntity
             Type = value;
         }
     }
-    private ActionKind CurrentAssistEntityType;
+    private SystemManagerAction CurrentAssistEntityType;
     /// <summary>
     /// Gets or sets the type of the action.
     /// </summary>
-    public ActionKind ActionType
+    public SystemManagerAction ActionType
     {
         get
         {

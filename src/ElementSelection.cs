@@ -1,5 +1,4 @@
 using Mibetix.Common.Database.Entity;
-using StringDecoder = StringLookup;
 
 /// <summary>
 /// One user-checkable entry; only IsChecked raises change notification, so the other properties
@@ -31,7 +30,7 @@ public sealed class ElementSelection : CheckableViewEntity
 			if (isChecked != value)
 			{
 				isChecked = value;
-				OnPropertyChanged(StringDecoder.Decode(1634405992));
+				OnPropertyChanged(StringLookup.Decode(1634405992));
 			}
 		}
 	}

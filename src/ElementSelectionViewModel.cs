@@ -1,9 +1,6 @@
 using System.Collections.Specialized;
 using Mibetix.Common.Database.Entity;
 using AppState = LicenseContext;
-using ElementModel = ElementSelection;
-using StringDecoder = StringLookup;
-using ViewModelContext = BaseWindow;
 
 internal sealed partial class ElementSelectionViewModel :
      CancelableViewModelBase
@@ -12,7 +9,7 @@ internal sealed partial class ElementSelectionViewModel :
     /// Constructor.
     /// </summary>
     public ElementSelectionViewModel(
-        ViewModelContext parameters, SystemManagerAction kind) : base(parameters)
+        BaseWindow parameters, SystemManagerAction kind) : base(parameters)
     {
         this.kind = kind;
         #region [Exclude strings]
@@ -20,27 +17,27 @@ internal sealed partial class ElementSelectionViewModel :
         // constructor.
         this.excludedItemIdExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634462066))
+            RegexFactory.Create(StringLookup.Decode(1634462066))
         ];
         this.excludedItemDisplayNameExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634461845)),
-            RegexFactory.Create(StringDecoder.Decode(1634461828)),
-            RegexFactory.Create(StringDecoder.Decode(1634461876)),
-            RegexFactory.Create(StringDecoder.Decode(1634461882)),
-            RegexFactory.Create(StringDecoder.Decode(1634461865)),
-            RegexFactory.Create(StringDecoder.Decode(1634461916)),
-            RegexFactory.Create(StringDecoder.Decode(1634461888)),
-            RegexFactory.Create(StringDecoder.Decode(1634461941)),
-            RegexFactory.Create(StringDecoder.Decode(1634461925)),
-            RegexFactory.Create(StringDecoder.Decode(1634461716))
+            RegexFactory.Create(StringLookup.Decode(1634461845)),
+            RegexFactory.Create(StringLookup.Decode(1634461828)),
+            RegexFactory.Create(StringLookup.Decode(1634461876)),
+            RegexFactory.Create(StringLookup.Decode(1634461882)),
+            RegexFactory.Create(StringLookup.Decode(1634461865)),
+            RegexFactory.Create(StringLookup.Decode(1634461916)),
+            RegexFactory.Create(StringLookup.Decode(1634461888)),
+            RegexFactory.Create(StringLookup.Decode(1634461941)),
+            RegexFactory.Create(StringLookup.Decode(1634461925)),
+            RegexFactory.Create(StringLookup.Decode(1634461716))
         ];
         this.additionalExcludedExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634461696)),
-            RegexFactory.Create(StringDecoder.Decode(1634461731)),
-            RegexFactory.Create(StringDecoder.Decode(1634461775)),
-            RegexFactory.Create(StringDecoder.Decode(1634461802))
+            RegexFactory.Create(StringLookup.Decode(1634461696)),
+            RegexFactory.Create(StringLookup.Decode(1634461731)),
+            RegexFactory.Create(StringLookup.Decode(1634461775)),
+            RegexFactory.Create(StringLookup.Decode(1634461802))
         ];
         #endregion
         // Either condition is enough to limit features: a restricted license, or no valid license
@@ -180,8 +177,8 @@ internal sealed partial class ElementSelectionViewModel :
     /// <summary>
     /// The setter raises no change notification and does not rebind CustomListCollectionView.
     /// </summary>
-    private System.Collections.ObjectModel.ObservableCollection<ElementModel> customViewEntities;
-    public System.Collections.ObjectModel.ObservableCollection<ElementModel> CustomViewEntities
+    private System.Collections.ObjectModel.ObservableCollection<ElementSelection> customViewEntities;
+    public System.Collections.ObjectModel.ObservableCollection<ElementSelection> CustomViewEntities
     {
         get
         {
@@ -236,8 +233,8 @@ internal sealed partial class ElementSelectionViewModel :
             }
         }
     }
-    private System.Collections.ObjectModel.ObservableCollection<ElementModel> intelligentViewEntities;
-    public System.Collections.ObjectModel.ObservableCollection<ElementModel> IntelligentViewEntities
+    private System.Collections.ObjectModel.ObservableCollection<ElementSelection> intelligentViewEntities;
+    public System.Collections.ObjectModel.ObservableCollection<ElementSelection> IntelligentViewEntities
     {
         get
         {

@@ -1,6 +1,5 @@
-using BaseController = ScanBase;
 
-public sealed partial class ItemEditor : BaseController
+public sealed partial class ItemEditor : ScanBase
 {
     private readonly ScanTarget SystemDisk;
     private readonly bool EnableDesktopProtection;

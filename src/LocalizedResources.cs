@@ -1,17 +1,15 @@
-using BaseController = ScanBase;
-using StringDecoder = StringLookup;
 
 /// <summary>
 /// The four resource settings must be assigned before LoadResources and Initialize run, since both
 /// come after them.
 /// </summary>
-public sealed class LocalizedResources : BaseController {
+public sealed class LocalizedResources : ScanBase {
 	public LocalizedResources()
 	{
-		ResourceName = StringDecoder.Decode(1634415278);
-		ResourcePath = StringDecoder.Decode(1634406155);
-		ResourcePrefix = StringDecoder.Decode(1634415311);
-		DefaultCulture = StringDecoder.Decode(1634405911);
+		ResourceName = StringLookup.Decode(1634415278);
+		ResourcePath = StringLookup.Decode(1634406155);
+		ResourcePrefix = StringLookup.Decode(1634415311);
+		DefaultCulture = StringLookup.Decode(1634405911);
 		LoadResources();
 		Initialize();
 	}

@@ -1,9 +1,8 @@
-using BaseNodeBuilder = PageStore;
 
 /// <summary>
 /// Builder of a tree whose nodes have up to eight children.
 /// </summary>
-public sealed class NodeTreeBuilder : BaseNodeBuilder
+public sealed class NodeTreeBuilder : PageStore
 {
     public NodeTreeBuilder()
     {

@@ -1,15 +1,13 @@
 using System.Collections.Specialized;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using ScanSession = ScanProcessor;
-using ViewModelContext = BaseWindow;
 
 #region OptimizeViewModel
 internal sealed partial class OptimizeViewModel : CancelableViewModelBase
 {
     #region Properties
 
-    private ScanSession _scanSession;
+    private ScanProcessor _scanSession;
 
     private bool _isLoading;
     private long _totalCount;
@@ -74,7 +72,7 @@ internal sealed partial class OptimizeViewModel : CancelableViewModelBase
     #endregion
 
     #region Constructor
-    public OptimizeViewModel(ViewModelContext context) : base(context)
+    public OptimizeViewModel(BaseWindow context) : base(context)
     {
         IsLoading = true;
         HasAvailableElements = false;

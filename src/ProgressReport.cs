@@ -1,7 +1,6 @@
-using BaseController = ScanBase;
 
 #region ProgressReport
-internal sealed partial class ProgressReport : BaseController
+internal sealed partial class ProgressReport : ScanBase
 {
     private readonly int _mode;
     private readonly ProgressTracker _tracker;
