@@ -2,7 +2,6 @@ using Microsoft.Win32.TaskScheduler;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TriggerRepetition = Microsoft.Win32.TaskScheduler.RepetitionPattern;
 
 #region ScheduledTrigger
 public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
@@ -31,13 +30,13 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
     /// The chained constructors run the default constructor first, so fields that are not passed
     /// keep their defaults (type Custom, Sunday, 05:00).
     /// </summary>
-    private ScheduledTrigger(TaskTriggerType triggerType, TriggerRepetition repetition, DateTime startTime) : this(triggerType)
+    private ScheduledTrigger(TaskTriggerType triggerType, RepetitionPattern repetition, DateTime startTime) : this(triggerType)
     {
         this.CurrentType(repetition);
         this.CurrentType(startTime);
     }
 
-    private ScheduledTrigger(TaskTriggerType triggerType, TriggerRepetition repetition, DaysOfTheWeek daysOfWeek, DateTime startTime) : this(triggerType, repetition, startTime)
+    private ScheduledTrigger(TaskTriggerType triggerType, RepetitionPattern repetition, DaysOfTheWeek daysOfWeek, DateTime startTime) : this(triggerType, repetition, startTime)
     {
         this.CurrentType(daysOfWeek);
     }
@@ -99,7 +98,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
         hash = (hash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(_paramName);
         hash = (hash * -1521134295) + EqualityComparer<bool>.Default.GetHashCode(_isEnabled);
         hash = (hash * -1521134295) + EqualityComparer<TaskTriggerType>.Default.GetHashCode(_scheduleType);
-        hash = (hash * -1521134295) + EqualityComparer<TriggerRepetition>.Default.GetHashCode(_scheduleRepetition);
+        hash = (hash * -1521134295) + EqualityComparer<RepetitionPattern>.Default.GetHashCode(_scheduleRepetition);
         hash = (hash * -1521134295) + EqualityComparer<DaysOfTheWeek>.Default.GetHashCode(_scheduleDaysOfWeek);
         hash = (hash * -1521134295) + EqualityComparer<DateTime>.Default.GetHashCode(_scheduleStartTime);
 
@@ -115,7 +114,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
     {
         // The repetition is compared through the default comparer, which handles a null repetition
         // on either side.
-        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _paramName == other._paramName && _isEnabled == other._isEnabled && _scheduleType == other._scheduleType && EqualityComparer<TriggerRepetition>.Default.Equals(_scheduleRepetition, other._scheduleRepetition) && _scheduleDaysOfWeek == other._scheduleDaysOfWeek && _scheduleStartTime == other._scheduleStartTime);
+        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _paramName == other._paramName && _isEnabled == other._isEnabled && _scheduleType == other._scheduleType && EqualityComparer<RepetitionPattern>.Default.Equals(_scheduleRepetition, other._scheduleRepetition) && _scheduleDaysOfWeek == other._scheduleDaysOfWeek && _scheduleStartTime == other._scheduleStartTime);
     }
     #endregion
 
@@ -123,7 +122,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
     private string _paramName;
     private bool _isEnabled;
     private TaskTriggerType _scheduleType;
-    private TriggerRepetition _scheduleRepetition;
+    private RepetitionPattern _scheduleRepetition;
     private DaysOfTheWeek _scheduleDaysOfWeek;
     private DateTime _scheduleStartTime;
     #endregion
@@ -230,7 +229,7 @@ public sealed partial class ScheduledTrigger
 
     private void CurrentType(TaskTriggerType type) => _scheduleType = type;
 
-    private void CurrentType(TriggerRepetition repetition) => _scheduleRepetition = repetition;
+    private void CurrentType(RepetitionPattern repetition) => _scheduleRepetition = repetition;
 
     private void CurrentType(DateTime startTime) => _scheduleStartTime = startTime;
 
