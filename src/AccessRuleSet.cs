@@ -55,7 +55,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
         StringBuilder builder = new(StringLookup.Decode(1634409062));
         _ = builder.Append(": ");
 
-        if (this.SetAccessRules(builder))
+        if (this.PrintMembers(builder))
             _ = builder.Append(' ');
 
         _ = builder.Append('}');
@@ -75,7 +75,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
 
     public override int GetHashCode()
     {
-        int hash = EqualityComparer<Type>.Default.GetHashCode(CurrentType());
+        int hash = EqualityComparer<Type>.Default.GetHashCode(EqualityContract());
         // The lists hash by reference, so two sets with equal rules in separate lists hash
         // differently, and Equals agrees with that.
         hash = (hash * -1521134295) + EqualityComparer<List<AuthorizationRule>>.Default.GetHashCode(_accessRules);
@@ -94,7 +94,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     {
         // Rule lists and the owner compare through their default comparers, so lists match only
         // when they are the same instance.
-        return ReferenceEquals(this, other) || (other is not null && CurrentType() == other.CurrentType() && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_accessRules, other._accessRules) && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_auditRules, other._auditRules) && EqualityComparer<SecurityIdentifier>.Default.Equals(_owner, other._owner));
+        return ReferenceEquals(this, other) || (other is not null && EqualityContract() == other.EqualityContract() && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_accessRules, other._accessRules) && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_auditRules, other._auditRules) && EqualityComparer<SecurityIdentifier>.Default.Equals(_owner, other._owner));
     }
     #endregion
 }
@@ -112,9 +112,9 @@ public sealed partial class AccessRuleSet
 
     private void SetAuditRules(List<AuthorizationRule> auditRules) => _auditRules = auditRules;
 
-    private Type CurrentType() => typeof(AccessRuleSet);
+    private Type EqualityContract() => typeof(AccessRuleSet);
 
-    private bool SetAccessRules(StringBuilder builder)
+    private bool PrintMembers(StringBuilder builder)
     {
         builder.Append("AccessRules = ").Append(_accessRules).Append(", AuditRules = ").Append(_auditRules).Append(", Owner = ").Append(_owner);
         return true;

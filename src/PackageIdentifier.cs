@@ -10,7 +10,7 @@ public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
     {
         System.Text.StringBuilder builder = new("PackageId");
         builder.Append(" { ");
-        if (this.CurrentType(builder))
+        if (this.PrintMembers(builder))
             _ = builder.Append(' ');
         _ = builder.Append('}');
         return builder.ToString();
@@ -32,7 +32,7 @@ public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
     {
         // The hash folds the runtime type with the id, matching Equals, which also compares types,
         // so equal instances always hash the same.
-        int hash = EqualityComparer<Type>.Default.GetHashCode(this.CurrentType());
+        int hash = EqualityComparer<Type>.Default.GetHashCode(this.EqualityContract());
         // Each field is mixed in by multiplying the running hash by a fixed odd constant before
         // adding; with a null or empty id the string comparer still yields a stable value.
         hash = (hash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(_packageId);
@@ -49,7 +49,7 @@ public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
     {
         // Two identifiers are equal only when they share the same runtime type and the same id, so
         // a null id equals only another null id.
-        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _packageId == other._packageId);
+        return ReferenceEquals(this, other) || (other is not null && this.EqualityContract() == other.EqualityContract() && _packageId == other._packageId);
     }
 
     #endregion
@@ -80,9 +80,9 @@ public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
     public string PackageId { get => _packageId; set => _packageId = value; }
     #endregion
 
-    private Type CurrentType() => typeof(PackageIdentifier);
+    private Type EqualityContract() => typeof(PackageIdentifier);
 
-    private bool CurrentType(System.Text.StringBuilder builder)
+    private bool PrintMembers(System.Text.StringBuilder builder)
     {
         builder.Append("PackageId = ").Append(_packageId);
         return true;

@@ -23,7 +23,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
 
     private ScheduledTrigger(TaskTriggerType triggerType) : this()
     {
-        this.CurrentType(triggerType);
+        this.SetType(triggerType);
     }
 
     /// <summary>
@@ -32,18 +32,18 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
     /// </summary>
     private ScheduledTrigger(TaskTriggerType triggerType, RepetitionPattern repetition, DateTime startTime) : this(triggerType)
     {
-        this.CurrentType(repetition);
-        this.CurrentType(startTime);
+        this.SetRepetition(repetition);
+        this.SetStartTime(startTime);
     }
 
     private ScheduledTrigger(TaskTriggerType triggerType, RepetitionPattern repetition, DaysOfTheWeek daysOfWeek, DateTime startTime) : this(triggerType, repetition, startTime)
     {
-        this.CurrentType(daysOfWeek);
+        this.SetDaysOfWeek(daysOfWeek);
     }
 
     private ScheduledTrigger(TaskTriggerType triggerType, string paramName, bool isEnabled) : this(triggerType)
     {
-        this.CurrentType(paramName);
+        this.SetParamName(paramName);
         IsEnabled = isEnabled;
     }
 
@@ -68,7 +68,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
         StringBuilder builder = new(nameof(ScheduledTrigger));
         _ = builder.Append(": ");
 
-        if (this.CurrentType(builder))
+        if (this.PrintMembers(builder))
             _ = builder.Append(' ');
 
         _ = builder.Append('}');
@@ -94,7 +94,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
     /// </summary>
     public override int GetHashCode()
     {
-        int hash = EqualityComparer<Type>.Default.GetHashCode(this.CurrentType());
+        int hash = EqualityComparer<Type>.Default.GetHashCode(this.EqualityContract());
         hash = (hash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(_paramName);
         hash = (hash * -1521134295) + EqualityComparer<bool>.Default.GetHashCode(_isEnabled);
         hash = (hash * -1521134295) + EqualityComparer<TaskTriggerType>.Default.GetHashCode(_scheduleType);
@@ -114,7 +114,7 @@ public sealed partial class ScheduledTrigger : IEquatable<ScheduledTrigger>
     {
         // The repetition is compared through the default comparer, which handles a null repetition
         // on either side.
-        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _paramName == other._paramName && _isEnabled == other._isEnabled && _scheduleType == other._scheduleType && EqualityComparer<RepetitionPattern>.Default.Equals(_scheduleRepetition, other._scheduleRepetition) && _scheduleDaysOfWeek == other._scheduleDaysOfWeek && _scheduleStartTime == other._scheduleStartTime);
+        return ReferenceEquals(this, other) || (other is not null && this.EqualityContract() == other.EqualityContract() && _paramName == other._paramName && _isEnabled == other._isEnabled && _scheduleType == other._scheduleType && EqualityComparer<RepetitionPattern>.Default.Equals(_scheduleRepetition, other._scheduleRepetition) && _scheduleDaysOfWeek == other._scheduleDaysOfWeek && _scheduleStartTime == other._scheduleStartTime);
     }
     #endregion
 
@@ -163,7 +163,7 @@ public sealed partial class ScheduledTrigger
     public static ScheduledTrigger Create(string paramName, bool isEnabled, TaskTriggerType type, DaysOfTheWeek daysOfWeek, DateTime startTime)
     {
         var trigger = new ScheduledTrigger(type, null, daysOfWeek, startTime);
-        trigger.CurrentType(paramName);
+        trigger.SetParamName(paramName);
         trigger.IsEnabled = isEnabled;
         return trigger;
     }
@@ -181,7 +181,7 @@ public sealed partial class ScheduledTrigger
             MonthlyDOWTrigger monthly => new ScheduledTrigger(monthly.TriggerType, null, monthly.DaysOfWeek, monthly.StartBoundary),
             _ => new ScheduledTrigger(trigger.TriggerType, null, trigger.StartBoundary)
         };
-        scheduledTrigger.CurrentType(paramName);
+        scheduledTrigger.SetParamName(paramName);
         scheduledTrigger.IsEnabled = isEnabled;
         return scheduledTrigger;
     }
@@ -227,25 +227,25 @@ public sealed partial class ScheduledTrigger
         service.RootFolder.RegisterTaskDefinition(TaskName, definition);
     }
 
-    private void CurrentType(TaskTriggerType type) => _scheduleType = type;
+    private void SetType(TaskTriggerType type) => _scheduleType = type;
 
-    private void CurrentType(RepetitionPattern repetition) => _scheduleRepetition = repetition;
+    private void SetRepetition(RepetitionPattern repetition) => _scheduleRepetition = repetition;
 
-    private void CurrentType(DateTime startTime) => _scheduleStartTime = startTime;
+    private void SetStartTime(DateTime startTime) => _scheduleStartTime = startTime;
 
-    private void CurrentType(DaysOfTheWeek daysOfWeek) => _scheduleDaysOfWeek = daysOfWeek;
+    private void SetDaysOfWeek(DaysOfTheWeek daysOfWeek) => _scheduleDaysOfWeek = daysOfWeek;
 
-    private void CurrentType(string paramName) => _paramName = paramName;
+    private void SetParamName(string paramName) => _paramName = paramName;
 
     /// <summary>
     /// The equality contract.
     /// </summary>
-    private Type CurrentType() => typeof(ScheduledTrigger);
+    private Type EqualityContract() => typeof(ScheduledTrigger);
 
     /// <summary>
     /// Writes the members for ToString.
     /// </summary>
-    private bool CurrentType(StringBuilder builder)
+    private bool PrintMembers(StringBuilder builder)
     {
         builder.Append("ParamName = ").Append(_paramName).Append(", IsEnabled = ").Append(_isEnabled).Append(", Type = ").Append(_scheduleType)
             .Append(", DaysOfWeek = ").Append(_scheduleDaysOfWeek).Append(", StartTime = ").Append(_scheduleStartTime);
