@@ -71,13 +71,13 @@ internal sealed partial class ElementSelectionViewModel :
         this.IntelligentListCollectionView.CollectionChanged += this.OnChangedIntelligentCollectionView;
         // Runs each handler once by hand, with null as the tab argument, so the counts and flags
         // are computed for the still-empty lists before any items arrive.
-        this.OnChangedCollectionView(null);
+        this.SelectTab(null);
         this.OnChangedCustomCollectionView();
         this.OnChangedIntelligentCollectionView();
         // A null canExecute keeps these commands always enabled; only the Accept commands depend
         // on state.
         this.tabSelectedCommand = new RelayCommand<string>(
-            execute: (o) => this.OnChangedCollectionView(o),
+            execute: (o) => this.SelectTab(o),
             canExecute: null);
         this.CheckOrUncheckCustomCommand = new RelayCommand(
             execute: (o) => this.OnCheckOrUncheckCustom(o),
@@ -360,7 +360,7 @@ internal sealed partial class ElementSelectionViewModel
     /// <summary>
     /// Shows the tab named "Intelligent", else the Custom tab.
     /// </summary>
-    private void OnChangedCollectionView(string tab)
+    private void SelectTab(string tab)
     {
         this.IsIntelligentSelected = tab == "Intelligent";
         this.IsCustomSelected = !this.IsIntelligentSelected;

@@ -86,10 +86,10 @@ internal sealed partial class OptimizeViewModel : CancelableViewModelBase
         // Called once directly because the CollectionChanged handler only fires on later changes.
         UpdateView();
 
-        OpenSelectCommand = new(UpdateView, null);
+        OpenSelectCommand = new(OpenSelect, null);
 
         SelectionChangedCommand = new RelayCommand<ElementAction>(UpdateView, null);
-        DeleteCommand = new RelayCommand<ElementAction>(UpdateEntities, null);
+        DeleteCommand = new RelayCommand<ElementAction>(Delete, null);
         UpdateEntities();
     }
     #endregion
@@ -138,7 +138,7 @@ internal sealed partial class OptimizeViewModel
     /// <summary>
     /// Deletes the row: the other rows stay the Optimize entries.
     /// </summary>
-    private void UpdateEntities(ElementAction row)
+    private void Delete(ElementAction row)
     {
         using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Optimize, OptimizeViewEntities.Where(other => other != row).Select(other => other.SystemManagerIncludedEntity).ToList());
         OptimizeViewEntities.Remove(row);
@@ -157,7 +157,7 @@ internal sealed partial class OptimizeViewModel
     /// <summary>
     /// The startup selection; what it accepts becomes the Optimize entries, listed anew.
     /// </summary>
-    private void UpdateView(object parameter)
+    private void OpenSelect(object parameter)
     {
         ElementSelectionViewModel.includedEntities = [];
         if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, SystemManagerAction.Optimize)) { Owner = services }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
