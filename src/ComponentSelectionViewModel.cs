@@ -342,12 +342,12 @@ internal sealed partial class ComponentSelectionViewModel
 	{
 		includedEntities = rows.Where(row => row.IsChecked)
 			.Select(row => SystemManagerIncludedEntity.CreateUninstall(row.Name, row.Detail, SystemScanner.Identity(row.UninstallEntity), isManual)).ToList();
-		services.DialogResult = true;
+		Owner.DialogResult = true;
 	}
 
-	private void CancelCustom(object parameter) => services.DialogResult = false;
+	private void CancelCustom(object parameter) => Owner.DialogResult = false;
 
-	private void CancelIntelligent(object parameter) => services.DialogResult = false;
+	private void CancelIntelligent(object parameter) => Owner.DialogResult = false;
 
 	/// <summary>
 	/// Reads the installed programs off the UI thread, then lists them, by name, with the bloatware
@@ -370,7 +370,7 @@ internal sealed partial class ComponentSelectionViewModel
 
 			IsLoading = false;
 		});
-	}, cancellationSource.Token);
+	}, shutdownSource.Token);
 
 	private static InstalledAppItem CreateRow(DialogArgs program, bool isBloatware, HashSet<string> included) => new()
 	{

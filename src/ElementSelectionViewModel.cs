@@ -420,12 +420,12 @@ internal sealed partial class ElementSelectionViewModel
             _ => SystemManagerIncludedEntity.CreateConfigure
         };
         includedEntities = rows.Where(row => row.IsChecked).Select(row => create(row.Element, row.Detail, row.Id, isManual)).ToList();
-        this.services.DialogResult = true;
+        this.Owner.DialogResult = true;
     }
 
-    private void OnCancelingCustom(object parameter) => this.services.DialogResult = false;
+    private void OnCancelingCustom(object parameter) => this.Owner.DialogResult = false;
 
-    private void OnCancelingIntelligent(object parameter) => this.services.DialogResult = false;
+    private void OnCancelingIntelligent(object parameter) => this.Owner.DialogResult = false;
 
     /// <summary>
     /// Reads the kind's candidates off the UI thread (the managed packages against the installed
@@ -447,7 +447,7 @@ internal sealed partial class ElementSelectionViewModel
             foreach (var row in intelligent.Where(this.IsCandidate)) this.IntelligentViewEntities.Add(row);
             this.IsLoading = false;
         });
-    }, this.cancellationSource.Token);
+    }, this.shutdownSource.Token);
 
     /// <summary>
     /// A row stays unless its Id matches an Id expression, its Element a name expression, or

@@ -238,7 +238,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         // portable.
         if (!CleanerSettings.IsInstalled() && !CleanerSettings.NoInstalled())
         {
-            services.ContentRendered += OpenFirstViews;
+            Owner.ContentRendered += OpenFirstViews;
         }
 
         UpdateStatistics();
@@ -254,7 +254,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     /// </summary>
     private void OpenFirstViews(object sender, EventArgs e)
     {
-        services.ContentRendered -= OpenFirstViews;
+        Owner.ContentRendered -= OpenFirstViews;
         OpenInstall();
 
         OpenStartup();
@@ -271,7 +271,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     private void OpenUninstall(object parameter)
     {
         ComponentSelectionViewModel.includedEntities = [];
-        if (new App.Widgets.SelectionWindow(window => new ComponentSelectionViewModel(window)) { Owner = services }.ShowDialog() != true || ComponentSelectionViewModel.includedEntities.Count == 0) return;
+        if (new App.Widgets.SelectionWindow(window => new ComponentSelectionViewModel(window)) { Owner = this.Owner }.ShowDialog() != true || ComponentSelectionViewModel.includedEntities.Count == 0) return;
         using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Uninstall, ComponentSelectionViewModel.includedEntities);
         UpdateStatistics();
     }
@@ -281,7 +281,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     /// </summary>
     private void OpenStartup(object parameter = null)
     {
-        new App.Widgets.OptimizeWindow { Owner = services }.ShowDialog();
+        new App.Widgets.OptimizeWindow { Owner = this.Owner }.ShowDialog();
         UpdateStatistics();
     }
 
@@ -296,7 +296,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     private void Select(SystemManagerAction kind)
     {
         ElementSelectionViewModel.includedEntities = [];
-        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, kind)) { Owner = services }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
+        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, kind)) { Owner = this.Owner }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
         using (var scanner = new SystemScanner()) scanner.SetIncluded(kind, ElementSelectionViewModel.includedEntities);
         UpdateStatistics();
     }
@@ -310,7 +310,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     {
         IsScanning = true;
         IsResultFailure = false;
-        _scanSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationSource.Token);
+        _scanSource = CancellationTokenSource.CreateLinkedTokenSource(shutdownSource.Token);
         var token = _scanSource.Token;
         Task.Run(() =>
         {
@@ -385,14 +385,14 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
                         break;
                     default:
                         var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
-                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(services, program);
+                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(Owner, program);
                         break;
                 }
             }
         }
 
         if (tweaked) SystemRefresher.Refresh();
-        if (blocked) ScanUi.ConfirmDialog.Display(services, Mibetix.Common.Wpf.Core.Language.Confirmation.UserChoiceProtectionBlocked);
+        if (blocked) ScanUi.ConfirmDialog.Display(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.UserChoiceProtectionBlocked);
         _hasRepaired = true;
         IsRepairing = false;
         Scan(null);
@@ -400,7 +400,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         UpdateStatistics();
     }
 
-    private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(ResourceNames.SystemManager, false) { Owner = services }.ShowDialog();
+    private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(ResourceNames.SystemManager, false) { Owner = this.Owner }.ShowDialog();
 
     /// <summary>
     /// Each line shows how many entries of its kind are included, counted off the UI thread.
@@ -419,14 +419,14 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         });
     });
 
-    private void ShowAbout(object parameter) => new App.Widgets.DialogWindow { Owner = services }.ShowDialog();
+    private void ShowAbout(object parameter) => new App.Widgets.DialogWindow { Owner = this.Owner }.ShowDialog();
 
-    private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = services }.ShowDialog();
+    private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = this.Owner }.ShowDialog();
 
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = services };
+    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = this.Owner };
 
     /// <summary>
     /// One scan or repair at a time.

@@ -98,12 +98,12 @@ internal sealed partial class OptimizeViewModel : CancelableViewModelBase
     public override void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
     {
         // The dialog result follows HasAvailableElements at the moment of closing.
-        services.DialogResult = HasAvailableElements;
+        Owner.DialogResult = HasAvailableElements;
 
         // The session may never have been created, hence the null-conditional call.
         _scanSession?.Dispose();
 
-        cancellationSource.Cancel();
+        shutdownSource.Cancel();
     }
     #endregion
 
@@ -133,7 +133,7 @@ internal sealed partial class OptimizeViewModel
 
             IsLoading = false;
         });
-    }, cancellationSource.Token);
+    }, shutdownSource.Token);
 
     /// <summary>
     /// Deletes the row: the other rows stay the Optimize entries.
@@ -160,7 +160,7 @@ internal sealed partial class OptimizeViewModel
     private void OpenSelect(object parameter)
     {
         ElementSelectionViewModel.includedEntities = [];
-        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, SystemManagerAction.Optimize)) { Owner = services }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
+        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, SystemManagerAction.Optimize)) { Owner = this.Owner }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
         using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Optimize, ElementSelectionViewModel.includedEntities);
         UpdateEntities();
     }
