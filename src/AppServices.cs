@@ -1,19 +1,19 @@
 using Mibetix.Common.Database.Entity;
 
 /// <summary>
-/// Keeps the node builder and owner window given to it; the parameterless constructor uses a
+/// Keeps the palette builder and pixel matcher given to it; the parameterless constructor uses a
 /// NodeTreeBuilder and a DefaultHandler.
 /// </summary>
 public sealed class AppServices : ServiceBase
 {
-	private readonly PageStore nodeBuilder;
+	private readonly PageStore palettes;
 
-	private readonly Clock window;
+	private readonly Clock mapper;
 
-	public AppServices(PageStore builder, Clock ownerWindow)
+	public AppServices(PageStore paletteBuilder, Clock pixelMatcher)
 	{
-		nodeBuilder = builder;
-		window = ownerWindow;
+		palettes = paletteBuilder;
+		mapper = pixelMatcher;
 	}
 
 	public AppServices()
@@ -21,7 +21,7 @@ public sealed class AppServices : ServiceBase
 	{
 	}
 
-	protected override PageStore Palettes => nodeBuilder;
+	protected override PageStore Palettes => palettes;
 
-	protected override Clock Mapper => window;
+	protected override Clock Mapper => mapper;
 }

@@ -10,9 +10,9 @@ public sealed class ElementAction : CheckableViewEntity
     /// <summary>
     /// A new element counts as Application until the type is set.
     /// </summary>
-    private SystemObjectKind Type = SystemObjectKind.Application;
+    private SystemObjectKind _systemObjectType = SystemObjectKind.Application;
 
-    private string Function = string.Empty;
+    private string _element = string.Empty;
     /// <summary>
     /// Unlike ActionType, setting Element or SystemObjectType raises no change notification, so a
     /// bound view will not refresh when they change.
@@ -21,25 +21,25 @@ public sealed class ElementAction : CheckableViewEntity
     {
         get
         {
-            return Function;
+            return _element;
         }
         set
         {
-            Function = value;
+            _element = value;
         }
     }
     public SystemObjectKind SystemObjectType
     {
         get
         {
-            return Type;
+            return _systemObjectType;
         }
         set
         {
-            Type = value;
+            _systemObjectType = value;
         }
     }
-    private SystemManagerAction CurrentAssistEntityType;
+    private SystemManagerAction _actionType;
     /// <summary>
     /// Gets or sets the type of the action.
     /// </summary>
@@ -47,14 +47,14 @@ public sealed class ElementAction : CheckableViewEntity
     {
         get
         {
-            return CurrentAssistEntityType;
+            return _actionType;
         }
         set
         {
             // Notifies only on a real change, so assigning the same type twice raises no event.
-            if (CurrentAssistEntityType != value)
+            if (_actionType != value)
             {
-                CurrentAssistEntityType = value;
+                _actionType = value;
                 OnPropertyChanged();
             }
         }

@@ -6,23 +6,23 @@ public sealed record FeatureOption
     /// <summary>
     /// Backing field for Id; the property adds no checks around it.
     /// </summary>
-    private long CurrentSystemId;
+    private long _id;
     /// <summary>
     /// The identifier.
     /// </summary>
     public long Id
     {
-        get { return CurrentSystemId; }
-        set { CurrentSystemId = value; }
+        get { return _id; }
+        set { _id = value; }
     }
-    private bool CurrentSystemIsDefaultEnabled;
+    private bool _isDefaultEnabled;
     /// <summary>
     /// Whether the option is enabled by default.
     /// </summary>
     public bool IsDefaultEnabled
     {
-        get { return CurrentSystemIsDefaultEnabled; }
-        set { CurrentSystemIsDefaultEnabled = value; }
+        get { return _isDefaultEnabled; }
+        set { _isDefaultEnabled = value; }
     }
     /// <summary>
     /// Record equality compares these backing fields, so two options with the same Id and default
