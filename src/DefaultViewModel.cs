@@ -1,5 +1,5 @@
 /// <summary>
-/// Adds nothing of its own; all behaviour comes from CacheBase.
+/// Declares no members of its own.
 /// </summary>
 internal sealed class DefaultViewModel {
     public DefaultViewModel()

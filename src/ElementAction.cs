@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Entity that represents the data of a system element.
 /// </summary>

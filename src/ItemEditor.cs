@@ -1,4 +1,3 @@
-
 public sealed partial class ItemEditor : ScanBase
 {
     private readonly ScanTarget SystemDisk;

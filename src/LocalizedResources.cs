@@ -1,4 +1,3 @@
-
 /// <summary>
 /// The four resource settings must be assigned before LoadResources and Initialize run, since both
 /// come after them.

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Builder of a tree whose nodes have up to eight children.
 /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Declares no members of its own; all behaviour comes from BaseHandler.
+/// Declares no members of its own.
 /// </summary>
 internal sealed class PlaceholderModel
 {

@@ -1,4 +1,3 @@
-
 #region ProgressReport
 internal sealed partial class ProgressReport : ScanBase
 {
