@@ -7,30 +7,13 @@ public sealed partial class ItemEditor : ScanBase
     {
         this.SystemDisk = systemDisk;
         this.EnableDesktopProtection = enableDesktopProtection;
-        this.Category = "DesktopSettings";
-        this.Property = "DesktopProtectionTemporalStatus";
-        // Category and Property are set before the Configure calls, and ModifierEntity is built
+        this.Title = "DesktopSettings";
+        this.Description = "DesktopProtectionTemporalStatus";
+        // Title and Description are set before the store calls, and ModifierEntity is built
         // only after all three have run.
-        this.ConfigureDefaultPairs();
-        this.ConfigureProtectionPairs();
-        this.ConfigureDesktopProtectedElements();
+        this.cvp();
+        this.bhs();
+        this.eak();
         this.ModifierEntity = new ProgressReport(systemDisk, enableDesktopProtection);
     }
-}
-
-/// <summary>
-/// The editor's names over the store's title and description; its three steps make the folder,
-/// open the database and create the table.
-/// </summary>
-public sealed partial class ItemEditor
-{
-    private string Category { get => Title; set => Title = value; }
-
-    private string Property { get => Description; set => Description = value; }
-
-    private void ConfigureDefaultPairs() => cvp();
-
-    private void ConfigureProtectionPairs() => bhs();
-
-    private void ConfigureDesktopProtectedElements() => eak();
 }

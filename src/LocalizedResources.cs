@@ -1,27 +1,17 @@
 /// <summary>
-/// The four resource settings must be assigned before LoadResources and Initialize run, since both
-/// come after them.
+/// The four store fields are assigned first; LoadResources then opens the database, and the
+/// store's table is made last.
 /// </summary>
 public sealed class LocalizedResources : ScanBase {
 	public LocalizedResources()
 	{
-		ResourceName = StringLookup.Decode(1634415278);
-		ResourcePath = StringLookup.Decode(1634406155);
-		ResourcePrefix = StringLookup.Decode(1634415311);
-		DefaultCulture = StringLookup.Decode(1634405911);
+		cvi = StringLookup.Decode(1634415278);
+		tableName = StringLookup.Decode(1634406155);
+		cvj = StringLookup.Decode(1634415311);
+		valueColumnName = StringLookup.Decode(1634405911);
 		LoadResources();
-		Initialize();
+		eak();
 	}
 
-	private string ResourceName { get => cvi; set => cvi = value; }
-
-	private string ResourcePath { get => tableName; set => tableName = value; }
-
-	private string ResourcePrefix { get => cvj; set => cvj = value; }
-
-	private string DefaultCulture { get => valueColumnName; set => valueColumnName = value; }
-
 	private void LoadResources() { cvp(); bhs(); }
-
-	private void Initialize() => eak();
 }
