@@ -7,34 +7,28 @@ internal sealed partial class ProgressReport : ScanBase
     public ProgressReport(ScanTarget target, bool isLiveScan) : base()
     {
         Title = $"Scaning quarantine: {target}...";
-        Source = "QuarantineManager";
+        Description = "QuarantineManager";
 
         // The live flag is stored as 1 or 0.
         _mode = isLiveScan ? 1 : 0;
 
         _tracker = new ProgressTracker();
 
-        // Initialize runs before Configure, and both run after the tracker exists, so they can use
-        // it.
+        // The database opens and its table is made once the tracker exists, so both can use it.
         Initialize();
-        Configure();
+        eak();
     }
 }
 #endregion
 
 /// <summary>
-/// The quarantine's progress report over the program's database: its names over the store's
-/// title and description; Initialize opens the database, Configure creates its table.
+/// The quarantine's progress report over the program's database; Initialize opens the database.
 /// </summary>
 internal sealed partial class ProgressReport
 {
-    private string Source { get => Description; set => Description = value; }
-
     private void Initialize()
     {
         cvp();
         bhs();
     }
-
-    private void Configure() => eak();
 }
