@@ -9,77 +9,6 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Data;
-using BaseController = ScanBase;
-using StringDecoder = StringLookup;
-
-#region RegistryKey
-public readonly struct RegistryKey005
-{
-    public readonly long Offset;
-    public readonly ulong LowPart;
-    public readonly ulong HighPart;
-    public readonly bool IsValid;
-
-    [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public RegistryKey005(long offset, ulong lowPart, ulong highPart, bool isValid)
-    {
-        Offset = offset;
-        LowPart = lowPart;
-        HighPart = highPart;
-        IsValid = isValid;
-    }
-}
-#endregion
-
-#region NotifyingModel
-public abstract class NotifyingModel : INotifyPropertyChanged
-{
-    #region Events
-
-    public event PropertyChangedEventHandler PropertyChanged;
-    #endregion
-    #region Life
-    protected NotifyingModel()
-    {
-
-    }
-    #endregion
-}
-
-#endregion
-
-#region ProgressReport
-internal sealed partial class ProgressReport : BaseController
-{
-    private readonly int _mode;
-    private readonly ProgressTracker _tracker;
-
-    public ProgressReport(ScanTarget target, bool isLiveScan) : base()
-    {
-        Title = $"Scaning quarantine: {target}...";
-        Source = "QuarantineManager";
-
-        // The live flag is stored as 1 or 0.
-        _mode = isLiveScan ? 1 : 0;
-
-        _tracker = new ProgressTracker();
-
-        // Initialize runs before Configure, and both run after the tracker exists, so they can use
-        // it.
-        Initialize();
-        Configure();
-    }
-}
-#endregion
-
-#region CancelPolicy
-internal sealed class CancelPolicy
-{
-    public CancelPolicy() : base()
-    {
-    }
-}
-#endregion
 
 #region AccessRuleSet
 public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
@@ -123,10 +52,10 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     #region Overrides
     public override string ToString()
     {
-        StringBuilder builder = new(StringDecoder.Decode(1634409062));
+        StringBuilder builder = new(StringLookup.Decode(1634409062));
         _ = builder.Append(": ");
 
-        if (this.SetAccessRules(builder))
+        if (this.PrintMembers(builder))
             _ = builder.Append(' ');
 
         _ = builder.Append('}');
@@ -146,7 +75,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
 
     public override int GetHashCode()
     {
-        int hash = EqualityComparer<Type>.Default.GetHashCode(CurrentType());
+        int hash = EqualityComparer<Type>.Default.GetHashCode(EqualityContract());
         // The lists hash by reference, so two sets with equal rules in separate lists hash
         // differently, and Equals agrees with that.
         hash = (hash * -1521134295) + EqualityComparer<List<AuthorizationRule>>.Default.GetHashCode(_accessRules);
@@ -165,35 +94,11 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     {
         // Rule lists and the owner compare through their default comparers, so lists match only
         // when they are the same instance.
-        return ReferenceEquals(this, other) || (other is not null && CurrentType() == other.CurrentType() && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_accessRules, other._accessRules) && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_auditRules, other._auditRules) && EqualityComparer<SecurityIdentifier>.Default.Equals(_owner, other._owner));
+        return ReferenceEquals(this, other) || (other is not null && EqualityContract() == other.EqualityContract() && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_accessRules, other._accessRules) && EqualityComparer<List<AuthorizationRule>>.Default.Equals(_auditRules, other._auditRules) && EqualityComparer<SecurityIdentifier>.Default.Equals(_owner, other._owner));
     }
     #endregion
 }
 #endregion
-
-/// <summary>
-/// The quarantine's progress report over the program's database: its names over the store's
-/// title and description; Initialize opens the database, Configure creates its table.
-/// </summary>
-internal sealed partial class ProgressReport
-{
-    private string Source { get => Description; set => Description = value; }
-
-    private void Initialize()
-    {
-        cvp();
-        bhs();
-    }
-
-    private void Configure() => eak();
-}
-
-/// <summary>
-/// The progress of a quarantine scan; the report only keeps one.
-/// </summary>
-internal sealed class ProgressTracker
-{
-}
 
 /// <summary>
 /// The record members of the rule set: its setters, the equality contract and the members
@@ -207,9 +112,9 @@ public sealed partial class AccessRuleSet
 
     private void SetAuditRules(List<AuthorizationRule> auditRules) => _auditRules = auditRules;
 
-    private Type CurrentType() => typeof(AccessRuleSet);
+    private Type EqualityContract() => typeof(AccessRuleSet);
 
-    private bool SetAccessRules(StringBuilder builder)
+    private bool PrintMembers(StringBuilder builder)
     {
         builder.Append("AccessRules = ").Append(_accessRules).Append(", AuditRules = ").Append(_auditRules).Append(", Owner = ").Append(_owner);
         return true;

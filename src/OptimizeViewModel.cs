@@ -1,15 +1,13 @@
 using System.Collections.Specialized;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using ScanSession = ScanProcessor;
-using ViewModelContext = BaseWindow;
 
 #region OptimizeViewModel
 internal sealed partial class OptimizeViewModel : CancelableViewModelBase
 {
     #region Properties
 
-    private ScanSession _scanSession;
+    private ScanProcessor _scanSession;
 
     private bool _isLoading;
     private long _totalCount;
@@ -74,7 +72,7 @@ internal sealed partial class OptimizeViewModel : CancelableViewModelBase
     #endregion
 
     #region Constructor
-    public OptimizeViewModel(ViewModelContext context) : base(context)
+    public OptimizeViewModel(BaseWindow context) : base(context)
     {
         IsLoading = true;
         HasAvailableElements = false;
@@ -88,10 +86,10 @@ internal sealed partial class OptimizeViewModel : CancelableViewModelBase
         // Called once directly because the CollectionChanged handler only fires on later changes.
         UpdateView();
 
-        OpenSelectCommand = new(UpdateView, null);
+        OpenSelectCommand = new(OpenSelect, null);
 
         SelectionChangedCommand = new RelayCommand<ElementAction>(UpdateView, null);
-        DeleteCommand = new RelayCommand<ElementAction>(UpdateEntities, null);
+        DeleteCommand = new RelayCommand<ElementAction>(Delete, null);
         UpdateEntities();
     }
     #endregion
@@ -100,12 +98,12 @@ internal sealed partial class OptimizeViewModel : CancelableViewModelBase
     public override void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
     {
         // The dialog result follows HasAvailableElements at the moment of closing.
-        services.DialogResult = HasAvailableElements;
+        Owner.DialogResult = HasAvailableElements;
 
         // The session may never have been created, hence the null-conditional call.
         _scanSession?.Dispose();
 
-        cancellationSource.Cancel();
+        shutdownSource.Cancel();
     }
     #endregion
 
@@ -135,12 +133,12 @@ internal sealed partial class OptimizeViewModel
 
             IsLoading = false;
         });
-    }, cancellationSource.Token);
+    }, shutdownSource.Token);
 
     /// <summary>
     /// Deletes the row: the other rows stay the Optimize entries.
     /// </summary>
-    private void UpdateEntities(ElementAction row)
+    private void Delete(ElementAction row)
     {
         using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Optimize, OptimizeViewEntities.Where(other => other != row).Select(other => other.SystemManagerIncludedEntity).ToList());
         OptimizeViewEntities.Remove(row);
@@ -159,10 +157,10 @@ internal sealed partial class OptimizeViewModel
     /// <summary>
     /// The startup selection; what it accepts becomes the Optimize entries, listed anew.
     /// </summary>
-    private void UpdateView(object parameter)
+    private void OpenSelect(object parameter)
     {
         ElementSelectionViewModel.includedEntities = [];
-        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, SystemManagerAction.Optimize)) { Owner = services }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
+        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, SystemManagerAction.Optimize)) { Owner = this.Owner }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
         using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Optimize, ElementSelectionViewModel.includedEntities);
         UpdateEntities();
     }

@@ -6,176 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 
-#region SystemScanner
-
-public sealed partial class SystemScanner : ScanBase
-{
-    #region Properties
-
-    private readonly bool _isLiveScan;
-    #endregion
-
-    #region Static Properties
-
-    private static readonly Lock _includedLock = new();
-    private static readonly Lock _itemsLock = new();
-    private static readonly Lock _modelsLock = new();
-    private static readonly Lock _managerLock = new();
-    private static readonly Lock _uninstallLock = new();
-    #endregion
-
-    #region Life
-    /// <summary>
-    /// These bags are static, so every scanner instance reads and fills the same cached
-    /// collections; each has a matching lock declared above.
-    /// </summary>
-    private static readonly ConcurrentBag<SystemManagerIncludedEntity> _includedItems = [];
-    private static readonly ConcurrentBag<ScanDataEntity> _scanItems = [];
-    private static readonly ConcurrentBag<LicenseInfo> _itemModels = [];
-    private static readonly ConcurrentBag<SystemManagerEntity> _systemManagerEntities = [];
-    private static readonly ConcurrentBag<UninstallManagerEntity> _uninstallManagerEntities = [];
-
-    /// <summary>
-    /// The refresh flags start as true so the first scan in the process fills every cache.
-    /// </summary>
-    private static bool _refreshIncluded = true;
-    private static bool _refreshItems = true;
-    private static bool _refreshModels = true;
-    private static bool _refreshEntities = true;
-    /// <summary>
-    /// Detected once when the type initializes; the public setter lets callers override the
-    /// detected value later without rerunning detection.
-    /// </summary>
-    private static bool _isUcpdEnabled = DetectUcpd();
-    #endregion
-
-    #region Get/set
-
-    public static bool IsUcpdEnabled
-    {
-        get => _isUcpdEnabled;
-        set => _isUcpdEnabled = value;
-    }
-    #endregion
-
-    /// <summary>
-    /// User Choice Protection is on when its driver service (UCPD) is installed and not disabled,
-    /// which a Start value of 4 would mean.
-    /// </summary>
-    private static bool DetectUcpd()
-    {
-        // Elsewhere there is no registry, and no such driver.
-        if (!OperatingSystem.IsWindows()) return false;
-        using Microsoft.Win32.RegistryKey service = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\UCPD");
-        return service?.GetValue("Start") is int start && start != 4;
-    }
-
-    #region Override
-    public override void Dispose()
-    {
-        base.Dispose();
-
-        // The finalizer is suppressed after base disposal, so nothing is left for the finalizer to
-        // clean up.
-        GC.SuppressFinalize(this);
-    }
-    #endregion
-}
-#endregion
-
-#region PackageIdentifier
-
-public sealed partial class PackageIdentifier : IEquatable<PackageIdentifier>
-{
-    #region Properties
-
-    private string _packageId = string.Empty;
-
-    public override string ToString()
-    {
-        System.Text.StringBuilder builder = new("PackageId");
-        builder.Append(" { ");
-        if (this.CurrentType(builder))
-            _ = builder.Append(' ');
-        _ = builder.Append('}');
-        return builder.ToString();
-    }
-
-    public static bool operator !=(PackageIdentifier left, PackageIdentifier right)
-    {
-        return !(left == right);
-    }
-
-    public static bool operator ==(PackageIdentifier left, PackageIdentifier right)
-    {
-        // Null-safe equality: a null left operand equals only a null right operand; otherwise the
-        // instance Equals decides, which also returns false for a null right operand.
-        return left is not null ? left.Equals(right) : right is null ? true : false;
-    }
-
-    public override int GetHashCode()
-    {
-        // The hash folds the runtime type with the id, matching Equals, which also compares types,
-        // so equal instances always hash the same.
-        int hash = EqualityComparer<Type>.Default.GetHashCode(this.CurrentType());
-        // Each field is mixed in by multiplying the running hash by a fixed odd constant before
-        // adding; with a null or empty id the string comparer still yields a stable value.
-        hash = (hash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(_packageId);
-
-        return hash;
-    }
-
-    public override bool Equals(object obj)
-    {
-        return Equals(obj as PackageIdentifier);
-    }
-
-    public bool Equals(PackageIdentifier other)
-    {
-        // Two identifiers are equal only when they share the same runtime type and the same id, so
-        // a null id equals only another null id.
-        return ReferenceEquals(this, other) || (other is not null && this.CurrentType() == other.CurrentType() && _packageId == other._packageId);
-    }
-
-    #endregion
-
-    #region Life
-    public PackageIdentifier()
-    {
-
-    }
-
-    private PackageIdentifier(string packageId)
-    {
-        PackageId = packageId;
-    }
-
-    /// <summary>
-    /// The copy shares the id string, which is immutable, so the copy cannot be changed through the
-    /// original.
-    /// </summary>
-    private PackageIdentifier(PackageIdentifier other)
-    {
-        _packageId = other._packageId;
-    }
-    #endregion
-
-    #region Get/set
-
-    public string PackageId { get => _packageId; set => _packageId = value; }
-    #endregion
-
-    private Type CurrentType() => typeof(PackageIdentifier);
-
-    private bool CurrentType(System.Text.StringBuilder builder)
-    {
-        builder.Append("PackageId = ").Append(_packageId);
-        return true;
-    }
-}
-
-#endregion
-
 #region MainViewModel
 internal sealed partial class MainViewModel : CancelableViewModelBase
 {
@@ -408,7 +238,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         // portable.
         if (!CleanerSettings.IsInstalled() && !CleanerSettings.NoInstalled())
         {
-            services.ContentRendered += OpenFirstViews;
+            Owner.ContentRendered += OpenFirstViews;
         }
 
         UpdateStatistics();
@@ -424,7 +254,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     /// </summary>
     private void OpenFirstViews(object sender, EventArgs e)
     {
-        services.ContentRendered -= OpenFirstViews;
+        Owner.ContentRendered -= OpenFirstViews;
         OpenInstall();
 
         OpenStartup();
@@ -441,7 +271,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     private void OpenUninstall(object parameter)
     {
         ComponentSelectionViewModel.includedEntities = [];
-        if (new App.Widgets.SelectionWindow(window => new ComponentSelectionViewModel(window)) { Owner = services }.ShowDialog() != true || ComponentSelectionViewModel.includedEntities.Count == 0) return;
+        if (new App.Widgets.SelectionWindow(window => new ComponentSelectionViewModel(window)) { Owner = this.Owner }.ShowDialog() != true || ComponentSelectionViewModel.includedEntities.Count == 0) return;
         using (var scanner = new SystemScanner()) scanner.SetIncluded(SystemManagerAction.Uninstall, ComponentSelectionViewModel.includedEntities);
         UpdateStatistics();
     }
@@ -451,7 +281,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     /// </summary>
     private void OpenStartup(object parameter = null)
     {
-        new App.Widgets.OptimizeWindow { Owner = services }.ShowDialog();
+        new App.Widgets.OptimizeWindow { Owner = this.Owner }.ShowDialog();
         UpdateStatistics();
     }
 
@@ -466,7 +296,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     private void Select(SystemManagerAction kind)
     {
         ElementSelectionViewModel.includedEntities = [];
-        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, kind)) { Owner = services }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
+        if (new App.Widgets.SelectionWindow(window => new ElementSelectionViewModel(window, kind)) { Owner = this.Owner }.ShowDialog() != true || ElementSelectionViewModel.includedEntities.Count == 0) return;
         using (var scanner = new SystemScanner()) scanner.SetIncluded(kind, ElementSelectionViewModel.includedEntities);
         UpdateStatistics();
     }
@@ -480,7 +310,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     {
         IsScanning = true;
         IsResultFailure = false;
-        _scanSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationSource.Token);
+        _scanSource = CancellationTokenSource.CreateLinkedTokenSource(shutdownSource.Token);
         var token = _scanSource.Token;
         Task.Run(() =>
         {
@@ -555,14 +385,14 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
                         break;
                     default:
                         var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
-                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(services, program);
+                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(Owner, program);
                         break;
                 }
             }
         }
 
         if (tweaked) SystemRefresher.Refresh();
-        if (blocked) ScanUi.ConfirmDialog.Display(services, Mibetix.Common.Wpf.Core.Language.Confirmation.UserChoiceProtectionBlocked);
+        if (blocked) ScanUi.ConfirmDialog.Display(Owner, Mibetix.Common.Wpf.Core.Language.Confirmation.UserChoiceProtectionBlocked);
         _hasRepaired = true;
         IsRepairing = false;
         Scan(null);
@@ -570,7 +400,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         UpdateStatistics();
     }
 
-    private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(ResourceNames.SystemManager, false) { Owner = services }.ShowDialog();
+    private void ShowScanCategory(object parameter) => new ScanUi.OptionsDialog(ResourceNames.SystemManager, false) { Owner = this.Owner }.ShowDialog();
 
     /// <summary>
     /// Each line shows how many entries of its kind are included, counted off the UI thread.
@@ -589,14 +419,14 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         });
     });
 
-    private void ShowAbout(object parameter) => new App.Widgets.DialogWindow { Owner = services }.ShowDialog();
+    private void ShowAbout(object parameter) => new App.Widgets.DialogWindow { Owner = this.Owner }.ShowDialog();
 
-    private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = services }.ShowDialog();
+    private void ShowConfiguration(object parameter = null) => new TaskSettingsWindow { Owner = this.Owner }.ShowDialog();
 
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = services };
+    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = this.Owner };
 
     /// <summary>
     /// One scan or repair at a time.

@@ -1,9 +1,6 @@
 using System.Collections.Specialized;
 using Mibetix.Common.Database.Entity;
 using AppState = LicenseContext;
-using ElementModel = ElementSelection;
-using StringDecoder = StringLookup;
-using ViewModelContext = BaseWindow;
 
 internal sealed partial class ElementSelectionViewModel :
      CancelableViewModelBase
@@ -12,7 +9,7 @@ internal sealed partial class ElementSelectionViewModel :
     /// Constructor.
     /// </summary>
     public ElementSelectionViewModel(
-        ViewModelContext parameters, SystemManagerAction kind) : base(parameters)
+        BaseWindow parameters, SystemManagerAction kind) : base(parameters)
     {
         this.kind = kind;
         #region [Exclude strings]
@@ -20,27 +17,27 @@ internal sealed partial class ElementSelectionViewModel :
         // constructor.
         this.excludedItemIdExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634462066))
+            RegexFactory.Create(StringLookup.Decode(1634462066))
         ];
         this.excludedItemDisplayNameExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634461845)),
-            RegexFactory.Create(StringDecoder.Decode(1634461828)),
-            RegexFactory.Create(StringDecoder.Decode(1634461876)),
-            RegexFactory.Create(StringDecoder.Decode(1634461882)),
-            RegexFactory.Create(StringDecoder.Decode(1634461865)),
-            RegexFactory.Create(StringDecoder.Decode(1634461916)),
-            RegexFactory.Create(StringDecoder.Decode(1634461888)),
-            RegexFactory.Create(StringDecoder.Decode(1634461941)),
-            RegexFactory.Create(StringDecoder.Decode(1634461925)),
-            RegexFactory.Create(StringDecoder.Decode(1634461716))
+            RegexFactory.Create(StringLookup.Decode(1634461845)),
+            RegexFactory.Create(StringLookup.Decode(1634461828)),
+            RegexFactory.Create(StringLookup.Decode(1634461876)),
+            RegexFactory.Create(StringLookup.Decode(1634461882)),
+            RegexFactory.Create(StringLookup.Decode(1634461865)),
+            RegexFactory.Create(StringLookup.Decode(1634461916)),
+            RegexFactory.Create(StringLookup.Decode(1634461888)),
+            RegexFactory.Create(StringLookup.Decode(1634461941)),
+            RegexFactory.Create(StringLookup.Decode(1634461925)),
+            RegexFactory.Create(StringLookup.Decode(1634461716))
         ];
         this.additionalExcludedExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634461696)),
-            RegexFactory.Create(StringDecoder.Decode(1634461731)),
-            RegexFactory.Create(StringDecoder.Decode(1634461775)),
-            RegexFactory.Create(StringDecoder.Decode(1634461802))
+            RegexFactory.Create(StringLookup.Decode(1634461696)),
+            RegexFactory.Create(StringLookup.Decode(1634461731)),
+            RegexFactory.Create(StringLookup.Decode(1634461775)),
+            RegexFactory.Create(StringLookup.Decode(1634461802))
         ];
         #endregion
         // Either condition is enough to limit features: a restricted license, or no valid license
@@ -74,13 +71,13 @@ internal sealed partial class ElementSelectionViewModel :
         this.IntelligentListCollectionView.CollectionChanged += this.OnChangedIntelligentCollectionView;
         // Runs each handler once by hand, with null as the tab argument, so the counts and flags
         // are computed for the still-empty lists before any items arrive.
-        this.OnChangedCollectionView(null);
+        this.SelectTab(null);
         this.OnChangedCustomCollectionView();
         this.OnChangedIntelligentCollectionView();
         // A null canExecute keeps these commands always enabled; only the Accept commands depend
         // on state.
         this.tabSelectedCommand = new RelayCommand<string>(
-            execute: (o) => this.OnChangedCollectionView(o),
+            execute: (o) => this.SelectTab(o),
             canExecute: null);
         this.CheckOrUncheckCustomCommand = new RelayCommand(
             execute: (o) => this.OnCheckOrUncheckCustom(o),
@@ -180,8 +177,8 @@ internal sealed partial class ElementSelectionViewModel :
     /// <summary>
     /// The setter raises no change notification and does not rebind CustomListCollectionView.
     /// </summary>
-    private System.Collections.ObjectModel.ObservableCollection<ElementModel> customViewEntities;
-    public System.Collections.ObjectModel.ObservableCollection<ElementModel> CustomViewEntities
+    private System.Collections.ObjectModel.ObservableCollection<ElementSelection> customViewEntities;
+    public System.Collections.ObjectModel.ObservableCollection<ElementSelection> CustomViewEntities
     {
         get
         {
@@ -236,8 +233,8 @@ internal sealed partial class ElementSelectionViewModel :
             }
         }
     }
-    private System.Collections.ObjectModel.ObservableCollection<ElementModel> intelligentViewEntities;
-    public System.Collections.ObjectModel.ObservableCollection<ElementModel> IntelligentViewEntities
+    private System.Collections.ObjectModel.ObservableCollection<ElementSelection> intelligentViewEntities;
+    public System.Collections.ObjectModel.ObservableCollection<ElementSelection> IntelligentViewEntities
     {
         get
         {
@@ -363,7 +360,7 @@ internal sealed partial class ElementSelectionViewModel
     /// <summary>
     /// Shows the tab named "Intelligent", else the Custom tab.
     /// </summary>
-    private void OnChangedCollectionView(string tab)
+    private void SelectTab(string tab)
     {
         this.IsIntelligentSelected = tab == "Intelligent";
         this.IsCustomSelected = !this.IsIntelligentSelected;
@@ -423,12 +420,12 @@ internal sealed partial class ElementSelectionViewModel
             _ => SystemManagerIncludedEntity.CreateConfigure
         };
         includedEntities = rows.Where(row => row.IsChecked).Select(row => create(row.Element, row.Detail, row.Id, isManual)).ToList();
-        this.services.DialogResult = true;
+        this.Owner.DialogResult = true;
     }
 
-    private void OnCancelingCustom(object parameter) => this.services.DialogResult = false;
+    private void OnCancelingCustom(object parameter) => this.Owner.DialogResult = false;
 
-    private void OnCancelingIntelligent(object parameter) => this.services.DialogResult = false;
+    private void OnCancelingIntelligent(object parameter) => this.Owner.DialogResult = false;
 
     /// <summary>
     /// Reads the kind's candidates off the UI thread (the managed packages against the installed
@@ -450,7 +447,7 @@ internal sealed partial class ElementSelectionViewModel
             foreach (var row in intelligent.Where(this.IsCandidate)) this.IntelligentViewEntities.Add(row);
             this.IsLoading = false;
         });
-    }, this.cancellationSource.Token);
+    }, this.shutdownSource.Token);
 
     /// <summary>
     /// A row stays unless its Id matches an Id expression, its Element a name expression, or
