@@ -16,11 +16,6 @@ public static class PathExtensions
     }
 
     /// <summary>
-    /// A stored folder path as the lists show it.
-    /// </summary>
-    public static string ToSavedFolderPath(this string path) => path.NormalizePath();
-
-    /// <summary>
     /// Drops the invisible format and control characters that a pasted or picked path may carry.
     /// </summary>
     public static string CleanUnicodeCharacters(this string text) =>

@@ -33,7 +33,7 @@ public static class IncludedEntityViewExtension
         {
             IsChecked = false,
 
-            Element = driveCleanerEntity.FullPath.ToSavedFolderPath(),
+            Element = driveCleanerEntity.FullPath.NormalizePath(),
 
             Detail = files,
 
