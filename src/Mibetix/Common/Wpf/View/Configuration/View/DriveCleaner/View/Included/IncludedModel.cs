@@ -116,7 +116,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                 }
 
                 _isLoading = value;
-                SetPropertyChanged(nameof(IsLoading));
+                OnPropertyChanged(nameof(IsLoading));
             }
         }
 
@@ -135,7 +135,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                 }
 
                 _totalCount = value;
-                SetPropertyChanged(nameof(TotalCount));
+                OnPropertyChanged(nameof(TotalCount));
             }
         }
 
@@ -154,7 +154,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                 }
 
                 _hasAvailableElements = value;
-                SetPropertyChanged(nameof(HasAvailableElements));
+                OnPropertyChanged(nameof(HasAvailableElements));
             }
         }
 

@@ -103,7 +103,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
                 }
 
                 _directoryPath = value;
-                SetPropertyChanged(nameof(DirectoryPath));
+                OnPropertyChanged(nameof(DirectoryPath));
             }
         }
 
@@ -122,7 +122,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
                 }
 
                 _isAllFileTypesEnabled = value;
-                SetPropertyChanged(nameof(IsAllFileTypesEnabled));
+                OnPropertyChanged(nameof(IsAllFileTypesEnabled));
             }
         }
 
@@ -141,7 +141,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
                 }
 
                 _fileNames = value;
-                SetPropertyChanged(nameof(FileNames));
+                OnPropertyChanged(nameof(FileNames));
             }
         }
 
@@ -160,7 +160,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
                 }
 
                 _includeType = value;
-                SetPropertyChanged(nameof(IncludeType));
+                OnPropertyChanged(nameof(IncludeType));
             }
         }
 

@@ -54,7 +54,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
                 }
 
                 _isChecked = value;
-                SetPropertyChanged(nameof(IsChecked));
+                OnPropertyChanged(nameof(IsChecked));
             }
         }
 
