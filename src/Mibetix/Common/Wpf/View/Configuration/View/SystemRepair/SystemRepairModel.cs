@@ -15,7 +15,6 @@ using Mibetix.Common.Wpf.Core.Language;
 using Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair;
-using Language = Mibetix.Common.Wpf.Core.Language.Application;
 using Scanner = Mibetix.Common.Wpf.Core.Language.Scanner;
 using SystemRepairSettings = Mibetix.Common.Wpf.Core.Configuration.SystemRepair;
 
@@ -101,7 +100,7 @@ internal sealed class SystemRepairModel : ClosableViewModel
         // resource text.
         if (!CleanerSettings.IsElevated() || _isTaskMode)
         {
-            var property = typeof(Language).GetProperty(ResourceNames.SystemRepair.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+            var property = typeof(Core.Language.Application).GetProperty(ResourceNames.SystemRepair.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
             title = $"{property?.GetValue(property.Name)} - {title}";
         }
 
