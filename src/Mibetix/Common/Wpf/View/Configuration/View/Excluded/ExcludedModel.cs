@@ -249,10 +249,10 @@ internal sealed class ExcludedModel : ClosableViewModel
     {
         Invoke(() =>
         {
-            OpenFolderDialog openFileDialog = new OpenFolderDialog() { Multiselect = true };
-            if (openFileDialog.ShowDialog() == true)
+            OpenFolderDialog openFolderDialog = new OpenFolderDialog() { Multiselect = true };
+            if (openFolderDialog.ShowDialog() == true)
             {
-                AddSystemObjectType(SystemObjectKind.Directory, openFileDialog.FolderNames);
+                AddSystemObjectType(SystemObjectKind.Directory, openFolderDialog.FolderNames);
             }
         });
     }

@@ -39,20 +39,20 @@ public static class MaintenanceViewExtension
         }
 
         // First throws if no registry item has this category type.
-        var duplicateEntity = ItemRegistry.Items.First(entity => entity.EngineCategoryType == engineCategoryEntity.EngineCategoryType);
+        var applicationEntity = ItemRegistry.Items.First(entity => entity.EngineCategoryType == engineCategoryEntity.EngineCategoryType);
 
         // Exclusive-or: a listed category flips its registry default. For example, a default
         // checked item that is listed shows unchecked, and a default unchecked item that is listed
         // shows checked.
         return new MaintenanceViewEntity()
         {
-            IsChecked = duplicateEntity.IsChecked && !selectedScanTypes.Contains(engineCategoryEntity.EngineCategoryType.ToString()) ||
-                        !duplicateEntity.IsChecked && selectedScanTypes.Contains(engineCategoryEntity.EngineCategoryType.ToString()),
+            IsChecked = applicationEntity.IsChecked && !selectedScanTypes.Contains(engineCategoryEntity.EngineCategoryType.ToString()) ||
+                        !applicationEntity.IsChecked && selectedScanTypes.Contains(engineCategoryEntity.EngineCategoryType.ToString()),
             Element = engineCategoryEntity.Name,
 
-            Section = duplicateEntity.SectionDisplayName,
+            Section = applicationEntity.SectionDisplayName,
 
-            ApplicationEntity = duplicateEntity
+            ApplicationEntity = applicationEntity
         };
     }
 }

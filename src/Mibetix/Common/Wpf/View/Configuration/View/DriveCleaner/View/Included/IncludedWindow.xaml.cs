@@ -18,12 +18,12 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
 
             // The model receives this window as owner so it can set DialogResult and close it; the
             // Closing hook lets it dispose its data source.
-            var uc = new IncludedModel(windowOwner: this);
+            var includedModel = new IncludedModel(windowOwner: this);
 
-            Closing += uc.OnWindowClosing;
+            Closing += includedModel.OnWindowClosing;
             Content = new IncludedView
             {
-                DataContext = uc
+                DataContext = includedModel
             };
         }
 

@@ -22,11 +22,11 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
 
             // A null includedViewEntity opens the dialog for a new folder; otherwise its fields
             // are prefilled for editing.
-            var uc = new DirectoryModel(windowOwner: this, driveCleanerIncluded, includedViewEntity);
+            var directoryModel = new DirectoryModel(windowOwner: this, driveCleanerIncluded, includedViewEntity);
 
             Content = new DirectoryView
             {
-                DataContext = uc
+                DataContext = directoryModel
             };
         }
 
