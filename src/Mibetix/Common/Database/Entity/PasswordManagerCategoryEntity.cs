@@ -71,7 +71,7 @@ public sealed record PasswordManagerCategoryEntity : BaseEntity
 
     public override string ToString()
     {
-        StringBuilder stringBuilder = new($"{StringLookup.ala(-1834247266)}");
+        StringBuilder stringBuilder = new(StringLookup.ala(-1834247266));
 
         stringBuilder.Append(StringLookup.ala(-1834253357));
 

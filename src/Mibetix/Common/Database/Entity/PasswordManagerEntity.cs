@@ -148,7 +148,7 @@ public sealed record PasswordManagerEntity : BaseEntity
     {
         // The layout matches the category record: a type prefix, an opening part, the members, a
         // space when members were written, and a closing brace.
-        StringBuilder stringBuilder = new($"{StringLookup.ala(-1834247252)}");
+        StringBuilder stringBuilder = new(StringLookup.ala(-1834247252));
 
         stringBuilder.Append(StringLookup.ala(-1834253357));
 

@@ -150,7 +150,7 @@ public sealed record SynchronizationEntity : BaseEntity
 		// The reference check short-circuits self-comparison. Otherwise the base fields and then
 		// every own field must match, using default comparers, so the string comparison is ordinal
 		// and case-sensitive.
-		return ((object)this == other || (base.Equals((BaseEntity?)other) && EqualityComparer<DateTime>.Default.Equals(_creationDate, other._creationDate) && EqualityComparer<string>.Default.Equals(_contentHash, other._contentHash) && EqualityComparer<string>.Default.Equals(_fileHash, other._fileHash) && EqualityComparer<int>.Default.Equals(_version, other._version)));
+		return ((object)this == other || (base.Equals(other) && EqualityComparer<DateTime>.Default.Equals(_creationDate, other._creationDate) && EqualityComparer<string>.Default.Equals(_contentHash, other._contentHash) && EqualityComparer<string>.Default.Equals(_fileHash, other._fileHash) && EqualityComparer<int>.Default.Equals(_version, other._version)));
 	}
 
 	#endregion

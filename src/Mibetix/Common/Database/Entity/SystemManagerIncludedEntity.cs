@@ -180,7 +180,7 @@ public sealed record SystemManagerIncludedEntity : BaseEntity
 	{
 		// All fields must match, CreationDate included, with ordinal, case-sensitive comparison
 		// for the text fields.
-		return ((object)this == other || (base.Equals((BaseEntity?)other) && EqualityComparer<DateTime>.Default.Equals(_creationDate, other._creationDate) && EqualityComparer<SystemManagerAction>.Default.Equals(_systemManagerType, other._systemManagerType) && EqualityComparer<string>.Default.Equals(_name, other._name) && EqualityComparer<string>.Default.Equals(_description, other._description) && EqualityComparer<string>.Default.Equals(_data, other._data) && EqualityComparer<bool>.Default.Equals(_isManual, other._isManual)));
+		return ((object)this == other || (base.Equals(other) && EqualityComparer<DateTime>.Default.Equals(_creationDate, other._creationDate) && EqualityComparer<SystemManagerAction>.Default.Equals(_systemManagerType, other._systemManagerType) && EqualityComparer<string>.Default.Equals(_name, other._name) && EqualityComparer<string>.Default.Equals(_description, other._description) && EqualityComparer<string>.Default.Equals(_data, other._data) && EqualityComparer<bool>.Default.Equals(_isManual, other._isManual)));
 	}
 
 	#endregion

@@ -109,7 +109,7 @@ public sealed record UninstallManagerEntity : BaseEntity
 	{
 		// Ordinal, case-sensitive comparison of both strings after the base check. A family name
 		// that differs only in case makes the records unequal.
-		return ((object)this == other || (base.Equals((BaseEntity?)other) && EqualityComparer<string>.Default.Equals(_name, other._name) && EqualityComparer<string>.Default.Equals(_packageFamilyName, other._packageFamilyName)));
+		return ((object)this == other || (base.Equals(other) && EqualityComparer<string>.Default.Equals(_name, other._name) && EqualityComparer<string>.Default.Equals(_packageFamilyName, other._packageFamilyName)));
 	}
 
 	#endregion

@@ -317,7 +317,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
     /// </summary>
     private static void UpdateCheckedEntities(IEnumerable<DriveCleanerViewEntity> observableEntities, CleanerKind scanType)
     {
-        foreach (var x in observableEntities.Cast<DriveCleanerViewEntity>())
+        foreach (var x in observableEntities)
         {
             if (scanType == CleanerKind.Custom || (int)x.DriveCleanerEntity.ScanType > (int)scanType)
             {
@@ -387,7 +387,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
                 return;
             }
 
-            var includedViewEntities = SystemEntities.Cast<DriveCleanerViewEntity>().FirstOrDefault(predicate: entity => entity.IsIncluded);
+            var includedViewEntities = SystemEntities.FirstOrDefault(predicate: entity => entity.IsIncluded);
 
             if (includedViewEntities is null)
             {

@@ -142,7 +142,7 @@ internal sealed class SystemRepairModel : ClosableViewModel
         {
             var engineCategoryEntities = LinqCaches.GetEntities();
             // Items are added on the UI thread because the collection backs a bound view.
-            Invoke((Action)(() =>
+            Invoke(() =>
             {
                 foreach (var entity in engineCategoryEntities)
                 {
@@ -150,7 +150,7 @@ internal sealed class SystemRepairModel : ClosableViewModel
                 }
 
                 IsLoading = false;
-            }));
+            });
         }, shutdownSource.Token);
     }
 
@@ -193,7 +193,7 @@ internal sealed class SystemRepairModel : ClosableViewModel
 
     private static void UpdateCheckedEntities(IEnumerable<SystemRepairViewEntity> observableEntities, CleanerKind scanType)
     {
-        foreach (var systemRepairViewEntity in observableEntities.Cast<SystemRepairViewEntity>())
+        foreach (var systemRepairViewEntity in observableEntities)
         {
             // Simple and Recommended check an item only if its type ranks at or below the chosen
             // kind and its stored default is checked. Custom starts with every item unchecked.
