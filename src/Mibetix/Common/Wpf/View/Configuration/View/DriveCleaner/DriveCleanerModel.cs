@@ -317,15 +317,15 @@ internal sealed class DriveCleanerModel : ClosableViewModel
     /// </summary>
     private static void UpdateCheckedEntities(IEnumerable<DriveCleanerViewEntity> observableEntities, CleanerKind scanType)
     {
-        foreach (var x in observableEntities)
+        foreach (var driveCleanerViewEntity in observableEntities)
         {
-            if (scanType == CleanerKind.Custom || (int)x.DriveCleanerEntity.ScanType > (int)scanType)
+            if (scanType == CleanerKind.Custom || (int)driveCleanerViewEntity.DriveCleanerEntity.ScanType > (int)scanType)
             {
-                x.IsChecked = false;
+                driveCleanerViewEntity.IsChecked = false;
             }
             else
             {
-                x.IsChecked = x.DriveCleanerEntity.IsChecked;
+                driveCleanerViewEntity.IsChecked = driveCleanerViewEntity.DriveCleanerEntity.IsChecked;
             }
         }
     }
@@ -345,7 +345,7 @@ internal sealed class DriveCleanerModel : ClosableViewModel
             return;
         }
 
-        var suscribe = true;
+        var switchToCustom = true;
 
         // A warned item is unchecked again when the user declines the data-loss question, and the
         // scan type stays unchanged.
@@ -353,10 +353,10 @@ internal sealed class DriveCleanerModel : ClosableViewModel
             driveCleanerViewEntity.IsChecked && !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.PotentialDataLoss))
         {
             driveCleanerViewEntity.IsChecked = false;
-            suscribe = false;
+            switchToCustom = false;
         }
 
-        if (suscribe)
+        if (switchToCustom)
         {
             SetScanTypeCustom();
         }
@@ -387,14 +387,14 @@ internal sealed class DriveCleanerModel : ClosableViewModel
                 return;
             }
 
-            var includedViewEntities = SystemEntities.FirstOrDefault(predicate: entity => entity.IsIncluded);
+            var includedViewEntity = SystemEntities.FirstOrDefault(predicate: entity => entity.IsIncluded);
 
-            if (includedViewEntities is null)
+            if (includedViewEntity is null)
             {
                 return;
             }
 
-            includedViewEntities.IsChecked = false;
+            includedViewEntity.IsChecked = false;
 
             SetScanTypeCustom();
         });
