@@ -615,7 +615,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdateCommand_Executed(object parameter) => new App.Widgets.MainWindow2 { Owner = this.Owner };
+    private void ShowUpdateCommand_Executed(object parameter) => new App.Widgets.UpdateWindow { Owner = this.Owner };
 
     #endregion // HANDLERS
 }

@@ -596,7 +596,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = services };
+    private void ShowUpdate(object parameter) => new App.Widgets.UpdateWindow { Owner = services };
 
     /// <summary>
     /// One scan or repair at a time.

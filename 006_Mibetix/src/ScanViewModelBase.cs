@@ -761,5 +761,5 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = Owner };
+    private void ShowUpdate(object parameter) => new App.Widgets.UpdateWindow { Owner = Owner };
 }

@@ -556,7 +556,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ExecuteShowUpdateCommand(object parameter) => new App.Widgets.MainWindow2 { Owner = Owner };
+    private void ExecuteShowUpdateCommand(object parameter) => new App.Widgets.UpdateWindow { Owner = Owner };
 
     private void ExecutePasswordManagerCancellationTokenSource() => shutdownSource.Cancel();
 

@@ -39,14 +39,14 @@ namespace App.Widgets
                 ResourceNames.DuplicateFinder => new DuplicateFinderWindow(),
                 ResourceNames.DriveAnalyzer => new AnalyzerWindow(),
                 ResourceNames.PasswordManager => new PasswordManagerWindow(),
-                ResourceNames.SoftwareUpdater => new MainWindow2(),
+                ResourceNames.SoftwareUpdater => new UpdateWindow(),
                 _ => null
             };
             if (window is null) return;
             StartupUri = null;
             MainWindow = window;
             // The update check's window stays hidden until it offers an update.
-            if (window is not MainWindow2) window.Show();
+            if (window is not UpdateWindow) window.Show();
         }
         /// <summary>
         /// The maintenance page in a plain window, the program's main window; it scans as soon as it

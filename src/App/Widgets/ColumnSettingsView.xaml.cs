@@ -8,11 +8,11 @@ namespace App.Widgets
     /// Window that starts collapsed and hosts a ContentPanel2 bound to an UpdateDialogViewModel,
     /// which receives the window itself.
     /// </summary>
-    public sealed class MainWindow2 : BaseWindow, IComponentConnector
+    public sealed class UpdateWindow : BaseWindow, IComponentConnector
     {
         private bool _contentLoaded;
 
-        public MainWindow2()
+        public UpdateWindow()
         {
             this.InitializeComponent();
             // Collapsed after the markup loads, so a visibility set in markup does not show it.

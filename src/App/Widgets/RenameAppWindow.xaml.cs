@@ -24,7 +24,7 @@ namespace App.Widgets
             {
                 DataContext = viewModel
             };
-            // Content set in code replaces any markup content. Unlike MainWindow2, this window is
+            // Content set in code replaces any markup content. Unlike UpdateWindow, this window is
             // not collapsed here.
             base.Content = listControl;
         }

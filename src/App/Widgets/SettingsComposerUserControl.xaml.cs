@@ -4,7 +4,7 @@ namespace App.Widgets
     using System.Windows.Markup;
 
     /// <summary>
-    /// Panel that MainWindow2 uses as its content. It has no named elements and takes its
+    /// Panel that UpdateWindow uses as its content. It has no named elements and takes its
     /// DataContext from whoever creates it.
     /// </summary>
     public sealed class ContentPanel2 : UserControl, IComponentConnector
