@@ -9,7 +9,7 @@ public static class GridViewBusiness
     public static void ShowScanData(ScanCategoryItem item)
     {
         var category = item.ScanCategoryEntity;
-        new App.Widgets.DialogWindow2(category.ApplicationType, category.IsHiddenMode, category.Id, item.Element)
+        new App.Widgets.ScanResultsWindow(category.ApplicationType, category.IsHiddenMode, category.Id, item.Element)
         {
             Owner = System.Windows.Application.Current.Windows.OfType<System.Windows.Window>().FirstOrDefault(window => window.IsActive)
         }.ShowDialog();

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace App.Widgets;
 
 /// <summary>
-/// The findings of one category of a scan; DialogWindow2 shows it.
+/// The findings of one category of a scan; ScanResultsWindow shows it.
 /// </summary>
 public partial class ItemListControl : UserControl
 {

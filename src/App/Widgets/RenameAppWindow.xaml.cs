@@ -8,11 +8,11 @@ namespace App.Widgets
     /// Window that passes itself and its four constructor arguments to a ScanResultsViewModel and
     /// shows an ItemListControl bound to it.
     /// </summary>
-    public sealed class DialogWindow2 : BaseWindow, IComponentConnector
+    public sealed class ScanResultsWindow : BaseWindow, IComponentConnector
     {
         private bool _contentLoaded;
 
-        public DialogWindow2(ResourceNames resourceNames, bool option, int value, string text)
+        public ScanResultsWindow(ResourceNames resourceNames, bool option, int value, string text)
         {
             this.InitializeComponent();
             // Created after InitializeComponent, so the markup is loaded before the view model
