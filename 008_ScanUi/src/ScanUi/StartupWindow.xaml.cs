@@ -1,6 +1,6 @@
 using System.Windows;
 using StartupViewModel = UpdateDialogViewModel;
-using ToolbarPanel = App.Widgets.ContentPanel2;
+using ToolbarPanel = App.Widgets.UpdatePanel;
 
 namespace ScanUi;
 

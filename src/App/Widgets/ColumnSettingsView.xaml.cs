@@ -5,7 +5,7 @@ namespace App.Widgets
     using System.Windows.Markup;
 
     /// <summary>
-    /// Window that starts collapsed and hosts a ContentPanel2 bound to an UpdateDialogViewModel,
+    /// Window that starts collapsed and hosts an UpdatePanel bound to an UpdateDialogViewModel,
     /// which receives the window itself.
     /// </summary>
     public sealed class UpdateWindow : BaseWindow, IComponentConnector
@@ -22,7 +22,7 @@ namespace App.Widgets
             // The view model gets every Closing event and can cancel it through the event
             // arguments.
             base.Closing += viewModel.OnWindowClosing;
-            ContentPanel2 panel = new ContentPanel2
+            UpdatePanel panel = new UpdatePanel
             {
                 DataContext = viewModel
             };

@@ -7,12 +7,12 @@ namespace App.Widgets
     /// Panel that UpdateWindow uses as its content. It has no named elements and takes its
     /// DataContext from whoever creates it.
     /// </summary>
-    public sealed class ContentPanel2 : UserControl, IComponentConnector
+    public sealed class UpdatePanel : UserControl, IComponentConnector
     {
 
         private bool _contentLoaded;
 
-        public ContentPanel2()
+        public UpdatePanel()
         {
             // Loads the markup once. Later calls return at the guard.
             this.InitializeComponent();
