@@ -7,9 +7,9 @@ namespace App.Widgets;
     /// <summary>
     /// Maps true to Visible and false to Collapsed, and back again.
     /// </summary>
-    public sealed class BoolToVisibilityConverter2 : IValueConverter
+    public sealed class TrueToVisibleConverter : IValueConverter
     {
-        public BoolToVisibilityConverter2()
+        public TrueToVisibleConverter()
         {
         }
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

@@ -8,7 +8,7 @@ namespace Mibetix.Common.Wpf;
 /// <summary>{wpf:BoolVisibilityConverter}: true is Visible, otherwise Collapsed.</summary>
 public sealed class BoolVisibilityConverter : MarkupExtension
 {
-    public override object ProvideValue(IServiceProvider serviceProvider) => new App.Widgets.BoolToVisibilityConverter2();
+    public override object ProvideValue(IServiceProvider serviceProvider) => new App.Widgets.TrueToVisibleConverter();
 }
 
 /// <summary>{wpf:BoolReverseConverter}: negates a bool.</summary>
