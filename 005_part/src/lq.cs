@@ -555,7 +555,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
                         break;
                     default:
                         var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
-                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(services, program);
+                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowModal(services, program);
                         break;
                 }
             }

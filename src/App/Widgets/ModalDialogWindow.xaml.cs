@@ -24,7 +24,7 @@ public sealed partial class ModalDialogWindow
     /// <summary>
     /// A null dialog result, such as a close without a result, counts as false.
     /// </summary>
-    public static bool ShowDialog2(
+    public static bool ShowModal(
         BaseWindow owner,
         DialogArgs model) => new ModalDialogWindow(model)
     {
