@@ -65,8 +65,8 @@ namespace App.Widgets
 
         private void UpdateMode()
         {
-            string tiposRegistroBusquedaSimple = this.IsPasteMode ? StringLookup.ala(-1834261973) : StringLookup.ala(-1834262009);
-            if (System.Windows.Application.Current.TryFindResource((object)tiposRegistroBusquedaSimple) is Style style)
+            string styleKey = this.IsPasteMode ? StringLookup.ala(-1834261973) : StringLookup.ala(-1834262009);
+            if (System.Windows.Application.Current.TryFindResource((object)styleKey) is Style style)
                 this.copyIcon.Style = style;
             if (this.copyButton == null || !(this.copyButton.ToolTip is ToolTip toolTip))
                 return;

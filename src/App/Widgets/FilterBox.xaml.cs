@@ -174,7 +174,7 @@ namespace App.Widgets
                 return;
             ICollectionView view = CollectionViewSource.GetDefaultView(this.TargetControl.ItemsSource) ?? throw new InvalidOperationException(StringLookup.ala(-1834260156));
             context.Columns = this.TargetColumns.Split(StringLookup.ala(-1834236386));
-            view.Filter = new Predicate<object>(context.cyr);
+            view.Filter = new Predicate<object>(context.Accepts);
         }
 
         private void ApplyExternalFilter()
@@ -230,7 +230,7 @@ namespace App.Widgets
             /// An item passes when the external filter, if set, accepts it and the filter text is
             /// empty or found, ignoring case, in the text of one of its columns (dotted paths).
             /// </summary>
-            public bool cyr(object item)
+            public bool Accepts(object item)
             {
                 if (this.Owner.ExternalFilter != null && !this.Owner.ExternalFilter(item))
                     return false;

@@ -12,12 +12,12 @@ namespace App.Widgets
     {
         private bool _contentLoaded;
 
-        public ScanResultsWindow(ResourceNames resourceNames, bool option, int value, string text)
+        public ScanResultsWindow(ResourceNames moduleType, bool quietMode, int limit, string title)
         {
             this.InitializeComponent();
             // Created after InitializeComponent, so the markup is loaded before the view model
             // receives the window.
-            ScanResultsViewModel viewModel = new ScanResultsViewModel(this, resourceNames, option, value, text);
+            ScanResultsViewModel viewModel = new ScanResultsViewModel(this, moduleType, quietMode, limit, title);
             // The view model gets every Closing event and can cancel it.
             base.Closing += viewModel.OnWindowClosing;
             ItemListControl listControl = new ItemListControl
