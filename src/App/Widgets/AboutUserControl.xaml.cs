@@ -1,5 +1,4 @@
 using System.Windows;
-using DelegateCommand = RelayCommand;
 
 namespace App.Widgets
 {
@@ -16,8 +15,8 @@ namespace App.Widgets
     {
         private bool _contentLoaded;
         /// <summary>
-        /// The CLR getter casts to DelegateCommand, so any value stored here must be a
-        /// DelegateCommand. Another ICommand type makes the getter throw.
+        /// The CLR getter casts to RelayCommand, so any value stored here must be a
+        /// RelayCommand. Another ICommand type makes the getter throw.
         /// </summary>
         public static readonly DependencyProperty HyperlinkCommandProperty = DependencyProperty.Register(StringLookup.ala(-1834261059),
 
@@ -34,9 +33,9 @@ namespace App.Widgets
 
             typeof(string), typeof(HyperlinkControl), new PropertyMetadata((object)null));
 
-        public DelegateCommand HyperlinkCommand
+        public RelayCommand HyperlinkCommand
         {
-            get => (DelegateCommand)(object)GetValue(HyperlinkCommandProperty);
+            get => (RelayCommand)(object)GetValue(HyperlinkCommandProperty);
             set => SetValue(HyperlinkCommandProperty, value);
         }
         public string HyperlinkText
@@ -55,7 +54,7 @@ namespace App.Widgets
             InitializeComponent();
             // Set after the markup loads. A HyperlinkCommand assigned where the control is used is
             // applied after the constructor and replaces this one.
-            HyperlinkCommand = new DelegateCommand(Open, null);
+            HyperlinkCommand = new RelayCommand(Open, null);
         }
         private void Open(object param)
         {

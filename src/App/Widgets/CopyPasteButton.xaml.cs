@@ -1,5 +1,4 @@
 using Mibetix.Common.Wpf.Core.Language;
-using DelegateCommand = RelayCommand;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
@@ -27,9 +26,9 @@ namespace App.Widgets
 
         public static readonly DependencyProperty CopyPasteCommandProperty = DependencyProperty.Register(StringLookup.ala(-1834261843), typeof(ICommand), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
-        public DelegateCommand CopyPasteCommand
+        public RelayCommand CopyPasteCommand
         {
-            get => (DelegateCommand)this.GetValue(CopyPasteCommandProperty);
+            get => (RelayCommand)this.GetValue(CopyPasteCommandProperty);
             set => this.SetValue(CopyPasteCommandProperty, (object)value);
         }
 

@@ -3,7 +3,7 @@ namespace App.Widgets;
 public sealed partial class DialogContent
 {
     /// <summary>
-    /// ModalDialogWindow sets its DataContext to a DialogViewModel.
+    /// ModalDialogWindow sets its DataContext to a WindowViewModel.
     /// </summary>
     public DialogContent()
     {

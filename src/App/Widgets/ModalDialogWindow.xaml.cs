@@ -1,4 +1,3 @@
-using DialogViewModel = WindowViewModel;
 
 namespace App.Widgets;
 
@@ -10,7 +9,7 @@ public sealed partial class ModalDialogWindow
         InitializeComponent();
 
         // The view model receives the window so it can close it and set its result.
-        var viewModel = new DialogViewModel(this, model);
+        var viewModel = new WindowViewModel(this, model);
 
         Closing += viewModel.OnWindowClosing;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
-using ItemModel = LicenseInfo;
-using ListPanel2 = ScanUi.CredentialsPanel;
-using WindowController = LicenseViewModel;
 
 namespace App.Widgets
 {
@@ -20,11 +17,11 @@ namespace App.Widgets
         public DialogWindow()
         {
             this.InitializeComponent();
-            WindowController viewModel = new WindowController(this);
+            LicenseViewModel viewModel = new LicenseViewModel(this);
             // Hooks the controller into closing before the view is attached, so the handler is in
             // place for any close request from this point on.
             this.Closing += viewModel.OnWindowClosing;
-            ListPanel2 view = new ListPanel2();
+            ScanUi.CredentialsPanel view = new ScanUi.CredentialsPanel();
             // The view gets the controller as DataContext before it becomes the window content, so
             // its bindings resolve as soon as it is shown.
             view.DataContext = viewModel;
@@ -64,8 +61,8 @@ namespace App.Widgets
         /// <returns>A converted value. If the method returns null, the valid null value is used.</returns>
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Any value that is not an ItemModel, including null, falls through and returns null.
-            if (value is ItemModel license)
+            // Any value that is not a LicenseInfo, including null, falls through and returns null.
+            if (value is LicenseInfo license)
             {
                 // Validation counts as pending when biu is false or biv is true; the validated
                 // date is shown only when biu is true and biv is false.
@@ -186,8 +183,8 @@ namespace App.Widgets
         /// <returns>A converted value. If the method returns null, the valid null value is used.</returns>
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Any value that is not an ItemModel, including null, returns null.
-            if (value is ItemModel license)
+            // Any value that is not a LicenseInfo, including null, returns null.
+            if (value is LicenseInfo license)
             {
                 // States that are not listed here, including any added to LicenseState later, show
                 // the same text as None.

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using ItemModel = LicenseInfo;
 
 namespace App.Widgets;
 
@@ -15,7 +14,7 @@ public sealed class StyleSelectorConverter : IValueConverter
         CultureInfo _1)
     {
         // A null or non-item binding value yields no style, leaving the default.
-        if (value is not ItemModel item) return null;
+        if (value is not LicenseInfo item) return null;
         // Rows failing the first check or passing the second get the first style; the rest get the
         // second.
         if (!ItemHelper.biu(item) || ItemHelper.biv(item))

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using DelegateCommand = RelayCommand;
 
 namespace App.Widgets
 {
@@ -83,12 +82,12 @@ namespace App.Widgets
         /// <summary>
         /// Gets or sets Command .
         /// </summary>
-        public DelegateCommand TabCommand
+        public RelayCommand TabCommand
         {
-            // TabCommandProperty is registered as ICommand but read here as DelegateCommand, so
+            // TabCommandProperty is registered as ICommand but read here as RelayCommand, so
             // the cast throws if a binding supplies any other ICommand type.
-            get { return (DelegateCommand)this.GetValue(TabCommandProperty); }
-            // The setter accepts only a DelegateCommand, while XAML bindings write through the
+            get { return (RelayCommand)this.GetValue(TabCommandProperty); }
+            // The setter accepts only a RelayCommand, while XAML bindings write through the
             // ICommand-typed property and bypass this wrapper.
             set { this.SetValue(TabCommandProperty, value); }
         }
