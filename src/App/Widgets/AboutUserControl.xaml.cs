@@ -35,7 +35,7 @@ namespace App.Widgets
 
         public RelayCommand HyperlinkCommand
         {
-            get => (RelayCommand)(object)GetValue(HyperlinkCommandProperty);
+            get => (RelayCommand)GetValue(HyperlinkCommandProperty);
             set => SetValue(HyperlinkCommandProperty, value);
         }
         public string HyperlinkText

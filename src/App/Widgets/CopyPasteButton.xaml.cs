@@ -29,7 +29,7 @@ namespace App.Widgets
         public RelayCommand CopyPasteCommand
         {
             get => (RelayCommand)this.GetValue(CopyPasteCommandProperty);
-            set => this.SetValue(CopyPasteCommandProperty, (object)value);
+            set => this.SetValue(CopyPasteCommandProperty, value);
         }
 
         public static readonly DependencyProperty CopyPasteCommandParameterProperty = DependencyProperty.Register(StringLookup.ala(-1834261932), typeof(object), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
@@ -45,15 +45,15 @@ namespace App.Widgets
         public IInputElement CopyPasteCommandTarget
         {
             get => (IInputElement)this.GetValue(CopyPasteCommandTargetProperty);
-            set => this.SetValue(CopyPasteCommandTargetProperty, (object)value);
+            set => this.SetValue(CopyPasteCommandTargetProperty, value);
         }
 
-        public static readonly DependencyProperty IsPasteModeProperty = DependencyProperty.Register(StringLookup.ala(-1834261999), typeof(bool), typeof(CopyPasteButton), new PropertyMetadata((object)false, new PropertyChangedCallback(CopyPasteButton.OnIsPasteModeChanged)));
+        public static readonly DependencyProperty IsPasteModeProperty = DependencyProperty.Register(StringLookup.ala(-1834261999), typeof(bool), typeof(CopyPasteButton), new PropertyMetadata(false, new PropertyChangedCallback(CopyPasteButton.OnIsPasteModeChanged)));
 
         public bool IsPasteMode
         {
             get => (bool)this.GetValue(IsPasteModeProperty);
-            set => this.SetValue(IsPasteModeProperty, (object)value);
+            set => this.SetValue(IsPasteModeProperty, value);
         }
 
         private static void OnIsPasteModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -65,11 +65,11 @@ namespace App.Widgets
         private void UpdateMode()
         {
             string styleKey = this.IsPasteMode ? StringLookup.ala(-1834261973) : StringLookup.ala(-1834262009);
-            if (System.Windows.Application.Current.TryFindResource((object)styleKey) is Style style)
+            if (System.Windows.Application.Current.TryFindResource(styleKey) is Style style)
                 this.copyIcon.Style = style;
             if (this.copyButton == null || !(this.copyButton.ToolTip is ToolTip toolTip))
                 return;
-            toolTip.Content = (object)(this.IsPasteMode ? Global.Paste : Global.Copy);
+            toolTip.Content = this.IsPasteMode ? Global.Paste : Global.Copy;
         }
 
         private void HandleLoaded(object sender, RoutedEventArgs e) => this.UpdateMode();
@@ -81,9 +81,8 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            FrameworkElement frameworkElement = this;
             Uri resourceLocator = new Uri(StringLookup.ala(-1834261028), UriKind.Relative);
-            System.Windows.Application.LoadComponent((object)frameworkElement, resourceLocator);
+            System.Windows.Application.LoadComponent(this, resourceLocator);
         }
 
         [DebuggerNonUserCode]

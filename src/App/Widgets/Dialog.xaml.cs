@@ -15,9 +15,9 @@ namespace App.Widgets
             MainViewModel viewModel = new MainViewModel(this);
             this.Closing += new CancelEventHandler(viewModel.OnWindowClosing);
             ListPanel listPanel = new ListPanel();
-            listPanel.DataContext = (object)viewModel;
-            this.Content = (object)listPanel;
-            AppLifecycle.cug((Window)this);
+            listPanel.DataContext = viewModel;
+            this.Content = listPanel;
+            AppLifecycle.cug(this);
         }
 
         [DebuggerNonUserCode]
@@ -27,9 +27,8 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            FrameworkElement frameworkElement = this;
             Uri resourceLocator = new Uri(StringLookup.ala(-1834256734), UriKind.Relative);
-            Application.LoadComponent((object)frameworkElement, resourceLocator);
+            Application.LoadComponent(this, resourceLocator);
         }
     }
 }

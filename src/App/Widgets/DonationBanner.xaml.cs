@@ -16,20 +16,20 @@ namespace App.Widgets
             this.InitializeComponent();
         }
 
-        public static readonly DependencyProperty DonationPathVisibilityProperty = DependencyProperty.Register(StringLookup.ala(-1834260569), typeof(bool), typeof(DonationBanner), new PropertyMetadata((object)false));
+        public static readonly DependencyProperty DonationPathVisibilityProperty = DependencyProperty.Register(StringLookup.ala(-1834260569), typeof(bool), typeof(DonationBanner), new PropertyMetadata(false));
 
         public bool DonationPathVisibility
         {
             get => (bool)this.GetValue(DonationPathVisibilityProperty);
-            set => this.SetValue(DonationPathVisibilityProperty, (object)value);
+            set => this.SetValue(DonationPathVisibilityProperty, value);
         }
 
-        public static readonly DependencyProperty DonationPathMarginProperty = DependencyProperty.Register(StringLookup.ala(-1834260672), typeof(Thickness), typeof(DonationBanner), new PropertyMetadata((object)new Thickness(0.0d)));
+        public static readonly DependencyProperty DonationPathMarginProperty = DependencyProperty.Register(StringLookup.ala(-1834260672), typeof(Thickness), typeof(DonationBanner), new PropertyMetadata(new Thickness(0.0d)));
 
         public Thickness DonationPathMargin
         {
             get => (Thickness)this.GetValue(DonationPathMarginProperty);
-            set => this.SetValue(DonationPathMarginProperty, (object)value);
+            set => this.SetValue(DonationPathMarginProperty, value);
         }
 
         [DebuggerNonUserCode]
@@ -39,9 +39,8 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            FrameworkElement frameworkElement = this;
             Uri resourceLocator = new Uri(StringLookup.ala(-1834260631), UriKind.Relative);
-            Application.LoadComponent((object)frameworkElement, resourceLocator);
+            Application.LoadComponent(this, resourceLocator);
         }
 
         [DebuggerNonUserCode]

@@ -14,7 +14,7 @@ namespace App.Widgets
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null || parameter == null)
-                return (object)Visibility.Collapsed;
+                return Visibility.Collapsed;
             // Value is turned into an int before the parameter is read, so enums compare by their
             // numeric value; a value that cannot convert throws here.
             int actual = (int)System.Convert.ChangeType(value, typeof(int));
@@ -30,10 +30,10 @@ namespace App.Widgets
             {
                 int result1;
                 if (!int.TryParse(parameter.ToString(), out result1))
-                    return (object)Visibility.Collapsed;
+                    return Visibility.Collapsed;
                 expected = result1;
             }
-            return actual != expected ? (object)Visibility.Collapsed : (object)Visibility.Visible;
+            return actual != expected ? Visibility.Collapsed : Visibility.Visible;
         }
 
         /// <summary>

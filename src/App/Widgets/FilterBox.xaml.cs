@@ -33,20 +33,20 @@ namespace App.Widgets
             this.filterTimer.Tick += new EventHandler(this.HandleTimerTick);
         }
 
-        public static readonly DependencyProperty FilterTextProperty = DependencyProperty.Register(StringLookup.ala(-1834260934), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
+        public static readonly DependencyProperty FilterTextProperty = DependencyProperty.Register(StringLookup.ala(-1834260934), typeof(string), typeof(FilterBox), new PropertyMetadata(string.Empty));
 
         public string FilterText
         {
             get => (string)this.GetValue(FilterTextProperty);
-            set => this.SetValue(FilterTextProperty, (object)value);
+            set => this.SetValue(FilterTextProperty, value);
         }
 
-        public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.Register(StringLookup.ala(-1834260949), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
+        public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.Register(StringLookup.ala(-1834260949), typeof(string), typeof(FilterBox), new PropertyMetadata(string.Empty));
 
         public string Placeholder
         {
             get => (string)this.GetValue(PlaceholderProperty);
-            set => this.SetValue(PlaceholderProperty, (object)value);
+            set => this.SetValue(PlaceholderProperty, value);
         }
 
         public static readonly DependencyProperty TargetControlProperty = DependencyProperty.Register(StringLookup.ala(-1834260007), typeof(ItemsControl), typeof(FilterBox), new PropertyMetadata((PropertyChangedCallback)null));
@@ -54,15 +54,15 @@ namespace App.Widgets
         public ItemsControl TargetControl
         {
             get => (ItemsControl)this.GetValue(TargetControlProperty);
-            set => this.SetValue(TargetControlProperty, (object)value);
+            set => this.SetValue(TargetControlProperty, value);
         }
 
-        public static readonly DependencyProperty TargetColumnsProperty = DependencyProperty.Register(StringLookup.ala(-1834260019), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
+        public static readonly DependencyProperty TargetColumnsProperty = DependencyProperty.Register(StringLookup.ala(-1834260019), typeof(string), typeof(FilterBox), new PropertyMetadata(string.Empty));
 
         public string TargetColumns
         {
             get => (string)this.GetValue(TargetColumnsProperty);
-            set => this.SetValue(TargetColumnsProperty, (object)value);
+            set => this.SetValue(TargetColumnsProperty, value);
         }
 
         public static readonly DependencyProperty ExternalFilterProperty = DependencyProperty.Register(StringLookup.ala(-1834259983), typeof(Predicate<object>), typeof(FilterBox), new PropertyMetadata((object)null, new PropertyChangedCallback(FilterBox.OnExternalFilterChanged)));
@@ -70,7 +70,7 @@ namespace App.Widgets
         public Predicate<object> ExternalFilter
         {
             get => (Predicate<object>)this.GetValue(ExternalFilterProperty);
-            set => this.SetValue(ExternalFilterProperty, (object)value);
+            set => this.SetValue(ExternalFilterProperty, value);
         }
 
         private static void OnExternalFilterChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => ((FilterBox)d).ApplyFilter();
@@ -99,7 +99,7 @@ namespace App.Widgets
             this.ClearFilter();
         }
 
-        private void HandleGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) => Keyboard.Focus((IInputElement)this.filterTextBox);
+        private void HandleGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) => Keyboard.Focus(this.filterTextBox);
 
         private void HandleTextBoxGotFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
@@ -159,7 +159,7 @@ namespace App.Widgets
         {
             this.filterTimer.Stop();
             this.FilterText = string.Empty;
-            Keyboard.Focus((IInputElement)this.filterTextBox);
+            Keyboard.Focus(this.filterTextBox);
             this.searchIcon.Visibility = Visibility.Visible;
             this.clearButton.Visibility = Visibility.Collapsed;
             this.placeholderText.Visibility = Visibility.Visible;
@@ -205,9 +205,8 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            FrameworkElement frameworkElement = this;
             Uri resourceLocator = new Uri(StringLookup.ala(-1834260166), UriKind.Relative);
-            Application.LoadComponent((object)frameworkElement, resourceLocator);
+            Application.LoadComponent(this, resourceLocator);
         }
 
         [DebuggerNonUserCode]
