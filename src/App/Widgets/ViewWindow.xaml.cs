@@ -7,7 +7,7 @@ public sealed partial class ViewWindow
     {
         InitializeComponent();
 
-        // Same wiring as ModalDialogWindow, but with a window view model and ContentPanel.
+        // Same wiring as ModalDialogWindow, with ContentPanel in place of DialogContent.
         var viewModel = new WindowViewModel(this, model);
 
         Closing += viewModel.OnWindowClosing;
