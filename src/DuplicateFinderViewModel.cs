@@ -610,7 +610,7 @@ internal sealed partial class DuplicateFinderViewModel : ClosableViewModel
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdateCommand_Executed(object parameter) => new App.Widgets.MainWindow2 { Owner = this.Owner };
+    private void ShowUpdateCommand_Executed(object parameter) => new App.Widgets.UpdateWindow { Owner = this.Owner };
 
     #endregion // HANDLERS
 }

@@ -385,7 +385,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
                         break;
                     default:
                         var program = _installed.FirstOrDefault(program => SystemScanner.Identity(program) == finding.FullPath);
-                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowDialog2(Owner, program);
+                        if (program is not null) failed |= !App.Widgets.ModalDialogWindow.ShowModal(Owner, program);
                         break;
                 }
             }
@@ -426,7 +426,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
     /// <summary>
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
-    private void ShowUpdate(object parameter) => new App.Widgets.MainWindow2 { Owner = this.Owner };
+    private void ShowUpdate(object parameter) => new App.Widgets.UpdateWindow { Owner = this.Owner };
 
     /// <summary>
     /// One scan or repair at a time.

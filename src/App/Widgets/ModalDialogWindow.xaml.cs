@@ -1,4 +1,3 @@
-using DialogViewModel = WindowViewModel;
 
 namespace App.Widgets;
 
@@ -10,7 +9,7 @@ public sealed partial class ModalDialogWindow
         InitializeComponent();
 
         // The view model receives the window so it can close it and set its result.
-        var viewModel = new DialogViewModel(this, model);
+        var viewModel = new WindowViewModel(this, model);
 
         Closing += viewModel.OnWindowClosing;
 
@@ -24,7 +23,7 @@ public sealed partial class ModalDialogWindow
     /// <summary>
     /// A null dialog result, such as a close without a result, counts as false.
     /// </summary>
-    public static bool ShowDialog2(
+    public static bool ShowModal(
         BaseWindow owner,
         DialogArgs model) => new ModalDialogWindow(model)
     {

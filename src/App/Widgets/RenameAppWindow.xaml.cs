@@ -8,23 +8,23 @@ namespace App.Widgets
     /// Window that passes itself and its four constructor arguments to a ScanResultsViewModel and
     /// shows an ItemListControl bound to it.
     /// </summary>
-    public sealed class DialogWindow2 : BaseWindow, IComponentConnector
+    public sealed class ScanResultsWindow : BaseWindow, IComponentConnector
     {
         private bool _contentLoaded;
 
-        public DialogWindow2(ResourceNames resourceNames, bool option, int value, string text)
+        public ScanResultsWindow(ResourceNames moduleType, bool quietMode, int limit, string title)
         {
             this.InitializeComponent();
             // Created after InitializeComponent, so the markup is loaded before the view model
             // receives the window.
-            ScanResultsViewModel viewModel = new ScanResultsViewModel(this, resourceNames, option, value, text);
+            ScanResultsViewModel viewModel = new ScanResultsViewModel(this, moduleType, quietMode, limit, title);
             // The view model gets every Closing event and can cancel it.
             base.Closing += viewModel.OnWindowClosing;
             ItemListControl listControl = new ItemListControl
             {
                 DataContext = viewModel
             };
-            // Content set in code replaces any markup content. Unlike MainWindow2, this window is
+            // Content set in code replaces any markup content. Unlike UpdateWindow, this window is
             // not collapsed here.
             base.Content = listControl;
         }
