@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Data;
-using DelegateCommand = RelayCommand;
 using Texts = Mibetix.Common.Wpf.Core.Language;
 
 [SuppressMessage("ReSharper", "ArrangeConstructorOrDestructorBody")]
@@ -65,7 +64,7 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
         TabSelectedCommand = new RelayCommand<string>(OnTabSelected, null);
         RestoreCommand = new RelayCommand<RestorableEntity>(OnRestore, null);
         DeleteCommand = new RelayCommand<RestorableEntity>(OnDelete, null);
-        CreateRestorePointCommand = new DelegateCommand(OnCreateRestorePoint, CanCreateRestorePoint);
+        CreateRestorePointCommand = new RelayCommand(OnCreateRestorePoint, CanCreateRestorePoint);
         LoadData();
     }
 
@@ -183,7 +182,7 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
     public RelayCommand<string> TabSelectedCommand { get; }
     public RelayCommand<RestorableEntity> RestoreCommand { get; }
     public RelayCommand<RestorableEntity> DeleteCommand { get; }
-    public DelegateCommand CreateRestorePointCommand { get; }
+    public RelayCommand CreateRestorePointCommand { get; }
 
     #endregion
 

@@ -1,15 +1,13 @@
 using System.Runtime.InteropServices;
-using BlockHeader = w;
-using PixelColor = PackedColor;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal struct Block
 {
-    public BlockHeader Header;
+    public w Header;
 
     /// <summary>
     /// Copied inline as 256 entries rather than as a pointer.
     /// </summary>
     [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
-    public PixelColor[] Entries;
+    public PackedColor[] Entries;
 }

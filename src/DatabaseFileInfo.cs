@@ -8,8 +8,6 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using PixelColor = PackedColor;
-using r = IconCompressionType;
 
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 2)]
 internal unsafe partial struct ExtendedHeader
@@ -80,9 +78,9 @@ internal sealed class DefaultPresenter : IconBuilder
 	/// <summary>
 	/// BMP while the image is a DIB; PNG when imageData holds a PNG file.
 	/// </summary>
-	internal r format;
+	internal IconCompressionType format;
 
-	public override r GetHeader() => format;
+	public override IconCompressionType GetHeader() => format;
 
 	/// <summary>
 	/// Reads one image from a stream that holds just its bytes. A PNG (told by its signature) is kept
@@ -93,8 +91,8 @@ internal sealed class DefaultPresenter : IconBuilder
 	{
 		byte[] bytes = new byte[stream.Length - stream.Position];
 		stream.ReadExactly(bytes);
-		format = bytes.AsSpan().StartsWith(PngSignature) ? r.PNG : r.BMP;
-		if (format == r.PNG)
+		format = bytes.AsSpan().StartsWith(PngSignature) ? IconCompressionType.PNG : IconCompressionType.BMP;
+		if (format == IconCompressionType.PNG)
 		{
 			// IHDR: width and height big-endian at 16 and 20, bit depth at 24, colour type at 25.
 			int channels = bytes[25] switch { 2 => 3, 4 => 2, 6 => 4, _ => 1 };
@@ -104,7 +102,7 @@ internal sealed class DefaultPresenter : IconBuilder
 		}
 		MemoryStream dib = new MemoryStream(bytes);
 		header = StreamStructs.Read<w>(dib);
-		entries = StreamStructs.Read<PixelColor>(dib, header.M != 0 ? (int)header.M : header.X <= 8 ? 1 << header.X : 0);
+		entries = StreamStructs.Read<PackedColor>(dib, header.M != 0 ? (int)header.M : header.X <= 8 ? 1 << header.X : 0);
 		imageData = new byte[Stride(header.dtb, header.X) * (header.r / 2)];
 		dib.ReadExactly(imageData);
 		maskData = bytes[(int)dib.Position..];
@@ -116,7 +114,7 @@ internal sealed class DefaultPresenter : IconBuilder
 	/// </summary>
 	public override void WriteImage(Stream stream, int size)
 	{
-		if (format == r.PNG)
+		if (format == IconCompressionType.PNG)
 		{
 			stream.Write(imageData);
 			return;
@@ -127,12 +125,12 @@ internal sealed class DefaultPresenter : IconBuilder
 	/// <summary>
 	/// The image's byte count in the file.
 	/// </summary>
-	internal int Length => format == r.PNG ? imageData.Length : Unsafe.SizeOf<w>() + Unsafe.SizeOf<PixelColor>() * entries.Length + imageData.Length + maskData.Length;
+	internal int Length => format == IconCompressionType.PNG ? imageData.Length : Unsafe.SizeOf<w>() + Unsafe.SizeOf<PackedColor>() * entries.Length + imageData.Length + maskData.Length;
 
 	/// <summary>
 	/// Writes a DIB as an icon file holds it; 009's DefaultDescriptor009 writes its own so.
 	/// </summary>
-	internal static void WriteBitmap(Stream stream, w header, PixelColor[] palette, byte[] xorMask, byte[] andMask)
+	internal static void WriteBitmap(Stream stream, w header, PackedColor[] palette, byte[] xorMask, byte[] andMask)
 	{
 		header.dtd(stream);
 		stream.Write(MemoryMarshal.AsBytes(palette.AsSpan()));

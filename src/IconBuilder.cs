@@ -4,8 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using PixelColor = PackedColor;
-using r = IconCompressionType;
 
 internal abstract partial class IconBuilder
 {
@@ -15,13 +13,13 @@ internal abstract partial class IconBuilder
     /// </summary>
     protected w header;
 
-    protected PixelColor[] entries = Array.Empty<PixelColor>();
+    protected PackedColor[] entries = Array.Empty<PackedColor>();
 
     protected byte[] imageData = Array.Empty<byte>();
 
     protected byte[] maskData = Array.Empty<byte>();
 
-    public abstract r GetHeader();
+    public abstract IconCompressionType GetHeader();
 
     public abstract void WriteImage(Stream stream, int size);
 
@@ -41,7 +39,7 @@ internal abstract partial class IconBuilder
                 subversion = (byte)(this.header.r / 2u),
                 mode = 0,
                 version = (byte)this.header.dtb,
-                offset = (uint)(sizeof(w) + sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
+                offset = (uint)(sizeof(w) + sizeof(PackedColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
                 length = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
                 size = this.header.X,
                 count = this.header.P
@@ -53,7 +51,7 @@ internal abstract partial class IconBuilder
             this.header.dtd(memoryStream);
             // The entries array is pinned so its raw bytes can be copied out unchanged in memory
             // layout order.
-            byte[] array = new byte[sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e()];
+            byte[] array = new byte[sizeof(PackedColor) * this.__nfef4f14c2d37f51004cec43e()];
             GCHandle gchandle = GCHandle.Alloc(this.entries, GCHandleType.Pinned);
             Marshal.Copy(gchandle.AddrOfPinnedObject(), array, 0, array.Length);
             // Freed right after the copy; the array must not stay pinned longer than the copy
@@ -83,7 +81,7 @@ internal abstract partial class IconBuilder
     /// </summary>
     internal w Header { get => header; set => header = value; }
 
-    internal PixelColor[] Palette { get => entries; set => entries = value; }
+    internal PackedColor[] Palette { get => entries; set => entries = value; }
 
     internal byte[] ImageData { get => imageData; set => imageData = value; }
 
