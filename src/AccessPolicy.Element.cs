@@ -47,7 +47,7 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
         StringBuilder sb = new StringBuilder("SecureDescriptor{");
 
         sb.Append("\r\naccessRules={");
-        bool delimit = ToString(sb);
+        bool delimit = PrintMembers(sb);
         if (delimit)
         {
             sb.Append(' ');
@@ -56,15 +56,15 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
 
         return sb.ToString();
     }
-    public static bool operator !=(AccessPolicy a, AccessPolicy m)
+    public static bool operator !=(AccessPolicy left, AccessPolicy right)
     {
-        return !(a == m);
+        return !(left == right);
     }
-    public static bool operator == (AccessPolicy a, AccessPolicy m)
+    public static bool operator == (AccessPolicy left, AccessPolicy right)
     {
         // Both null gives true; a null left side with a non-null right gives false, without
         // calling Equals.
-        return ReferenceEquals(a, m) || (!ReferenceEquals(a, null) && a.Equals(m));
+        return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
     }
 
     /// <summary>
@@ -83,30 +83,30 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
         return hashes;
     }
 
-    public override bool Equals(object a)
+    public override bool Equals(object obj)
     {
-        return Equals(a as AccessPolicy);
+        return Equals(obj as AccessPolicy);
     }
     /// <summary>
     /// List&lt;T&gt; keeps reference equality, so two policies holding equal rules in separate
     /// lists compare unequal.
     /// </summary>
-    public bool Equals(AccessPolicy a)
+    public bool Equals(AccessPolicy other)
     {
-        return (ReferenceEquals(this, a))
-            || (!ReferenceEquals(a, null)
-                && EqualityContract() == a.EqualityContract()
+        return (ReferenceEquals(this, other))
+            || (!ReferenceEquals(other, null)
+                && EqualityContract() == other.EqualityContract()
                 && EqualityComparer<List<AuthorizationRule>>.Default.Equals(
                     accessRules
-                    , a.accessRules
+                    , other.accessRules
                 )
                 && EqualityComparer<List<AuthorizationRule>>.Default.Equals(
                     auditRules
-                    , a.auditRules
+                    , other.auditRules
                 )
                 && EqualityComparer<SecurityIdentifier>.Default.Equals(
                     ownerSid
-                    , a.ownerSid
+                    , other.ownerSid
                 )
             );
     }
@@ -123,7 +123,7 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
     /// <summary>
     /// Writes the members as a record's PrintMembers does; always true.
     /// </summary>
-    private bool ToString(StringBuilder builder)
+    private bool PrintMembers(StringBuilder builder)
     {
         builder.Append("AccessRules = ").Append(accessRules).Append(", AuditRules = ").Append(auditRules).Append(", OwnerSid = ").Append(ownerSid);
         return true;

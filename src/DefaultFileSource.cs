@@ -3,10 +3,10 @@ public sealed partial class DefaultFileSource : ScanBase
     public DefaultFileSource()
         : base()
     {
-        this.ArchiveFileName = Local.UI_UI_TXT_UI_BIN;
-        this.Comment = Local.UI_UI_TXT_UI_BIN;
-        this.Extension = Local.UI_UI_TXT;
-        this.SignatureFieldString = Local.UI_UI_TXT_UI_BIN;
+        this.ArchiveFileName = Local.UiFileName;
+        this.Comment = Local.UiFileName;
+        this.Extension = Local.TextExtension;
+        this.SignatureFieldString = Local.UiFileName;
         // Password properties are set up before ApplyFileFilter runs.
         this.InitPasswordAdvancedProperties();
         this.ApplyFileFilter();

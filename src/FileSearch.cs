@@ -85,7 +85,7 @@ public static partial class FileSearch {
                 var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
                 // This flag is cleared by the first entry not skipped below, so it stays set only for
                 // a folder holding nothing else.
-                node.avk(true);
+                node.SetIsEmpty(true);
 
                 do {
                     if (cancellationToken.IsCancellationRequested) {
@@ -100,7 +100,7 @@ public static partial class FileSearch {
                         continue;
                     }
 
-                    node.avk(false);
+                    node.SetIsEmpty(false);
                     string next = string.Concat(basePath, item.U);
 
                     // 如果判定項目為實體目錄，
@@ -128,7 +128,7 @@ public static partial class FileSearch {
                 } while (NativeFind.p(finder, out item));
 
                 // 回傳目前所在的目錄項目
-                if (!cancellationToken.IsCancellationRequested && includeRoot && node.dyg()) {
+                if (!cancellationToken.IsCancellationRequested && includeRoot && node.IsEmpty()) {
                     // Needs includeRoot and the empty-folder flag, and is skipped after cancellation.
                     yield return node;
                 }
@@ -173,7 +173,7 @@ public static partial class FileSearch {
                 // The folder's entry is built from the first find result and basePath with its
                 // trailing separator.
                 var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
-                node.avk(true);
+                node.SetIsEmpty(true);
 
                 do {
                     if (cancellationToken.IsCancellationRequested) {
@@ -184,7 +184,7 @@ public static partial class FileSearch {
                         continue;
                     }
 
-                    node.avk(false);
+                    node.SetIsEmpty(false);
                     string next = string.Concat(basePath, item.U);
 
                     // 如果判定項目為實體目錄，

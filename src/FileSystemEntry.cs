@@ -16,7 +16,7 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         private long size;
         private string deviceId = string.Empty;
         private string id = string.Empty;
-        private bool disabled;
+        private bool isEmpty;
 
         #endregion Fields
 
@@ -30,7 +30,7 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         
         #region FileSystemEntry(SystemObjectKind systemObjectType, FileAttributes attributes, DateTime creationTime, DateTime lastAccessTime, DateTime lastWriteTime, long size, string deviceId, string id)
         /// <summary>
-        /// Goes through the property setters rather than the fields; disabled is not a parameter
+        /// Goes through the property setters rather than the fields; isEmpty is not a parameter
         /// and stays false.
         /// </summary>
         internal FileSystemEntry(SystemObjectKind systemObjectType, 
@@ -55,20 +55,20 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         #endregion FileSystemEntry(SystemObjectKind systemObjectType, FileAttributes attributes, DateTime creationTime, DateTime lastAccessTime, DateTime lastWriteTime, long size, string deviceId, string id)
 
         /// <summary>
-        /// Copies every field, disabled included, without running setters, so the copy equals the
+        /// Copies every field, isEmpty included, without running setters, so the copy equals the
         /// source under Equals.
         /// </summary>
-        private FileSystemEntry(FileSystemEntry fsoVersionInformation)
+        private FileSystemEntry(FileSystemEntry other)
         {
-	        this.systemObjectType = fsoVersionInformation.systemObjectType;
-	        this.attributes = fsoVersionInformation.attributes;
-	        this.creationTime = fsoVersionInformation.creationTime;
-	        this.lastAccessTime = fsoVersionInformation.lastAccessTime;
-	        this.lastWriteTime = fsoVersionInformation.lastWriteTime;
-	        this.size = fsoVersionInformation.size;
-            this.deviceId = fsoVersionInformation.deviceId;
-	        this.id = fsoVersionInformation.id;
-	        this.disabled = fsoVersionInformation.disabled;
+	        this.systemObjectType = other.systemObjectType;
+	        this.attributes = other.attributes;
+	        this.creationTime = other.creationTime;
+	        this.lastAccessTime = other.lastAccessTime;
+	        this.lastWriteTime = other.lastWriteTime;
+	        this.size = other.size;
+            this.deviceId = other.deviceId;
+	        this.id = other.id;
+	        this.isEmpty = other.isEmpty;
         }
 
         #endregion
@@ -116,12 +116,12 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         /// Marks a folder as holding nothing (true) or not (false); the search sets it while it lists
         /// the folder.
         /// </summary>
-        public void avk(bool value) => this.disabled = value;
+        public void SetIsEmpty(bool value) => this.isEmpty = value;
 
         /// <summary>
         /// Whether the folder was found holding nothing.
         /// </summary>
-        public bool dyg() => this.disabled;
+        public bool IsEmpty() => this.isEmpty;
 
         #region ToString
         public override string ToString()
@@ -161,16 +161,16 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         /// <summary>
         /// Defined through == so the two operators can never disagree.
         /// </summary>
-        public static bool operator !=(FileSystemEntry fsoVersionInformation1, FileSystemEntry fsoVersionInformation2)
+        public static bool operator !=(FileSystemEntry left, FileSystemEntry right)
         {
-            return !(fsoVersionInformation1 == fsoVersionInformation2);
+            return !(left == right);
         }
 
-        public static bool operator ==(FileSystemEntry fsoVersionInformation1, FileSystemEntry fsoVersionInformation2)
+        public static bool operator ==(FileSystemEntry left, FileSystemEntry right)
         {
             // Two nulls are equal through ReferenceEquals; a null left side with a non-null right
             // side gives false without calling Equals.
-            return ReferenceEquals(fsoVersionInformation1, fsoVersionInformation2) || (fsoVersionInformation1 is not null && fsoVersionInformation1.Equals(fsoVersionInformation2));
+            return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
         }
         #endregion Operators
 
@@ -195,7 +195,7 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
                    EqualityComparer<long>.Default.GetHashCode(size)) * -1521134295 +
                    EqualityComparer<string>.Default.GetHashCode(deviceId)) * -1521134295 +
                    EqualityComparer<string>.Default.GetHashCode(id)) * -1521134295 +
-                   EqualityComparer<bool>.Default.GetHashCode(disabled);
+                   EqualityComparer<bool>.Default.GetHashCode(isEmpty);
         }
 
         public override bool Equals(object? obj)
@@ -218,7 +218,7 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
                                                     EqualityComparer<long>.Default.Equals(size, other.size) &&
                                                     EqualityComparer<string>.Default.Equals(deviceId, other.deviceId) &&
                                                     EqualityComparer<string>.Default.Equals(id, other.id) &&
-                                                    EqualityComparer<bool>.Default.Equals(disabled, other.disabled));
+                                                    EqualityComparer<bool>.Default.Equals(isEmpty, other.isEmpty));
         }
 
         #endregion Hash and Equal

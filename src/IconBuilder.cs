@@ -39,7 +39,7 @@ internal abstract partial class IconBuilder
                 subversion = (byte)(this.header.r / 2u),
                 mode = 0,
                 version = (byte)this.header.dtb,
-                offset = (uint)(sizeof(w) + sizeof(PackedColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
+                offset = (uint)(sizeof(w) + sizeof(PackedColor) * this.PaletteLength() + this.imageData.Length + this.maskData.Length),
                 length = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
                 size = this.header.X,
                 count = this.header.P
@@ -51,7 +51,7 @@ internal abstract partial class IconBuilder
             this.header.dtd(memoryStream);
             // The entries array is pinned so its raw bytes can be copied out unchanged in memory
             // layout order.
-            byte[] array = new byte[sizeof(PackedColor) * this.__nfef4f14c2d37f51004cec43e()];
+            byte[] array = new byte[sizeof(PackedColor) * this.PaletteLength()];
             GCHandle gchandle = GCHandle.Alloc(this.entries, GCHandleType.Pinned);
             Marshal.Copy(gchandle.AddrOfPinnedObject(), array, 0, array.Length);
             // Freed right after the copy; the array must not stay pinned longer than the copy
@@ -74,7 +74,7 @@ internal abstract partial class IconBuilder
     /// <summary>
     /// The palette's length.
     /// </summary>
-    protected int __nfef4f14c2d37f51004cec43e() => entries.Length;
+    protected int PaletteLength() => entries.Length;
 
     /// <summary>
     /// The parts of the image, for IconImage to fill from a bitmap and to read.

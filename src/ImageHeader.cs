@@ -21,14 +21,14 @@ internal partial struct ImageHeader
 
     public ImageHeader(Stream stream)
     {
-        // Zeroes every field first, as a struct constructor must assign all fields before bhf
+        // Zeroes every field first, as a struct constructor must assign all fields before Read
         // reads into them.
         this = default(ImageHeader);
-        this.bhf(stream);
+        this.Read(stream);
     }
 
     /// <summary>
     /// Reads the fields in order.
     /// </summary>
-    public void bhf(Stream stream) => this = StreamStructs.Read<ImageHeader>(stream);
+    public void Read(Stream stream) => this = StreamStructs.Read<ImageHeader>(stream);
 }

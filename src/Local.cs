@@ -13,7 +13,7 @@ public static class Local
     /// </summary>
     public const string ACTION_EXIT_PNG = "_Mibetix.Images.action-exit.png";
 
-    public const string UI_UI_TXT = ".txt";
+    public const string TextExtension = ".txt";
 
-    public const string UI_UI_TXT_UI_BIN = "ui.bin";
+    public const string UiFileName = "ui.bin";
 }
