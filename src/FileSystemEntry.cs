@@ -58,17 +58,17 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         /// Copies every field, isEmpty included, without running setters, so the copy equals the
         /// source under Equals.
         /// </summary>
-        private FileSystemEntry(FileSystemEntry other)
+        private FileSystemEntry(FileSystemEntry source)
         {
-	        this.systemObjectType = other.systemObjectType;
-	        this.attributes = other.attributes;
-	        this.creationTime = other.creationTime;
-	        this.lastAccessTime = other.lastAccessTime;
-	        this.lastWriteTime = other.lastWriteTime;
-	        this.size = other.size;
-            this.deviceId = other.deviceId;
-	        this.id = other.id;
-	        this.isEmpty = other.isEmpty;
+	        this.systemObjectType = source.systemObjectType;
+	        this.attributes = source.attributes;
+	        this.creationTime = source.creationTime;
+	        this.lastAccessTime = source.lastAccessTime;
+	        this.lastWriteTime = source.lastWriteTime;
+	        this.size = source.size;
+            this.deviceId = source.deviceId;
+	        this.id = source.id;
+	        this.isEmpty = source.isEmpty;
         }
 
         #endregion
@@ -161,16 +161,16 @@ public sealed partial class FileSystemEntry : IEquatable<FileSystemEntry>
         /// <summary>
         /// Defined through == so the two operators can never disagree.
         /// </summary>
-        public static bool operator !=(FileSystemEntry left, FileSystemEntry right)
+        public static bool operator !=(FileSystemEntry fsoVersionInformation1, FileSystemEntry fsoVersionInformation2)
         {
-            return !(left == right);
+            return !(fsoVersionInformation1 == fsoVersionInformation2);
         }
 
-        public static bool operator ==(FileSystemEntry left, FileSystemEntry right)
+        public static bool operator ==(FileSystemEntry fsoVersionInformation1, FileSystemEntry fsoVersionInformation2)
         {
             // Two nulls are equal through ReferenceEquals; a null left side with a non-null right
             // side gives false without calling Equals.
-            return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
+            return ReferenceEquals(fsoVersionInformation1, fsoVersionInformation2) || (fsoVersionInformation1 is not null && fsoVersionInformation1.Equals(fsoVersionInformation2));
         }
         #endregion Operators
 
