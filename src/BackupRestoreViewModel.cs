@@ -245,8 +245,8 @@ internal sealed partial class BackupRestoreViewModel : ClosableViewModel
 
     private bool CanCreateRestorePoint(object parameter) => IsSystemRestoreEnabled && !IsLoading && !isRestoring;
 
-    // The work behind the handlers, shared with the twin view models (004 RestorePointViewModel,
-    // 009 BackupViewModel).
+    // The work behind the handlers, shared with the twin view models (RestorePointViewModel,
+    // BackupViewModel).
 
     /// <summary>
     /// The tab of the restore points, as the window's tab buttons name it.

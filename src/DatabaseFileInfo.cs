@@ -128,7 +128,7 @@ internal sealed class DefaultPresenter : IconBuilder
 	internal int Length => format == IconCompressionType.PNG ? imageData.Length : Unsafe.SizeOf<w>() + Unsafe.SizeOf<PackedColor>() * entries.Length + imageData.Length + maskData.Length;
 
 	/// <summary>
-	/// Writes a DIB as an icon file holds it; 009's DefaultDescriptor009 writes its own so.
+	/// Writes a DIB as an icon file holds it; the images of ArchiveEntryBase are written so too.
 	/// </summary>
 	internal static void WriteBitmap(Stream stream, w header, PackedColor[] palette, byte[] xorMask, byte[] andMask)
 	{
