@@ -17,7 +17,7 @@ public static class AppLifecycle
     /// Makes the window the program's main window: when it closes, every view model hears of it
     /// through LifecycleChanged.
     /// </summary>
-    public static void cug(System.Windows.Window window)
+    public static void WatchMainWindow(System.Windows.Window window)
     {
         window.Closed += (_, _) => LifecycleChanged?.Invoke(LifecycleEvent.Closed);
     }

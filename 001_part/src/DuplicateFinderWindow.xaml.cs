@@ -10,6 +10,6 @@ public partial class DuplicateFinderWindow : BaseWindow
         var model = new DuplicateFinderViewModel(this);
         Closing += model.OnWindowClosing;
         DataContext = model;
-        AppLifecycle.cug(this);
+        AppLifecycle.WatchMainWindow(this);
     }
 }

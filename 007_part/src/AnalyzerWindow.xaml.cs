@@ -10,6 +10,6 @@ public partial class AnalyzerWindow : BaseWindow
         var model = new DriveAnalyzerViewModel(this);
         Closing += model.OnWindowClosing;
         DataContext = model;
-        AppLifecycle.cug(this);
+        AppLifecycle.WatchMainWindow(this);
     }
 }

@@ -13,6 +13,6 @@ public partial class PasswordManagerWindow : BaseWindow
         // The key of the open database is zeroed when the window goes.
         Closed += (_, _) => PasswordManagerViewModel.Store?.Dispose();
         DataContext = model;
-        AppLifecycle.cug(this);
+        AppLifecycle.WatchMainWindow(this);
     }
 }

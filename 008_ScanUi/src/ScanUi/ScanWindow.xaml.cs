@@ -17,6 +17,6 @@ public sealed partial class ScanWindow : BaseWindow
         Content = content;
 
         // Runs after Content is set, so the chrome applies to the finished window.
-        AppLifecycle.cug(this);
+        AppLifecycle.WatchMainWindow(this);
     }
 }

@@ -57,7 +57,7 @@ namespace App.Widgets
             var page = new ScanUi.ScanPage2();
             page.Loaded += (_, _) => page.StartScan();
             var window = new BaseWindow { Content = page, SizeToContent = SizeToContent.WidthAndHeight };
-            AppLifecycle.cug(window);
+            AppLifecycle.WatchMainWindow(window);
             return window;
         }
 

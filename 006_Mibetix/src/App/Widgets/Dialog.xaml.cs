@@ -17,7 +17,7 @@ namespace App.Widgets
             ListPanel listPanel = new ListPanel();
             listPanel.DataContext = (object)viewModel;
             this.Content = (object)listPanel;
-            AppLifecycle.cug((Window)this);
+            AppLifecycle.WatchMainWindow((Window)this);
         }
 
         [DebuggerNonUserCode]
