@@ -93,8 +93,4 @@ public sealed record ApplicationInfo
     /// </summary>
     public string SectionDisplayName =>
         typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(_resourceName.ToString())?.GetValue(null)?.ToString() ?? string.Empty;
-
-    public int eck() => Id;
-
-    public string ecm() => SectionDisplayName;
 }

@@ -29,7 +29,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity
 
 
             // Throws InvalidOperationException when no scanner matches this group.
-            var entity = LinqCaches.Scanners.First(entity => entity.eck() == engineCategoryEntity.dvt());
+            var entity = LinqCaches.Scanners.First(entity => entity.Id == engineCategoryEntity.dvt());
             // A listed id turns the scanner's default tick round.
             return new SystemRepairViewEntity
             {
@@ -37,7 +37,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity
                 !selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()) :
                 !entity.IsChecked && selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()),
                 Element = engineCategoryEntity.Name,
-                Section = entity.ecm(),
+                Section = entity.SectionDisplayName,
                 ApplicationEntity = entity
             };
         }
