@@ -16,5 +16,5 @@ public sealed class GroupSummary
 
     public ResourceNames EngineCategoryType { get; }
 
-    public int dvt() => _id;
+    public int GetId() => _id;
 }

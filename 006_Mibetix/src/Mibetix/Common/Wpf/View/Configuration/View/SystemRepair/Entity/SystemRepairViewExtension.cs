@@ -29,13 +29,13 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity
 
 
             // Throws InvalidOperationException when no scanner matches this group.
-            var entity = LinqCaches.Scanners.First(entity => entity.Id == engineCategoryEntity.dvt());
+            var entity = LinqCaches.Scanners.First(entity => entity.Id == engineCategoryEntity.GetId());
             // A listed id turns the scanner's default tick round.
             return new SystemRepairViewEntity
             {
                 IsChecked = entity.IsChecked ?
-                !selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()) :
-                !entity.IsChecked && selectedItemsEngine.Contains(engineCategoryEntity.dvt().ToString()),
+                !selectedItemsEngine.Contains(engineCategoryEntity.GetId().ToString()) :
+                !entity.IsChecked && selectedItemsEngine.Contains(engineCategoryEntity.GetId().ToString()),
                 Element = engineCategoryEntity.Name,
                 Section = entity.SectionDisplayName,
                 ApplicationEntity = entity
