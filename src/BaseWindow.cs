@@ -6,7 +6,7 @@ public class BaseWindow : System.Windows.Window
     /// <summary>
     /// Shows, restores and activates the window, so a dialog opened over it next is seen.
     /// </summary>
-    public static void wx(BaseWindow window)
+    public static void ShowAndActivate(BaseWindow window)
     {
         window.Show();
         if (window.WindowState == System.Windows.WindowState.Minimized)

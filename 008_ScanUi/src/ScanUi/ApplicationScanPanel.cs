@@ -149,7 +149,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
             return;
         }
 
-        BaseWindow.wx(lWindow);
+        BaseWindow.ShowAndActivate(lWindow);
 
         ConfirmDialog.Display(lWindow, Mibetix.Common.Wpf.Core.Language.Utilities.ApplicationError);
 
