@@ -25,7 +25,7 @@ public static class CleanerSettings
     /// of the fields above, in any case. A bare name turns a flag on. Unknown names and values that
     /// do not fit the field are ignored, so the field keeps its default.
     /// </summary>
-    public static void apu(string[] args)
+    public static void ReadCommandLine(string[] args)
     {
         foreach (string argument in args)
         {
@@ -61,7 +61,7 @@ public static class CleanerSettings
     public static ResourceNames GetCleanerType() => CurrentCategory;
 
     /// <summary>
-    /// Whether the command line names a tool: a CurrentCategory value that apu takes.
+    /// Whether the command line names a tool: a CurrentCategory value that ReadCommandLine takes.
     /// </summary>
     public static bool NamesCategory(string[] args) =>
         args.Select(Read).Any(argument => argument.field?.Name == nameof(CurrentCategory) && Fit(argument.field, argument.value) != null);

@@ -5,7 +5,7 @@ public class CommandLineTests
     [Fact]
     public void apu_sets_what_the_getters_return()
     {
-        CleanerSettings.apu(["/Theme=Custom", "-CurrentCategory=SystemRepair", "/currentlanguage=spanish", "/Elevated", "/Installed=true", "/PortableMode"]);
+        CleanerSettings.ReadCommandLine(["/Theme=Custom", "-CurrentCategory=SystemRepair", "/currentlanguage=spanish", "/Elevated", "/Installed=true", "/PortableMode"]);
 
         Assert.Equal(CleanerKind.Custom, CleanerSettings.GetMode());
         Assert.Equal(ResourceNames.SystemRepair, CleanerSettings.GetCleanerType());
@@ -15,7 +15,7 @@ public class CommandLineTests
         Assert.True(CleanerSettings.NoInstalled());
         Assert.True(UtilitiesProbe.IsMibetixUtilities());
 
-        CleanerSettings.apu(["/Theme=Simple", "/Elevated=false"]);
+        CleanerSettings.ReadCommandLine(["/Theme=Simple", "/Elevated=false"]);
 
         Assert.False(UtilitiesProbe.IsMibetixUtilities());
         Assert.False(CleanerSettings.IsElevated());
@@ -24,9 +24,9 @@ public class CommandLineTests
     [Fact]
     public void apu_ignores_unknown_names_and_values_that_do_not_fit()
     {
-        CleanerSettings.apu(["/Theme=Recommended", "/CurrentCategory=DriveAnalyzer", "/Elevated"]);
+        CleanerSettings.ReadCommandLine(["/Theme=Recommended", "/CurrentCategory=DriveAnalyzer", "/Elevated"]);
 
-        CleanerSettings.apu(["/Unknown", "stray", "/", "/Theme", "/Theme=Deep", "/Theme=7", "/CurrentCategory=", "/Elevated=maybe"]);
+        CleanerSettings.ReadCommandLine(["/Unknown", "stray", "/", "/Theme", "/Theme=Deep", "/Theme=7", "/CurrentCategory=", "/Elevated=maybe"]);
 
         Assert.Equal(CleanerKind.Recommended, CleanerSettings.GetMode());
         Assert.Equal(ResourceNames.DriveAnalyzer, CleanerSettings.GetCleanerType());
@@ -47,7 +47,7 @@ public class CommandLineTests
     [InlineData("/CurrentLanguage=42")]
     public void GetLanguage_counts_a_language_it_does_not_know_as_English(string argument)
     {
-        CleanerSettings.apu([argument]);
+        CleanerSettings.ReadCommandLine([argument]);
 
         Assert.Equal(LanguageType.English, CleanerSettings.GetLanguage());
     }

@@ -47,9 +47,9 @@ public class ConfigurationWindowTests
     public void Each_task_starts_the_program_on_its_tool(ResourceNames tool)
     {
         var task = ScheduledTrigger.Create(tool.ToString(), true, TaskTriggerType.Daily, DaysOfTheWeek.Sunday, DateTime.Today);
-        CleanerSettings.apu(["/CurrentCategory=UninstallManager"]);
+        CleanerSettings.ReadCommandLine(["/CurrentCategory=UninstallManager"]);
 
-        CleanerSettings.apu(task.Arguments.Split(' '));
+        CleanerSettings.ReadCommandLine(task.Arguments.Split(' '));
 
         Assert.Equal(tool, CleanerSettings.GetCleanerType());
     }

@@ -49,21 +49,21 @@ public class DriveAnalyzerTests
     public void The_selected_drive_is_the_one_whose_root_holds_the_path_of_the_command_line()
     {
         string root = NewTree();
-        CleanerSettings.apu(["/ExtraText=" + root]);
+        CleanerSettings.ReadCommandLine(["/ExtraText=" + root]);
 
         var drive = DriveProvider.GetSelectedDrive();
 
         Assert.Equal(Path.GetPathRoot(root), drive.RootDirectory.FullName);
-        CleanerSettings.apu(["/ExtraText="]);
+        CleanerSettings.ReadCommandLine(["/ExtraText="]);
     }
 
     [Fact]
     public void Health_is_unknown_where_the_storage_management_cannot_answer()
     {
-        CleanerSettings.apu(["/ExtraText=" + Path.GetTempPath()]);
+        CleanerSettings.ReadCommandLine(["/ExtraText=" + Path.GetTempPath()]);
 
         Assert.Equal(HealthLevel.Unknown, DriveProvider.GetHealth());
-        CleanerSettings.apu(["/ExtraText="]);
+        CleanerSettings.ReadCommandLine(["/ExtraText="]);
     }
 
     [Fact]

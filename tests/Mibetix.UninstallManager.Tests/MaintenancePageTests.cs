@@ -12,16 +12,16 @@ public class MaintenancePageTests
     [Fact]
     public void The_maintenance_task_starts_a_task_run_and_other_flags_reach_the_page()
     {
-        CleanerSettings.apu(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
+        CleanerSettings.ReadCommandLine(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
         Assert.False(CleanerSettings.dup() || CleanerSettings.aph() || CleanerSettings.apd());
 
         var task = ScheduledTrigger.Create(nameof(ResourceNames.DriveCleaner), true, TaskTriggerType.Daily, DaysOfTheWeek.Sunday, DateTime.Today);
-        CleanerSettings.apu(task.Arguments.Split(' '));
+        CleanerSettings.ReadCommandLine(task.Arguments.Split(' '));
         Assert.Equal((ResourceNames.DriveCleaner, true, false, false), (CleanerSettings.apc(), CleanerSettings.dup(), CleanerSettings.aph(), CleanerSettings.apd()));
 
-        CleanerSettings.apu(["/IsConsoleEnabled", "/Theme=Custom"]);
+        CleanerSettings.ReadCommandLine(["/IsConsoleEnabled", "/Theme=Custom"]);
         Assert.Equal((true, true, CleanerKind.Custom), (CleanerSettings.aph(), CleanerSettings.apd(), CleanerSettings.duq()));
-        CleanerSettings.apu(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
+        CleanerSettings.ReadCommandLine(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class StartTests
 
         Replace(SettingsFile, """{ "General": { "Language": "xx-START" } }""");
         Replace(LanguageFile("xx-START"), """{ "License": { "Checking": "started" } }""");
-        CleanerSettings.apu(["/CurrentCategory=UninstallManager"]);
+        CleanerSettings.ReadCommandLine(["/CurrentCategory=UninstallManager"]);
         Settings.Load();
         Texts.Load();
 

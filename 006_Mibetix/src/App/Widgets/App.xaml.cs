@@ -21,7 +21,7 @@ namespace App.Widgets
             // configuration and language managers load.
             ExcludedNames.bgx();
             ExcludedNames.bgy();
-            CleanerSettings.apu(e.Args);
+            CleanerSettings.ReadCommandLine(e.Args);
 
             Mibetix.Common.Wpf.Core.Configuration.Manager.Load();
             // Language loads after configuration, in this fixed order.
