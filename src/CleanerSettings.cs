@@ -86,11 +86,6 @@ public static class CleanerSettings
     /// </summary>
     public static bool NoInstalled() => PortableMode;
 
-    // The names the scan page reads the command line by.
-    public static ResourceNames apc() => GetCleanerType();
-
-    public static CleanerKind duq() => GetMode();
-
     /// <summary>
     /// A run of the program's scheduled task: unattended, it closes by itself when done.
     /// </summary>

@@ -17,10 +17,10 @@ public class MaintenancePageTests
 
         var task = ScheduledTrigger.Create(nameof(ResourceNames.DriveCleaner), true, TaskTriggerType.Daily, DaysOfTheWeek.Sunday, DateTime.Today);
         CleanerSettings.ReadCommandLine(task.Arguments.Split(' '));
-        Assert.Equal((ResourceNames.DriveCleaner, true, false, false), (CleanerSettings.apc(), CleanerSettings.dup(), CleanerSettings.aph(), CleanerSettings.apd()));
+        Assert.Equal((ResourceNames.DriveCleaner, true, false, false), (CleanerSettings.GetCleanerType(), CleanerSettings.dup(), CleanerSettings.aph(), CleanerSettings.apd()));
 
         CleanerSettings.ReadCommandLine(["/IsConsoleEnabled", "/Theme=Custom"]);
-        Assert.Equal((true, true, CleanerKind.Custom), (CleanerSettings.aph(), CleanerSettings.apd(), CleanerSettings.duq()));
+        Assert.Equal((true, true, CleanerKind.Custom), (CleanerSettings.aph(), CleanerSettings.apd(), CleanerSettings.GetMode()));
         CleanerSettings.ReadCommandLine(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
     }
 

@@ -43,7 +43,7 @@ public sealed partial class ScanPage2 : BasePage
         }
 
         controller         = new ScanController(
-            ArgumentProcessor.apc(),
+            ArgumentProcessor.GetCleanerType(),
             ArgumentProcessor.aph(),
             ArgumentProcessor.dup()
             );
@@ -115,7 +115,7 @@ public sealed partial class ScanPage2 : BasePage
         // A scan mode given on the command line overrides the stored setting.
         if (ArgumentProcessor.apd())
         {
-            session = ArgumentProcessor.duq();
+            session = ArgumentProcessor.GetMode();
         }
 
         // Runs in the background to keep the UI responsive.
@@ -143,7 +143,7 @@ public sealed partial class ScanPage2 : BasePage
     {
         // The executor is disposed before the UI is updated. Only the loaded entity is passed to
         // the dispatcher.
-        var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
+        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.aph());
         var entity = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpc(
@@ -155,7 +155,7 @@ public sealed partial class ScanPage2 : BasePage
         object    sender,
         EventArgs e)
     {
-        var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
+        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.aph());
         var scan = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpd(
