@@ -89,15 +89,15 @@ public static class CleanerSettings
     /// <summary>
     /// A run of the program's scheduled task: unattended, it closes by itself when done.
     /// </summary>
-    public static bool dup() => AutoCloseProgram;
+    public static bool IsTaskRun() => AutoCloseProgram;
 
     /// <summary>
     /// A hidden run, with no one at the console.
     /// </summary>
-    public static bool aph() => IsConsoleEnabled;
+    public static bool IsHiddenMode() => IsConsoleEnabled;
 
     /// <summary>
     /// A scan mode given on the command line: one other than the default.
     /// </summary>
-    public static bool apd() => Theme != CleanerKind.Simple;
+    public static bool HasScanMode() => Theme != CleanerKind.Simple;
 }

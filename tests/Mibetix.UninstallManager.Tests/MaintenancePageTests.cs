@@ -13,14 +13,14 @@ public class MaintenancePageTests
     public void The_maintenance_task_starts_a_task_run_and_other_flags_reach_the_page()
     {
         CleanerSettings.ReadCommandLine(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
-        Assert.False(CleanerSettings.dup() || CleanerSettings.aph() || CleanerSettings.apd());
+        Assert.False(CleanerSettings.IsTaskRun() || CleanerSettings.IsHiddenMode() || CleanerSettings.HasScanMode());
 
         var task = ScheduledTrigger.Create(nameof(ResourceNames.DriveCleaner), true, TaskTriggerType.Daily, DaysOfTheWeek.Sunday, DateTime.Today);
         CleanerSettings.ReadCommandLine(task.Arguments.Split(' '));
-        Assert.Equal((ResourceNames.DriveCleaner, true, false, false), (CleanerSettings.GetCleanerType(), CleanerSettings.dup(), CleanerSettings.aph(), CleanerSettings.apd()));
+        Assert.Equal((ResourceNames.DriveCleaner, true, false, false), (CleanerSettings.GetCleanerType(), CleanerSettings.IsTaskRun(), CleanerSettings.IsHiddenMode(), CleanerSettings.HasScanMode()));
 
         CleanerSettings.ReadCommandLine(["/IsConsoleEnabled", "/Theme=Custom"]);
-        Assert.Equal((true, true, CleanerKind.Custom), (CleanerSettings.aph(), CleanerSettings.apd(), CleanerSettings.GetMode()));
+        Assert.Equal((true, true, CleanerKind.Custom), (CleanerSettings.IsHiddenMode(), CleanerSettings.HasScanMode(), CleanerSettings.GetMode()));
         CleanerSettings.ReadCommandLine(["/AutoCloseProgram=false", "/IsConsoleEnabled=false", "/Theme=Simple"]);
     }
 

@@ -44,8 +44,8 @@ public sealed partial class ScanPage2 : BasePage
 
         controller         = new ScanController(
             ArgumentProcessor.GetCleanerType(),
-            ArgumentProcessor.aph(),
-            ArgumentProcessor.dup()
+            ArgumentProcessor.IsHiddenMode(),
+            ArgumentProcessor.IsTaskRun()
             );
         controller.dry += OnScanCompleted;
         controller.bpw(OnRepairCompleted);
@@ -67,7 +67,7 @@ public sealed partial class ScanPage2 : BasePage
     protected sealed override ScanMode GetScanType()
     {
         // Task runs use a separate stored scan type from interactive runs.
-        int type = ArgumentProcessor.dup()
+        int type = ArgumentProcessor.IsTaskRun()
             ? Maintenance.ScanTypeTask
             : Maintenance.ScanType;
         // If parsing fails, session keeps the default value of ScanMode.
@@ -113,7 +113,7 @@ public sealed partial class ScanPage2 : BasePage
 
         var session                           = GetScanType();
         // A scan mode given on the command line overrides the stored setting.
-        if (ArgumentProcessor.apd())
+        if (ArgumentProcessor.HasScanMode())
         {
             session = ArgumentProcessor.GetMode();
         }
@@ -143,7 +143,7 @@ public sealed partial class ScanPage2 : BasePage
     {
         // The executor is disposed before the UI is updated. Only the loaded entity is passed to
         // the dispatcher.
-        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.aph());
+        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.IsHiddenMode());
         var entity = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpc(
@@ -155,7 +155,7 @@ public sealed partial class ScanPage2 : BasePage
         object    sender,
         EventArgs e)
     {
-        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.aph());
+        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.IsHiddenMode());
         var scan = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpd(

@@ -34,7 +34,7 @@ namespace App.Widgets
             if (!CleanerSettings.NamesCategory(e.Args)) return;
             BaseWindow window = CleanerSettings.GetCleanerType() switch
             {
-                ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.dup() => MaintenancePageWindow(),
+                ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.IsTaskRun() => MaintenancePageWindow(),
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner => new ScanUi.ScanWindow(),
                 ResourceNames.DuplicateFinder => new DuplicateFinderWindow(),
                 ResourceNames.DriveAnalyzer => new AnalyzerWindow(),
