@@ -27,9 +27,4 @@ public static class DictionaryExtensions
     /// </summary>
     public static string RemakeFullPath(string path) =>
         string.IsNullOrEmpty(path) ? string.Empty : System.IO.Path.GetFullPath(Environment.ExpandEnvironmentVariables(path));
-
-    /// <summary>
-    /// A path with its environment variables expanded, made full.
-    /// </summary>
-    public static string edr(string path) => RemakeFullPath(path);
 }

@@ -340,7 +340,7 @@ public static partial class FileSearch {
 
     /// <summary>
     /// Expands each separator-delimited segment containing '*' against existing folders. A pattern
-    /// without '*' is returned once, passed through DictionaryExtensions.edr.
+    /// without '*' is returned once, passed through DictionaryExtensions.RemakeFullPath.
     /// </summary>
     public static IEnumerable<string> ExpandPathPattern(string pathPattern, CancellationToken cancellationToken) {
         if (cancellationToken.IsCancellationRequested) {
@@ -349,14 +349,14 @@ public static partial class FileSearch {
 
         // 不含萬用字元時，直接回傳路徑
         if (!pathPattern.Contains('*', StringComparison.OrdinalIgnoreCase)) {
-            yield return DictionaryExtensions.edr(pathPattern);
+            yield return DictionaryExtensions.RemakeFullPath(pathPattern);
             yield break;
         }
 
         string[] segments = pathPattern.Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
         // The first segment is never matched as a wildcard. For example, C:\A\*\B gives a root
         // from "C:" and remaining ["A", "*", "B"].
-        string root = DictionaryExtensions.edr(segments[0]);
+        string root = DictionaryExtensions.RemakeFullPath(segments[0]);
         string[] remaining = segments.Skip(1).ToArray();
         foreach (string path in ExpandPathSegments(root, remaining, 0, cancellationToken)) {
             yield return path;

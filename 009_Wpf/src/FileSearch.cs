@@ -304,13 +304,13 @@ public static partial class FileSearch
 		// A path without '*' is only normalised, not checked, and yielded as is.
 		if (!pattern.Contains('*', StringComparison.OrdinalIgnoreCase))
 		{
-			yield return DictionaryExtensions.edr(pattern);
+			yield return DictionaryExtensions.RemakeFullPath(pattern);
 			yield break;
 		}
 		// The first part, such as a drive, becomes the base. The segments may contain empty
 		// strings from doubled separators.
 		string[] parts = pattern.Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
-		string basePath = DictionaryExtensions.edr(parts[0]);
+		string basePath = DictionaryExtensions.RemakeFullPath(parts[0]);
 		string[] segments = parts.Skip(1).ToArray();
 		foreach (string path in ExpandGlob(basePath, segments, 0, cancelToken))
 		{
