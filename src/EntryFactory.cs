@@ -4,9 +4,9 @@
 /// </summary>
 internal static class EntryFactory
 {
-    public static FileSystemEntry bok(Win32Native.FindData item, SystemObjectKind kind, string path) =>
+    public static FileSystemEntry CreateFileSystemEntry(Win32Native.FindData item, SystemObjectKind kind, string path) =>
         new FileSystemEntry(kind, item.p, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, path, item.U);
 
-    public static FileEntry bjz(Win32Native.FindData item, SystemObjectKind kind, string path) =>
+    public static FileEntry CreateFileEntry(Win32Native.FindData item, SystemObjectKind kind, string path) =>
         new FileEntry(kind, item.p, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, item.U, path);
 }

@@ -82,7 +82,7 @@ public static partial class FileSearch {
 
         try {
             if (finder != -1) {
-                var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
+                var node = EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.Directory, basePath);
                 // This flag is cleared by the first entry not skipped below, so it stays set only for
                 // a folder holding nothing else.
                 node.SetIsEmpty(true);
@@ -123,7 +123,7 @@ public static partial class FileSearch {
                     // 並且名稱符合表達式語法時，回傳項目
                     if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
                         (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                        yield return EntryFactory.bok(item, SystemObjectKind.File, next);
+                        yield return EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.File, next);
                     }
                 } while (NativeFind.p(finder, out item));
 
@@ -172,7 +172,7 @@ public static partial class FileSearch {
             if (finder != -1) {
                 // The folder's entry is built from the first find result and basePath with its
                 // trailing separator.
-                var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
+                var node = EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.Directory, basePath);
                 node.SetIsEmpty(true);
 
                 do {
@@ -205,7 +205,7 @@ public static partial class FileSearch {
                     // 並且名稱符合表達式語法時，回傳項目
                     if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
                         (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                        yield return EntryFactory.bok(item, SystemObjectKind.File, next);
+                        yield return EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.File, next);
                     }
                 } while (NativeFind.p(finder, out item));
 
@@ -265,7 +265,7 @@ public static partial class FileSearch {
                     if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
                         (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
                         if (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U))) {
-                            yield return EntryFactory.bok(item, SystemObjectKind.Directory, next);
+                            yield return EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.Directory, next);
                         }
 
                         // 遞迴枚舉下層目錄

@@ -114,7 +114,7 @@ public static partial class FileSearch
 						string subPath = directoryPath + data.U;
 						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
-							yield return EntryFactory.bjz(data, SystemObjectKind.Directory, subPath);
+							yield return EntryFactory.CreateFileEntry(data, SystemObjectKind.Directory, subPath);
 							if (recurse)
 							{
 								foreach (FileEntry entry in EnumerateDirectoryEntries(subPath, pattern, recurse, cancelToken))
@@ -196,7 +196,7 @@ public static partial class FileSearch
 		{
 			findHandle = NativeFind.p(rootPath + pattern, out data);
 		}
-		var directoryEntry = EntryFactory.bjz(data, SystemObjectKind.Directory, rootPath);
+		var directoryEntry = EntryFactory.CreateFileEntry(data, SystemObjectKind.Directory, rootPath);
 		try
 		{
 			if (findHandle != -1)
@@ -224,7 +224,7 @@ public static partial class FileSearch
 						}
 						else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
 						{
-							yield return EntryFactory.bjz(data, SystemObjectKind.File, path);
+							yield return EntryFactory.CreateFileEntry(data, SystemObjectKind.File, path);
 						}
 					}
 				}
