@@ -19,7 +19,7 @@ public static class ExcludedNames
     /// Creates the program's own data folder, where the settings file and the languages are, before
     /// they are read.
     /// </summary>
-    public static void bgx()
+    public static void CreateDataFolder()
     {
         System.IO.Directory.CreateDirectory(DictionaryExtensions.GetDataFolder());
     }
@@ -28,7 +28,7 @@ public static class ExcludedNames
     /// Leaves a working directory that is one of these folders, so that the program does not hold a
     /// folder that may have to be removed; it moves to the program's data folder.
     /// </summary>
-    public static void bgy()
+    public static void LeaveExcludedWorkingDirectory()
     {
         if (names.Contains(System.IO.Path.TrimEndingDirectorySeparator(Environment.CurrentDirectory)))
             Environment.CurrentDirectory = DictionaryExtensions.GetDataFolder();

@@ -16,8 +16,8 @@ public class StartTests
         Settle();
         if (Directory.Exists(DataFolder)) Directory.Delete(DataFolder, true);
 
-        ExcludedNames.bgx();
-        ExcludedNames.bgy();
+        ExcludedNames.CreateDataFolder();
+        ExcludedNames.LeaveExcludedWorkingDirectory();
         Assert.True(Directory.Exists(DataFolder));
 
         Replace(SettingsFile, """{ "General": { "Language": "xx-START" } }""");

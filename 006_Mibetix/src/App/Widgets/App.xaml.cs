@@ -19,8 +19,8 @@ namespace App.Widgets
             base.OnStartup(e);
             // These calls, and the one given the command-line arguments, run before the
             // configuration and language managers load.
-            ExcludedNames.bgx();
-            ExcludedNames.bgy();
+            ExcludedNames.CreateDataFolder();
+            ExcludedNames.LeaveExcludedWorkingDirectory();
             CleanerSettings.ReadCommandLine(e.Args);
 
             Mibetix.Common.Wpf.Core.Configuration.Manager.Load();
