@@ -80,7 +80,7 @@ internal sealed class DefaultPresenter : IconBuilder
 	/// </summary>
 	internal IconCompressionType format;
 
-	public override IconCompressionType GetHeader() => format;
+	public override IconCompressionType GetCompressionMode() => format;
 
 	/// <summary>
 	/// Reads one image from a stream that holds just its bytes. A PNG (told by its signature) is kept

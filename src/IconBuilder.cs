@@ -19,7 +19,7 @@ internal abstract partial class IconBuilder
 
     protected byte[] maskData = Array.Empty<byte>();
 
-    public abstract IconCompressionType GetHeader();
+    public abstract IconCompressionType GetCompressionMode();
 
     public abstract void WriteImage(Stream stream, int size);
 

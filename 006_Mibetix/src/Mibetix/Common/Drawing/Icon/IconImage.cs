@@ -54,7 +54,7 @@ public sealed class IconImage
     /// </summary>
     public void Set(IconCompressionType compression)
     {
-        if (compression == image.GetHeader())
+        if (compression == image.GetCompressionMode())
         {
             return;
         }
