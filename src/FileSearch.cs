@@ -6,11 +6,11 @@ using App.Widgets;
 
 public static partial class FileSearch {
     /// <summary>
-    /// StringCaches.dvx returning null leaves the listing unfiltered, because isFiltered is taken
+    /// StringCaches.MaskToRegex returning null leaves the listing unfiltered, because isFiltered is taken
     /// from whether a regex came back.
     /// </summary>
     public static IEnumerable<FileSystemEntry> EnumerateEntriesWithDirectories(string basePath, string searchPattern, bool isRecursive, CancellationToken? cancellationToken = null) {
-        Regex? regex = StringCaches.dvx(searchPattern);
+        Regex? regex = StringCaches.MaskToRegex(searchPattern);
 
         foreach (FileSystemEntry entry in EnumerateEntriesWithDirectories(basePath, regex is not null, regex, isRecursive, cancellationToken ?? CancellationToken.None)) {
             yield return entry;
@@ -24,7 +24,7 @@ public static partial class FileSearch {
     }
 
     public static IEnumerable<FileSystemEntry> EnumerateEntries(string basePath, string searchPattern, bool isRecursive, CancellationToken? cancellationToken = null) {
-        Regex? regex = StringCaches.dvx(searchPattern);
+        Regex? regex = StringCaches.MaskToRegex(searchPattern);
 
         // includeRoot is false here, so the folder's own entry never comes out of this overload.
         foreach (FileSystemEntry entry in EnumerateEntries(basePath, regex is not null, regex, isRecursive, false, cancellationToken ?? CancellationToken.None)) {
@@ -39,7 +39,7 @@ public static partial class FileSearch {
     }
 
     public static IEnumerable<FileSystemEntry> EnumerateDirectories(string basePath, string searchPattern, bool isRecursive, CancellationToken? cancellationToken = null) {
-        Regex? regex = StringCaches.dvx(searchPattern);
+        Regex? regex = StringCaches.MaskToRegex(searchPattern);
 
         foreach (FileSystemEntry entry in EnumerateDirectories(basePath, regex is not null, regex, isRecursive, cancellationToken ?? CancellationToken.None)) {
             yield return entry;
@@ -383,7 +383,7 @@ public static partial class FileSearch {
         string[] candidates;
         if (segment.Contains('*')) {
             // 解析動態符號
-            Regex? regex = StringCaches.dvx(segment);
+            Regex? regex = StringCaches.MaskToRegex(segment);
             // Materialising this level first closes its find handle and restores any unlocked
             // folder before going deeper. Only existing, non-reparse folders match.
             candidates = GetDirectoryPaths(basePath, regex is not null, regex, cancellationToken).ToArray();

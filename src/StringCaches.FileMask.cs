@@ -7,7 +7,7 @@ public static partial class StringCaches
     /// The regular expression of a file mask such as "*.log;*.tmp": '*' any text, '?' one character,
     /// masks split on ';' and ',', matched whole and case-insensitively. No mask gives null.
     /// </summary>
-    public static System.Text.RegularExpressions.Regex? dvx(string? mask)
+    public static System.Text.RegularExpressions.Regex? MaskToRegex(string? mask)
     {
         if (string.IsNullOrWhiteSpace(mask)) return null;
         var patterns = mask.Split([';', ','], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)

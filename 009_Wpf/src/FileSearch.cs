@@ -274,7 +274,7 @@ public static partial class FileSearch
 			Regex nameMatcher = null;
 			if (filterEnabled)
 			{
-				nameMatcher = StringCaches.dvx(segment);
+				nameMatcher = StringCaches.MaskToRegex(segment);
 			}
 			// The results are collected into an array, so the find handle and any access change
 			// for this level end before the deeper levels run.

@@ -69,7 +69,7 @@ public static partial class GlobExpansion
 		string[] candidates;
 		if (segment.Contains('*'))
 		{
-			var regex = StringCaches.dvx(segment);
+			var regex = StringCaches.MaskToRegex(segment);
 			candidates = ScanContexts.arl(TreeNode.CreateRegistryKey(source.Hive, basePath, source.View))
 				.Select(child => child.cfw())
 				.Where(path => regex is null || regex.IsMatch(path[(basePath.Length + 1)..]))

@@ -5,7 +5,7 @@ public class FileSearchTests
     [Fact]
     public void dvx_matches_whole_names_against_any_mask_of_the_list_ignoring_case()
     {
-        var regex = StringCaches.dvx("*.log; ?x.TMP,a+b*")!;
+        var regex = StringCaches.MaskToRegex("*.log; ?x.TMP,a+b*")!;
 
         Assert.Matches(regex, "Error.LOG");
         Assert.Matches(regex, "ax.tmp");
@@ -22,7 +22,7 @@ public class FileSearchTests
     [InlineData("  ")]
     public void dvx_gives_no_regex_without_a_mask(string? mask)
     {
-        Assert.Null(StringCaches.dvx(mask));
+        Assert.Null(StringCaches.MaskToRegex(mask));
     }
 
     [Fact]
