@@ -7,7 +7,7 @@ public sealed class DashboardViewModel : ScanViewModelBase
     /// <summary>
     /// Heard by every tool-run panel (ApplicationScanPanel.OnUpdate); nothing raises it.
     /// </summary>
-    public static event Action<object?> dse;
+    public static event Action<object?> Updated;
 
     public DashboardViewModel(BaseWindow owner) : base(owner, CreateProcessor(CleanerSettings.GetCleanerType()))
     {

@@ -71,7 +71,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
     {
         // This static event keeps a reference to every panel built, since the handler is never
         // removed here.
-        DashboardViewModel.dse += OnUpdate;
+        DashboardViewModel.Updated += OnUpdate;
 
         IsRunning = false;
     }
