@@ -30,9 +30,4 @@ public static class ConfigTypeResolver
                            !type.IsDefined(typeof(AssemblyMarkerAttribute), false))
             .ToArray();
     }
-
-    /// <summary>
-    /// A date as the windows show it.
-    /// </summary>
-    public static string FormatDate(DateTime date) => DateFormatter.Format(date);
 }

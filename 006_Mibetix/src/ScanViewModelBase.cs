@@ -81,7 +81,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         // With no scan recorded yet there is no date to format, so the none text is shown instead.
         LastScanDate = ScanModel.Scan.LastScanCount == 0L
                        ? Mibetix.Common.Wpf.Core.Language.License.None
-                       : ConfigTypeResolver.FormatDate(ScanModel.Scan.LastScanDate);
+                       : DateFormatter.Format(ScanModel.Scan.LastScanDate);
         // Setters notify only on change: false and zero match the field defaults and raise
         // nothing, while the strings start null and do notify.
         ScanCount = 0L;
@@ -708,7 +708,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
     {
         timer.Stop();
         OnTimerTick(this, EventArgs.Empty);
-        LastScanDate = ConfigTypeResolver.FormatDate(ScanModel.Scan.LastScanDate);
+        LastScanDate = DateFormatter.Format(ScanModel.Scan.LastScanDate);
         if (IsRepairing)
         {
             ResultFixedCount = ScanModel.Scan.LastResultFixedCount;
