@@ -16,10 +16,4 @@ public abstract class CheckableViewEntity : INotifyPropertyChanged
     protected void SetPropertyChanged(string value) => OnPropertyChanged(value);
 
     protected void NotifyPropertyChanged([CallerMemberName] string value = null) => OnPropertyChanged(value);
-
-    protected void bne(string value) => OnPropertyChanged(value);
-
-    protected void blr(string value) => OnPropertyChanged(value);
-
-    protected void Set(string value) => OnPropertyChanged(value);
 }

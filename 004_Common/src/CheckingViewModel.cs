@@ -32,7 +32,7 @@ internal sealed partial class CheckingViewModel : ViewModelBase
             if (message != value)
             {
                 message = value;
-                blr(ResourceLookup.bev(2041925095));
+                OnPropertyChanged(ResourceLookup.bev(2041925095));
             }
         }
     }
@@ -45,7 +45,7 @@ internal sealed partial class CheckingViewModel : ViewModelBase
             if (isChecking != value)
             {
                 isChecking = value;
-                blr(ResourceLookup.bev(2041951522));
+                OnPropertyChanged(ResourceLookup.bev(2041951522));
             }
         }
     }

@@ -69,7 +69,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isLoading != value)
             {
                 isLoading = value;
-                blr(ResourceLookup.bev(2041946677));
+                OnPropertyChanged(ResourceLookup.bev(2041946677));
             }
         }
     }
@@ -86,7 +86,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isBackupEnabled != value)
             {
                 isBackupEnabled = value;
-                blr(ResourceLookup.bev(2041950553));
+                OnPropertyChanged(ResourceLookup.bev(2041950553));
                 azg();
             }
         }
@@ -100,7 +100,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (hasBackupEntities != value)
             {
                 hasBackupEntities = value;
-                blr(ResourceLookup.bev(2041950575));
+                OnPropertyChanged(ResourceLookup.bev(2041950575));
             }
         }
     }
@@ -116,7 +116,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isSystemRestoreEnabled != value)
             {
                 isSystemRestoreEnabled = value;
-                blr(ResourceLookup.bev(2041951879));
+                OnPropertyChanged(ResourceLookup.bev(2041951879));
                 azh();
             }
         }
@@ -130,7 +130,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (hasSystemRestoreEntities != value)
             {
                 hasSystemRestoreEntities = value;
-                blr(ResourceLookup.bev(2041951908));
+                OnPropertyChanged(ResourceLookup.bev(2041951908));
             }
         }
     }
@@ -143,7 +143,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isBackupSelected != value)
             {
                 isBackupSelected = value;
-                blr(ResourceLookup.bev(2041951939));
+                OnPropertyChanged(ResourceLookup.bev(2041951939));
             }
         }
     }
@@ -156,7 +156,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
             if (isSystemRestoreSelected != value)
             {
                 isSystemRestoreSelected = value;
-                blr(ResourceLookup.bev(2041951962));
+                OnPropertyChanged(ResourceLookup.bev(2041951962));
             }
         }
     }

@@ -19,7 +19,7 @@ internal sealed partial class WindowViewModel : ClosableViewModel
             if (uninstallEntity != value)
             {
                 uninstallEntity = value;
-                Set(nameof(UninstallEntity));
+                OnPropertyChanged(nameof(UninstallEntity));
             }
         }
     }
@@ -33,7 +33,7 @@ internal sealed partial class WindowViewModel : ClosableViewModel
             if (title != value)
             {
                 title = value;
-                Set(nameof(Title));
+                OnPropertyChanged(nameof(Title));
             }
         }
     }
@@ -46,7 +46,7 @@ internal sealed partial class WindowViewModel : ClosableViewModel
             if (style != value)
             {
                 style = value;
-                Set(nameof(Style));
+                OnPropertyChanged(nameof(Style));
             }
         }
     }
@@ -60,7 +60,7 @@ internal sealed partial class WindowViewModel : ClosableViewModel
             if (message != value)
             {
                 message = value;
-                Set(nameof(Message));
+                OnPropertyChanged(nameof(Message));
             }
         }
     }

@@ -20,7 +20,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.SystemRepair.Entity
                 if (_isChecked != value)
                 {
                     _isChecked = value;
-                    bne("IsChecked");
+                    OnPropertyChanged("IsChecked");
                 }
             }
         }
