@@ -23,8 +23,6 @@ public abstract partial class ClosableViewModel : CheckableViewEntity
     /// </summary>
     protected void Invoke(Action action) => Owner.Dispatcher.Invoke(action);
 
-    protected void SafeInvoke(Action action) => Invoke(action);
-
     private Task storeWork = Task.CompletedTask;
 
     /// <summary>
@@ -38,14 +36,6 @@ public abstract partial class ClosableViewModel : CheckableViewEntity
     /// </summary>
     protected void InBackground(Action action) =>
         storeWork = storeWork.ContinueWith(_ => action(), shutdownSource.Token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Default);
-
-    protected void RunOnMainThread(Action action) => Invoke(action);
-
-    protected void OnMainThread(Action action) => Invoke(action);
-
-    protected void InvokeDispatcher(Action action) => Invoke(action);
-
-    protected void ExecuteInDispatcher(Action action) => Invoke(action);
 
     /// <summary>
     /// When the main window closes, pending work stops and the static event lets go of this

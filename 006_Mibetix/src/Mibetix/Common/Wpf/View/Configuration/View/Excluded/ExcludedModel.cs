@@ -140,7 +140,7 @@ internal sealed class ExcludedModel : ClosableViewModel
         {
             return;
         }
-        Task.Run(() => RunOnMainThread(SetCheckedChanges), shutdownSource.Token);
+        Task.Run(() => Invoke(SetCheckedChanges), shutdownSource.Token);
     }
 
     #endregion
@@ -164,7 +164,7 @@ internal sealed class ExcludedModel : ClosableViewModel
 
             var excludedEntities = _excluded.GetAll();
 
-            RunOnMainThread(() =>
+            Invoke(() =>
                 {
                     foreach (var excludedEntity in excludedEntities)
                     {
@@ -184,7 +184,7 @@ internal sealed class ExcludedModel : ClosableViewModel
         {
             // Cleared last, after the count refresh is queued, so later collection changes refresh
             // the counts again.
-            RunOnMainThread(() => IsLoading = false);
+            Invoke(() => IsLoading = false);
         }, shutdownSource.Token);
     }
 
@@ -192,7 +192,7 @@ internal sealed class ExcludedModel : ClosableViewModel
     {
         Task.Run(() =>
         {
-            RunOnMainThread(() =>
+            Invoke(() =>
             {
                 // Counts what the view exposes, and TotalCount drives HasAvailableElements.
                 var elements = _excludedViewEntities.Cast<ExcludedViewEntity>();
@@ -213,7 +213,7 @@ internal sealed class ExcludedModel : ClosableViewModel
 
         Task.Run(() =>
         {
-            RunOnMainThread(() =>
+            Invoke(() =>
             {
                 if (ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement))
                 {
@@ -247,7 +247,7 @@ internal sealed class ExcludedModel : ClosableViewModel
 
     private void AddDirectories()
     {
-        RunOnMainThread(() =>
+        Invoke(() =>
         {
             OpenFolderDialog openFileDialog = new OpenFolderDialog() { Multiselect = true };
             if (openFileDialog.ShowDialog() == true)
@@ -259,7 +259,7 @@ internal sealed class ExcludedModel : ClosableViewModel
 
     private void AddFiles()
     {
-        RunOnMainThread(() =>
+        Invoke(() =>
         {
             // The file does not have to exist, but its folder does.
             OpenFileDialog openFileDialog = new()

@@ -143,7 +143,7 @@ internal sealed class SystemRepairModel : ClosableViewModel
         {
             var engineCategoryEntities = LinqCaches.GetEntities();
             // Items are added on the UI thread because the collection backs a bound view.
-            OnMainThread((Action)(() =>
+            Invoke((Action)(() =>
             {
                 foreach (var entity in engineCategoryEntities)
                 {

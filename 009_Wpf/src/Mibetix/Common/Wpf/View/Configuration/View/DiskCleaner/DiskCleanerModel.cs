@@ -294,7 +294,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
                 var diskCleanerViewEntities =
                     DiskCleanerEntityLoader.ListDiskCleanerViewEntities(_isTaskMode, false);
 
-                InvokeDispatcher(
+                Invoke(
                     () => {
                         foreach (var diskCleanerViewEntity in diskCleanerViewEntities)
                         {
@@ -447,7 +447,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
 
     private void ShowIncluded()
     {
-        InvokeDispatcher(
+        Invoke(
             () => {
                 var included = new IncludedWindow
                 {

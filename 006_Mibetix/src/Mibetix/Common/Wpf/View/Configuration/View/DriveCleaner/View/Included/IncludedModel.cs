@@ -198,7 +198,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                 return;
             }
 
-            Task.Run(() => SafeInvoke(SetCheckedChanges), shutdownSource.Token);
+            Task.Run(() => Invoke(SetCheckedChanges), shutdownSource.Token);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
             IsLoading = true;
 
             // Database read runs on a worker thread; only the collection updates are marshalled
-            // back through SafeInvoke, since an ObservableCollection bound to the view must change
+            // back through Invoke, since an ObservableCollection bound to the view must change
             // on the UI thread.
             Task.Run(
                     () =>
@@ -229,7 +229,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
 
                         var driveCleanerEntities = _included.GetDriveCleanersIncluded();
 
-                        SafeInvoke(
+                        Invoke(
                             () =>
                             {
                                 foreach (var driveCleanerEntity in driveCleanerEntities)
@@ -250,14 +250,14 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                     },
                     shutdownSource.Token)
                 .ContinueWith(_ => SetCheckedChanges(), shutdownSource.Token)
-                .ContinueWith(_ => SafeInvoke(() => IsLoading = false), shutdownSource.Token);
+                .ContinueWith(_ => Invoke(() => IsLoading = false), shutdownSource.Token);
         }
 
         /// <summary>
         /// Sets the checked changes.
         /// </summary>
         private void SetCheckedChanges() =>
-            Task.Run(() => SafeInvoke(
+            Task.Run(() => Invoke(
                 () =>
                 {
                     // Counts through the view, so the value matches the rows the list shows.
@@ -273,7 +273,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
         /// Adds the directory.
         /// </summary>
         private void AddDirectory(IncludedViewEntity includedViewEntity = null) =>
-            SafeInvoke(
+            Invoke(
                 () =>
                 {
                     // With a null includedViewEntity the dialog opens empty for a new folder; with
@@ -301,7 +301,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
         /// Adds the file.
         /// </summary>
         private void AddFile(IncludedViewEntity includedViewEntity = null) =>
-            SafeInvoke(
+            Invoke(
                 () =>
                 {
                     // Existence checks are off so a path that does not exist yet can still be
@@ -367,11 +367,11 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included
                 return;
             }
 
-            // The confirmation and removal run through SafeInvoke; IsLoading is set around the
+            // The confirmation and removal run through Invoke; IsLoading is set around the
             // removal so the CollectionChanged handler does not queue its own recount, and the
             // continuation recounts once afterwards.
             Task.Run(
-                    () => SafeInvoke(
+                    () => Invoke(
                         () =>
                         {
                             if (!ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement))

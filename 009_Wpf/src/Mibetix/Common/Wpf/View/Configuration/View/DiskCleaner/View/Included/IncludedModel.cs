@@ -103,7 +103,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
             _ = Task.Run(() =>
             {
-                ExecuteInDispatcher(() =>
+                Invoke(() =>
                 {
                     SetCheckedChanges();
                 });
@@ -126,7 +126,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             _ = Task.Run(() =>
             {
                 List<DiskCleanerEntity> diskCleanerEntities = _included.GetDriveCleanersIncluded();
-                ExecuteInDispatcher(() =>
+                Invoke(() =>
                 {
                     // A path already shown is skipped, compared without case, so repeated loads
                     // after an add do not duplicate rows.
@@ -151,7 +151,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
                 SetCheckedChanges();
             }, CancellationSource.Token).ContinueWith((task) =>
             {
-                ExecuteInDispatcher(() =>
+                Invoke(() =>
                 {
                     IsLoading = false;
                 });
@@ -166,7 +166,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         {
             _ = Task.Run(() =>
             {
-                ExecuteInDispatcher(() =>
+                Invoke(() =>
                 {
                     IEnumerable<IncludedViewEntity> includedViewEntities = _includedViewEntities.Cast<IncludedViewEntity>();
                     TotalCount = includedViewEntities.Count();
@@ -189,7 +189,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
             _ = Task.Run(() =>
             {
-                ExecuteInDispatcher(() =>
+                Invoke(() =>
                 {
                     if (ScanUi.ConfirmDialog.ShowAndConfirm(Host, Confirmation.DeleteElement))
                     {
@@ -220,7 +220,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
         private void AddDirectories()
         {
-            ExecuteInDispatcher(() =>
+            Invoke(() =>
             {
                 OpenFolderDialog measureClientAgentFolderOpenFileDialog = new()
                 {
@@ -238,7 +238,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
         private void AddFiles()
         {
-            ExecuteInDispatcher(() =>
+            Invoke(() =>
             {
                 OpenFileDialog measureClientAgentOpenFileDialog = new()
                 {

@@ -178,7 +178,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DriveCleaner.View.Included.
         /// Adds the directory.
         /// </summary>
         private void AddDirectory() =>
-            SafeInvoke(
+            Invoke(
                 () =>
                 {
                     var folderBrowserDialog = new OpenFolderDialog { Multiselect = false };
