@@ -4,9 +4,9 @@
 /// </summary>
 public static class Local
 {
-    public const string ZIP_ZIP64_ZIP = ".mpdb";
+    public const string PasswordDatabaseExtension = ".mpdb";
 
-    public const string ZIP_ZIP64 = "Passwords" + ZIP_ZIP64_ZIP;
+    public const string PasswordDatabaseFileName = "Passwords" + PasswordDatabaseExtension;
 
     /// <summary>
     /// The manifest resource of ImageResources.DefaultIcon.

@@ -9,10 +9,10 @@ public sealed partial class SecuredFileSource : ScanBase
     {
         // An empty or null path keeps the inherited folder rather than resolving one.
         this.ArchiveFolder = string.IsNullOrEmpty(filePath) ? this.ArchiveFolder : Path.GetDirectoryName(filePath) ?? string.Empty;
-        this.ArchiveFileName = string.IsNullOrEmpty(filePath) ? Local.ZIP_ZIP64 : Path.GetFileName(filePath) ?? string.Empty;
-        this.Extension = Local.ZIP_ZIP64_ZIP;
+        this.ArchiveFileName = string.IsNullOrEmpty(filePath) ? Local.PasswordDatabaseFileName : Path.GetFileName(filePath) ?? string.Empty;
+        this.Extension = Local.PasswordDatabaseExtension;
         this.fileTypeName = StringLookup.Get(-1834245918);
-        this.SignatureFieldString = Local.ZIP_ZIP64_ZIP;
+        this.SignatureFieldString = Local.PasswordDatabaseExtension;
         this.Comment = string.Empty;
         this.IsReadable = true;
         // Kept outside the try so finally can tell whether a BSTR was allocated.

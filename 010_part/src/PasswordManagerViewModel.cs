@@ -396,14 +396,14 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     /// </summary>
     private static PasswordBox[] PasswordBoxes(object parameter) => ((Panel)parameter).Children.OfType<PasswordBox>().ToArray();
 
-    private static string DatabaseFilter => $"*{Local.ZIP_ZIP64_ZIP}|*{Local.ZIP_ZIP64_ZIP}";
+    private static string DatabaseFilter => $"*{Local.PasswordDatabaseExtension}|*{Local.PasswordDatabaseExtension}";
 
     private void ExecuteOpenCommand(object parameter) =>
         OpenDatabase(Mibetix.Common.Wpf.Core.Configuration.PasswordManager.LastDatabasePath, PasswordBoxes(parameter)[0].SecurePassword, false);
 
     private void ExecuteSelectCommand(object parameter)
     {
-        var dialog = new OpenFileDialog { Filter = DatabaseFilter, DefaultExt = Local.ZIP_ZIP64_ZIP };
+        var dialog = new OpenFileDialog { Filter = DatabaseFilter, DefaultExt = Local.PasswordDatabaseExtension };
         if (dialog.ShowDialog(Owner) == true)
             OpenDatabase(dialog.FileName, PasswordBoxes(parameter)[0].SecurePassword, false);
     }
@@ -421,7 +421,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
             return;
         }
 
-        var dialog = new SaveFileDialog { Filter = DatabaseFilter, DefaultExt = Local.ZIP_ZIP64_ZIP, FileName = Local.ZIP_ZIP64 };
+        var dialog = new SaveFileDialog { Filter = DatabaseFilter, DefaultExt = Local.PasswordDatabaseExtension, FileName = Local.PasswordDatabaseFileName };
         if (dialog.ShowDialog(Owner) == true)
             OpenDatabase(dialog.FileName, boxes[0].SecurePassword, true);
     }

@@ -19,7 +19,7 @@ public class PasswordManagerTests
         return secure;
     }
 
-    private static string NewPath() => Path.Combine(Directory.CreateDirectory(Path.Combine(TestFolder.Root, Guid.NewGuid().ToString("N"))).FullName, "vault" + Local.ZIP_ZIP64_ZIP);
+    private static string NewPath() => Path.Combine(Directory.CreateDirectory(Path.Combine(TestFolder.Root, Guid.NewGuid().ToString("N"))).FullName, "vault" + Local.PasswordDatabaseExtension);
 
     private static PasswordManagerEntity Entry(SecuredFileSource store, int categoryId, string name, string username, string password) =>
         PasswordManagerEntity.Create(categoryId, name, store.Encrypt(username), store.Encrypt(password), store.Encrypt("https://mail.example"), []);
