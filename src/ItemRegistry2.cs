@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Data.Sqlite;
 
-public static class ItemRegistry2
+public static class ApplicationInfoRegistry
 {
     /// <summary>
     /// Shared mutable list; the shown code adds no locking around it.
