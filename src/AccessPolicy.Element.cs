@@ -47,8 +47,7 @@ public sealed partial class AccessPolicy : IEquatable<AccessPolicy>
         StringBuilder sb = new StringBuilder("SecureDescriptor{");
 
         sb.Append("\r\naccessRules={");
-        bool delimit = PrintMembers(sb);
-        if (delimit)
+        if (PrintMembers(sb))
         {
             sb.Append(' ');
         }

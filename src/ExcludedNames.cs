@@ -7,13 +7,13 @@ public static class ExcludedNames
     /// Lookups ignore case with ordinal rules, so entries differing only in letter case count as
     /// one name.
     /// </summary>
-    private static readonly System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>((System.Collections.Generic.IEnumerable<string>)new ReadOnlyArray<string>(new string[4]
+    private static readonly System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>(new ReadOnlyArray<string>(new string[4]
     {
         fd.awm(StringLookup.ala(-1834254075), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254081), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254206), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254255), StringLookup.ala(-1834254136))
-    }), (System.Collections.Generic.IEqualityComparer<string>)System.StringComparer.OrdinalIgnoreCase);
+    }), System.StringComparer.OrdinalIgnoreCase);
 
     /// <summary>
     /// Creates the program's own data folder, where the settings file and the languages are, before

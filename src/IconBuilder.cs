@@ -47,7 +47,7 @@ internal abstract partial class IconBuilder
             streamHeader.cng(memoryStream);
             // Seeking to length places the header right after the WordTriple and StreamHeader,
             // whose combined size is length.
-            memoryStream.Seek((long)streamHeader.length, SeekOrigin.Begin);
+            memoryStream.Seek(streamHeader.length, SeekOrigin.Begin);
             this.header.dtd(memoryStream);
             // The entries array is pinned so its raw bytes can be copied out unchanged in memory
             // layout order.
@@ -64,7 +64,7 @@ internal abstract partial class IconBuilder
             memoryStream.Write(this.maskData, 0, this.maskData.Length);
             // Rewind so Icon reads from the start of the stream.
             memoryStream.Position = 0L;
-            Icon result = new Icon(memoryStream, (int)streamHeader.version, (int)streamHeader.subversion);
+            Icon result = new Icon(memoryStream, streamHeader.version, streamHeader.subversion);
             // The stream is disposed once the Icon has been constructed from it.
             memoryStream.Dispose();
             return result;
