@@ -65,7 +65,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isLoading != value)
             {
                 isLoading = value;
-                blr(ResourceLookup.GetString(2041946677));
+                OnPropertyChanged(ResourceLookup.GetString(2041946677));
             }
         }
     }
@@ -82,7 +82,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isBackupEnabled != value)
             {
                 isBackupEnabled = value;
-                blr(ResourceLookup.GetString(2041950553));
+                OnPropertyChanged(ResourceLookup.GetString(2041950553));
                 LoadBackupDataAsync();
             }
         }
@@ -96,7 +96,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (hasBackupEntities != value)
             {
                 hasBackupEntities = value;
-                blr(ResourceLookup.GetString(2041950575));
+                OnPropertyChanged(ResourceLookup.GetString(2041950575));
             }
         }
     }
@@ -112,7 +112,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isSystemRestoreEnabled != value)
             {
                 isSystemRestoreEnabled = value;
-                blr(ResourceLookup.GetString(2041951879));
+                OnPropertyChanged(ResourceLookup.GetString(2041951879));
                 LoadSystemRestoreDataAsync();
             }
         }
@@ -126,7 +126,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (hasSystemRestoreEntities != value)
             {
                 hasSystemRestoreEntities = value;
-                blr(ResourceLookup.GetString(2041951908));
+                OnPropertyChanged(ResourceLookup.GetString(2041951908));
             }
         }
     }
@@ -139,7 +139,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isBackupSelected != value)
             {
                 isBackupSelected = value;
-                blr(ResourceLookup.GetString(2041951939));
+                OnPropertyChanged(ResourceLookup.GetString(2041951939));
             }
         }
     }
@@ -152,7 +152,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
             if (isSystemRestoreSelected != value)
             {
                 isSystemRestoreSelected = value;
-                blr(ResourceLookup.GetString(2041951962));
+                OnPropertyChanged(ResourceLookup.GetString(2041951962));
             }
         }
     }

@@ -114,7 +114,7 @@ public static partial class FileSearch
 						string subPath = directoryPath + data.U;
 						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
-							yield return EntryFactory.bjz(data, SystemObjectKind.Directory, subPath);
+							yield return EntryFactory.CreateFileEntry(data, SystemObjectKind.Directory, subPath);
 							if (recurse)
 							{
 								foreach (FileEntry entry in EnumerateDirectoryEntries(subPath, pattern, recurse, cancelToken))
@@ -196,7 +196,7 @@ public static partial class FileSearch
 		{
 			findHandle = NativeFind.p(rootPath + pattern, out data);
 		}
-		var directoryEntry = EntryFactory.bjz(data, SystemObjectKind.Directory, rootPath);
+		var directoryEntry = EntryFactory.CreateFileEntry(data, SystemObjectKind.Directory, rootPath);
 		try
 		{
 			if (findHandle != -1)
@@ -224,7 +224,7 @@ public static partial class FileSearch
 						}
 						else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
 						{
-							yield return EntryFactory.bjz(data, SystemObjectKind.File, path);
+							yield return EntryFactory.CreateFileEntry(data, SystemObjectKind.File, path);
 						}
 					}
 				}
@@ -274,7 +274,7 @@ public static partial class FileSearch
 			Regex nameMatcher = null;
 			if (filterEnabled)
 			{
-				nameMatcher = StringCaches.dvx(segment);
+				nameMatcher = StringCaches.MaskToRegex(segment);
 			}
 			// The results are collected into an array, so the find handle and any access change
 			// for this level end before the deeper levels run.
@@ -304,13 +304,13 @@ public static partial class FileSearch
 		// A path without '*' is only normalised, not checked, and yielded as is.
 		if (!pattern.Contains('*', StringComparison.OrdinalIgnoreCase))
 		{
-			yield return DictionaryExtensions.edr(pattern);
+			yield return DictionaryExtensions.RemakeFullPath(pattern);
 			yield break;
 		}
 		// The first part, such as a drive, becomes the base. The segments may contain empty
 		// strings from doubled separators.
 		string[] parts = pattern.Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
-		string basePath = DictionaryExtensions.edr(parts[0]);
+		string basePath = DictionaryExtensions.RemakeFullPath(parts[0]);
 		string[] segments = parts.Skip(1).ToArray();
 		foreach (string path in ExpandGlob(basePath, segments, 0, cancelToken))
 		{

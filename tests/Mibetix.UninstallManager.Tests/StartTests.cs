@@ -16,13 +16,13 @@ public class StartTests
         Settle();
         if (Directory.Exists(DataFolder)) Directory.Delete(DataFolder, true);
 
-        ExcludedNames.bgx();
-        ExcludedNames.bgy();
+        ExcludedNames.CreateDataFolder();
+        ExcludedNames.LeaveExcludedWorkingDirectory();
         Assert.True(Directory.Exists(DataFolder));
 
         Replace(SettingsFile, """{ "General": { "Language": "xx-START" } }""");
         Replace(LanguageFile("xx-START"), """{ "License": { "Checking": "started" } }""");
-        CleanerSettings.apu(["/CurrentCategory=UninstallManager"]);
+        CleanerSettings.ReadCommandLine(["/CurrentCategory=UninstallManager"]);
         Settings.Load();
         Texts.Load();
 

@@ -19,9 +19,9 @@ namespace App.Widgets
             base.OnStartup(e);
             // These calls, and the one given the command-line arguments, run before the
             // configuration and language managers load.
-            ExcludedNames.bgx();
-            ExcludedNames.bgy();
-            CleanerSettings.apu(e.Args);
+            ExcludedNames.CreateDataFolder();
+            ExcludedNames.LeaveExcludedWorkingDirectory();
+            CleanerSettings.ReadCommandLine(e.Args);
 
             Mibetix.Common.Wpf.Core.Configuration.Manager.Load();
             // Language loads after configuration, in this fixed order.
@@ -34,7 +34,7 @@ namespace App.Widgets
             if (!CleanerSettings.NamesCategory(e.Args)) return;
             BaseWindow window = CleanerSettings.GetCleanerType() switch
             {
-                ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.dup() => MaintenancePageWindow(),
+                ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner when CleanerSettings.IsTaskRun() => MaintenancePageWindow(),
                 ResourceNames.DriveCleaner or ResourceNames.RegistryCleaner or ResourceNames.SystemRepair or ResourceNames.MalwareCleaner => new ScanUi.ScanWindow(),
                 ResourceNames.DuplicateFinder => new DuplicateFinderWindow(),
                 ResourceNames.DriveAnalyzer => new AnalyzerWindow(),
@@ -57,7 +57,7 @@ namespace App.Widgets
             var page = new ScanUi.ScanPage2();
             page.Loaded += (_, _) => page.StartScan();
             var window = new BaseWindow { Content = page, SizeToContent = SizeToContent.WidthAndHeight };
-            AppLifecycle.cug(window);
+            AppLifecycle.WatchMainWindow(window);
             return window;
         }
 

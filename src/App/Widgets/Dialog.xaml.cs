@@ -17,7 +17,7 @@ namespace App.Widgets
             ListPanel listPanel = new ListPanel();
             listPanel.DataContext = viewModel;
             this.Content = listPanel;
-            AppLifecycle.cug(this);
+            AppLifecycle.WatchMainWindow(this);
         }
 
         [DebuggerNonUserCode]

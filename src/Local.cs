@@ -4,16 +4,16 @@
 /// </summary>
 public static class Local
 {
-    public const string ZIP_ZIP64_ZIP = ".mpdb";
+    public const string PasswordDatabaseExtension = ".mpdb";
 
-    public const string ZIP_ZIP64 = "Passwords" + ZIP_ZIP64_ZIP;
+    public const string PasswordDatabaseFileName = "Passwords" + PasswordDatabaseExtension;
 
     /// <summary>
     /// The manifest resource of ImageResources.DefaultIcon.
     /// </summary>
     public const string ACTION_EXIT_PNG = "_Mibetix.Images.action-exit.png";
 
-    public const string UI_UI_TXT = ".txt";
+    public const string TextExtension = ".txt";
 
-    public const string UI_UI_TXT_UI_BIN = "ui.bin";
+    public const string UiFileName = "ui.bin";
 }

@@ -7,19 +7,19 @@ public static class ExcludedNames
     /// Lookups ignore case with ordinal rules, so entries differing only in letter case count as
     /// one name.
     /// </summary>
-    private static readonly System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>((System.Collections.Generic.IEnumerable<string>)new ReadOnlyArray<string>(new string[4]
+    private static readonly System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>(new ReadOnlyArray<string>(new string[4]
     {
         fd.awm(StringLookup.ala(-1834254075), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254081), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254206), StringLookup.ala(-1834254136)),
         fd.awm(StringLookup.ala(-1834254255), StringLookup.ala(-1834254136))
-    }), (System.Collections.Generic.IEqualityComparer<string>)System.StringComparer.OrdinalIgnoreCase);
+    }), System.StringComparer.OrdinalIgnoreCase);
 
     /// <summary>
     /// Creates the program's own data folder, where the settings file and the languages are, before
     /// they are read.
     /// </summary>
-    public static void bgx()
+    public static void CreateDataFolder()
     {
         System.IO.Directory.CreateDirectory(DictionaryExtensions.GetDataFolder());
     }
@@ -28,7 +28,7 @@ public static class ExcludedNames
     /// Leaves a working directory that is one of these folders, so that the program does not hold a
     /// folder that may have to be removed; it moves to the program's data folder.
     /// </summary>
-    public static void bgy()
+    public static void LeaveExcludedWorkingDirectory()
     {
         if (names.Contains(System.IO.Path.TrimEndingDirectorySeparator(Environment.CurrentDirectory)))
             Environment.CurrentDirectory = DictionaryExtensions.GetDataFolder();

@@ -25,7 +25,7 @@ public static class CleanerSettings
     /// of the fields above, in any case. A bare name turns a flag on. Unknown names and values that
     /// do not fit the field are ignored, so the field keeps its default.
     /// </summary>
-    public static void apu(string[] args)
+    public static void ReadCommandLine(string[] args)
     {
         foreach (string argument in args)
         {
@@ -61,7 +61,7 @@ public static class CleanerSettings
     public static ResourceNames GetCleanerType() => CurrentCategory;
 
     /// <summary>
-    /// Whether the command line names a tool: a CurrentCategory value that apu takes.
+    /// Whether the command line names a tool: a CurrentCategory value that ReadCommandLine takes.
     /// </summary>
     public static bool NamesCategory(string[] args) =>
         args.Select(Read).Any(argument => argument.field?.Name == nameof(CurrentCategory) && Fit(argument.field, argument.value) != null);
@@ -86,23 +86,18 @@ public static class CleanerSettings
     /// </summary>
     public static bool NoInstalled() => PortableMode;
 
-    // The names the scan page reads the command line by.
-    public static ResourceNames apc() => GetCleanerType();
-
-    public static CleanerKind duq() => GetMode();
-
     /// <summary>
     /// A run of the program's scheduled task: unattended, it closes by itself when done.
     /// </summary>
-    public static bool dup() => AutoCloseProgram;
+    public static bool IsTaskRun() => AutoCloseProgram;
 
     /// <summary>
     /// A hidden run, with no one at the console.
     /// </summary>
-    public static bool aph() => IsConsoleEnabled;
+    public static bool IsHiddenMode() => IsConsoleEnabled;
 
     /// <summary>
     /// A scan mode given on the command line: one other than the default.
     /// </summary>
-    public static bool apd() => Theme != CleanerKind.Simple;
+    public static bool HasScanMode() => Theme != CleanerKind.Simple;
 }

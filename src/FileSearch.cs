@@ -6,11 +6,11 @@ using App.Widgets;
 
 public static partial class FileSearch {
     /// <summary>
-    /// StringCaches.dvx returning null leaves the listing unfiltered, because isFiltered is taken
+    /// StringCaches.MaskToRegex returning null leaves the listing unfiltered, because isFiltered is taken
     /// from whether a regex came back.
     /// </summary>
     public static IEnumerable<FileSystemEntry> EnumerateEntriesWithDirectories(string basePath, string searchPattern, bool isRecursive, CancellationToken? cancellationToken = null) {
-        Regex? regex = StringCaches.dvx(searchPattern);
+        Regex? regex = StringCaches.MaskToRegex(searchPattern);
 
         foreach (FileSystemEntry entry in EnumerateEntriesWithDirectories(basePath, regex is not null, regex, isRecursive, cancellationToken ?? CancellationToken.None)) {
             yield return entry;
@@ -24,7 +24,7 @@ public static partial class FileSearch {
     }
 
     public static IEnumerable<FileSystemEntry> EnumerateEntries(string basePath, string searchPattern, bool isRecursive, CancellationToken? cancellationToken = null) {
-        Regex? regex = StringCaches.dvx(searchPattern);
+        Regex? regex = StringCaches.MaskToRegex(searchPattern);
 
         // includeRoot is false here, so the folder's own entry never comes out of this overload.
         foreach (FileSystemEntry entry in EnumerateEntries(basePath, regex is not null, regex, isRecursive, false, cancellationToken ?? CancellationToken.None)) {
@@ -39,7 +39,7 @@ public static partial class FileSearch {
     }
 
     public static IEnumerable<FileSystemEntry> EnumerateDirectories(string basePath, string searchPattern, bool isRecursive, CancellationToken? cancellationToken = null) {
-        Regex? regex = StringCaches.dvx(searchPattern);
+        Regex? regex = StringCaches.MaskToRegex(searchPattern);
 
         foreach (FileSystemEntry entry in EnumerateDirectories(basePath, regex is not null, regex, isRecursive, cancellationToken ?? CancellationToken.None)) {
             yield return entry;
@@ -82,10 +82,10 @@ public static partial class FileSearch {
 
         try {
             if (finder != -1) {
-                var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
+                var node = EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.Directory, basePath);
                 // This flag is cleared by the first entry not skipped below, so it stays set only for
                 // a folder holding nothing else.
-                node.avk(true);
+                node.SetIsEmpty(true);
 
                 do {
                     if (cancellationToken.IsCancellationRequested) {
@@ -100,7 +100,7 @@ public static partial class FileSearch {
                         continue;
                     }
 
-                    node.avk(false);
+                    node.SetIsEmpty(false);
                     string next = string.Concat(basePath, item.U);
 
                     // 如果判定項目為實體目錄，
@@ -123,12 +123,12 @@ public static partial class FileSearch {
                     // 並且名稱符合表達式語法時，回傳項目
                     if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
                         (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                        yield return EntryFactory.bok(item, SystemObjectKind.File, next);
+                        yield return EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.File, next);
                     }
                 } while (NativeFind.p(finder, out item));
 
                 // 回傳目前所在的目錄項目
-                if (!cancellationToken.IsCancellationRequested && includeRoot && node.dyg()) {
+                if (!cancellationToken.IsCancellationRequested && includeRoot && node.IsEmpty()) {
                     // Needs includeRoot and the empty-folder flag, and is skipped after cancellation.
                     yield return node;
                 }
@@ -172,8 +172,8 @@ public static partial class FileSearch {
             if (finder != -1) {
                 // The folder's entry is built from the first find result and basePath with its
                 // trailing separator.
-                var node = EntryFactory.bok(item, SystemObjectKind.Directory, basePath);
-                node.avk(true);
+                var node = EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.Directory, basePath);
+                node.SetIsEmpty(true);
 
                 do {
                     if (cancellationToken.IsCancellationRequested) {
@@ -184,7 +184,7 @@ public static partial class FileSearch {
                         continue;
                     }
 
-                    node.avk(false);
+                    node.SetIsEmpty(false);
                     string next = string.Concat(basePath, item.U);
 
                     // 如果判定項目為實體目錄，
@@ -205,7 +205,7 @@ public static partial class FileSearch {
                     // 並且名稱符合表達式語法時，回傳項目
                     if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
                         (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
-                        yield return EntryFactory.bok(item, SystemObjectKind.File, next);
+                        yield return EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.File, next);
                     }
                 } while (NativeFind.p(finder, out item));
 
@@ -265,7 +265,7 @@ public static partial class FileSearch {
                     if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
                         (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
                         if (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U))) {
-                            yield return EntryFactory.bok(item, SystemObjectKind.Directory, next);
+                            yield return EntryFactory.CreateFileSystemEntry(item, SystemObjectKind.Directory, next);
                         }
 
                         // 遞迴枚舉下層目錄
@@ -340,7 +340,7 @@ public static partial class FileSearch {
 
     /// <summary>
     /// Expands each separator-delimited segment containing '*' against existing folders. A pattern
-    /// without '*' is returned once, passed through DictionaryExtensions.edr.
+    /// without '*' is returned once, passed through DictionaryExtensions.RemakeFullPath.
     /// </summary>
     public static IEnumerable<string> ExpandPathPattern(string pathPattern, CancellationToken cancellationToken) {
         if (cancellationToken.IsCancellationRequested) {
@@ -349,14 +349,14 @@ public static partial class FileSearch {
 
         // 不含萬用字元時，直接回傳路徑
         if (!pathPattern.Contains('*', StringComparison.OrdinalIgnoreCase)) {
-            yield return DictionaryExtensions.edr(pathPattern);
+            yield return DictionaryExtensions.RemakeFullPath(pathPattern);
             yield break;
         }
 
         string[] segments = pathPattern.Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
         // The first segment is never matched as a wildcard. For example, C:\A\*\B gives a root
         // from "C:" and remaining ["A", "*", "B"].
-        string root = DictionaryExtensions.edr(segments[0]);
+        string root = DictionaryExtensions.RemakeFullPath(segments[0]);
         string[] remaining = segments.Skip(1).ToArray();
         foreach (string path in ExpandPathSegments(root, remaining, 0, cancellationToken)) {
             yield return path;
@@ -383,7 +383,7 @@ public static partial class FileSearch {
         string[] candidates;
         if (segment.Contains('*')) {
             // 解析動態符號
-            Regex? regex = StringCaches.dvx(segment);
+            Regex? regex = StringCaches.MaskToRegex(segment);
             // Materialising this level first closes its find handle and restores any unlocked
             // folder before going deeper. Only existing, non-reparse folders match.
             candidates = GetDirectoryPaths(basePath, regex is not null, regex, cancellationToken).ToArray();
