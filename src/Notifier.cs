@@ -4,7 +4,7 @@ public sealed class Notifier : NamedBase
     /// Passes two looked-up strings to the base constructor.
     /// </summary>
     public Notifier()
-        : base(StringLookup.ala(-1834248837), StringLookup.ala(-1834249074))
+        : base(StringLookup.Get(-1834248837), StringLookup.Get(-1834249074))
     {
     }
 }

@@ -24,8 +24,8 @@ public partial struct RecordKey : IEquatable<RecordKey>
 
     public override readonly string ToString()
     {
-        var stringBuilder = new StringBuilder(StringLookup.ala(-1834241367));
-        stringBuilder.Append(StringLookup.ala(-1834253357));
+        var stringBuilder = new StringBuilder(StringLookup.Get(-1834241367));
+        stringBuilder.Append(StringLookup.Get(-1834253357));
         // A space is added before the closing brace only when bdv returns true.
         if (this.bdv(stringBuilder))
         {

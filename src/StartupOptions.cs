@@ -4,10 +4,10 @@ public sealed partial class StartupOptions : ScanBase
 {
     public StartupOptions()
     {
-        base.cvi = StringLookup.ala(-1834245721);
-        base.cvm = StringLookup.ala(-1834248837);
-        base.cvj = StringLookup.ala(-1834245817);
-        base.cvl = StringLookup.ala(-1834249121);
+        base.cvi = StringLookup.Get(-1834245721);
+        base.cvm = StringLookup.Get(-1834248837);
+        base.cvj = StringLookup.Get(-1834245817);
+        base.cvl = StringLookup.Get(-1834249121);
         // The base fields are set before cvp and bev run.
         this.cvp();
         this.bev();

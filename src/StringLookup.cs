@@ -6,11 +6,9 @@ using System.Globalization;
 /// </summary>
 public static class StringLookup
 {
-    public static string ala(int key) => key.ToString(CultureInfo.InvariantCulture);
+    public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
 
-    public static string Get(int key) => ala(key);
+    public static string Decode(int key) => Get(key);
 
-    public static string Decode(int key) => ala(key);
-
-    public static string cnk(int key) => ala(key);
+    public static string cnk(int key) => Get(key);
 }

@@ -12,7 +12,7 @@ public static class TempPathHelper
   /// <summary>
   /// Resolved once at type initialization; later temp-directory changes are not picked up.
   /// </summary>
-  public static readonly string TempFilePath = Path.Combine(Path.GetTempPath(), StringLookup.ala(-1834274992));
+  public static readonly string TempFilePath = Path.Combine(Path.GetTempPath(), StringLookup.Get(-1834274992));
 
   private static readonly HttpClient client = new HttpClient();
 

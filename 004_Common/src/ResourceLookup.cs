@@ -41,9 +41,9 @@ internal static partial class ResourceLookup
         flags |= (gn)16;
     }
 
-    public static string GetString(int key) => StringLookup.ala(key);
+    public static string GetString(int key) => StringLookup.Get(key);
 
-    public static string bev(int key) => StringLookup.ala(key);
+    public static string bev(int key) => StringLookup.Get(key);
 
     private sealed class ByteReader
     {

@@ -4,5 +4,5 @@ public sealed class DefaultDescriptor : NamedBase
     /// Every instance passes the same fixed arguments to the base: an empty first value and a
     /// decoded second one.
     /// </summary>
-    public DefaultDescriptor() : base(string.Empty, StringLookup.ala(1634405667)) { }
+    public DefaultDescriptor() : base(string.Empty, StringLookup.Get(1634405667)) { }
 }

@@ -71,13 +71,13 @@ public static partial class FileSearch {
             // directly.
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out Win32Native.FindData item);
+        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
         // The folder is unlocked only when the first find failed and PathGuard.bfl returns false.
         // restore is non-null exactly when that happened, and the find is retried once.
         bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
         var restore = isLocked ? PathGuard.dzw(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
+            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -94,7 +94,7 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
                         // In a do-while, continue still evaluates the condition, so this moves on to
                         // the next find result.
                         continue;
@@ -161,11 +161,11 @@ public static partial class FileSearch {
         if (!basePath.EndsWith(Path.DirectorySeparatorChar)) {
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out Win32Native.FindData item);
+        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
         bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
         var restore = isLocked ? PathGuard.dzw(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
+            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -180,7 +180,7 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
                         continue;
                     }
 
@@ -241,11 +241,11 @@ public static partial class FileSearch {
         if (!basePath.EndsWith(Path.DirectorySeparatorChar)) {
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out Win32Native.FindData item);
+        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
         bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
         var restore = isLocked ? PathGuard.dzw(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
+            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -255,7 +255,7 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
                         continue;
                     }
 
@@ -302,11 +302,11 @@ public static partial class FileSearch {
         if (!basePath.EndsWith(Path.DirectorySeparatorChar)) {
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out Win32Native.FindData item);
+        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
         bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
         var restore = isLocked ? PathGuard.dzw(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.ala(-1834250865)), out item);
+            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -316,7 +316,7 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.ala(-1834250873) || item.U == StringLookup.ala(-1834243545)) {
+                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
                         continue;
                     }
 

@@ -41,9 +41,9 @@ internal static partial class ResourceStrings
     {
     }
 
-    public static string GetString(int key) => StringLookup.ala(key);
+    public static string GetString(int key) => StringLookup.Get(key);
 
-    public static string acv(int key) => StringLookup.ala(key);
+    public static string acv(int key) => StringLookup.Get(key);
 
-    public static string Get(int key) => StringLookup.ala(key);
+    public static string Get(int key) => StringLookup.Get(key);
 }

@@ -19,18 +19,18 @@ namespace App.Widgets
         /// The CLR getter casts to DelegateCommand, so any value stored here must be a
         /// DelegateCommand. Another ICommand type makes the getter throw.
         /// </summary>
-        public static readonly DependencyProperty HyperlinkCommandProperty = DependencyProperty.Register(StringLookup.ala(-1834261059),
+        public static readonly DependencyProperty HyperlinkCommandProperty = DependencyProperty.Register(StringLookup.Get(-1834261059),
 
             typeof(ICommand), typeof(HyperlinkControl), new PropertyMetadata((object)null));
 
         /// <summary>
         /// Defaults to an empty string rather than null.
         /// </summary>
-        public static readonly DependencyProperty HyperlinkTextProperty = DependencyProperty.Register(StringLookup.ala(-1834261084),
+        public static readonly DependencyProperty HyperlinkTextProperty = DependencyProperty.Register(StringLookup.Get(-1834261084),
 
             typeof(string), typeof(HyperlinkControl), new PropertyMetadata(string.Empty));
 
-        public static readonly DependencyProperty HyperlinkParameterProperty = DependencyProperty.Register(StringLookup.ala(-1834261176),
+        public static readonly DependencyProperty HyperlinkParameterProperty = DependencyProperty.Register(StringLookup.Get(-1834261176),
 
             typeof(string), typeof(HyperlinkControl), new PropertyMetadata((object)null));
 
@@ -74,7 +74,7 @@ namespace App.Widgets
 
             _contentLoaded = true;
 
-            System.Uri resourceLocater = new System.Uri(StringLookup.ala(-1834261135), System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri(StringLookup.Get(-1834261135), System.UriKind.Relative);
             global::System.Windows.Application.LoadComponent(this, resourceLocater);
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -23,7 +23,7 @@ namespace App.Widgets
 
             _contentLoaded = true;
             
-            System.Uri resourceLocater = new System.Uri(StringLookup.ala(-1834264529), System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri(StringLookup.Get(-1834264529), System.UriKind.Relative);
             
             global::System.Windows.Application.LoadComponent(this, resourceLocater);
         }

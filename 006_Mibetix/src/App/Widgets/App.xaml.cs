@@ -71,9 +71,9 @@ namespace App.Widgets
             
             _contentLoaded = true;
             // The window named here opens when Run starts, so it must be set before Run.
-            this.StartupUri = new System.Uri(StringLookup.ala(-1834260478), System.UriKind.Relative);
+            this.StartupUri = new System.Uri(StringLookup.Get(-1834260478), System.UriKind.Relative);
             
-            System.Uri resourceLocater = new System.Uri(StringLookup.ala(-1834260443), System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri(StringLookup.Get(-1834260443), System.UriKind.Relative);
             
             global::System.Windows.Application.LoadComponent(this, resourceLocater);
         }

@@ -25,7 +25,7 @@ namespace App.Widgets
             this.Loaded += new RoutedEventHandler(this.HandleLoaded);
         }
 
-        public static readonly DependencyProperty CopyPasteCommandProperty = DependencyProperty.Register(StringLookup.ala(-1834261843), typeof(ICommand), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CopyPasteCommandProperty = DependencyProperty.Register(StringLookup.Get(-1834261843), typeof(ICommand), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
         public DelegateCommand CopyPasteCommand
         {
@@ -33,7 +33,7 @@ namespace App.Widgets
             set => this.SetValue(CopyPasteCommandProperty, (object)value);
         }
 
-        public static readonly DependencyProperty CopyPasteCommandParameterProperty = DependencyProperty.Register(StringLookup.ala(-1834261932), typeof(object), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CopyPasteCommandParameterProperty = DependencyProperty.Register(StringLookup.Get(-1834261932), typeof(object), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
         public object CopyPasteCommandParameter
         {
@@ -41,7 +41,7 @@ namespace App.Widgets
             set => this.SetValue(CopyPasteCommandParameterProperty, value);
         }
 
-        public static readonly DependencyProperty CopyPasteCommandTargetProperty = DependencyProperty.Register(StringLookup.ala(-1834261900), typeof(IInputElement), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CopyPasteCommandTargetProperty = DependencyProperty.Register(StringLookup.Get(-1834261900), typeof(IInputElement), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
         public IInputElement CopyPasteCommandTarget
         {
@@ -49,7 +49,7 @@ namespace App.Widgets
             set => this.SetValue(CopyPasteCommandTargetProperty, (object)value);
         }
 
-        public static readonly DependencyProperty IsPasteModeProperty = DependencyProperty.Register(StringLookup.ala(-1834261999), typeof(bool), typeof(CopyPasteButton), new PropertyMetadata((object)false, new PropertyChangedCallback(CopyPasteButton.OnIsPasteModeChanged)));
+        public static readonly DependencyProperty IsPasteModeProperty = DependencyProperty.Register(StringLookup.Get(-1834261999), typeof(bool), typeof(CopyPasteButton), new PropertyMetadata((object)false, new PropertyChangedCallback(CopyPasteButton.OnIsPasteModeChanged)));
 
         public bool IsPasteMode
         {
@@ -65,7 +65,7 @@ namespace App.Widgets
 
         private void UpdateMode()
         {
-            string tiposRegistroBusquedaSimple = this.IsPasteMode ? StringLookup.ala(-1834261973) : StringLookup.ala(-1834262009);
+            string tiposRegistroBusquedaSimple = this.IsPasteMode ? StringLookup.Get(-1834261973) : StringLookup.Get(-1834262009);
             if (System.Windows.Application.Current.TryFindResource((object)tiposRegistroBusquedaSimple) is Style style)
                 this.copyIcon.Style = style;
             if (this.copyButton == null || !(this.copyButton.ToolTip is ToolTip toolTip))
@@ -83,7 +83,7 @@ namespace App.Widgets
                 return;
             this.contentLoaded = true;
             FrameworkElement frameworkElement = this;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834261028), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834261028), UriKind.Relative);
             System.Windows.Application.LoadComponent((object)frameworkElement, resourceLocator);
         }
 

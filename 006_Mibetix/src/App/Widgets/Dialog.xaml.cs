@@ -28,7 +28,7 @@ namespace App.Widgets
                 return;
             this.contentLoaded = true;
             FrameworkElement frameworkElement = this;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834256734), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834256734), UriKind.Relative);
             Application.LoadComponent((object)frameworkElement, resourceLocator);
         }
     }

@@ -16,7 +16,7 @@ namespace App.Widgets
             this.InitializeComponent();
         }
 
-        public static readonly DependencyProperty DonationPathVisibilityProperty = DependencyProperty.Register(StringLookup.ala(-1834260569), typeof(bool), typeof(DonationBanner), new PropertyMetadata((object)false));
+        public static readonly DependencyProperty DonationPathVisibilityProperty = DependencyProperty.Register(StringLookup.Get(-1834260569), typeof(bool), typeof(DonationBanner), new PropertyMetadata((object)false));
 
         public bool DonationPathVisibility
         {
@@ -24,7 +24,7 @@ namespace App.Widgets
             set => this.SetValue(DonationPathVisibilityProperty, (object)value);
         }
 
-        public static readonly DependencyProperty DonationPathMarginProperty = DependencyProperty.Register(StringLookup.ala(-1834260672), typeof(Thickness), typeof(DonationBanner), new PropertyMetadata((object)new Thickness(0.0d)));
+        public static readonly DependencyProperty DonationPathMarginProperty = DependencyProperty.Register(StringLookup.Get(-1834260672), typeof(Thickness), typeof(DonationBanner), new PropertyMetadata((object)new Thickness(0.0d)));
 
         public Thickness DonationPathMargin
         {
@@ -40,7 +40,7 @@ namespace App.Widgets
                 return;
             this.contentLoaded = true;
             FrameworkElement frameworkElement = this;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834260631), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834260631), UriKind.Relative);
             Application.LoadComponent((object)frameworkElement, resourceLocator);
         }
 

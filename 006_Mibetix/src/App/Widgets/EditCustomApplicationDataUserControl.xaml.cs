@@ -29,7 +29,7 @@ namespace App.Widgets
 
                 _contentLoaded = true;
                 
-                global::System.Uri resourceLocater = new global::System.Uri(StringLookup.ala(-1834263701), global::System.UriKind.Relative);
+                global::System.Uri resourceLocater = new global::System.Uri(StringLookup.Get(-1834263701), global::System.UriKind.Relative);
                 
                 global::System.Windows.Application.LoadComponent(this, resourceLocater);
             }

@@ -33,7 +33,7 @@ namespace App.Widgets
             this.filterTimer.Tick += new EventHandler(this.HandleTimerTick);
         }
 
-        public static readonly DependencyProperty FilterTextProperty = DependencyProperty.Register(StringLookup.ala(-1834260934), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
+        public static readonly DependencyProperty FilterTextProperty = DependencyProperty.Register(StringLookup.Get(-1834260934), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
 
         public string FilterText
         {
@@ -41,7 +41,7 @@ namespace App.Widgets
             set => this.SetValue(FilterTextProperty, (object)value);
         }
 
-        public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.Register(StringLookup.ala(-1834260949), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
+        public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.Register(StringLookup.Get(-1834260949), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
 
         public string Placeholder
         {
@@ -49,7 +49,7 @@ namespace App.Widgets
             set => this.SetValue(PlaceholderProperty, (object)value);
         }
 
-        public static readonly DependencyProperty TargetControlProperty = DependencyProperty.Register(StringLookup.ala(-1834260007), typeof(ItemsControl), typeof(FilterBox), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty TargetControlProperty = DependencyProperty.Register(StringLookup.Get(-1834260007), typeof(ItemsControl), typeof(FilterBox), new PropertyMetadata((PropertyChangedCallback)null));
 
         public ItemsControl TargetControl
         {
@@ -57,7 +57,7 @@ namespace App.Widgets
             set => this.SetValue(TargetControlProperty, (object)value);
         }
 
-        public static readonly DependencyProperty TargetColumnsProperty = DependencyProperty.Register(StringLookup.ala(-1834260019), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
+        public static readonly DependencyProperty TargetColumnsProperty = DependencyProperty.Register(StringLookup.Get(-1834260019), typeof(string), typeof(FilterBox), new PropertyMetadata((object)string.Empty));
 
         public string TargetColumns
         {
@@ -65,7 +65,7 @@ namespace App.Widgets
             set => this.SetValue(TargetColumnsProperty, (object)value);
         }
 
-        public static readonly DependencyProperty ExternalFilterProperty = DependencyProperty.Register(StringLookup.ala(-1834259983), typeof(Predicate<object>), typeof(FilterBox), new PropertyMetadata((object)null, new PropertyChangedCallback(FilterBox.OnExternalFilterChanged)));
+        public static readonly DependencyProperty ExternalFilterProperty = DependencyProperty.Register(StringLookup.Get(-1834259983), typeof(Predicate<object>), typeof(FilterBox), new PropertyMetadata((object)null, new PropertyChangedCallback(FilterBox.OnExternalFilterChanged)));
 
         public Predicate<object> ExternalFilter
         {
@@ -78,16 +78,16 @@ namespace App.Widgets
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            this.placeholderText = (TextBlock)this.GetTemplateChild(StringLookup.ala(-1834260949));
-            this.filterTextBox = (TextBox)this.GetTemplateChild(StringLookup.ala(-1834260070));
+            this.placeholderText = (TextBlock)this.GetTemplateChild(StringLookup.Get(-1834260949));
+            this.filterTextBox = (TextBox)this.GetTemplateChild(StringLookup.Get(-1834260070));
             this.filterTextBox.LostKeyboardFocus += new KeyboardFocusChangedEventHandler(this.HandleTextBoxLostFocus);
             this.filterTextBox.GotKeyboardFocus += new KeyboardFocusChangedEventHandler(this.HandleTextBoxGotFocus);
             this.filterTextBox.TextChanged += new TextChangedEventHandler(this.HandleTextChanged);
-            this.clearButton = (Button)this.GetTemplateChild(StringLookup.ala(-1834260086));
+            this.clearButton = (Button)this.GetTemplateChild(StringLookup.Get(-1834260086));
             this.clearButton.Click += new RoutedEventHandler(this.HandleClearClick);
-            this.searchIcon = (Path)this.GetTemplateChild(StringLookup.ala(-1834260040));
-            this.unfocusedBorder = (Border)this.GetTemplateChild(StringLookup.ala(-1834260055));
-            this.focusedBorder = (Border)this.GetTemplateChild(StringLookup.ala(-1834260132));
+            this.searchIcon = (Path)this.GetTemplateChild(StringLookup.Get(-1834260040));
+            this.unfocusedBorder = (Border)this.GetTemplateChild(StringLookup.Get(-1834260055));
+            this.focusedBorder = (Border)this.GetTemplateChild(StringLookup.Get(-1834260132));
             this.KeyDown += new KeyEventHandler(this.HandleKeyDown);
             this.GotKeyboardFocus += new KeyboardFocusChangedEventHandler(this.HandleGotKeyboardFocus);
         }
@@ -172,8 +172,8 @@ namespace App.Widgets
             context.Owner = this;
             if (this.TargetControl == null || this.TargetControl.ItemsSource == null)
                 return;
-            ICollectionView view = CollectionViewSource.GetDefaultView(this.TargetControl.ItemsSource) ?? throw new InvalidOperationException(StringLookup.ala(-1834260156));
-            context.Columns = this.TargetColumns.Split(StringLookup.ala(-1834236386));
+            ICollectionView view = CollectionViewSource.GetDefaultView(this.TargetControl.ItemsSource) ?? throw new InvalidOperationException(StringLookup.Get(-1834260156));
+            context.Columns = this.TargetColumns.Split(StringLookup.Get(-1834236386));
             view.Filter = new Predicate<object>(context.cyr);
         }
 
@@ -181,7 +181,7 @@ namespace App.Widgets
         {
             if (this.TargetControl == null || this.TargetControl.ItemsSource == null)
                 return;
-            (CollectionViewSource.GetDefaultView(this.TargetControl.ItemsSource) ?? throw new InvalidOperationException(StringLookup.ala(-1834260156))).Filter = this.ExternalFilter;
+            (CollectionViewSource.GetDefaultView(this.TargetControl.ItemsSource) ?? throw new InvalidOperationException(StringLookup.Get(-1834260156))).Filter = this.ExternalFilter;
         }
 
         private static T GetPropertyValue<T>(object source, string path)
@@ -206,7 +206,7 @@ namespace App.Widgets
                 return;
             this.contentLoaded = true;
             FrameworkElement frameworkElement = this;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834260166), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834260166), UriKind.Relative);
             Application.LoadComponent((object)frameworkElement, resourceLocator);
         }
 

@@ -27,7 +27,7 @@ namespace App.Widgets
                 return;
 
             _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(StringLookup.ala(-1834262536), System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri(StringLookup.Get(-1834262536), System.UriKind.Relative);
 
             global::System.Windows.Application.LoadComponent(this, resourceLocater);
         }

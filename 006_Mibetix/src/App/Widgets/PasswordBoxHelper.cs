@@ -13,15 +13,15 @@ namespace App.Widgets;
 /// </summary>
 public static class PasswordBoxHelper
 {
-    public static readonly DependencyProperty HasTextProperty = DependencyProperty.RegisterAttached(StringLookup.ala(-1834261542), typeof(bool), typeof(PasswordBoxHelper), new PropertyMetadata(false));
-    public static readonly DependencyProperty MonitorProperty = DependencyProperty.RegisterAttached(StringLookup.ala(-1834261548), typeof(bool), typeof(PasswordBoxHelper), new PropertyMetadata(false, OnMonitorChanged));
-    public static readonly DependencyProperty EnterCommandProperty = DependencyProperty.RegisterAttached(StringLookup.ala(-1834261562), typeof(ICommand), typeof(PasswordBoxHelper));
-    public static readonly DependencyProperty EnterCommandParameterProperty = DependencyProperty.RegisterAttached(StringLookup.ala(-1834261515), typeof(object), typeof(PasswordBoxHelper), new PropertyMetadata());
+    public static readonly DependencyProperty HasTextProperty = DependencyProperty.RegisterAttached(StringLookup.Get(-1834261542), typeof(bool), typeof(PasswordBoxHelper), new PropertyMetadata(false));
+    public static readonly DependencyProperty MonitorProperty = DependencyProperty.RegisterAttached(StringLookup.Get(-1834261548), typeof(bool), typeof(PasswordBoxHelper), new PropertyMetadata(false, OnMonitorChanged));
+    public static readonly DependencyProperty EnterCommandProperty = DependencyProperty.RegisterAttached(StringLookup.Get(-1834261562), typeof(ICommand), typeof(PasswordBoxHelper));
+    public static readonly DependencyProperty EnterCommandParameterProperty = DependencyProperty.RegisterAttached(StringLookup.Get(-1834261515), typeof(object), typeof(PasswordBoxHelper), new PropertyMetadata());
     /// <summary>
     /// The default of 1 matches what GetStrength returns for an empty password, so an untouched box
     /// and a cleared box read the same.
     /// </summary>
-    public static readonly DependencyProperty StrengthProperty = DependencyProperty.RegisterAttached(StringLookup.ala(-1834261615), typeof(int), typeof(PasswordBoxHelper), new PropertyMetadata(1));
+    public static readonly DependencyProperty StrengthProperty = DependencyProperty.RegisterAttached(StringLookup.Get(-1834261615), typeof(int), typeof(PasswordBoxHelper), new PropertyMetadata(1));
 
     public static bool GetMonitor(DependencyObject element) => (bool)element.GetValue(MonitorProperty);
     public static void SetMonitor(DependencyObject element, bool value) => element.SetValue(MonitorProperty, value);
@@ -102,15 +102,15 @@ public static class PasswordBoxHelper
         {
             text = Marshal.PtrToStringBSTR(pointer);
 
-            bool hasLower = Regex.IsMatch(text, StringLookup.ala(-1834261632));
-            bool hasUpper = Regex.IsMatch(text, StringLookup.ala(-1834261571));
-            bool hasDigit = Regex.IsMatch(text, StringLookup.ala(-1834261586));
-            bool hasSpec = Regex.IsMatch(text, StringLookup.ala(-1834261669));
+            bool hasLower = Regex.IsMatch(text, StringLookup.Get(-1834261632));
+            bool hasUpper = Regex.IsMatch(text, StringLookup.Get(-1834261571));
+            bool hasDigit = Regex.IsMatch(text, StringLookup.Get(-1834261586));
+            bool hasSpec = Regex.IsMatch(text, StringLookup.Get(-1834261669));
 
             bool foundCase = hasLower && hasUpper;
             // The extra pattern is tested only when both case flags are not already set. Either
             // one satisfies the character-class part of the level-1 check.
-            bool foundOtherChars = !foundCase && Regex.IsMatch(text, StringLookup.ala(-1834261682));
+            bool foundOtherChars = !foundCase && Regex.IsMatch(text, StringLookup.Get(-1834261682));
 
             // Level 1 applies under 10 characters, with no digit match, or when neither the case
             // pair nor the extra pattern matches. For example, 15 passing characters rate 2

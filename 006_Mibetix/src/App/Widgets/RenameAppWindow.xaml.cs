@@ -38,7 +38,7 @@ namespace App.Widgets
             }
             _contentLoaded = true;
 
-            System.Uri resourceLocater = new System.Uri(StringLookup.ala(-1834263039), System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri(StringLookup.Get(-1834263039), System.UriKind.Relative);
 
             global::System.Windows.Application.LoadComponent(this, resourceLocater);
         }

@@ -19,8 +19,8 @@ public sealed class StyleSelectorConverter : IValueConverter
         // Rows failing the first check or passing the second get the first style; the rest get the
         // second.
         if (!ItemHelper.biu(item) || ItemHelper.biv(item))
-            return Application.Current.Resources[StringLookup.ala(-1834269935)] as Style;
-        return Application.Current.Resources[StringLookup.ala(-1834269896)] as Style;
+            return Application.Current.Resources[StringLookup.Get(-1834269935)] as Style;
+        return Application.Current.Resources[StringLookup.Get(-1834269896)] as Style;
     }
 
     public object? ConvertBack(

@@ -13,28 +13,28 @@ public sealed partial class TitleBarControl
     ///     Identifies the Icon dependency property.
     /// </summary>
     public static readonly DependencyProperty IconProperty =
-        DependencyProperty.Register(StringLookup.ala(-1834276312), typeof(BitmapSource), typeof(TitleBarControl),
+        DependencyProperty.Register(StringLookup.Get(-1834276312), typeof(BitmapSource), typeof(TitleBarControl),
             new PropertyMetadata(Mibetix.Common.Wpf.Core.Configuration.Global.Icon));
 
     /// <summary>
     ///     Identifies the Title dependency property.
     /// </summary>
     public static readonly DependencyProperty TitleProperty =
-        DependencyProperty.Register(StringLookup.ala(-1834266769), typeof(string), typeof(TitleBarControl),
+        DependencyProperty.Register(StringLookup.Get(-1834266769), typeof(string), typeof(TitleBarControl),
             new PropertyMetadata(Mibetix.Common.Wpf.Core.Configuration.Global.Name));
 
     /// <summary>
     ///     Identifies the CanMinimize dependency property.
     /// </summary>
     public static readonly DependencyProperty CanMinimizeProperty =
-        DependencyProperty.Register(StringLookup.ala(-1834260763), typeof(bool), typeof(TitleBarControl),
+        DependencyProperty.Register(StringLookup.Get(-1834260763), typeof(bool), typeof(TitleBarControl),
             new PropertyMetadata(true));
 
     /// <summary>
     ///     Identifies the CanResize dependency property.
     /// </summary>
     public static readonly DependencyProperty CanResizeProperty =
-        DependencyProperty.Register(StringLookup.ala(-1834260853), typeof(bool), typeof(TitleBarControl),
+        DependencyProperty.Register(StringLookup.Get(-1834260853), typeof(bool), typeof(TitleBarControl),
             new PropertyMetadata(true));
 
     /// <summary>

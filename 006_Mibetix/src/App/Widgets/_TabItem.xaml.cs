@@ -29,43 +29,43 @@ namespace App.Widgets
         /// The tab text dependency property.
         /// </summary>
         public static readonly DependencyProperty TabTextProperty =
-            DependencyProperty.Register(StringLookup.ala(-1834261394), typeof(string), typeof(TabItemView), new PropertyMetadata(string.Empty));
+            DependencyProperty.Register(StringLookup.Get(-1834261394), typeof(string), typeof(TabItemView), new PropertyMetadata(string.Empty));
 
         /// <summary>
         /// The Tab Command dependency property.
         /// </summary>
         public static readonly DependencyProperty TabCommandProperty =
-            DependencyProperty.Register(StringLookup.ala(-1834261480), typeof(System.Windows.Input.ICommand), typeof(TabItemView), new PropertyMetadata(null));
+            DependencyProperty.Register(StringLookup.Get(-1834261480), typeof(System.Windows.Input.ICommand), typeof(TabItemView), new PropertyMetadata(null));
 
         /// <summary>
         /// The Tab Command Parameter dependency property.
         /// </summary>
         public static readonly DependencyProperty TabCommandParameterProperty =
-            DependencyProperty.RegisterAttached(StringLookup.ala(-1834261495), typeof(object), typeof(TabItemView), new PropertyMetadata(null));
+            DependencyProperty.RegisterAttached(StringLookup.Get(-1834261495), typeof(object), typeof(TabItemView), new PropertyMetadata(null));
 
         /// <summary>
         /// The Tab Icon dependency property.
         /// </summary>
         public static readonly DependencyProperty TabIconProperty =
-            DependencyProperty.Register(StringLookup.ala(-1834261449), typeof(System.Windows.Style), typeof(TabItemView), new PropertyMetadata(null));
+            DependencyProperty.Register(StringLookup.Get(-1834261449), typeof(System.Windows.Style), typeof(TabItemView), new PropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="TabSelected"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty TabSelectedProperty =
-            DependencyProperty.Register(StringLookup.ala(-1834261471), typeof(bool), typeof(TabItemView), new PropertyMetadata(false));
+            DependencyProperty.Register(StringLookup.Get(-1834261471), typeof(bool), typeof(TabItemView), new PropertyMetadata(false));
 
         /// <summary>
         /// The Tab Orientation dependency property.
         /// </summary>
         public static readonly DependencyProperty TabOrientationProperty =
-            DependencyProperty.Register(StringLookup.ala(-1834260521), typeof(Orientation), typeof(TabItemView), new PropertyMetadata(Orientation.Vertical));
+            DependencyProperty.Register(StringLookup.Get(-1834260521), typeof(Orientation), typeof(TabItemView), new PropertyMetadata(Orientation.Vertical));
 
         /// <summary>
         /// The Has Limited Functionality dependency property.
         /// </summary>
         public static readonly DependencyProperty HasLimitedFunctionalityProperty =
-            DependencyProperty.Register(StringLookup.ala(-1834262833), typeof(bool), typeof(TabItemView), new PropertyMetadata(false));
+            DependencyProperty.Register(StringLookup.Get(-1834262833), typeof(bool), typeof(TabItemView), new PropertyMetadata(false));
 
         #endregion DependencyProperties
 

@@ -20,11 +20,11 @@ public sealed class Language : MarkupExtension
 
     public static void SetUid(DependencyObject element, int value) => element.SetValue(UidProperty, value);
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => StringLookup.ala(Uid);
+    public override object ProvideValue(IServiceProvider serviceProvider) => StringLookup.Get(Uid);
 
     private static void OnUidChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        var text = StringLookup.ala((int)e.NewValue);
+        var text = StringLookup.Get((int)e.NewValue);
         switch (d)
         {
             case Window window: window.Title = text; break;

@@ -345,8 +345,8 @@ public sealed record DriveCleanerEntity : BaseEntity
     /// </summary>
     public override string ToString()
     {
-        StringBuilder stringBuilder = new StringBuilder(StringLookup.ala(-1834247771));
-        stringBuilder.Append(StringLookup.ala(-1834253357));
+        StringBuilder stringBuilder = new StringBuilder(StringLookup.Get(-1834247771));
+        stringBuilder.Append(StringLookup.Get(-1834253357));
         if (PrintMembers(stringBuilder))
         {
             stringBuilder.Append(' ');
@@ -364,46 +364,46 @@ public sealed record DriveCleanerEntity : BaseEntity
     {
         if (base.PrintMembers(builder))
         {
-            builder.Append(StringLookup.ala(-1834248719));
+            builder.Append(StringLookup.Get(-1834248719));
         }
 
-        builder.Append(StringLookup.ala(-1834247870));
+        builder.Append(StringLookup.Get(-1834247870));
         builder.Append(Id);
-        builder.Append(StringLookup.ala(-1834247810));
+        builder.Append(StringLookup.Get(-1834247810));
         builder.Append(IsAvailable);
-        builder.Append(StringLookup.ala(-1834247839));
+        builder.Append(StringLookup.Get(-1834247839));
         builder.Append(Name);
-        builder.Append(StringLookup.ala(-1834247919));
+        builder.Append(StringLookup.Get(-1834247919));
         builder.Append(IsTranslatableName);
-        builder.Append(StringLookup.ala(-1834247885));
+        builder.Append(StringLookup.Get(-1834247885));
         builder.Append(PathStyle);
-        builder.Append(StringLookup.ala(-1834247900));
+        builder.Append(StringLookup.Get(-1834247900));
         builder.Append(Section);
-        builder.Append(StringLookup.ala(-1834247989));
+        builder.Append(StringLookup.Get(-1834247989));
         builder.Append(HasWarning);
-        builder.Append(StringLookup.ala(-1834247939));
+        builder.Append(StringLookup.Get(-1834247939));
         builder.Append(IsChecked);
-        builder.Append(StringLookup.ala(-1834247962));
+        builder.Append(StringLookup.Get(-1834247962));
         builder.Append(ScanType);
-        builder.Append(StringLookup.ala(-1834248054));
+        builder.Append(StringLookup.Get(-1834248054));
         builder.Append(Type);
-        builder.Append(StringLookup.ala(-1834248490));
+        builder.Append(StringLookup.Get(-1834248490));
         builder.Append(SystemObjectType);
-        builder.Append(StringLookup.ala(-1834248462));
+        builder.Append(StringLookup.Get(-1834248462));
         builder.Append(FullPath);
-        builder.Append(StringLookup.ala(-1834248006));
+        builder.Append(StringLookup.Get(-1834248006));
         builder.Append(FileName);
-        builder.Append(StringLookup.ala(-1834248018));
+        builder.Append(StringLookup.Get(-1834248018));
         builder.Append(IsRecursive);
-        builder.Append(StringLookup.ala(-1834248111));
+        builder.Append(StringLookup.Get(-1834248111));
         builder.Append(IsDeleteDirectory);
-        builder.Append(StringLookup.ala(-1834248078));
+        builder.Append(StringLookup.Get(-1834248078));
         builder.Append(Operation);
-        builder.Append(StringLookup.ala(-1834248555));
+        builder.Append(StringLookup.Get(-1834248555));
         builder.Append(RegistryHive);
-        builder.Append(StringLookup.ala(-1834248515));
+        builder.Append(StringLookup.Get(-1834248515));
         builder.Append(RegistryKey);
-        builder.Append(StringLookup.ala(-1834248540));
+        builder.Append(StringLookup.Get(-1834248540));
         builder.Append(RegistryValue);
         return true;
     }

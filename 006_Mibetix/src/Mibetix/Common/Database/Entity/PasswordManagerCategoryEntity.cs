@@ -71,9 +71,9 @@ public sealed record PasswordManagerCategoryEntity : BaseEntity
 
     public override string ToString()
     {
-        StringBuilder stringBuilder = new($"{StringLookup.ala(-1834247266)}");
+        StringBuilder stringBuilder = new($"{StringLookup.Get(-1834247266)}");
 
-        stringBuilder.Append(StringLookup.ala(-1834253357));
+        stringBuilder.Append(StringLookup.Get(-1834253357));
 
         // A trailing space is added only when PrintMembers reports that it wrote something. It
         // always returns true here, so the space always appears before the closing brace.
@@ -93,16 +93,16 @@ public sealed record PasswordManagerCategoryEntity : BaseEntity
         // this type is not preceded by a stray separator.
         if (base.PrintMembers(builder))
         {
-            builder.Append(StringLookup.ala(-1834248719));
+            builder.Append(StringLookup.Get(-1834248719));
         }
 
         // The member order here fixes the printed text; anything that parses or compares ToString
         // output depends on it.
-        builder.Append(StringLookup.ala(-1834248150));
+        builder.Append(StringLookup.Get(-1834248150));
         builder.Append(CreationDate.ToString());
-        builder.Append(StringLookup.ala(-1834247246));
+        builder.Append(StringLookup.Get(-1834247246));
         builder.Append(Id.ToString());
-        builder.Append(StringLookup.ala(-1834247839));
+        builder.Append(StringLookup.Get(-1834247839));
         builder.Append(Name);
         return true;
     }

@@ -148,9 +148,9 @@ public sealed record PasswordManagerEntity : BaseEntity
     {
         // The layout matches the category record: a type prefix, an opening part, the members, a
         // space when members were written, and a closing brace.
-        StringBuilder stringBuilder = new($"{StringLookup.ala(-1834247252)}");
+        StringBuilder stringBuilder = new($"{StringLookup.Get(-1834247252)}");
 
-        stringBuilder.Append(StringLookup.ala(-1834253357));
+        stringBuilder.Append(StringLookup.Get(-1834253357));
 
         if (PrintMembers(stringBuilder))
         {
@@ -168,38 +168,38 @@ public sealed record PasswordManagerEntity : BaseEntity
         // output free of a leading separator.
         if (base.PrintMembers(builder))
         {
-            builder.Append(StringLookup.ala(-1834248719));
+            builder.Append(StringLookup.Get(-1834248719));
         }
 
-        builder.Append(StringLookup.ala(-1834248150));
+        builder.Append(StringLookup.Get(-1834248150));
         builder.Append(CreationDate.ToString());
-        builder.Append(StringLookup.ala(-1834247352));
+        builder.Append(StringLookup.Get(-1834247352));
         builder.Append(CategoryId.ToString());
-        builder.Append(StringLookup.ala(-1834247839));
+        builder.Append(StringLookup.Get(-1834247839));
         builder.Append(Name);
-        builder.Append(StringLookup.ala(-1834247310));
+        builder.Append(StringLookup.Get(-1834247310));
         // Appending a byte array goes through the object overload, which writes the array's
         // ToString result rather than its bytes.
         builder.Append(Content1);
-        builder.Append(StringLookup.ala(-1834247322));
+        builder.Append(StringLookup.Get(-1834247322));
         builder.Append(Content2);
-        builder.Append(StringLookup.ala(-1834247414));
+        builder.Append(StringLookup.Get(-1834247414));
         builder.Append(Content3);
-        builder.Append(StringLookup.ala(-1834247362));
+        builder.Append(StringLookup.Get(-1834247362));
         builder.Append(Content4);
-        builder.Append(StringLookup.ala(-1834247390));
+        builder.Append(StringLookup.Get(-1834247390));
         builder.Append(Content5);
-        builder.Append(StringLookup.ala(-1834247466));
+        builder.Append(StringLookup.Get(-1834247466));
         builder.Append(Content6);
-        builder.Append(StringLookup.ala(-1834247430));
+        builder.Append(StringLookup.Get(-1834247430));
         builder.Append(Content7);
-        builder.Append(StringLookup.ala(-1834247442));
+        builder.Append(StringLookup.Get(-1834247442));
         builder.Append(Content8);
-        builder.Append(StringLookup.ala(-1834247534));
+        builder.Append(StringLookup.Get(-1834247534));
         builder.Append(Content9);
         // The flag is written last. A new member placed after it would also need its own label
         // line, and the same member in the copy constructor.
-        builder.Append(StringLookup.ala(-1834247546));
+        builder.Append(StringLookup.Get(-1834247546));
         builder.Append(IsFavorite.ToString());
         return true;
     }

@@ -100,9 +100,9 @@ public sealed record SynchronizationEntity : BaseEntity
 
 	public override string ToString()
 	{
-		var sb = new StringBuilder(StringLookup.ala(-1834246938));
+		var sb = new StringBuilder(StringLookup.Get(-1834246938));
 
-		sb.Append(StringLookup.ala(-1834253357));
+		sb.Append(StringLookup.Get(-1834253357));
 
 		// PrintMembers always returns true here, so the space before the closing brace is always
 		// written.
@@ -122,16 +122,16 @@ public sealed record SynchronizationEntity : BaseEntity
 		// a stray separator.
 		if (base.PrintMembers(builder))
 		{
-			builder.Append(StringLookup.ala(-1834248719));
+			builder.Append(StringLookup.Get(-1834248719));
 		}
 
-		builder.Append(StringLookup.ala(-1834248150));
+		builder.Append(StringLookup.Get(-1834248150));
 		builder.Append(CreationDate.ToString());
-		builder.Append(StringLookup.ala(-1834247038));
+		builder.Append(StringLookup.Get(-1834247038));
 		builder.Append(ContentHash);
-		builder.Append(StringLookup.ala(-1834246987));
+		builder.Append(StringLookup.Get(-1834246987));
 		builder.Append(FileHash);
-		builder.Append(StringLookup.ala(-1834247079));
+		builder.Append(StringLookup.Get(-1834247079));
 		builder.Append(Version.ToString());
 
 		return true;

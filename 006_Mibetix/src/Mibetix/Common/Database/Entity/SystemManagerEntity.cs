@@ -223,9 +223,9 @@ public sealed record SystemManagerEntity : BaseEntity
 	{
 		// Builds the usual record layout: the type name, an opening brace, the members, a space,
 		// and then the closing brace.
-		var sb = new StringBuilder(StringLookup.ala(-1834247092));
+		var sb = new StringBuilder(StringLookup.Get(-1834247092));
 
-		sb.Append(StringLookup.ala(-1834253357));
+		sb.Append(StringLookup.Get(-1834253357));
 
 		// The space is always appended because PrintMembers here returns true unconditionally.
 		if (PrintMembers(sb))
@@ -243,41 +243,41 @@ public sealed record SystemManagerEntity : BaseEntity
 		// Base members come first, followed by a separator only if the base wrote any.
 		if (base.PrintMembers(builder))
 		{
-			builder.Append(StringLookup.ala(-1834248719));
+			builder.Append(StringLookup.Get(-1834248719));
 		}
 
-		builder.Append(StringLookup.ala(-1834247870));
+		builder.Append(StringLookup.Get(-1834247870));
 		builder.Append(Id.ToString());
-		builder.Append(StringLookup.ala(-1834247062));
+		builder.Append(StringLookup.Get(-1834247062));
 		builder.Append(SectionTranslationKey);
-		builder.Append(StringLookup.ala(-1834247157));
+		builder.Append(StringLookup.Get(-1834247157));
 		builder.Append(OperatingSystem);
-		builder.Append(StringLookup.ala(-1834247114));
+		builder.Append(StringLookup.Get(-1834247114));
 		builder.Append(NameTranslationKey);
-		builder.Append(StringLookup.ala(-1834248490));
+		builder.Append(StringLookup.Get(-1834248490));
 		// Enum members print by name, so renaming an enum member changes this output.
 		builder.Append(SystemObjectType.ToString());
-		builder.Append(StringLookup.ala(-1834248555));
+		builder.Append(StringLookup.Get(-1834248555));
 		builder.Append(RegistryHive.ToString());
-		builder.Append(StringLookup.ala(-1834248515));
+		builder.Append(StringLookup.Get(-1834248515));
 		builder.Append(RegistryKey);
-		builder.Append(StringLookup.ala(-1834248540));
+		builder.Append(StringLookup.Get(-1834248540));
 		builder.Append(RegistryValue);
-		builder.Append(StringLookup.ala(-1834248627));
+		builder.Append(StringLookup.Get(-1834248627));
 		builder.Append(RegistryValueKind.ToString());
-		builder.Append(StringLookup.ala(-1834246192));
+		builder.Append(StringLookup.Get(-1834246192));
 		builder.Append(RegistryDefaultData);
-		builder.Append(StringLookup.ala(-1834246157));
+		builder.Append(StringLookup.Get(-1834246157));
 		builder.Append(RegistryModifyData);
-		builder.Append(StringLookup.ala(-1834246243));
+		builder.Append(StringLookup.Get(-1834246243));
 		builder.Append(ComparisonOperator.ToString());
-		builder.Append(StringLookup.ala(-1834246209));
+		builder.Append(StringLookup.Get(-1834246209));
 		builder.Append(IsAnyData.ToString());
-		builder.Append(StringLookup.ala(-1834246240));
+		builder.Append(StringLookup.Get(-1834246240));
 		builder.Append(IsUcpdEnabled.ToString());
-		builder.Append(StringLookup.ala(-1834246327));
+		builder.Append(StringLookup.Get(-1834246327));
 		builder.Append(IsDefaultEnabled.ToString());
-		builder.Append(StringLookup.ala(-1834246283));
+		builder.Append(StringLookup.Get(-1834246283));
 		builder.Append(IsRecommended.ToString());
 
 		return true;

@@ -131,9 +131,9 @@ public sealed record SystemManagerIncludedEntity : BaseEntity
 
 	public override string ToString()
 	{
-		var sb = new StringBuilder(StringLookup.ala(-1834246382));
+		var sb = new StringBuilder(StringLookup.Get(-1834246382));
 
-		sb.Append(StringLookup.ala(-1834253357));
+		sb.Append(StringLookup.Get(-1834253357));
 
 		// PrintMembers always returns true, so the trailing space is always present.
 		if (PrintMembers(sb))
@@ -150,20 +150,20 @@ public sealed record SystemManagerIncludedEntity : BaseEntity
 	{
 		if (base.PrintMembers(builder))
 		{
-			builder.Append(StringLookup.ala(-1834248719));
+			builder.Append(StringLookup.Get(-1834248719));
 		}
 
-		builder.Append(StringLookup.ala(-1834248150));
+		builder.Append(StringLookup.Get(-1834248150));
 		builder.Append(CreationDate.ToString());
-		builder.Append(StringLookup.ala(-1834246352));
+		builder.Append(StringLookup.Get(-1834246352));
 		builder.Append(SystemManagerType.ToString());
-		builder.Append(StringLookup.ala(-1834247839));
+		builder.Append(StringLookup.Get(-1834247839));
 		builder.Append(Name);
-		builder.Append(StringLookup.ala(-1834246435));
+		builder.Append(StringLookup.Get(-1834246435));
 		builder.Append(Description);
-		builder.Append(StringLookup.ala(-1834246460));
+		builder.Append(StringLookup.Get(-1834246460));
 		builder.Append(Data);
-		builder.Append(StringLookup.ala(-1834246412));
+		builder.Append(StringLookup.Get(-1834246412));
 		builder.Append(IsManual.ToString());
 
 		return true;

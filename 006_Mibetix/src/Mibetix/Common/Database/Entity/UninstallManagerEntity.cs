@@ -68,9 +68,9 @@ public sealed record UninstallManagerEntity : BaseEntity
 
 	public override string ToString()
 	{
-		var sb = new StringBuilder(StringLookup.ala(-1834246504));
+		var sb = new StringBuilder(StringLookup.Get(-1834246504));
 
-		sb.Append(StringLookup.ala(-1834253357));
+		sb.Append(StringLookup.Get(-1834253357));
 
 		// PrintMembers returns true unconditionally, so a space always precedes the closing brace.
 		if (PrintMembers(sb))
@@ -87,12 +87,12 @@ public sealed record UninstallManagerEntity : BaseEntity
 	{
 		if (base.PrintMembers(builder))
 		{
-			builder.Append(StringLookup.ala(-1834248719));
+			builder.Append(StringLookup.Get(-1834248719));
 		}
 
-		builder.Append(StringLookup.ala(-1834246523));
+		builder.Append(StringLookup.Get(-1834246523));
 		builder.Append(Name);
-		builder.Append(StringLookup.ala(-1834246473));
+		builder.Append(StringLookup.Get(-1834246473));
 		builder.Append(PackageFamilyName);
 
 		return true;
