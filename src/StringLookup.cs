@@ -7,8 +7,4 @@ using System.Globalization;
 public static class StringLookup
 {
     public static string Get(int key) => key.ToString(CultureInfo.InvariantCulture);
-
-    public static string Decode(int key) => Get(key);
-
-    public static string cnk(int key) => Get(key);
 }

@@ -55,7 +55,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isLoading != value)
 			{
 				isLoading = value;
-				OnPropertyChanged(StringDecoder.Decode(1634456364));
+				OnPropertyChanged(StringDecoder.Get(1634456364));
 			}
 		}
 	}
@@ -71,7 +71,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (customCheckedCount != value)
 			{
 				customCheckedCount = value;
-				OnPropertyChanged(StringDecoder.Decode(1634463631));
+				OnPropertyChanged(StringDecoder.Get(1634463631));
 			}
 		}
 	}
@@ -87,7 +87,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasAvailableCustomElements != value)
 			{
 				hasAvailableCustomElements = value;
-				OnPropertyChanged(StringDecoder.Decode(1634463654));
+				OnPropertyChanged(StringDecoder.Get(1634463654));
 			}
 		}
 	}
@@ -115,7 +115,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (intelligentCheckedCount != value)
 			{
 				intelligentCheckedCount = value;
-				OnPropertyChanged(StringDecoder.Decode(1634462598));
+				OnPropertyChanged(StringDecoder.Get(1634462598));
 			}
 		}
 	}
@@ -131,7 +131,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasAvailableIntelligentElements != value)
 			{
 				hasAvailableIntelligentElements = value;
-				OnPropertyChanged(StringDecoder.Decode(1634462628));
+				OnPropertyChanged(StringDecoder.Get(1634462628));
 			}
 		}
 	}
@@ -159,7 +159,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasLimitedFunctionality != value)
 			{
 				hasLimitedFunctionality = value;
-				OnPropertyChanged(StringDecoder.Decode(1634452796));
+				OnPropertyChanged(StringDecoder.Get(1634452796));
 			}
 		}
 	}
@@ -175,7 +175,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isCustomSelected != value)
 			{
 				isCustomSelected = value;
-				OnPropertyChanged(StringDecoder.Decode(1634463681));
+				OnPropertyChanged(StringDecoder.Get(1634463681));
 			}
 		}
 	}
@@ -191,7 +191,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isIntelligentSelected != value)
 			{
 				isIntelligentSelected = value;
-				OnPropertyChanged(StringDecoder.Decode(1634462715));
+				OnPropertyChanged(StringDecoder.Get(1634462715));
 			}
 		}
 	}

@@ -31,7 +31,7 @@ public sealed class ElementSelection : CheckableViewEntity
 			if (isChecked != value)
 			{
 				isChecked = value;
-				OnPropertyChanged(StringDecoder.Decode(1634405992));
+				OnPropertyChanged(StringDecoder.Get(1634405992));
 			}
 		}
 	}

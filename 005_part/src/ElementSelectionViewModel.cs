@@ -20,27 +20,27 @@ internal sealed partial class ElementSelectionViewModel :
         // constructor.
         this.excludedItemIdExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634462066))
+            RegexFactory.Create(StringDecoder.Get(1634462066))
         ];
         this.excludedItemDisplayNameExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634461845)),
-            RegexFactory.Create(StringDecoder.Decode(1634461828)),
-            RegexFactory.Create(StringDecoder.Decode(1634461876)),
-            RegexFactory.Create(StringDecoder.Decode(1634461882)),
-            RegexFactory.Create(StringDecoder.Decode(1634461865)),
-            RegexFactory.Create(StringDecoder.Decode(1634461916)),
-            RegexFactory.Create(StringDecoder.Decode(1634461888)),
-            RegexFactory.Create(StringDecoder.Decode(1634461941)),
-            RegexFactory.Create(StringDecoder.Decode(1634461925)),
-            RegexFactory.Create(StringDecoder.Decode(1634461716))
+            RegexFactory.Create(StringDecoder.Get(1634461845)),
+            RegexFactory.Create(StringDecoder.Get(1634461828)),
+            RegexFactory.Create(StringDecoder.Get(1634461876)),
+            RegexFactory.Create(StringDecoder.Get(1634461882)),
+            RegexFactory.Create(StringDecoder.Get(1634461865)),
+            RegexFactory.Create(StringDecoder.Get(1634461916)),
+            RegexFactory.Create(StringDecoder.Get(1634461888)),
+            RegexFactory.Create(StringDecoder.Get(1634461941)),
+            RegexFactory.Create(StringDecoder.Get(1634461925)),
+            RegexFactory.Create(StringDecoder.Get(1634461716))
         ];
         this.additionalExcludedExpressions =
         [
-            RegexFactory.Create(StringDecoder.Decode(1634461696)),
-            RegexFactory.Create(StringDecoder.Decode(1634461731)),
-            RegexFactory.Create(StringDecoder.Decode(1634461775)),
-            RegexFactory.Create(StringDecoder.Decode(1634461802))
+            RegexFactory.Create(StringDecoder.Get(1634461696)),
+            RegexFactory.Create(StringDecoder.Get(1634461731)),
+            RegexFactory.Create(StringDecoder.Get(1634461775)),
+            RegexFactory.Create(StringDecoder.Get(1634461802))
         ];
         #endregion
         // Either condition is enough to limit features: a restricted license, or no valid license

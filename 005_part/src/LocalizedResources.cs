@@ -8,10 +8,10 @@ using StringDecoder = StringLookup;
 public sealed class LocalizedResources : BaseController {
 	public LocalizedResources()
 	{
-		ResourceName = StringDecoder.Decode(1634415278);
-		ResourcePath = StringDecoder.Decode(1634406155);
-		ResourcePrefix = StringDecoder.Decode(1634415311);
-		DefaultCulture = StringDecoder.Decode(1634405911);
+		ResourceName = StringDecoder.Get(1634415278);
+		ResourcePath = StringDecoder.Get(1634406155);
+		ResourcePrefix = StringDecoder.Get(1634415311);
+		DefaultCulture = StringDecoder.Get(1634405911);
 		LoadResources();
 		Initialize();
 	}

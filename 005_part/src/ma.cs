@@ -123,7 +123,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     #region Overrides
     public override string ToString()
     {
-        StringBuilder builder = new(StringDecoder.Decode(1634409062));
+        StringBuilder builder = new(StringDecoder.Get(1634409062));
         _ = builder.Append(": ");
 
         if (this.SetAccessRules(builder))

@@ -8,7 +8,7 @@ namespace ScanUi;
 public sealed partial class IconButton : UserControl
 {
     //Fields
-    public static readonly DependencyProperty IconStyleProperty = DependencyProperty.Register(StringDecoder.cnk(1977075900), typeof(Style), typeof(IconButton), new PropertyMetadata(null));
+    public static readonly DependencyProperty IconStyleProperty = DependencyProperty.Register(StringDecoder.Get(1977075900), typeof(Style), typeof(IconButton), new PropertyMetadata(null));
     /// <summary>
     /// Style applied to the icon part of the button; defaults to null.
     /// </summary>
@@ -17,13 +17,13 @@ public sealed partial class IconButton : UserControl
         get => (Style)GetValue(IconStyleProperty);
         set => SetValue(IconStyleProperty, value);
     }
-    public static readonly DependencyProperty IconTextProperty = DependencyProperty.Register(StringDecoder.cnk(1977075852), typeof(string), typeof(IconButton), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty IconTextProperty = DependencyProperty.Register(StringDecoder.Get(1977075852), typeof(string), typeof(IconButton), new PropertyMetadata(string.Empty));
     public string IconText
     {
         get => (string)GetValue(IconTextProperty);
         set => SetValue(IconTextProperty, value);
     }
-    public static readonly DependencyProperty IconCommandProperty = DependencyProperty.Register(StringDecoder.cnk(1977075869), typeof(ICommand), typeof(IconButton), new PropertyMetadata(null));
+    public static readonly DependencyProperty IconCommandProperty = DependencyProperty.Register(StringDecoder.Get(1977075869), typeof(ICommand), typeof(IconButton), new PropertyMetadata(null));
     /// <summary>
     /// Nullable because the default value is null, so a button may have no command bound.
     /// </summary>
@@ -32,7 +32,7 @@ public sealed partial class IconButton : UserControl
         get => (ICommand?)GetValue(IconCommandProperty);
         set => SetValue(IconCommandProperty, value);
     }
-    public static readonly DependencyProperty IconCommandParameterProperty = DependencyProperty.Register(StringDecoder.cnk(1977077615), typeof(object), typeof(IconButton), new PropertyMetadata(null));
+    public static readonly DependencyProperty IconCommandParameterProperty = DependencyProperty.Register(StringDecoder.Get(1977077615), typeof(object), typeof(IconButton), new PropertyMetadata(null));
     /// <summary>
     /// Passed along with IconCommand; any object or null.
     /// </summary>
