@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PathCombiner = fd;
+using System.IO;
 
 public static class PathExclusions
 {
@@ -10,9 +10,9 @@ public static class PathExclusions
 	/// </summary>
 	private static readonly HashSet<string> excludedPaths = new HashSet<string>(new ReadOnlyArray<string>(new string[4]
 	{
-		PathCombiner.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
-		PathCombiner.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),
-		PathCombiner.Combine(ResourceLookup.GetString(-107548342), ResourceLookup.GetString(-107548404)),
-		PathCombiner.Combine(ResourceLookup.GetString(-107548265), ResourceLookup.GetString(-107548404))
+		Path.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
+		Path.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),
+		Path.Combine(ResourceLookup.GetString(-107548342), ResourceLookup.GetString(-107548404)),
+		Path.Combine(ResourceLookup.GetString(-107548265), ResourceLookup.GetString(-107548404))
 	}), StringComparer.OrdinalIgnoreCase);
 }

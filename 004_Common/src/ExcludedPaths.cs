@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 public static class ExcludedPaths
 {
     /// <summary>
     /// Lookups ignore case, so paths differing only in letter case count as one entry.
     /// </summary>
-    private static readonly HashSet<string> paths = new((IEnumerable<string>) new ReadOnlyArray<string>(new string[] { fd.awm(ResourceLookup.bev(2041932379),ResourceLookup.bev(2041932686)),fd.awm(ResourceLookup.bev(2041932705),ResourceLookup.bev(2041932686)),fd.awm(ResourceLookup.bev(2041932756),ResourceLookup.bev(2041932686)),fd.awm(ResourceLookup.bev(2041932551),ResourceLookup.bev(2041932686)) }),(IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
+    private static readonly HashSet<string> paths = new((IEnumerable<string>) new ReadOnlyArray<string>(new string[] { Path.Combine(ResourceLookup.bev(2041932379),ResourceLookup.bev(2041932686)),Path.Combine(ResourceLookup.bev(2041932705),ResourceLookup.bev(2041932686)),Path.Combine(ResourceLookup.bev(2041932756),ResourceLookup.bev(2041932686)),Path.Combine(ResourceLookup.bev(2041932551),ResourceLookup.bev(2041932686)) }),(IEqualityComparer<string>) StringComparer.OrdinalIgnoreCase);
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 public static class ExcludedNames
 {
@@ -9,10 +10,10 @@ public static class ExcludedNames
     /// </summary>
     private static readonly System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>((System.Collections.Generic.IEnumerable<string>)new ReadOnlyArray<string>(new string[4]
     {
-        fd.awm(StringLookup.Get(-1834254075), StringLookup.Get(-1834254136)),
-        fd.awm(StringLookup.Get(-1834254081), StringLookup.Get(-1834254136)),
-        fd.awm(StringLookup.Get(-1834254206), StringLookup.Get(-1834254136)),
-        fd.awm(StringLookup.Get(-1834254255), StringLookup.Get(-1834254136))
+        Path.Combine(StringLookup.Get(-1834254075), StringLookup.Get(-1834254136)),
+        Path.Combine(StringLookup.Get(-1834254081), StringLookup.Get(-1834254136)),
+        Path.Combine(StringLookup.Get(-1834254206), StringLookup.Get(-1834254136)),
+        Path.Combine(StringLookup.Get(-1834254255), StringLookup.Get(-1834254136))
     }), (System.Collections.Generic.IEqualityComparer<string>)System.StringComparer.OrdinalIgnoreCase);
 
     /// <summary>
