@@ -26,12 +26,12 @@ public abstract class NamedBase : ScanBase
     /// </summary>
     protected void InitializeComponent()
     {
-        cvp();
-        bhs();
+        CreateDatabaseFolder();
+        OpenConnection();
     }
 
     /// <summary>
     /// Creates the store's table.
     /// </summary>
-    protected void LoadIcon() => eak();
+    protected void LoadIcon() => CreateStoreTable();
 }

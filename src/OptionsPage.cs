@@ -5,12 +5,12 @@ public sealed partial class OptionsPage : ScanBase
 {
     public OptionsPage()
     {
-        base.cvi = StringLookup.Get(-1834246588);
-        base.cvj = StringLookup.Get(-1834246555);
-        // Base fields are set before cvp runs.
-        this.cvp();
-        this.bhs();
-        this.eak();
+        base.signatureField = StringLookup.Get(-1834246588);
+        base.fileExtension = StringLookup.Get(-1834246555);
+        // Base fields are set before CreateDatabaseFolder runs.
+        this.CreateDatabaseFolder();
+        this.OpenConnection();
+        this.CreateStoreTable();
     }
 
     public List<ExcludedEntity> GetAll() => ReadRows<ExcludedEntity>();

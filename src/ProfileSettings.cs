@@ -17,7 +17,7 @@ public sealed class ProfileSettings : ScanBase
 
     private string IconPath { get => valueColumnName; set => valueColumnName = value; }
 
-    private void InitializeScan() { cvp(); bhs(); }
+    private void InitializeScan() { CreateDatabaseFolder(); OpenConnection(); }
 
-    private void LoadSettings() => eak();
+    private void LoadSettings() => CreateStoreTable();
 }

@@ -19,7 +19,7 @@ public sealed class ProtocolClient : ScanBase
 
 	private string SecondaryText { get => Description; set => Description = value; }
 
-	private void Prepare() { cvp(); bhs(); }
+	private void Prepare() { CreateDatabaseFolder(); OpenConnection(); }
 
-	private void Start() => eak();
+	private void Start() => CreateStoreTable();
 }

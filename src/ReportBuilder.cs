@@ -14,8 +14,8 @@ public sealed class ReportBuilder : ScanBase
     /// </summary>
     public ReportBuilder(ResourceNames source, bool includeAll)
     {
-        cvp();
-        bhs();
+        CreateDatabaseFolder();
+        OpenConnection();
         CreateTable(nameof(BackupEntity));
         Command($"CREATE TABLE IF NOT EXISTS \"{nameof(BackupDataEntity)}\" (RowId INTEGER PRIMARY KEY, BackupRowId INTEGER NOT NULL, Value TEXT NOT NULL, Content BLOB NOT NULL)").ExecuteNonQuery();
     }

@@ -24,8 +24,8 @@ public abstract partial class ScanBase : IDisposable
     /// <summary>
     /// Set by the stores; the database is not encrypted, so they are kept and not used.
     /// </summary>
-    protected string cvi = string.Empty;
-    protected string cvj = string.Empty;
+    protected string signatureField = string.Empty;
+    protected string fileExtension = string.Empty;
 
     /// <summary>
     /// What the store is, as the stores name it; nothing reads them back.
@@ -69,12 +69,12 @@ public abstract partial class ScanBase : IDisposable
     /// <summary>
     /// Creates the folder of the database file.
     /// </summary>
-    protected void cvp() => System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(databasePath)!);
+    protected void CreateDatabaseFolder() => System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(databasePath)!);
 
     /// <summary>
     /// Opens the database file, which SQLite creates when it is missing.
     /// </summary>
-    protected void bhs()
+    protected void OpenConnection()
     {
         connection.ConnectionString = new SqliteConnectionStringBuilder { DataSource = databasePath }.ToString();
         connection.Open();
@@ -84,7 +84,7 @@ public abstract partial class ScanBase : IDisposable
     /// <summary>
     /// Creates the store's table, named after its class: a row holds one entity as JSON.
     /// </summary>
-    protected void eak() => CreateTable(GetType().Name);
+    protected void CreateStoreTable() => CreateTable(GetType().Name);
 
     /// <summary>
     /// Creates a table of entities: a row holds one entity as JSON. A store with several kinds of

@@ -34,8 +34,8 @@ public sealed partial class ScanController
 	/// </summary>
 	private void Initialize()
 	{
-		cvp();
-		bhs();
+		CreateDatabaseFolder();
+		OpenConnection();
 	}
 
 	private void Setup()

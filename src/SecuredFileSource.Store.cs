@@ -54,7 +54,7 @@ public sealed partial class SecuredFileSource
     private void InitPasswordAdvancedProperties()
     {
         databasePath = Path.Combine(ArchiveFolder, ArchiveFileName);
-        cvp();
+        CreateDatabaseFolder();
         connection.ConnectionString = new SqliteConnectionStringBuilder { DataSource = databasePath, Pooling = false }.ToString();
         try
         {

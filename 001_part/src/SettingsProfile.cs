@@ -26,9 +26,9 @@ public sealed partial class SettingsProfile
 
 	private string SettingsFileName { get => errorMessage; set => errorMessage = value; }
 
-	private void Initialize() => cvp();
+	private void Initialize() => CreateDatabaseFolder();
 
-	private void LoadProfile() => bhs();
+	private void LoadProfile() => OpenConnection();
 
-	private void ApplyProfile() => eak();
+	private void ApplyProfile() => CreateStoreTable();
 }

@@ -30,7 +30,7 @@ public abstract partial class ItemBase
 
     protected string Glyph { get => valueColumnName; set => valueColumnName = value; }
 
-    protected void Refresh() { cvp(); bhs(); }
+    protected void Refresh() { CreateDatabaseFolder(); OpenConnection(); }
 
-    protected void Initialize() => eak();
+    protected void Initialize() => CreateStoreTable();
 }

@@ -23,15 +23,15 @@ public sealed partial class DefaultSettings : SettingsBase
 /// </summary>
 public sealed partial class DefaultSettings
 {
-    private string cpi { get => cvi; set => cvi = value; }
+    private string cpi { get => signatureField; set => signatureField = value; }
 
     private string cpm { get => tableName; set => tableName = value; }
 
-    private string cpj { get => cvj; set => cvj = value; }
+    private string cpj { get => fileExtension; set => fileExtension = value; }
 
     private string cpl { get => valueColumnName; set => valueColumnName = value; }
 
-    private void cpp() { cvp(); bhs(); }
+    private void cpp() { CreateDatabaseFolder(); OpenConnection(); }
 
-    private void bda() => eak();
+    private void bda() => CreateStoreTable();
 }

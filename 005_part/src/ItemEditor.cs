@@ -30,9 +30,9 @@ public sealed partial class ItemEditor
 
     private string Property { get => Description; set => Description = value; }
 
-    private void ConfigureDefaultPairs() => cvp();
+    private void ConfigureDefaultPairs() => CreateDatabaseFolder();
 
-    private void ConfigureProtectionPairs() => bhs();
+    private void ConfigureProtectionPairs() => OpenConnection();
 
-    private void ConfigureDesktopProtectedElements() => eak();
+    private void ConfigureDesktopProtectedElements() => CreateStoreTable();
 }

@@ -16,15 +16,15 @@ public sealed class LocalizedResources : BaseController {
 		Initialize();
 	}
 
-	private string ResourceName { get => cvi; set => cvi = value; }
+	private string ResourceName { get => signatureField; set => signatureField = value; }
 
 	private string ResourcePath { get => tableName; set => tableName = value; }
 
-	private string ResourcePrefix { get => cvj; set => cvj = value; }
+	private string ResourcePrefix { get => fileExtension; set => fileExtension = value; }
 
 	private string DefaultCulture { get => valueColumnName; set => valueColumnName = value; }
 
-	private void LoadResources() { cvp(); bhs(); }
+	private void LoadResources() { CreateDatabaseFolder(); OpenConnection(); }
 
-	private void Initialize() => eak();
+	private void Initialize() => CreateStoreTable();
 }

@@ -181,11 +181,11 @@ internal sealed partial class ProgressReport
 
     private void Initialize()
     {
-        cvp();
-        bhs();
+        CreateDatabaseFolder();
+        OpenConnection();
     }
 
-    private void Configure() => eak();
+    private void Configure() => CreateStoreTable();
 }
 
 /// <summary>

@@ -18,11 +18,11 @@ public sealed partial class DefaultFileSource : ScanBase
 
     private string Comment { get => Description; set => Description = value; }
 
-    private string Extension { get => cvj; set => cvj = value; }
+    private string Extension { get => fileExtension; set => fileExtension = value; }
 
-    private string SignatureFieldString { get => cvi; set => cvi = value; }
+    private string SignatureFieldString { get => signatureField; set => signatureField = value; }
 
-    private void InitPasswordAdvancedProperties() { cvp(); bhs(); }
+    private void InitPasswordAdvancedProperties() { CreateDatabaseFolder(); OpenConnection(); }
 
-    private void ApplyFileFilter() => eak();
+    private void ApplyFileFilter() => CreateStoreTable();
 }

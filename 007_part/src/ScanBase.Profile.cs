@@ -14,7 +14,7 @@ public abstract partial class ScanBase
 
     protected string UpdateUrl { get => valueColumnName; set => valueColumnName = value; }
 
-    protected void ApplyDefaults() { cvp(); bhs(); }
+    protected void ApplyDefaults() { CreateDatabaseFolder(); OpenConnection(); }
 
-    protected void LoadConfiguration() => eak();
+    protected void LoadConfiguration() => CreateStoreTable();
 }

@@ -22,7 +22,7 @@ public abstract partial class LabeledItem : ScanBase
 
     protected string DatabasePath { get => statusText; set => statusText = value; }
 
-    protected void Open() { cvp(); bhs(); }
+    protected void Open() { CreateDatabaseFolder(); OpenConnection(); }
 
-    protected void CreateTables() => eak();
+    protected void CreateTables() => CreateStoreTable();
 }
