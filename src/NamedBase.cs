@@ -17,21 +17,16 @@ public abstract class NamedBase : ScanBase
         statusText = StringLookup.Get(-1834249048);
         valueColumnName = !string.IsNullOrEmpty(table) ? StringLookup.Get(-1834249121) : valueColumnName;
 
-        InitializeComponent();
-        LoadIcon();
+        OpenDatabase();
+        CreateStoreTable();
     }
 
     /// <summary>
     /// Opens the database, creating its folder first.
     /// </summary>
-    protected void InitializeComponent()
+    protected void OpenDatabase()
     {
         CreateDatabaseFolder();
         OpenConnection();
     }
-
-    /// <summary>
-    /// Creates the store's table.
-    /// </summary>
-    protected void LoadIcon() => CreateStoreTable();
 }
