@@ -17,9 +17,9 @@ public sealed record NodeComparer
     /// Whether the two stand for the same key or value: hive, view, key path and value name, the
     /// names compared as the registry does, ignoring case.
     /// </summary>
-    public static bool cgy(Record first, Record second) =>
+    public static bool AreSame(Record first, Record second) =>
         first is not null && second is not null && first.Hive == second.Hive && first.View == second.View &&
-        string.Equals(first.cfw(), second.cfw(), StringComparison.OrdinalIgnoreCase) && string.Equals(first.Name, second.Name, StringComparison.OrdinalIgnoreCase);
+        string.Equals(first.GetKeyPath(), second.GetKeyPath(), StringComparison.OrdinalIgnoreCase) && string.Equals(first.Name, second.Name, StringComparison.OrdinalIgnoreCase);
 
-    public static bool dzg(Record first, Record second) => cgy(first, second);
+    public static bool dzg(Record first, Record second) => AreSame(first, second);
 }

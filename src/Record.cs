@@ -53,7 +53,7 @@ public sealed class Record
     /// <summary>
     /// The key's path under its hive.
     /// </summary>
-    public string cfw() => key;
+    public string GetKeyPath() => key;
 
     /// <summary>
     /// Whether the key, or the value in it, is there.
@@ -86,7 +86,7 @@ public sealed class Record
     /// 32-bit view of HKEY_LOCAL_MACHINE\SOFTWARE is SOFTWARE\WOW6432Node. Any other path, and a
     /// path already under WOW6432Node, stays as it is.
     /// </summary>
-    public static string aoi(RegistryHive hive, string key, RegistryView view)
+    public static string GetRedirectedKeyPath(RegistryHive hive, string key, RegistryView view)
     {
         string[] parts = key.Split('\\');
         if (hive != RegistryHive.LocalMachine || view != RegistryView.Registry32 || !Environment.Is64BitOperatingSystem ||
@@ -114,14 +114,14 @@ public sealed class Record
     /// The key the record sits in: a value's own key, a key's parent; null for a key at the top of
     /// the hive.
     /// </summary>
-    public Record? ajs() => Name is not null ? CreateRegistryKey(Hive, key, View) : cgw();
+    public Record? GetContainingKey() => Name is not null ? CreateRegistryKey(Hive, key, View) : GetParentKey();
 
     /// <summary>
     /// The parent of the record's key; null for a key at the top of the hive.
     /// </summary>
-    public Record? cgw() => key.LastIndexOf('\\') is > 0 and var index ? CreateRegistryKey(Hive, key[..index], View) : null;
+    public Record? GetParentKey() => key.LastIndexOf('\\') is > 0 and var index ? CreateRegistryKey(Hive, key[..index], View) : null;
 
-    public Record? bdm() => ajs();
+    public Record? bdm() => GetContainingKey();
 
-    public Record? dze() => cgw();
+    public Record? dze() => GetParentKey();
 }

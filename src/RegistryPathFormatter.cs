@@ -22,5 +22,5 @@ public static class RegistryPathFormatter
     /// <summary>
     /// A key path as Windows shows it, without separators at either end.
     /// </summary>
-    public static string efx(string registryKey) => registryKey.Trim('\\');
+    public static string FormatKeyPath(string registryKey) => registryKey.Trim('\\');
 }

@@ -92,10 +92,10 @@ public sealed partial class DiskCleanerScan
                 .Where(System.IO.File.Exists)
                 .Select(path => ScanDataEntity.CreateFile(rule.Id, path, new System.IO.FileInfo(path).Length)),
             SystemObjectKind.RegistryKey => RegistryKeys(rule, cancellationToken)
-                .Select(key => ScanDataEntity.CreateRegistryKey(rule.Id, rule.RegistryHive, key.cfw(), key.View)),
+                .Select(key => ScanDataEntity.CreateRegistryKey(rule.Id, rule.RegistryHive, key.GetKeyPath(), key.View)),
             SystemObjectKind.RegistryValue => RegistryKeys(rule, cancellationToken)
                 .SelectMany(key => ScanContexts.arn(key).Where(value => string.Equals(value.Name, rule.RegistryValue, StringComparison.OrdinalIgnoreCase)))
-                .Select(value => ScanDataEntity.CreateRegistryValue(rule.Id, rule.RegistryHive, value.cfw(), value.Name!, value.ValueKind,
+                .Select(value => ScanDataEntity.CreateRegistryValue(rule.Id, rule.RegistryHive, value.GetKeyPath(), value.Name!, value.ValueKind,
                     RegistryDataConverter.ToText(value.Value!, value.ValueKind), value.View)),
             _ => []
         };

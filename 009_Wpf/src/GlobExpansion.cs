@@ -34,12 +34,12 @@ public static partial class GlobExpansion
 			yield break;
 		}
 		// A source path with no '*' is yielded unnormalised, unlike the FileSearch version.
-		if (!sourceNode.cfw().Contains('*', StringComparison.OrdinalIgnoreCase))
+		if (!sourceNode.GetKeyPath().Contains('*', StringComparison.OrdinalIgnoreCase))
 		{
-			yield return sourceNode.cfw();
+			yield return sourceNode.GetKeyPath();
 			yield break;
 		}
-		string[] parts = sourceNode.cfw().Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
+		string[] parts = sourceNode.GetKeyPath().Split(Path.DirectorySeparatorChar, StringSplitOptions.None);
 		// The first segment is a key name under the hive, not a file path, so it is not made full.
 		string basePath = parts[0];
 		string[] segments = parts.Skip(1).ToArray();
@@ -71,7 +71,7 @@ public static partial class GlobExpansion
 		{
 			var regex = StringCaches.dvx(segment);
 			candidates = ScanContexts.arl(TreeNode.CreateRegistryKey(source.Hive, basePath, source.View))
-				.Select(child => child.cfw())
+				.Select(child => child.GetKeyPath())
 				.Where(path => regex is null || regex.IsMatch(path[(basePath.Length + 1)..]))
 				.ToArray();
 		}

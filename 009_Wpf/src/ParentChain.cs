@@ -5,15 +5,15 @@ public static class ParentChain
 {
 	internal static IEnumerable<TreeNode> EnumerateParents(TreeNode node)
 	{
-		if (node.ajs() != null)
+		if (node.GetContainingKey() != null)
 		{
-			yield return node.ajs();
+			yield return node.GetContainingKey();
 		}
-		// cgw is skipped when the comparer treats it as the same node as ajs, so one node is not
+		// GetParentKey is skipped when the comparer treats it as the same node as GetContainingKey, so one node is not
 		// yielded twice.
-		if (node.cgw() != null && !NodeComparer.cgy(node.cgw(), node.ajs()))
+		if (node.GetParentKey() != null && !NodeComparer.AreSame(node.GetParentKey(), node.GetContainingKey()))
 		{
-			yield return node.cgw();
+			yield return node.GetParentKey();
 		}
 	}
 }

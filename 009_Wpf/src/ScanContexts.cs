@@ -9,8 +9,8 @@ public static class ScanContexts
 	public static IEnumerable<Record> arl(Record record)
 	{
 		using RegistryKey baseKey = RegistryKey.OpenBaseKey(record.Hive, record.View);
-		using RegistryKey? key = baseKey.OpenSubKey(record.cfw());
-		return key is null ? [] : key.GetSubKeyNames().Select(name => Record.CreateRegistryKey(record.Hive, record.cfw() + '\\' + name, record.View)).ToArray();
+		using RegistryKey? key = baseKey.OpenSubKey(record.GetKeyPath());
+		return key is null ? [] : key.GetSubKeyNames().Select(name => Record.CreateRegistryKey(record.Hive, record.GetKeyPath() + '\\' + name, record.View)).ToArray();
 	}
 
 	/// <summary>
@@ -19,8 +19,8 @@ public static class ScanContexts
 	public static IEnumerable<Record> arn(Record record)
 	{
 		using RegistryKey baseKey = RegistryKey.OpenBaseKey(record.Hive, record.View);
-		using RegistryKey? key = baseKey.OpenSubKey(record.cfw());
-		return key is null ? [] : key.GetValueNames().Select(name => Record.CreateRegistryValue(record.Hive, record.cfw(), name, key.GetValueKind(name),
+		using RegistryKey? key = baseKey.OpenSubKey(record.GetKeyPath());
+		return key is null ? [] : key.GetValueNames().Select(name => Record.CreateRegistryValue(record.Hive, record.GetKeyPath(), name, key.GetValueKind(name),
 			key.GetValue(name, null, RegistryValueOptions.DoNotExpandEnvironmentNames)!, record.View)).ToArray();
 	}
 }

@@ -17,7 +17,7 @@ public static class ExcludedEntityExtension
         // through unchanged.
         if (excludedEntity.SystemObjectType == SystemObjectKind.RegistryKey || excludedEntity.SystemObjectType == SystemObjectKind.RegistryValue)
         {
-            excludedEntity.RegistryKey = RegistryPathFormatter.efx(Record.aoi(excludedEntity.RegistryHive, excludedEntity.RegistryKey, excludedEntity.RegistryView));
+            excludedEntity.RegistryKey = RegistryPathFormatter.FormatKeyPath(Record.GetRedirectedKeyPath(excludedEntity.RegistryHive, excludedEntity.RegistryKey, excludedEntity.RegistryView));
         }
 
         return excludedEntity;
