@@ -20,6 +20,4 @@ public sealed record NodeComparer
     public static bool AreSame(Record first, Record second) =>
         first is not null && second is not null && first.Hive == second.Hive && first.View == second.View &&
         string.Equals(first.GetKeyPath(), second.GetKeyPath(), StringComparison.OrdinalIgnoreCase) && string.Equals(first.Name, second.Name, StringComparison.OrdinalIgnoreCase);
-
-    public static bool dzg(Record first, Record second) => AreSame(first, second);
 }

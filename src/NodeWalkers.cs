@@ -1,25 +1,26 @@
 public static class NodeWalkers {
     /// <summary>
-    /// Yields bdm then dze, each only when non-null, and both even when they are the same.
+    /// Yields GetContainingKey then GetParentKey, each only when non-null, and both even when they
+    /// are the same.
     /// </summary>
     public static IEnumerable<Record> EnumerateLinked(Record record) {
-        if (record.bdm() != null) {
-            yield return record.bdm();
+        if (record.GetContainingKey() != null) {
+            yield return record.GetContainingKey();
         }
-        if (record.dze() != null) {
-            yield return record.dze();
+        if (record.GetParentKey() != null) {
+            yield return record.GetParentKey();
         }
     }
 
     /// <summary>
-    /// Leaves out dze when NodeComparer.dzg matches it against bdm.
+    /// Leaves out GetParentKey when NodeComparer.AreSame matches it against GetContainingKey.
     /// </summary>
     public static IEnumerable<Record> EnumerateDistinctLinked(Record record) {
-        if (record.bdm() != null) {
-            yield return record.bdm();
+        if (record.GetContainingKey() != null) {
+            yield return record.GetContainingKey();
         }
-        if (record.dze() != null && !NodeComparer.dzg(record.dze(), record.bdm())) {
-            yield return record.dze();
+        if (record.GetParentKey() != null && !NodeComparer.AreSame(record.GetParentKey(), record.GetContainingKey())) {
+            yield return record.GetParentKey();
         }
     }
 }

@@ -120,8 +120,4 @@ public sealed class Record
     /// The parent of the record's key; null for a key at the top of the hive.
     /// </summary>
     public Record? GetParentKey() => key.LastIndexOf('\\') is > 0 and var index ? CreateRegistryKey(Hive, key[..index], View) : null;
-
-    public Record? bdm() => GetContainingKey();
-
-    public Record? dze() => GetParentKey();
 }
