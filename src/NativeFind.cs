@@ -14,7 +14,7 @@ internal static class NativeFind
     /// <summary>
     /// Starts a find on a path with a pattern; -1 when nothing is found or the folder cannot be read.
     /// </summary>
-    public static int p(string pattern, out Win32Native.FindData data)
+    public static int First(string pattern, out Win32Native.FindData data)
     {
         IntPtr handle = FindFirstFileW(pattern, out data);
         if (handle == new IntPtr(-1))
@@ -29,12 +29,12 @@ internal static class NativeFind
     /// <summary>
     /// The next result of the find; false when there is none.
     /// </summary>
-    public static bool p(int handle, out Win32Native.FindData data) => FindNextFileW(handles[handle], out data);
+    public static bool Next(int handle, out Win32Native.FindData data) => FindNextFileW(handles[handle], out data);
 
     /// <summary>
     /// Closes the find.
     /// </summary>
-    public static bool p(int handle) => handles.TryRemove(handle, out IntPtr native) && FindClose(native);
+    public static bool Close(int handle) => handles.TryRemove(handle, out IntPtr native) && FindClose(native);
 
     [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
     private static extern IntPtr FindFirstFileW(string lpFileName, out Win32Native.FindData lpFindFileData);

@@ -14,7 +14,7 @@ public static class PathGuard
     /// True when the folder is missing or its contents can be listed; false only for a folder that
     /// is there but may not be read.
     /// </summary>
-    public static bool bfl(string path)
+    public static bool CanRead(string path)
     {
         if (!Directory.Exists(path))
         {
@@ -33,10 +33,10 @@ public static class PathGuard
 
     /// <summary>
     /// Saves the folder's access rules, then lets the current user read it. Returns the saved rules
-    /// for bfl(path, saved) to put back, or null when the rules could not be changed (nothing to put
+    /// for RestoreAccess to put back, or null when the rules could not be changed (nothing to put
     /// back).
     /// </summary>
-    public static DirectorySecurity? dzw(string path)
+    public static DirectorySecurity? GrantRead(string path)
     {
         var folder = new DirectoryInfo(path);
         try
@@ -54,10 +54,10 @@ public static class PathGuard
     }
 
     /// <summary>
-    /// Puts back the access rules dzw saved. They are copied into a new object first: one read from
+    /// Puts back the access rules GrantRead saved. They are copied into a new object first: one read from
     /// disk and left unchanged would not be written.
     /// </summary>
-    public static void bfl(string path, DirectorySecurity saved)
+    public static void RestoreAccess(string path, DirectorySecurity saved)
     {
         var restored = new DirectorySecurity();
         restored.SetSecurityDescriptorSddlForm(saved.GetSecurityDescriptorSddlForm(AccessControlSections.Access), AccessControlSections.Access);

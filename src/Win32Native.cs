@@ -5,12 +5,12 @@ using FILETIME = System.Runtime.InteropServices.ComTypes.FILETIME;
 internal static partial class Win32Native
 {
     /// <summary>
-    /// WIN32_FIND_DATAW as FindFirstFileW and FindNextFileW fill it: p the attributes, U the name.
+    /// WIN32_FIND_DATAW as FindFirstFileW and FindNextFileW fill it.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
     internal struct FindData
     {
-        public FileAttributes p;
+        public FileAttributes Attributes;
         public FILETIME creationTime;
         public FILETIME lastAccessTime;
         public FILETIME lastWriteTime;
@@ -19,7 +19,7 @@ internal static partial class Win32Native
         public uint reserved0;
         public uint reserved1;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
-        public string U;
+        public string FileName;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
         public string alternateName;
 

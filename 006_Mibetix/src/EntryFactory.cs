@@ -5,8 +5,8 @@
 internal static class EntryFactory
 {
     public static FileSystemEntry bok(Win32Native.FindData item, SystemObjectKind kind, string path) =>
-        new FileSystemEntry(kind, item.p, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, path, item.U);
+        new FileSystemEntry(kind, item.Attributes, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, path, item.FileName);
 
     public static FileEntry bjz(Win32Native.FindData item, SystemObjectKind kind, string path) =>
-        new FileEntry(kind, item.p, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, item.U, path);
+        new FileEntry(kind, item.Attributes, item.CreationTime, item.LastAccessTime, item.LastWriteTime, item.Size, item.FileName, path);
 }

@@ -71,13 +71,13 @@ public static partial class FileSearch {
             // directly.
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
-        // The folder is unlocked only when the first find failed and PathGuard.bfl returns false.
+        int finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
+        // The folder is unlocked only when the first find failed and PathGuard.CanRead returns false.
         // restore is non-null exactly when that happened, and the find is retried once.
-        bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
-        var restore = isLocked ? PathGuard.dzw(basePath) : null;
+        bool isLocked = finder == -1 && !PathGuard.CanRead(basePath);
+        var restore = isLocked ? PathGuard.GrantRead(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
+            finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -94,19 +94,19 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
+                    if (item.FileName == StringLookup.Get(-1834250873) || item.FileName == StringLookup.Get(-1834243545)) {
                         // In a do-while, continue still evaluates the condition, so this moves on to
                         // the next find result.
                         continue;
                     }
 
                     node.avk(false);
-                    string next = string.Concat(basePath, item.U);
+                    string next = string.Concat(basePath, item.FileName);
 
                     // 如果判定項目為實體目錄，
                     // 並且不是符號連結，才執行遞迴操作
-                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
+                    if ((item.Attributes & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
                         // 如果不需要遞迴時，跳過此項目
                         if (!isRecursive) {
                             // Folders are never yielded here. Without recursion they are passed over,
@@ -121,11 +121,11 @@ public static partial class FileSearch {
                     }
                     // 如果判定項目為檔案，
                     // 並且名稱符合表達式語法時，回傳項目
-                    if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
-                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
+                    if ((item.Attributes & FileAttributes.Directory) != FileAttributes.Directory &&
+                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.FileName)))) {
                         yield return EntryFactory.bok(item, SystemObjectKind.File, next);
                     }
-                } while (NativeFind.p(finder, out item));
+                } while (NativeFind.Next(finder, out item));
 
                 // 回傳目前所在的目錄項目
                 if (!cancellationToken.IsCancellationRequested && includeRoot && node.dyg()) {
@@ -137,10 +137,10 @@ public static partial class FileSearch {
             if (finder != -1) {
                 // The handle is closed before protection is restored, the reverse of the
                 // unlock-then-open order above.
-                NativeFind.p(finder);
+                NativeFind.Close(finder);
             }
             if (restore is not null) {
-                PathGuard.bfl(basePath, restore);
+                PathGuard.RestoreAccess(basePath, restore);
             }
         }
     }
@@ -161,11 +161,11 @@ public static partial class FileSearch {
         if (!basePath.EndsWith(Path.DirectorySeparatorChar)) {
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
-        bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
-        var restore = isLocked ? PathGuard.dzw(basePath) : null;
+        int finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
+        bool isLocked = finder == -1 && !PathGuard.CanRead(basePath);
+        var restore = isLocked ? PathGuard.GrantRead(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
+            finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -180,17 +180,17 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
+                    if (item.FileName == StringLookup.Get(-1834250873) || item.FileName == StringLookup.Get(-1834243545)) {
                         continue;
                     }
 
                     node.avk(false);
-                    string next = string.Concat(basePath, item.U);
+                    string next = string.Concat(basePath, item.FileName);
 
                     // 如果判定項目為實體目錄，
                     // 並且不是符號連結，才執行遞迴操作
-                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
+                    if ((item.Attributes & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
                         // 如果不需要遞迴時，跳過此項目
                         if (!isRecursive) {
                             continue;
@@ -203,11 +203,11 @@ public static partial class FileSearch {
                     }
                     // 如果判定項目為檔案，
                     // 並且名稱符合表達式語法時，回傳項目
-                    if ((item.p & FileAttributes.Directory) != FileAttributes.Directory &&
-                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
+                    if ((item.Attributes & FileAttributes.Directory) != FileAttributes.Directory &&
+                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.FileName)))) {
                         yield return EntryFactory.bok(item, SystemObjectKind.File, next);
                     }
-                } while (NativeFind.p(finder, out item));
+                } while (NativeFind.Next(finder, out item));
 
                 // 回傳目前所在的目錄項目
                 if (!cancellationToken.IsCancellationRequested) {
@@ -217,10 +217,10 @@ public static partial class FileSearch {
             }
         } finally {
             if (finder != -1) {
-                NativeFind.p(finder);
+                NativeFind.Close(finder);
             }
             if (restore is not null) {
-                PathGuard.bfl(basePath, restore);
+                PathGuard.RestoreAccess(basePath, restore);
             }
         }
     }
@@ -241,11 +241,11 @@ public static partial class FileSearch {
         if (!basePath.EndsWith(Path.DirectorySeparatorChar)) {
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
-        bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
-        var restore = isLocked ? PathGuard.dzw(basePath) : null;
+        int finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
+        bool isLocked = finder == -1 && !PathGuard.CanRead(basePath);
+        var restore = isLocked ? PathGuard.GrantRead(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
+            finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -255,16 +255,16 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
+                    if (item.FileName == StringLookup.Get(-1834250873) || item.FileName == StringLookup.Get(-1834243545)) {
                         continue;
                     }
 
-                    string next = string.Concat(basePath, item.U);
+                    string next = string.Concat(basePath, item.FileName);
 
                     // 僅處理不是符號連結的實體目錄
-                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
-                        if (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U))) {
+                    if ((item.Attributes & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint) {
+                        if (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.FileName))) {
                             yield return EntryFactory.bok(item, SystemObjectKind.Directory, next);
                         }
 
@@ -275,14 +275,14 @@ public static partial class FileSearch {
                             }
                         }
                     }
-                } while (NativeFind.p(finder, out item));
+                } while (NativeFind.Next(finder, out item));
             }
         } finally {
             if (finder != -1) {
-                NativeFind.p(finder);
+                NativeFind.Close(finder);
             }
             if (restore is not null) {
-                PathGuard.bfl(basePath, restore);
+                PathGuard.RestoreAccess(basePath, restore);
             }
         }
     }
@@ -302,11 +302,11 @@ public static partial class FileSearch {
         if (!basePath.EndsWith(Path.DirectorySeparatorChar)) {
             basePath = string.Concat(basePath, Path.DirectorySeparatorChar);
         }
-        int finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
-        bool isLocked = finder == -1 && !PathGuard.bfl(basePath);
-        var restore = isLocked ? PathGuard.dzw(basePath) : null;
+        int finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out Win32Native.FindData item);
+        bool isLocked = finder == -1 && !PathGuard.CanRead(basePath);
+        var restore = isLocked ? PathGuard.GrantRead(basePath) : null;
         if (isLocked) {
-            finder = NativeFind.p(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
+            finder = NativeFind.First(string.Concat(basePath, StringLookup.Get(-1834250865)), out item);
         }
 
         try {
@@ -316,24 +316,24 @@ public static partial class FileSearch {
                         break;
                     }
                     // 排除當前與上層路徑
-                    if (item.U == StringLookup.Get(-1834250873) || item.U == StringLookup.Get(-1834243545)) {
+                    if (item.FileName == StringLookup.Get(-1834250873) || item.FileName == StringLookup.Get(-1834243545)) {
                         continue;
                     }
 
-                    string next = string.Concat(basePath, item.U);
-                    if ((item.p & FileAttributes.Directory) == FileAttributes.Directory &&
-                        (item.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint &&
-                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.U)))) {
+                    string next = string.Concat(basePath, item.FileName);
+                    if ((item.Attributes & FileAttributes.Directory) == FileAttributes.Directory &&
+                        (item.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint &&
+                        (!isFiltered || (searchPattern is not null && searchPattern.IsMatch(item.FileName)))) {
                         yield return next;
                     }
-                } while (NativeFind.p(finder, out item));
+                } while (NativeFind.Next(finder, out item));
             }
         } finally {
             if (finder != -1) {
-                NativeFind.p(finder);
+                NativeFind.Close(finder);
             }
             if (restore is not null) {
-                PathGuard.bfl(basePath, restore);
+                PathGuard.RestoreAccess(basePath, restore);
             }
         }
     }

@@ -10,17 +10,17 @@ public sealed class AccessRuleFormatter
     #endregion
 
     /// <summary>
-    /// PathGuard.bfl: false only for a folder that is there but may not be read.
+    /// PathGuard.CanRead: false only for a folder that is there but may not be read.
     /// </summary>
-    public static bool asz(string path) => PathGuard.bfl(path);
+    public static bool asz(string path) => PathGuard.CanRead(path);
 
     /// <summary>
-    /// PathGuard.dzw: lets the current user read the folder and returns the rules to put back.
+    /// PathGuard.GrantRead: lets the current user read the folder and returns the rules to put back.
     /// </summary>
-    public static System.Security.AccessControl.DirectorySecurity? cix(string path) => PathGuard.dzw(path);
+    public static System.Security.AccessControl.DirectorySecurity? cix(string path) => PathGuard.GrantRead(path);
 
     /// <summary>
-    /// PathGuard.bfl: puts back the rules cix saved.
+    /// PathGuard.RestoreAccess: puts back the rules cix saved.
     /// </summary>
-    public static void asz(string path, System.Security.AccessControl.DirectorySecurity saved) => PathGuard.bfl(path, saved);
+    public static void asz(string path, System.Security.AccessControl.DirectorySecurity saved) => PathGuard.RestoreAccess(path, saved);
 }

@@ -24,7 +24,7 @@ public static partial class FileSearch
 			directoryPath += Path.DirectorySeparatorChar;
 		}
 		Native.FindData data;
-		var findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
+		var findHandle = NativeFind.First(directoryPath + ResourceStrings.acv(91633177), out data);
 		// Access changes only when the first find fails and the check on the folder returns false.
 		// A folder that is just missing or empty does not cause an access change.
 		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
@@ -33,7 +33,7 @@ public static partial class FileSearch
 		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
 		if (grantAccess)
 		{
-			findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
+			findHandle = NativeFind.First(directoryPath + ResourceStrings.acv(91633177), out data);
 		}
 		try
 		{
@@ -47,19 +47,19 @@ public static partial class FileSearch
 					}
 					// The two compared names are the entries the find call returns for the folder
 					// itself and its parent. Leaving them in would make the scan recurse forever.
-					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					if (data.FileName != ResourceStrings.acv(91633160) && data.FileName != ResourceStrings.acv(91627271))
 					{
-						string path = directoryPath + data.U;
+						string path = directoryPath + data.FileName;
 						// Reparse points are skipped so that junctions and links are not followed,
 						// which would count targets twice or loop. With the filter on and a null
 						// matcher, nothing matches.
-						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.U)))
+						if ((data.Attributes & FileAttributes.Directory) == FileAttributes.Directory && (data.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint && (!filterEnabled || nameMatcher != null && nameMatcher.IsMatch(data.FileName)))
 						{
 							yield return path;
 						}
 					}
 				}
-				while (NativeFind.p(findHandle, out data));
+				while (NativeFind.Next(findHandle, out data));
 			}
 		}
 		finally
@@ -68,7 +68,7 @@ public static partial class FileSearch
 			{
 				// The handle is closed once the loop ends, which includes a break on cancellation,
 				// or once the enumerator is dropped early.
-				NativeFind.p(findHandle);
+				NativeFind.Close(findHandle);
 			}
 			if (savedAccess is not null)
 			{
@@ -92,12 +92,12 @@ public static partial class FileSearch
 			directoryPath += Path.DirectorySeparatorChar;
 		}
 		Native.FindData data;
-		var findHandle = NativeFind.p(directoryPath + pattern, out data);
+		var findHandle = NativeFind.First(directoryPath + pattern, out data);
 		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
 		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
 		if (grantAccess)
 		{
-			findHandle = NativeFind.p(directoryPath + pattern, out data);
+			findHandle = NativeFind.First(directoryPath + pattern, out data);
 		}
 		try
 		{
@@ -109,10 +109,10 @@ public static partial class FileSearch
 					{
 						break;
 					}
-					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					if (data.FileName != ResourceStrings.acv(91633160) && data.FileName != ResourceStrings.acv(91627271))
 					{
-						string subPath = directoryPath + data.U;
-						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+						string subPath = directoryPath + data.FileName;
+						if ((data.Attributes & FileAttributes.Directory) == FileAttributes.Directory && (data.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
 							yield return EntryFactory.bjz(data, SystemObjectKind.Directory, subPath);
 							if (recurse)
@@ -125,14 +125,14 @@ public static partial class FileSearch
 						}
 					}
 				}
-				while (NativeFind.p(findHandle, out data));
+				while (NativeFind.Next(findHandle, out data));
 			}
 		}
 		finally
 		{
 			if (findHandle != -1)
 			{
-				NativeFind.p(findHandle);
+				NativeFind.Close(findHandle);
 			}
 			if (savedAccess is not null)
 			{
@@ -189,12 +189,12 @@ public static partial class FileSearch
 			rootPath += Path.DirectorySeparatorChar;
 		}
 		Native.FindData data;
-		var findHandle = NativeFind.p(rootPath + pattern, out data);
+		var findHandle = NativeFind.First(rootPath + pattern, out data);
 		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(rootPath);
 		var savedAccess = grantAccess ? AccessRuleFormatter.cix(rootPath) : null;
 		if (grantAccess)
 		{
-			findHandle = NativeFind.p(rootPath + pattern, out data);
+			findHandle = NativeFind.First(rootPath + pattern, out data);
 		}
 		var directoryEntry = EntryFactory.bjz(data, SystemObjectKind.Directory, rootPath);
 		try
@@ -208,11 +208,11 @@ public static partial class FileSearch
 					{
 						break;
 					}
-					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					if (data.FileName != ResourceStrings.acv(91633160) && data.FileName != ResourceStrings.acv(91627271))
 					{
 						directoryEntry.zq(false);
-						string path = rootPath + data.U;
-						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
+						string path = rootPath + data.FileName;
+						if ((data.Attributes & FileAttributes.Directory) == FileAttributes.Directory && (data.Attributes & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
 							if (recurse)
 							{
@@ -222,13 +222,13 @@ public static partial class FileSearch
 								}
 							}
 						}
-						else if ((data.p & FileAttributes.Directory) != FileAttributes.Directory)
+						else if ((data.Attributes & FileAttributes.Directory) != FileAttributes.Directory)
 						{
 							yield return EntryFactory.bjz(data, SystemObjectKind.File, path);
 						}
 					}
 				}
-				while (NativeFind.p(findHandle, out data));
+				while (NativeFind.Next(findHandle, out data));
 				if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
 				{
 					yield return directoryEntry;
@@ -239,7 +239,7 @@ public static partial class FileSearch
 		{
 			if (findHandle != -1)
 			{
-				NativeFind.p(findHandle);
+				NativeFind.Close(findHandle);
 			}
 			if (savedAccess is not null)
 			{
