@@ -9,17 +9,17 @@ internal static class NativeMethods
     /// MonitorFromWindow: the monitor the window is on; flag 2 takes the nearest one.
     /// </summary>
     [DllImport("user32.dll", EntryPoint = "MonitorFromWindow")]
-    public static extern IntPtr p(IntPtr window, int flags);
+    public static extern IntPtr MonitorFromWindow(IntPtr window, int flags);
 
     /// <summary>
     /// GetMonitorInfo: fills the object it is given, whose size field is set first.
     /// </summary>
     [DllImport("user32.dll", EntryPoint = "GetMonitorInfoW")]
-    public static extern bool p(HandleRef monitor, [In, Out] V.MonitorInfo info);
+    public static extern bool GetMonitorInfo(HandleRef monitor, [In, Out] MonitorStructs.MonitorInfo info);
 
     /// <summary>
     /// GetMonitorInfo under the other view of the structure.
     /// </summary>
     [DllImport("user32.dll", EntryPoint = "GetMonitorInfoW")]
-    public static extern bool p(HandleRef monitor, [In, Out] V.WindowPlacementInfo info);
+    public static extern bool GetMonitorInfo(HandleRef monitor, [In, Out] MonitorStructs.WindowPlacementInfo info);
 }

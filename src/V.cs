@@ -1,56 +1,56 @@
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Two views of user32's MONITORINFO (size, monitor rectangle, work rectangle r, flags), one per
+/// Two views of user32's MONITORINFO (size, monitor rectangle, work rectangle, flags), one per
 /// title bar. They are classes so the native call fills the object the caller passes and reads back.
 /// </summary>
-public static class V
+public static class MonitorStructs
 {
     /// <summary>
-    /// The 006 title bar's view: dsx the size, r the work area.
+    /// The App.Widgets title bar's view.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public sealed class MonitorInfo
     {
-        public int dsx;
+        public int size;
         public MonitorArea monitor;
-        public MonitorArea r;
+        public MonitorArea workArea;
         public int flags;
     }
 
     /// <summary>
-    /// A rectangle in device pixels: p left, dsy top, r right, P bottom.
+    /// A rectangle in device pixels.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct MonitorArea
     {
-        public int p;
-        public int dsy;
-        public int r;
-        public int P;
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
     }
 
     /// <summary>
-    /// The 008 title bar's view: drn the size, r the work area.
+    /// The ScanUi title bar's view.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public sealed class WindowPlacementInfo
     {
-        public int drn;
+        public int size;
         public MonitorRect monitor;
-        public MonitorRect r;
+        public MonitorRect workArea;
         public int flags;
     }
 
     /// <summary>
-    /// A rectangle in device pixels: p left, dro top, r right, P bottom.
+    /// A rectangle in device pixels.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct MonitorRect
     {
-        public int p;
-        public int dro;
-        public int r;
-        public int P;
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
     }
 }

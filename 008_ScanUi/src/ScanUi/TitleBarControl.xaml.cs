@@ -207,7 +207,7 @@ public sealed partial class TitleBarControl : UserControl
         // The window handle exists only once the window has a source. That is why this runs from
         // Loaded.
         var interop = new System.Windows.Interop.WindowInteropHelper(window); 
-        IntPtr hwnd = NativeMethods.p(interop.Handle, MonitorDefaultToNearest);
+        IntPtr hwnd = NativeMethods.MonitorFromWindow(interop.Handle, MonitorDefaultToNearest);
         var monitor = GetMonitorInfo(window, hwnd);
 
         if (System.Windows.Interop.HwndSource.FromHwnd(hwnd: interop.Handle)?.CompositionTarget is not {} target)
@@ -218,11 +218,11 @@ public sealed partial class TitleBarControl : UserControl
         // The work area is in device pixels. Converting to device-independent units makes MaxWidth
         // and MaxHeight correct under DPI scaling.
         System.Windows.Media.Matrix      factors    = target.TransformFromDevice;
-        V.MonitorRect      workArea   = monitor.r;
+        MonitorStructs.MonitorRect      workArea   = monitor.workArea;
         System.Windows.Point point = factors.Transform(
             point: new System.Windows.Point(
-                x: workArea.r  - workArea.p,
-                y: workArea.P - workArea.dro
+                x: workArea.right  - workArea.left,
+                y: workArea.bottom - workArea.top
                 )
             );
 
@@ -234,8 +234,8 @@ public sealed partial class TitleBarControl : UserControl
         // call only sets the size limits.
         if (userResize)
         {
-            window.Top  = factors.Transform(new System.Windows.Point(workArea.p, workArea.dro)).Y;
-            window.Left = factors.Transform(new System.Windows.Point(workArea.p, workArea.dro)).X;
+            window.Top  = factors.Transform(new System.Windows.Point(workArea.left, workArea.top)).Y;
+            window.Left = factors.Transform(new System.Windows.Point(workArea.left, workArea.top)).X;
         }
 
         if (!CanResize)
@@ -247,12 +247,12 @@ public sealed partial class TitleBarControl : UserControl
         window.MaxHeight = point.Y;
     }
 
-    private static V.WindowPlacementInfo GetMonitorInfo(Window window, IntPtr hMonitor)
+    private static MonitorStructs.WindowPlacementInfo GetMonitorInfo(Window window, IntPtr hMonitor)
     {
-        var monitorInfo = new V.WindowPlacementInfo();
+        var monitorInfo = new MonitorStructs.WindowPlacementInfo();
         // The native structure must have its own size filled in before the call.
-        monitorInfo.drn = Marshal.SizeOf(monitorInfo);
-        NativeMethods.p(new HandleRef(window, hMonitor), monitorInfo);
+        monitorInfo.size = Marshal.SizeOf(monitorInfo);
+        NativeMethods.GetMonitorInfo(new HandleRef(window, hMonitor), monitorInfo);
         return monitorInfo;
     }
 

@@ -193,7 +193,7 @@ public sealed partial class TitleBarControl
 
         // Win32 values are device pixels; the width and height and, on a maximize, Top and Left
         // are scaled to WPF units below.
-        var workingAreawin32 = GetMonitorInfo(thisWindow, NativeMethods.p(windowInteropHelper.Handle,
+        var workingAreawin32 = GetMonitorInfo(thisWindow, NativeMethods.MonitorFromWindow(windowInteropHelper.Handle,
             2));
 
         var hwndSource = HwndSource.FromHwnd(windowInteropHelper.Handle);
@@ -202,8 +202,8 @@ public sealed partial class TitleBarControl
         var dpiAdjustment = hwndSource.CompositionTarget.TransformFromDevice;
 
         var workingAreawpf = dpiAdjustment.Transform(new Point(
-            workingAreawin32.r.r - workingAreawin32.r.p,
-            workingAreawin32.r.P - workingAreawin32.r.dsy
+            workingAreawin32.workArea.right - workingAreawin32.workArea.left,
+            workingAreawin32.workArea.bottom - workingAreawin32.workArea.top
         ));
 
         // Recorded before any move, so a restore returns to the pre-maximize position.
@@ -212,8 +212,8 @@ public sealed partial class TitleBarControl
 
         if (maximized)
         {
-            thisWindow.Top = dpiAdjustment.Transform(new Point(workingAreawin32.r.p, workingAreawin32.r.dsy)).Y;
-            thisWindow.Left = dpiAdjustment.Transform(new Point(workingAreawin32.r.p, workingAreawin32.r.dsy)).X;
+            thisWindow.Top = dpiAdjustment.Transform(new Point(workingAreawin32.workArea.left, workingAreawin32.workArea.top)).Y;
+            thisWindow.Left = dpiAdjustment.Transform(new Point(workingAreawin32.workArea.left, workingAreawin32.workArea.top)).X;
         }
 
         // Non-resizable windows keep their own size limits.
@@ -223,15 +223,15 @@ public sealed partial class TitleBarControl
         thisWindow.MaxHeight = workingAreawpf.Y;
     }
 
-    private static V.MonitorInfo GetMonitorInfo(
+    private static MonitorStructs.MonitorInfo GetMonitorInfo(
         Window window,
         nint handle)
     {
-        var workingAreawin32 = new V.MonitorInfo();
+        var workingAreawin32 = new MonitorStructs.MonitorInfo();
         // The structure's size field must be set before the native call fills it.
-        workingAreawin32.dsx = Marshal.SizeOf(workingAreawin32);
+        workingAreawin32.size = Marshal.SizeOf(workingAreawin32);
 
-        NativeMethods.p(new HandleRef(window, handle), workingAreawin32);
+        NativeMethods.GetMonitorInfo(new HandleRef(window, handle), workingAreawin32);
 
         return workingAreawin32;
     }
