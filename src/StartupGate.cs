@@ -14,7 +14,7 @@ public static class StartupGate
     /// True for the first copy of the program, which takes the named mutex; false while another
     /// copy holds it.
     /// </summary>
-    public static bool ta()
+    public static bool TryEnter()
     {
         if (instance != null) return true;
 

@@ -46,12 +46,12 @@ public class StartTests
         otherCopy.Start();
         held.Wait();
 
-        Assert.False(StartupGate.ta());
+        Assert.False(StartupGate.TryEnter());
 
         done.Set();
         otherCopy.Join();
-        Assert.True(StartupGate.ta());
-        Assert.True(StartupGate.ta());
+        Assert.True(StartupGate.TryEnter());
+        Assert.True(StartupGate.TryEnter());
     }
 
     [Fact]

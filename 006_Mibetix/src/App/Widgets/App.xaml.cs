@@ -85,7 +85,7 @@ namespace App.Widgets
         {
             // When the gate returns false, the process ends without creating the application or
             // any window.
-            if (!StartupGate.ta())
+            if (!StartupGate.TryEnter())
                 return;
 
             MainApplication app = new MainApplication();
