@@ -6,29 +6,29 @@ using System.Runtime.InteropServices;
 /// AND mask, so it is twice the image's.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal struct w
+internal struct BitmapInfoHeader
 {
     public uint HeaderSize;
 
     /// <summary>
     /// The width in pixels.
     /// </summary>
-    public int dtb;
+    public int Width;
 
     /// <summary>
     /// The height of both masks, twice the image's.
     /// </summary>
-    public int r;
+    public int Height;
 
     /// <summary>
     /// The planes (1).
     /// </summary>
-    public ushort P;
+    public ushort Planes;
 
     /// <summary>
     /// The bits per pixel.
     /// </summary>
-    public ushort X;
+    public ushort BitCount;
 
     public uint Compression;
 
@@ -41,19 +41,12 @@ internal struct w
     /// <summary>
     /// The colours used, the palette's length; 0 means none, or all for 8 bits or fewer.
     /// </summary>
-    public uint M;
+    public uint ColorsUsed;
 
     public uint ColorsImportant;
 
     /// <summary>
     /// Writes the header.
     /// </summary>
-    public readonly void dtd(Stream stream) => StreamStructs.Write(stream, this);
-
-    /// <summary>
-    /// 004's IconFileBase names the width and the write so.
-    /// </summary>
-    public readonly int dml => dtb;
-
-    public readonly void dmn(Stream stream) => dtd(stream);
+    public readonly void Write(Stream stream) => StreamStructs.Write(stream, this);
 }

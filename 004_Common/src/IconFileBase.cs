@@ -9,7 +9,7 @@ using r = IconCompressionType;
 
 internal abstract partial class IconFileBase
 {
-    protected w
+    protected BitmapInfoHeader
         imageInfo;
 
     protected A[]                   images = Array.Empty<A>();
@@ -35,18 +35,18 @@ internal abstract partial class IconFileBase
 
             nl entry = new nl
             {
-                chz = (byte)imageInfo.M,
-                chy = (byte)(imageInfo.r / 2),
+                chz = (byte)imageInfo.ColorsUsed,
+                chy = (byte)(imageInfo.Height / 2),
                 cia = 0,
-                chx = (byte)imageInfo.dml,
-                cid = (uint)(sizeof(w) +
+                chx = (byte)imageInfo.Width,
+                cid = (uint)(sizeof(BitmapInfoHeader) +
                              (sizeof(A) *
                               __nfef4f14c2d37f51004cec43e()) +
                              xorMask.Length +
                              andMask.Length),
                 cie = (uint)(sizeof(bj) + sizeof(nl)),
-                cic = imageInfo.X,
-                cib = imageInfo.P
+                cic = imageInfo.BitCount,
+                cib = imageInfo.Planes
             };
 
             entry.cig(stream);
@@ -54,7 +54,7 @@ internal abstract partial class IconFileBase
             stream.Seek(entry.cie,
                         SeekOrigin.Begin);
 
-            imageInfo.dmn(stream);
+            imageInfo.Write(stream);
 
             byte[] imageBytes = new byte[sizeof(A) * __nfef4f14c2d37f51004cec43e()];
 

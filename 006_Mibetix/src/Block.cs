@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
-using BlockHeader = w;
+using BlockHeader = BitmapInfoHeader;
 using PixelColor = PackedColor;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]

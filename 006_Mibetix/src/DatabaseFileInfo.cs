@@ -98,14 +98,14 @@ internal sealed class DefaultPresenter : IconBuilder
 		{
 			// IHDR: width and height big-endian at 16 and 20, bit depth at 24, colour type at 25.
 			int channels = bytes[25] switch { 2 => 3, 4 => 2, 6 => 4, _ => 1 };
-			header = new w { HeaderSize = 40, dtb = BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), r = 2 * BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)), P = 1, X = (ushort)(bytes[24] * channels) };
+			header = new BitmapInfoHeader { HeaderSize = 40, Width = BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), Height = 2 * BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)), Planes = 1, BitCount = (ushort)(bytes[24] * channels) };
 			imageData = bytes;
 			return;
 		}
 		MemoryStream dib = new MemoryStream(bytes);
-		header = StreamStructs.Read<w>(dib);
-		entries = StreamStructs.Read<PixelColor>(dib, header.M != 0 ? (int)header.M : header.X <= 8 ? 1 << header.X : 0);
-		imageData = new byte[Stride(header.dtb, header.X) * (header.r / 2)];
+		header = StreamStructs.Read<BitmapInfoHeader>(dib);
+		entries = StreamStructs.Read<PixelColor>(dib, header.ColorsUsed != 0 ? (int)header.ColorsUsed : header.BitCount <= 8 ? 1 << header.BitCount : 0);
+		imageData = new byte[Stride(header.Width, header.BitCount) * (header.Height / 2)];
 		dib.ReadExactly(imageData);
 		maskData = bytes[(int)dib.Position..];
 	}
@@ -127,14 +127,14 @@ internal sealed class DefaultPresenter : IconBuilder
 	/// <summary>
 	/// The image's byte count in the file.
 	/// </summary>
-	internal int Length => format == r.PNG ? imageData.Length : Unsafe.SizeOf<w>() + Unsafe.SizeOf<PixelColor>() * entries.Length + imageData.Length + maskData.Length;
+	internal int Length => format == r.PNG ? imageData.Length : Unsafe.SizeOf<BitmapInfoHeader>() + Unsafe.SizeOf<PixelColor>() * entries.Length + imageData.Length + maskData.Length;
 
 	/// <summary>
 	/// Writes a DIB as an icon file holds it; 009's DefaultDescriptor009 writes its own so.
 	/// </summary>
-	internal static void WriteBitmap(Stream stream, w header, PixelColor[] palette, byte[] xorMask, byte[] andMask)
+	internal static void WriteBitmap(Stream stream, BitmapInfoHeader header, PixelColor[] palette, byte[] xorMask, byte[] andMask)
 	{
-		header.dtd(stream);
+		header.Write(stream);
 		stream.Write(MemoryMarshal.AsBytes(palette.AsSpan()));
 		stream.Write(xorMask);
 		stream.Write(andMask);

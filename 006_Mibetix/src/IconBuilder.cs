@@ -10,10 +10,10 @@ using r = IconCompressionType;
 internal abstract partial class IconBuilder
 {
     /// <summary>
-    /// The header is written straight after the stream header, so its size must match sizeof(w)
+    /// The header is written straight after the stream header, so its size must match sizeof(BitmapInfoHeader)
     /// used in the offset below.
     /// </summary>
-    protected w header;
+    protected BitmapInfoHeader header;
 
     protected PixelColor[] entries = Array.Empty<PixelColor>();
 
@@ -37,20 +37,20 @@ internal abstract partial class IconBuilder
             wordTriple.adm(memoryStream);
             StreamHeader streamHeader = new StreamHeader
             {
-                flags = (byte)this.header.M,
-                subversion = (byte)(this.header.r / 2u),
+                flags = (byte)this.header.ColorsUsed,
+                subversion = (byte)(this.header.Height / 2u),
                 mode = 0,
-                version = (byte)this.header.dtb,
-                offset = (uint)(sizeof(w) + sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
+                version = (byte)this.header.Width,
+                offset = (uint)(sizeof(BitmapInfoHeader) + sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
                 length = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
-                size = this.header.X,
-                count = this.header.P
+                size = this.header.BitCount,
+                count = this.header.Planes
             };
             streamHeader.cng(memoryStream);
             // Seeking to length places the header right after the WordTriple and StreamHeader,
             // whose combined size is length.
             memoryStream.Seek((long)streamHeader.length, SeekOrigin.Begin);
-            this.header.dtd(memoryStream);
+            this.header.Write(memoryStream);
             // The entries array is pinned so its raw bytes can be copied out unchanged in memory
             // layout order.
             byte[] array = new byte[sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e()];
@@ -81,7 +81,7 @@ internal abstract partial class IconBuilder
     /// <summary>
     /// The parts of the image, for IconImage to fill from a bitmap and to read.
     /// </summary>
-    internal w Header { get => header; set => header = value; }
+    internal BitmapInfoHeader Header { get => header; set => header = value; }
 
     internal PixelColor[] Palette { get => entries; set => entries = value; }
 

@@ -10,7 +10,7 @@ internal abstract class ArchiveEntryBase
     /// Entries, ExtraData and Comment start as empty arrays, never null; Archive has no initial
     /// value.
     /// </summary>
-    protected w Archive;
+    protected BitmapInfoHeader Archive;
     protected ArchiveFileEntry[] Entries = Array.Empty<ArchiveFileEntry>();
     protected byte[] ExtraData = Array.Empty<byte>();
     protected byte[] Comment = Array.Empty<byte>();

@@ -31,9 +31,9 @@ public sealed class IconImage
         image.ReadImage(new MemoryStream(bytes));
     }
 
-    public Size Size() => new Size(image.Header.dtb, image.Header.r / 2);
+    public Size Size() => new Size(image.Header.Width, image.Header.Height / 2);
 
-    public PixelFormat BitsPerPixel() => image.Header.X switch
+    public PixelFormat BitsPerPixel() => image.Header.BitCount switch
     {
         1 => PixelFormat.Format1bppIndexed,
         4 => PixelFormat.Format4bppIndexed,
@@ -70,7 +70,7 @@ public sealed class IconImage
         image.ImageData = png.ToArray();
         image.Palette = [];
         image.MaskData = [];
-        image.Header = image.Header with { X = 32, M = 0 };
+        image.Header = image.Header with { BitCount = 32, ColorsUsed = 0 };
         image.format = IconCompressionType.PNG;
         entry = NewEntry();
     }
@@ -113,7 +113,7 @@ public sealed class IconImage
                 }
             }
         }
-        image.Header = new w { HeaderSize = 40, dtb = width, r = 2 * height, P = 1, X = (ushort)bitsPerPixel, M = (uint)colours.Length };
+        image.Header = new BitmapInfoHeader { HeaderSize = 40, Width = width, Height = 2 * height, Planes = 1, BitCount = (ushort)bitsPerPixel, ColorsUsed = (uint)colours.Length };
         image.Palette = System.Array.ConvertAll(colours, colour => new PackedColor { Red = colour.R, Green = colour.G, Blue = colour.B });
         image.ImageData = xorMask;
         image.MaskData = andMask;
@@ -133,11 +133,11 @@ public sealed class IconImage
     /// </summary>
     private StreamHeader NewEntry() => new StreamHeader
     {
-        version = (byte)image.Header.dtb,
-        subversion = (byte)(image.Header.r / 2),
-        flags = (byte)image.Header.M,
-        count = image.Header.P,
-        size = image.Header.X
+        version = (byte)image.Header.Width,
+        subversion = (byte)(image.Header.Height / 2),
+        flags = (byte)image.Header.ColorsUsed,
+        count = image.Header.Planes,
+        size = image.Header.BitCount
     };
 }
 }
