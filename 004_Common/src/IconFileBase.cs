@@ -35,23 +35,23 @@ internal abstract partial class IconFileBase
 
             nl entry = new nl
             {
-                chz = (byte)imageInfo.ColorsUsed,
-                chy = (byte)(imageInfo.Height / 2),
-                cia = 0,
-                chx = (byte)imageInfo.Width,
-                cid = (uint)(sizeof(BitmapInfoHeader) +
+                colorCount = (byte)imageInfo.ColorsUsed,
+                height = (byte)(imageInfo.Height / 2),
+                reserved = 0,
+                width = (byte)imageInfo.Width,
+                byteCount = (uint)(sizeof(BitmapInfoHeader) +
                              (sizeof(A) *
                               __nfef4f14c2d37f51004cec43e()) +
                              xorMask.Length +
                              andMask.Length),
-                cie = (uint)(sizeof(bj) + sizeof(nl)),
-                cic = imageInfo.BitCount,
-                cib = imageInfo.Planes
+                imageOffset = (uint)(sizeof(bj) + sizeof(nl)),
+                bitCount = imageInfo.BitCount,
+                planes = imageInfo.Planes
             };
 
-            entry.cig(stream);
+            entry.Write(stream);
 
-            stream.Seek(entry.cie,
+            stream.Seek(entry.imageOffset,
                         SeekOrigin.Begin);
 
             imageInfo.Write(stream);
@@ -83,8 +83,8 @@ internal abstract partial class IconFileBase
             stream.Position = 0L;
 
             return new Icon(stream,
-                            entry.chx,
-                            entry.chy);
+                            entry.width,
+                            entry.height);
         }
     }
 

@@ -37,8 +37,8 @@ internal abstract class CommandBase
         SingleIcon icon = new SingleIcon(string.Empty);
         foreach (StreamHeader entry in entries)
         {
-            stream.Position = start + entry.length;
-            byte[] bytes = new byte[entry.offset];
+            stream.Position = start + entry.imageOffset;
+            byte[] bytes = new byte[entry.byteCount];
             stream.ReadExactly(bytes);
             icon.AddImage(new IconImage(entry, bytes));
         }
@@ -58,10 +58,10 @@ internal abstract class CommandBase
         foreach (IconImage image in icon)
         {
             StreamHeader entry = image.entry;
-            entry.offset = (uint)image.Length;
-            entry.length = place;
-            entry.cng(stream);
-            place += entry.offset;
+            entry.byteCount = (uint)image.Length;
+            entry.imageOffset = place;
+            entry.Write(stream);
+            place += entry.byteCount;
         }
         foreach (IconImage image in icon)
         {

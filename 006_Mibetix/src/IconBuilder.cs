@@ -37,19 +37,19 @@ internal abstract partial class IconBuilder
             wordTriple.adm(memoryStream);
             StreamHeader streamHeader = new StreamHeader
             {
-                flags = (byte)this.header.ColorsUsed,
-                subversion = (byte)(this.header.Height / 2u),
-                mode = 0,
-                version = (byte)this.header.Width,
-                offset = (uint)(sizeof(BitmapInfoHeader) + sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
-                length = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
-                size = this.header.BitCount,
-                count = this.header.Planes
+                colorCount = (byte)this.header.ColorsUsed,
+                height = (byte)(this.header.Height / 2u),
+                reserved = 0,
+                width = (byte)this.header.Width,
+                byteCount = (uint)(sizeof(BitmapInfoHeader) + sizeof(PixelColor) * this.__nfef4f14c2d37f51004cec43e() + this.imageData.Length + this.maskData.Length),
+                imageOffset = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
+                bitCount = this.header.BitCount,
+                planes = this.header.Planes
             };
-            streamHeader.cng(memoryStream);
-            // Seeking to length places the header right after the WordTriple and StreamHeader,
-            // whose combined size is length.
-            memoryStream.Seek((long)streamHeader.length, SeekOrigin.Begin);
+            streamHeader.Write(memoryStream);
+            // Seeking to imageOffset places the header right after the WordTriple and StreamHeader,
+            // whose combined size is imageOffset.
+            memoryStream.Seek((long)streamHeader.imageOffset, SeekOrigin.Begin);
             this.header.Write(memoryStream);
             // The entries array is pinned so its raw bytes can be copied out unchanged in memory
             // layout order.
@@ -66,7 +66,7 @@ internal abstract partial class IconBuilder
             memoryStream.Write(this.maskData, 0, this.maskData.Length);
             // Rewind so Icon reads from the start of the stream.
             memoryStream.Position = 0L;
-            Icon result = new Icon(memoryStream, (int)streamHeader.version, (int)streamHeader.subversion);
+            Icon result = new Icon(memoryStream, (int)streamHeader.width, (int)streamHeader.height);
             // The stream is disposed once the Icon has been constructed from it.
             memoryStream.Dispose();
             return result;

@@ -133,11 +133,11 @@ public sealed class IconImage
     /// </summary>
     private StreamHeader NewEntry() => new StreamHeader
     {
-        version = (byte)image.Header.Width,
-        subversion = (byte)(image.Header.Height / 2),
-        flags = (byte)image.Header.ColorsUsed,
-        count = image.Header.Planes,
-        size = image.Header.BitCount
+        width = (byte)image.Header.Width,
+        height = (byte)(image.Header.Height / 2),
+        colorCount = (byte)image.Header.ColorsUsed,
+        planes = image.Header.Planes,
+        bitCount = image.Header.BitCount
     };
 }
 }
