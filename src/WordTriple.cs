@@ -4,19 +4,19 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal partial struct WordTriple
 {
-    public ushort Major;
-    public ushort Minor;
-    public ushort Build;
+    public ushort Reserved;
+    public ushort Type;
+    public ushort Count;
 
     /// <summary>
     /// Fields follow declaration order with two-byte packing, so the layout is three ushorts, six
     /// bytes in all.
     /// </summary>
-    public WordTriple(ushort major, ushort minor, ushort build)
+    public WordTriple(ushort reserved, ushort type, ushort count)
     {
-        Major = major;
-        Minor = minor;
-        Build = build;
+        Reserved = reserved;
+        Type = type;
+        Count = count;
     }
 
     /// <summary>
@@ -28,26 +28,17 @@ internal partial struct WordTriple
     }
 
     /// <summary>
-    /// The header of a new icon file (ICONDIR): reserved 0, type 1, no images yet in Build.
+    /// The header of a new icon file (ICONDIR): reserved 0, type 1, no images yet in Count.
     /// </summary>
-    public static WordTriple adl() => new WordTriple(0, 1, 0);
+    public static WordTriple CreateIconHeader() => new WordTriple(0, 1, 0);
 
     /// <summary>
     /// Writes the three fields in order.
     /// </summary>
-    public readonly void adm(Stream s) => StreamStructs.Write(s, this);
+    public readonly void Write(Stream s) => StreamStructs.Write(s, this);
 
     /// <summary>
     /// Reads the three fields in order.
     /// </summary>
     public void LoadStream(Stream s) => this = StreamStructs.Read<WordTriple>(s);
-
-    /// <summary>
-    /// 004's IconFileBase names adl, Build and adm so.
-    /// </summary>
-    public static WordTriple aae() => adl();
-
-    public ushort aad { readonly get => Build; set => Build = value; }
-
-    public readonly void aaf(Stream s) => adm(s);
 }

@@ -29,9 +29,9 @@ internal abstract partial class IconFileBase
         {
             using MemoryStream stream = new MemoryStream();
 
-            bj fileHeader = bj.aae();
-            fileHeader.aad = 1;
-            fileHeader.aaf(stream);
+            bj fileHeader = bj.CreateIconHeader();
+            fileHeader.Count = 1;
+            fileHeader.Write(stream);
 
             nl entry = new nl
             {

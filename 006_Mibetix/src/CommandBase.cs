@@ -18,7 +18,7 @@ internal abstract class CommandBase
         try
         {
             WordTriple header = new WordTriple(stream);
-            return header.Major == 0 && header.Minor == 1 && header.Build > 0;
+            return header.Reserved == 0 && header.Type == 1 && header.Count > 0;
         }
         finally
         {
@@ -33,7 +33,7 @@ internal abstract class CommandBase
     {
         long start = stream.Position;
         WordTriple header = new WordTriple(stream);
-        StreamHeader[] entries = StreamStructs.Read<StreamHeader>(stream, header.Build);
+        StreamHeader[] entries = StreamStructs.Read<StreamHeader>(stream, header.Count);
         SingleIcon icon = new SingleIcon(string.Empty);
         foreach (StreamHeader entry in entries)
         {
@@ -51,9 +51,9 @@ internal abstract class CommandBase
     public void Write(IconCollection icons, Stream stream)
     {
         SingleIcon icon = icons[0];
-        WordTriple header = WordTriple.adl();
-        header.Build = (ushort)icon.GetImageCount();
-        header.adm(stream);
+        WordTriple header = WordTriple.CreateIconHeader();
+        header.Count = (ushort)icon.GetImageCount();
+        header.Write(stream);
         uint place = (uint)(Unsafe.SizeOf<WordTriple>() + Unsafe.SizeOf<StreamHeader>() * icon.GetImageCount());
         foreach (IconImage image in icon)
         {

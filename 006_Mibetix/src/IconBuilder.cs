@@ -32,9 +32,9 @@ internal abstract partial class IconBuilder
         get
         {
             MemoryStream memoryStream = new MemoryStream();
-            WordTriple wordTriple = WordTriple.adl();
-            wordTriple.Build = 1;
-            wordTriple.adm(memoryStream);
+            WordTriple wordTriple = WordTriple.CreateIconHeader();
+            wordTriple.Count = 1;
+            wordTriple.Write(memoryStream);
             StreamHeader streamHeader = new StreamHeader
             {
                 colorCount = (byte)this.header.ColorsUsed,
