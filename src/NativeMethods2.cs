@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-internal static class NativeMethods2
+internal static class IconNativeMethods
 {
     /// <summary>
     /// user32 GetIconInfo: an icon's hotspot and its mask and colour bitmaps.

@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 /// Every cache compares keys with OrdinalIgnoreCase, so keys differing only by case share one
 /// entry.
 /// </summary>
-public static class StringCaches2
+public static class EntryAndDriverCaches
 {
     private static readonly ConcurrentDictionary<string, string> entryByIdCache = new(StringComparer.OrdinalIgnoreCase);
     private static readonly ConcurrentDictionary<string, string> entryByPatternCache = new(StringComparer.OrdinalIgnoreCase);

@@ -246,7 +246,7 @@ public sealed class SingleIcon : IEnumerable<IconImage>
     {
         ViewState iconInfo;
         // The bitmap from iconInfo.Stride is passed as the mask for the one from iconInfo.Origin.
-        if (NativeMethods2.GetIconInfo(icon.Handle, out iconInfo) == false)
+        if (IconNativeMethods.GetIconInfo(icon.Handle, out iconInfo) == false)
         {
             throw new System.Exception("Couldn't get icon info!");
         }
@@ -270,8 +270,8 @@ public sealed class SingleIcon : IEnumerable<IconImage>
             // the early 32-bit return.
             bitmap?.Dispose();
             bitmap2?.Dispose();
-            NativeMethods2.DeleteObject(iconInfo.Origin);
-            NativeMethods2.DeleteObject(iconInfo.Stride);
+            IconNativeMethods.DeleteObject(iconInfo.Origin);
+            IconNativeMethods.DeleteObject(iconInfo.Stride);
         }
     }
 
