@@ -189,28 +189,28 @@ public sealed partial class ScanController
 	/// <summary>
 	/// Raised when a scan run by Scan completes.
 	/// </summary>
-	public event EventHandler? dry;
+	public event EventHandler? ScanCompleted;
 
 	/// <summary>
 	/// Subscribes to the completion of a repair.
 	/// </summary>
-	public void bpw(EventHandler handler) => repairCompleted += handler;
+	public void SubscribeRepairCompleted(EventHandler handler) => repairCompleted += handler;
 
 	/// <summary>
 	/// The findings of the tool's scan.
 	/// </summary>
-	public List<ScanDataEntity> bpv => GetFindings(CreateScan());
+	public List<ScanDataEntity> Findings => GetFindings(CreateScan());
 
 	public void Scan(CleanerKind scanType, CancellationToken cancellationToken)
 	{
 		run!.StartScan(scanType, cancellationToken);
-		dry?.Invoke(this, EventArgs.Empty);
+		ScanCompleted?.Invoke(this, EventArgs.Empty);
 	}
 
 	/// <summary>
 	/// Repairs the checked findings.
 	/// </summary>
-	public void __n3088f0ebfd092ff7b59606d3()
+	public void Repair()
 	{
 		run!.Repair(CancellationToken.None);
 		repairCompleted?.Invoke(this, EventArgs.Empty);
@@ -219,5 +219,5 @@ public sealed partial class ScanController
 	/// <summary>
 	/// The tool's scan record.
 	/// </summary>
-	public ScanEntity auy(object _) => CreateScan();
+	public ScanEntity GetScan(object _) => CreateScan();
 }

@@ -530,7 +530,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
         using (var scanner = new SystemScanner())
         {
             var tweaks = scanner.GetSystemManagerEntities();
-            foreach (var finding in store.bpv.Where(finding => finding.IsChecked))
+            foreach (var finding in store.Findings.Where(finding => finding.IsChecked))
             {
                 switch ((SystemManagerAction)finding.ItemId)
                 {

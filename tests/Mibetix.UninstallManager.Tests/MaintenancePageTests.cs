@@ -42,17 +42,17 @@ public class MaintenancePageTests
         {
             using var controller = new ScanController(ResourceNames.DriveCleaner, false, true);
             int scans = 0, repairs = 0;
-            controller.dry += (_, _) => scans++;
-            controller.bpw((_, _) => repairs++);
+            controller.ScanCompleted += (_, _) => scans++;
+            controller.SubscribeRepairCompleted((_, _) => repairs++);
 
             controller.Scan(CleanerKind.Custom, CancellationToken.None);
             Assert.Equal((1, 0), (scans, repairs));
-            Assert.Equal([path], controller.bpv.Select(finding => finding.FullPath));
+            Assert.Equal([path], controller.Findings.Select(finding => finding.FullPath));
 
-            controller.__n3088f0ebfd092ff7b59606d3();
+            controller.Repair();
             Assert.Equal((1, 1), (scans, repairs));
             Assert.False(File.Exists(path));
-            Assert.Equal(1L, controller.auy(null).LastResultFixedCount);
+            Assert.Equal(1L, controller.GetScan(null).LastResultFixedCount);
         }
         finally
         {
@@ -75,12 +75,12 @@ public class MaintenancePageTests
         Settings.DriveCleaner.ScanTypeCustomSelection = "3009";
         using var controller = new ScanController(ResourceNames.DriveCleaner, false, false);
         var completed = false;
-        controller.dry += (_, _) => completed = true;
+        controller.ScanCompleted += (_, _) => completed = true;
 
         controller.Scan(CleanerKind.Custom, new CancellationToken(true));
 
         Assert.True(completed);
-        Assert.Empty(controller.bpv);
+        Assert.Empty(controller.Findings);
         Assert.True(File.Exists(path));
     }
 }

@@ -47,8 +47,8 @@ public sealed partial class ScanPage2 : BasePage
             ArgumentProcessor.aph(),
             ArgumentProcessor.dup()
             );
-        controller.dry += OnScanCompleted;
-        controller.bpw(OnRepairCompleted);
+        controller.ScanCompleted += OnScanCompleted;
+        controller.SubscribeRepairCompleted(OnRepairCompleted);
     }
 
     /// <summary>
@@ -144,7 +144,7 @@ public sealed partial class ScanPage2 : BasePage
         // The executor is disposed before the UI is updated. Only the loaded entity is passed to
         // the dispatcher.
         var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
-        var entity = executor.auy(null);
+        var entity = executor.GetScan(null);
         executor.Dispose();
         UiDispatcher.cpc(
             () => l1lI1lII1Iii(entity)
@@ -156,7 +156,7 @@ public sealed partial class ScanPage2 : BasePage
         EventArgs e)
     {
         var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
-        var scan = executor.auy(null);
+        var scan = executor.GetScan(null);
         executor.Dispose();
         UiDispatcher.cpd(
             () => l1iIIli1l1ll(scan)
@@ -174,7 +174,7 @@ public sealed partial class ScanPage2 : BasePage
     }
 
     private void ShowItemList() =>
-        new ItemListDialog(details: controller?.bpv ?? [])
+        new ItemListDialog(details: controller?.Findings ?? [])
         {
             Owner = Window.GetWindow(dependencyObject: this)
         }.ShowDialog();
@@ -183,6 +183,6 @@ public sealed partial class ScanPage2 : BasePage
     {
         // The controller may not exist yet if no scan created it.
         EnsureController();
-        controller?.__n3088f0ebfd092ff7b59606d3();
+        controller?.Repair();
     }
 }
