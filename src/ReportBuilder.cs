@@ -12,7 +12,7 @@ public sealed class ReportBuilder : ScanBase
     /// The store holds every tool's backups; the tool and hidden flag of the scan that builds it
     /// are not needed.
     /// </summary>
-    public ReportBuilder(ResourceNames source, bool includeAll)
+    public ReportBuilder(ResourceNames source, bool hiddenMode)
     {
         CreateDatabaseFolder();
         OpenConnection();

@@ -5,14 +5,14 @@ public sealed partial class ScanController : ScanBase
 {
 	private readonly ResourceNames source;
 
-	private readonly bool includeAll;
+	private readonly bool isHiddenMode;
 
 	private readonly ReportBuilder reportBuilder;
 
-	public ScanController(ResourceNames a, bool m)
+	public ScanController(ResourceNames tool, bool hiddenMode)
 	{
-		source = a;
-		includeAll = m;
+		source = tool;
+		isHiddenMode = hiddenMode;
 		Title = StringLookup.Get(-1834244999);
 		Description = StringLookup.Get(-1834245089);
 		// Initialize, CreateScan and Setup run in this order before reportBuilder is assigned, so
@@ -20,7 +20,7 @@ public sealed partial class ScanController : ScanBase
 		Initialize();
 		CreateScan();
 		Setup();
-		reportBuilder = new ReportBuilder(a, m);
+		reportBuilder = new ReportBuilder(tool, hiddenMode);
 	}
 }
 
@@ -50,9 +50,9 @@ public sealed partial class ScanController
 	public ScanEntity CreateScan()
 	{
 		CreateTable(nameof(ScanEntity));
-		var scan = ReadRows<ScanEntity>(nameof(ScanEntity)).FirstOrDefault(row => row.ApplicationType == source && row.IsHiddenMode == includeAll);
+		var scan = ReadRows<ScanEntity>(nameof(ScanEntity)).FirstOrDefault(row => row.ApplicationType == source && row.IsHiddenMode == isHiddenMode);
 		if (scan is not null) return scan;
-		InsertRows([ScanEntity.Create(source, includeAll)], nameof(ScanEntity));
+		InsertRows([ScanEntity.Create(source, isHiddenMode)], nameof(ScanEntity));
 		return CreateScan();
 	}
 
@@ -118,7 +118,7 @@ public sealed partial class ScanController
 				TotalChecked = group.Count(finding => finding.IsChecked),
 				FormattedSize = SizeFormatter.Format(group.Sum(finding => finding.Size), 1),
 				IsChecked = group.Any(finding => finding.IsChecked),
-				ScanCategoryEntity = CleanupRule.Create(group.Key, name, rule?.PathStyle ?? string.Empty, rule?.Section ?? kind, source, includeAll)
+				ScanCategoryEntity = CleanupRule.Create(group.Key, name, rule?.PathStyle ?? string.Empty, rule?.Section ?? kind, source, isHiddenMode)
 			};
 		}).ToList();
 
@@ -183,8 +183,8 @@ public sealed partial class ScanController
 	/// <summary>
 	/// A task run scans with the drive cleaner's rules ticked for scheduled runs.
 	/// </summary>
-	public ScanController(ResourceNames a, bool m, bool taskRun) : this(a, m) =>
-		run = a == ResourceNames.DriveCleaner ? new DiskCleanerScan(new ScanHost(a, m), m, taskRun) : new ScanProcessor(new ScanHost(a, m), a, m);
+	public ScanController(ResourceNames tool, bool hiddenMode, bool taskRun) : this(tool, hiddenMode) =>
+		run = tool == ResourceNames.DriveCleaner ? new DiskCleanerScan(new ScanHost(tool, hiddenMode), hiddenMode, taskRun) : new ScanProcessor(new ScanHost(tool, hiddenMode), tool, hiddenMode);
 
 	/// <summary>
 	/// Raised when a scan run by Scan completes.

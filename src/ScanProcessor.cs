@@ -25,7 +25,7 @@ public partial class ScanProcessor : IDisposable
 
 	protected readonly ResourceNames source;
 
-	protected readonly bool includeAll;
+	protected readonly bool isHiddenMode;
 
 	protected readonly ConcurrentBag<ScanDataEntity> scanData;
 
@@ -33,16 +33,16 @@ public partial class ScanProcessor : IDisposable
 
 	protected readonly ScanController controller;
 
-	public ScanProcessor(ScanHost a, ResourceNames m, bool x = false)
+	public ScanProcessor(ScanHost scanHost, ResourceNames tool, bool hiddenMode = false)
 	{
-		source = m;
-		includeAll = x;
+		source = tool;
+		isHiddenMode = hiddenMode;
 		scanData = new ConcurrentBag<ScanDataEntity>();
-		host = a;
+		host = scanHost;
 		// The host keeps this processor reachable through the handler, and Dispose does not detach
 		// it.
 		host.StatusChanged += new EventHandler<HostEventArgs>(OnHostStatusChanged);
-		controller = new ScanController(source, includeAll);
+		controller = new ScanController(source, isHiddenMode);
 		// The scan entity is taken from the controller once here; a second CreateScan on the
 		// controller gives a separate result.
 		Scan = controller.CreateScan();

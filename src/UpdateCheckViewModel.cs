@@ -9,7 +9,7 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 	private bool isChecking;
 	private readonly DelegateCommand acceptCommand;
 
-	public UpdateCheckViewModel(BaseWindow a) : base(a)
+	public UpdateCheckViewModel(BaseWindow owner) : base(owner)
 	{
 		// Subscribes before starting the check so a state change raised at once is not missed.
 		TempPathHelper.StateChanged += new Action<CheckState>(OnStateChanged);
