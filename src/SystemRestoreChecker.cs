@@ -24,8 +24,6 @@ public static class SystemRestoreChecker
         }
     }
 
-    public static bool crh() => IsSystemRestoreEnabled();
-
     public static List<RestorableEntity> GetRestorePoints()
     {
         using var searcher = new ManagementObjectSearcher(Scope, "SELECT * FROM SystemRestore");

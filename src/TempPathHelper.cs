@@ -30,16 +30,12 @@ public static class TempPathHelper
     remove => checkStateAction -= value;
   }
 
-  public static event Action<CheckState> dmx { add => StateChanged += value; remove => StateChanged -= value; }
-
   public static void Subscribe(Action<CheckState> handler) => StateChanged += handler;
 
   /// <summary>
   /// Checks the program's update address for a version newer than the program's, off the UI thread.
   /// </summary>
   public static void CheckForUpdates() => Task.Run(() => CheckForUpdates(Mibetix.Common.Wpf.Core.Configuration.Global.DownloadUrl, Mibetix.Common.Wpf.Core.Configuration.Global.Version));
-
-  public static void buf() => CheckForUpdates();
 
   /// <summary>
   /// Reads the answer {"Version", "Installer"} at the address (a file, relative to the program

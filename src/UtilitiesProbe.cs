@@ -5,6 +5,4 @@ public static class UtilitiesProbe
     /// tool windows make when they title themselves.
     /// </summary>
     public static bool IsMibetixUtilities() => (int)CleanerSettings.GetMode() != 0;
-
-    public static bool IsRunningFromMibetixUtilities() => IsMibetixUtilities();
 }

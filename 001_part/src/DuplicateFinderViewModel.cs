@@ -85,7 +85,7 @@ internal sealed partial class DuplicateFinderViewModel : ViewModelBase
         this.HasConfigurationNotification = false;
         this.HasAboutNotification = false;
 
-        this.IsMibetixUtilities = UtilityDetector.IsRunningFromMibetixUtilities();
+        this.IsMibetixUtilities = UtilityDetector.IsMibetixUtilities();
 
         #endregion // Window Controls
 

@@ -14,8 +14,8 @@ internal sealed partial class CheckingViewModel : ViewModelBase
     {
         // The handler is attached before the check starts so that a result raised at once is not
         // missed.
-        jw.dmx += ayj;
-        jw.buf();
+        jw.StateChanged += ayj;
+        jw.CheckForUpdates();
 
         Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
         IsChecking = true;

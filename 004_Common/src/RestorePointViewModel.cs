@@ -29,7 +29,7 @@ internal sealed partial class RestorePointViewModel : ViewModelBase
     {
         IsLoading = true;
         IsBackupEnabled = Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled;
-        IsSystemRestoreEnabled = pj.crh();
+        IsSystemRestoreEnabled = pj.IsSystemRestoreEnabled();
 
         HasBackupEntities = false;
         HasSystemRestoreEntities = false;
