@@ -1,5 +1,4 @@
 using Mibetix.Common.Database.Entity;
-using ScanCategoryEntity = CleanupRule;
 
 /// <summary>
 /// Row for one scan category. Only IsChecked, TotalCount and TotalChecked raise PropertyChanged.
@@ -17,7 +16,7 @@ public sealed class ScanCategoryItem : CheckableViewEntity
     /// <summary>
     /// Starts as a new entity, so it is not null unless null is assigned.
     /// </summary>
-    private ScanCategoryEntity _scanCategoryEntity = new ScanCategoryEntity();
+    private CleanupRule _scanCategoryEntity = new CleanupRule();
 
     public bool IsChecked
     {
@@ -82,7 +81,7 @@ public sealed class ScanCategoryItem : CheckableViewEntity
         set => _formattedSize = value;
     }
 
-    public ScanCategoryEntity ScanCategoryEntity
+    public CleanupRule ScanCategoryEntity
     {
         get => _scanCategoryEntity;
         set => _scanCategoryEntity = value;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
 using Mibetix.Common.Wpf.Core;
-using DelegateCommand = RelayCommand;
 using Language = Mibetix.Common.Wpf.Core.Language;
 
 #endregion
@@ -62,8 +61,8 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
         ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(p => GridViewBusiness.ShowScanData(p));
         // Check-all is enabled only while nothing is checked. Uncheck-all is enabled only while
         // nothing is unchecked.
-        CheckAllCommand = new DelegateCommand(_ => ScanCategroyCheckOrUncheck(), _ => CheckedCount == 0);
-        UncheckAllCommand = new DelegateCommand(_ => ScanCategroyCheckOrUncheck(true), _ => UncheckedCount == 0);
+        CheckAllCommand = new RelayCommand(_ => ScanCategroyCheckOrUncheck(), _ => CheckedCount == 0);
+        UncheckAllCommand = new RelayCommand(_ => ScanCategroyCheckOrUncheck(true), _ => UncheckedCount == 0);
         // This runs the same call as check-all, so the counts are set before the page is first
         // shown.
         ScanCategroyCheckOrUncheck();
@@ -141,8 +140,8 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
     public ObservableCollection<ScanCategoryItem> ScanCategoryViewEntities { get; set; }
     public RelayCommand<ScanCategoryItem> CheckOrUncheckCommand { get; private set; }
     public RelayCommand<ScanCategoryItem> ShowScanDataCommand { get; private set; }
-    public DelegateCommand CheckAllCommand { get; private set; }
-    public DelegateCommand UncheckAllCommand { get; private set; }
+    public RelayCommand CheckAllCommand { get; private set; }
+    public RelayCommand UncheckAllCommand { get; private set; }
     #endregion
 
     /// <summary>

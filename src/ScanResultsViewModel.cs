@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using DelegateCommand = RelayCommand;
 
 [SuppressMessage("ReSharper", "ArrangeConstructorOrDestructorBody")]
 [SuppressMessage("ReSharper", "ArrangeObjectCreationWhenTypeNotEvident")]
@@ -63,11 +62,11 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
         // This goes through the setter, so ApplyOrder runs before LoadData has added any items.
         OrderBySelected = App.Widgets.SortOrder.ElementAscending;
 
-        LoadDataWithLimitCommand = new DelegateCommand(OnLoadDataWithLimit, CanLoadDataWithLimit);
+        LoadDataWithLimitCommand = new RelayCommand(OnLoadDataWithLimit, CanLoadDataWithLimit);
         CheckOrUncheckAllCommand = new RelayCommand<bool>(OnCheckOrUncheckAll, null);
-        CheckOrUncheckCommand = new DelegateCommand(OnCheckOrUncheck, null);
-        CheckAllCommand = new DelegateCommand(OnCheckAll, CanCheckAll);
-        UncheckAllCommand = new DelegateCommand(OnUncheckAll, CanUncheckAll);
+        CheckOrUncheckCommand = new RelayCommand(OnCheckOrUncheck, null);
+        CheckAllCommand = new RelayCommand(OnCheckAll, CanCheckAll);
+        UncheckAllCommand = new RelayCommand(OnUncheckAll, CanUncheckAll);
         ExcludeCommand = new RelayCommand<ScanResultItem>(OnExclude, null);
         OpenLocationCommand = new RelayCommand<ScanResultItem>(OnOpenLocation, null);
         OpenRegEditCommand = new RelayCommand<ScanResultItem>(OnOpenRegEdit, null);
@@ -231,11 +230,11 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
         set => scanDataViewEntities = value;
     }
 
-    public DelegateCommand LoadDataWithLimitCommand { get; private set; }
+    public RelayCommand LoadDataWithLimitCommand { get; private set; }
     public RelayCommand<bool> CheckOrUncheckAllCommand { get; private set; }
-    public DelegateCommand CheckOrUncheckCommand { get; private set; }
-    public DelegateCommand CheckAllCommand { get; private set; }
-    public DelegateCommand UncheckAllCommand { get; private set; }
+    public RelayCommand CheckOrUncheckCommand { get; private set; }
+    public RelayCommand CheckAllCommand { get; private set; }
+    public RelayCommand UncheckAllCommand { get; private set; }
     public RelayCommand<ScanResultItem> ExcludeCommand { get; private set; }
     public RelayCommand<ScanResultItem> OpenLocationCommand { get; private set; }
     public RelayCommand<ScanResultItem> OpenRegEditCommand { get; private set; }

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
 using App.Widgets;
-using AppDefaults = LicenseContext;
-using DelegateCommand = RelayCommand;
-using ItemModel = LicenseInfo;
 
 /// <summary>
 /// Base view model of the scan and repair screens.
@@ -20,7 +17,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
     /// replacement leaves the handlers attached to the old one.
     /// </summary>
     protected ScanProcessor ScanModel;
-    private ItemModel licenseEntity;
+    private LicenseInfo licenseEntity;
     private Style automaticUpdateStyle;
     private Style automaticMaintenanceStyle;
     private string lastScanDate;
@@ -44,16 +41,16 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
     private bool hasScanTypeNotification;
     private bool hasConfigurationNotification;
     private bool hasAboutNotification;
-    private readonly DelegateCommand cancelCommand;
-    private readonly DelegateCommand scanCommand;
-    private readonly DelegateCommand repairCommand;
-    private readonly DelegateCommand showScanTypeCommand;
-    private readonly DelegateCommand showScanCategoryCommand;
-    private readonly DelegateCommand showAboutCommand;
-    private readonly DelegateCommand showLicenseCommand;
-    private readonly DelegateCommand showRestoreCenterCommand;
-    private readonly DelegateCommand showConfigurationCommand;
-    private readonly DelegateCommand showUpdateCommand;
+    private readonly RelayCommand cancelCommand;
+    private readonly RelayCommand scanCommand;
+    private readonly RelayCommand repairCommand;
+    private readonly RelayCommand showScanTypeCommand;
+    private readonly RelayCommand showScanCategoryCommand;
+    private readonly RelayCommand showAboutCommand;
+    private readonly RelayCommand showLicenseCommand;
+    private readonly RelayCommand showRestoreCenterCommand;
+    private readonly RelayCommand showConfigurationCommand;
+    private readonly RelayCommand showUpdateCommand;
 
     #endregion
 
@@ -74,7 +71,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         ScanModel.ScanProgressChanged += OnScanProgressChanged;
         ScanModel.ScanCompleted += OnScanCompleted;
 
-        LicenseEntity = AppDefaults.LicenseEntity;
+        LicenseEntity = LicenseContext.LicenseEntity;
         // The as cast yields null when the resource is missing or is not a Style.
         AutomaticUpdateStyle = Application.Current.Resources[StringLookup.Get(-1834270401)] as Style;
         AutomaticMaintenanceStyle = Application.Current.Resources[StringLookup.Get(-1834270401)] as Style;
@@ -112,23 +109,23 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
 
         // Created once as readonly fields; the command properties raise no change notification, so
         // bindings keep these instances.
-        cancelCommand = new DelegateCommand(Cancel, CanCancel);
-        scanCommand = new DelegateCommand(Scan, CanScan);
-        repairCommand = new DelegateCommand(Repair, CanRepair);
-        showScanTypeCommand = new DelegateCommand(ShowScanType, null);
-        showScanCategoryCommand = new DelegateCommand(ShowScanCategory, null);
-        showAboutCommand = new DelegateCommand(ShowAbout, null);
-        showLicenseCommand = new DelegateCommand(ShowLicense, null);
-        showRestoreCenterCommand = new DelegateCommand(ShowRestoreCenter, null);
-        showConfigurationCommand = new DelegateCommand(ShowConfiguration, null);
-        showUpdateCommand = new DelegateCommand(ShowUpdate, null);
+        cancelCommand = new RelayCommand(Cancel, CanCancel);
+        scanCommand = new RelayCommand(Scan, CanScan);
+        repairCommand = new RelayCommand(Repair, CanRepair);
+        showScanTypeCommand = new RelayCommand(ShowScanType, null);
+        showScanCategoryCommand = new RelayCommand(ShowScanCategory, null);
+        showAboutCommand = new RelayCommand(ShowAbout, null);
+        showLicenseCommand = new RelayCommand(ShowLicense, null);
+        showRestoreCenterCommand = new RelayCommand(ShowRestoreCenter, null);
+        showConfigurationCommand = new RelayCommand(ShowConfiguration, null);
+        showUpdateCommand = new RelayCommand(ShowUpdate, null);
     }
 
     #endregion
 
     #region Properties
 
-    public ItemModel LicenseEntity
+    public LicenseInfo LicenseEntity
     {
         get
         {
@@ -531,7 +528,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand CancelCommand
+    public RelayCommand CancelCommand
     {
         get
         {
@@ -539,7 +536,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ScanCommand
+    public RelayCommand ScanCommand
     {
         get
         {
@@ -547,7 +544,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand RepairCommand
+    public RelayCommand RepairCommand
     {
         get
         {
@@ -555,7 +552,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowScanTypeCommand
+    public RelayCommand ShowScanTypeCommand
     {
         get
         {
@@ -563,7 +560,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowScanCategoryCommand
+    public RelayCommand ShowScanCategoryCommand
     {
         get
         {
@@ -571,7 +568,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowAboutCommand
+    public RelayCommand ShowAboutCommand
     {
         get
         {
@@ -579,7 +576,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowLicenseCommand
+    public RelayCommand ShowLicenseCommand
     {
         get
         {
@@ -587,7 +584,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowRestoreCenterCommand
+    public RelayCommand ShowRestoreCenterCommand
     {
         get
         {
@@ -595,7 +592,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowConfigurationCommand
+    public RelayCommand ShowConfigurationCommand
     {
         get
         {
@@ -603,7 +600,7 @@ public abstract partial class ScanViewModelBase : ClosableViewModel
         }
     }
 
-    public DelegateCommand ShowUpdateCommand
+    public RelayCommand ShowUpdateCommand
     {
         get
         {

@@ -8,7 +8,6 @@ using System.Windows.Data;
 using Mibetix.Common.Wpf.View.Configuration.View.Excluded;
 using Mibetix.Common.Wpf.View.Configuration.View.Integrate;
 using Mibetix.Common.Wpf.View.Configuration.View.Maintenance;
-using DelegateCommand = RelayCommand;
 using Settings = Mibetix.Common.Wpf.Core.Configuration;
 using Texts = Mibetix.Common.Wpf.Core.Language;
 
@@ -123,9 +122,9 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
 
         _tabSelectedCommand = new RelayCommand<NavigationItem>(LoadColors);
 
-        ShowIntegrateCommand = new DelegateCommand(ShowIntegrate, null);
-        ShowExcludedCommand = new DelegateCommand(ShowExcluded, null);
-        ShowMaintenanceCommand = new DelegateCommand(ShowMaintenance, null);
+        ShowIntegrateCommand = new RelayCommand(ShowIntegrate, null);
+        ShowExcludedCommand = new RelayCommand(ShowExcluded, null);
+        ShowMaintenanceCommand = new RelayCommand(ShowMaintenance, null);
     }
 
     public ObservableCollection<LanguageEntry> Languages
@@ -624,9 +623,9 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
 
     public RelayCommand<NavigationItem> TabSelectedCommand => _tabSelectedCommand;
 
-    public DelegateCommand ShowIntegrateCommand { get; }
-    public DelegateCommand ShowExcludedCommand { get; }
-    public DelegateCommand ShowMaintenanceCommand { get; }
+    public RelayCommand ShowIntegrateCommand { get; }
+    public RelayCommand ShowExcludedCommand { get; }
+    public RelayCommand ShowMaintenanceCommand { get; }
 
     // Eventos
 

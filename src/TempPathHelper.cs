@@ -3,11 +3,10 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text.Json;
-using CheckState = UpdateState;
 
 public static class TempPathHelper
 {
-  private static Action<CheckState> checkStateAction;
+  private static Action<UpdateState> checkStateAction;
 
   /// <summary>
   /// Resolved once at type initialization; later temp-directory changes are not picked up.
@@ -24,13 +23,13 @@ public static class TempPathHelper
   /// <summary>
   /// Raised with each state of a check, a download or an install, on the thread that runs it.
   /// </summary>
-  public static event Action<CheckState> StateChanged
+  public static event Action<UpdateState> StateChanged
   {
     add => checkStateAction += value;
     remove => checkStateAction -= value;
   }
 
-  public static void Subscribe(Action<CheckState> handler) => StateChanged += handler;
+  public static void Subscribe(Action<UpdateState> handler) => StateChanged += handler;
 
   /// <summary>
   /// Checks the program's update address for a version newer than the program's, off the UI thread.
@@ -45,23 +44,23 @@ public static class TempPathHelper
   /// </summary>
   public static void CheckForUpdates(string address, string version)
   {
-    checkStateAction?.Invoke(CheckState.Checking);
-    CheckState state;
+    checkStateAction?.Invoke(UpdateState.Checking);
+    UpdateState state;
     try
     {
       using JsonDocument answer = JsonDocument.Parse(Read(address));
       string available = answer.RootElement.GetProperty("Version").GetString();
       string installer = answer.RootElement.GetProperty("Installer").GetString();
-      state = ParseVersion(available) > ParseVersion(version) ? CheckState.UpdateAvailable : CheckState.AlreadyUpdated;
-      if (state == CheckState.UpdateAvailable) installerAddress = installer;
+      state = ParseVersion(available) > ParseVersion(version) ? UpdateState.UpdateAvailable : UpdateState.AlreadyUpdated;
+      if (state == UpdateState.UpdateAvailable) installerAddress = installer;
     }
     catch (HttpRequestException e) when (e.StatusCode == HttpStatusCode.TooManyRequests)
     {
-      state = CheckState.ConnectionLimitReached;
+      state = UpdateState.ConnectionLimitReached;
     }
     catch (Exception)
     {
-      state = CheckState.ServerFailure;
+      state = UpdateState.ServerFailure;
     }
     checkStateAction?.Invoke(state);
   }
@@ -72,7 +71,7 @@ public static class TempPathHelper
   /// </summary>
   public static void InstallUpdate()
   {
-    checkStateAction?.Invoke(CheckState.Downloading);
+    checkStateAction?.Invoke(UpdateState.Downloading);
     try
     {
       File.WriteAllBytes(TempFilePath, Read(installerAddress));
@@ -80,10 +79,10 @@ public static class TempPathHelper
     }
     catch (Exception)
     {
-      checkStateAction?.Invoke(CheckState.ServerFailure);
+      checkStateAction?.Invoke(UpdateState.ServerFailure);
       return;
     }
-    checkStateAction?.Invoke(CheckState.Installing);
+    checkStateAction?.Invoke(UpdateState.Installing);
   }
 
   /// <summary>

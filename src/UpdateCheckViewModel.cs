@@ -1,24 +1,22 @@
 using System.ComponentModel;
-using CheckState = UpdateState;
-using DelegateCommand = RelayCommand;
 
 internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 {
-	private CheckState state;
+	private UpdateState state;
 	private string message;
 	private bool isChecking;
-	private readonly DelegateCommand acceptCommand;
+	private readonly RelayCommand acceptCommand;
 
 	public UpdateCheckViewModel(BaseWindow owner) : base(owner)
 	{
 		// Subscribes before starting the check so a state change raised at once is not missed.
-		TempPathHelper.StateChanged += new Action<CheckState>(OnStateChanged);
+		TempPathHelper.StateChanged += new Action<UpdateState>(OnStateChanged);
 		TempPathHelper.CheckForUpdates();
 		Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
 		// IsChecking is set after the check starts; the check's states come on the UI thread, after
 		// this constructor, so none is overwritten here back to true.
 		IsChecking = true;
-		acceptCommand = new DelegateCommand(new Action<object>(Accept), new Func<object, bool>(CanAccept));
+		acceptCommand = new RelayCommand(new Action<object>(Accept), new Func<object, bool>(CanAccept));
 	}
 
 	public string Message
@@ -53,7 +51,7 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 		}
 	}
 
-	public DelegateCommand AcceptCommand
+	public RelayCommand AcceptCommand
 	{
 		get
 		{
@@ -65,7 +63,7 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 	{
 		// Closing is blocked while a check runs; once it ends, the close goes ahead and the
 		// shutdown source is cancelled.
-		if (state == CheckState.Checking)
+		if (state == UpdateState.Checking)
 		{
 			e.Cancel = true;
 			return;
@@ -77,16 +75,16 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 	/// Shows the state's text on the UI thread and re-queries the buttons; Installing exits the
 	/// program for the installer.
 	/// </summary>
-	private void OnStateChanged(CheckState value) => Invoke(() =>
+	private void OnStateChanged(UpdateState value) => Invoke(() =>
 	{
 		state = value;
 		Message = UpdateDialogViewModel.GetMessage(value);
-		IsChecking = value == CheckState.Checking;
+		IsChecking = value == UpdateState.Checking;
 		System.Windows.Input.CommandManager.InvalidateRequerySuggested();
-		if (value == CheckState.Installing) System.Windows.Application.Current.Shutdown();
+		if (value == UpdateState.Installing) System.Windows.Application.Current.Shutdown();
 	});
 
 	private void Accept(object parameter) => Task.Run(TempPathHelper.InstallUpdate);
 
-	private bool CanAccept(object parameter) => state == CheckState.UpdateAvailable;
+	private bool CanAccept(object parameter) => state == UpdateState.UpdateAvailable;
 }

@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using DelegateCommand = RelayCommand;
-using UpdateChecker = TempPathHelper;
 
 internal sealed partial class UpdateDialogViewModel : ClosableViewModel
 {
@@ -13,15 +11,15 @@ internal sealed partial class UpdateDialogViewModel : ClosableViewModel
     {
         // Subscribed before checking starts, so a state change raised by CheckForUpdates is not
         // missed.
-        UpdateChecker.Subscribe(OnUpdateStateChanged);
-        UpdateChecker.CheckForUpdates();
+        TempPathHelper.Subscribe(OnUpdateStateChanged);
+        TempPathHelper.CheckForUpdates();
 
         Message = Mibetix.Common.Wpf.Core.Language.Update.Checking;
         IsChecking = true;
         HasUpdateAvailable = false;
 
-        AcceptCommand = new DelegateCommand(Accept, CanAccept);
-        CancelCommand = new DelegateCommand(CancelUpdate, CanCancel);
+        AcceptCommand = new RelayCommand(Accept, CanAccept);
+        CancelCommand = new RelayCommand(CancelUpdate, CanCancel);
     }
 
     public string Message
@@ -63,8 +61,8 @@ internal sealed partial class UpdateDialogViewModel : ClosableViewModel
         }
     }
 
-    public DelegateCommand AcceptCommand { get; }
-    public DelegateCommand CancelCommand { get; }
+    public RelayCommand AcceptCommand { get; }
+    public RelayCommand CancelCommand { get; }
 
     public override void OnWindowClosing(object sender, CancelEventArgs e)
     {
@@ -78,7 +76,7 @@ internal sealed partial class UpdateDialogViewModel : ClosableViewModel
 
         shutdownSource.Cancel();
         // A closed window takes no more states: a later check has a window of its own.
-        UpdateChecker.StateChanged -= OnUpdateStateChanged;
+        TempPathHelper.StateChanged -= OnUpdateStateChanged;
     }
 
     /// <summary>
@@ -129,7 +127,7 @@ internal sealed partial class UpdateDialogViewModel : ClosableViewModel
     /// <summary>
     /// Downloads and starts the offered installer, off the UI thread.
     /// </summary>
-    private void Accept(object parameter) => Task.Run(UpdateChecker.InstallUpdate);
+    private void Accept(object parameter) => Task.Run(TempPathHelper.InstallUpdate);
 
     private bool CanAccept(object parameter) => _state == UpdateState.UpdateAvailable;
 
