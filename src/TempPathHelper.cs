@@ -29,8 +29,6 @@ public static class TempPathHelper
     remove => checkStateAction -= value;
   }
 
-  public static void Subscribe(Action<UpdateState> handler) => StateChanged += handler;
-
   /// <summary>
   /// Checks the program's update address for a version newer than the program's, off the UI thread.
   /// </summary>

@@ -11,7 +11,7 @@ internal sealed partial class UpdateDialogViewModel : ClosableViewModel
     {
         // Subscribed before checking starts, so a state change raised by CheckForUpdates is not
         // missed.
-        TempPathHelper.Subscribe(OnUpdateStateChanged);
+        TempPathHelper.StateChanged += OnUpdateStateChanged;
         TempPathHelper.CheckForUpdates();
 
         Message = Mibetix.Common.Wpf.Core.Language.Update.Checking;
