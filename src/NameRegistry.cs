@@ -9,5 +9,5 @@ internal sealed class NameRegistry : CommandBase
     /// <summary>
     /// Static, so one list is shared by every NameRegistry instance.
     /// </summary>
-    private static List<string> q_logList = new();
+    private static List<string> logList = new();
 }

@@ -26,8 +26,8 @@ public partial struct RecordKey : IEquatable<RecordKey>
     {
         var stringBuilder = new StringBuilder(StringLookup.Get(-1834241367));
         stringBuilder.Append(StringLookup.Get(-1834253357));
-        // A space is added before the closing brace only when bdv returns true.
-        if (this.bdv(stringBuilder))
+        // A space is added before the closing brace only when PrintMembers returns true.
+        if (this.PrintMembers(stringBuilder))
         {
             stringBuilder.Append(' ');
         }
@@ -70,7 +70,7 @@ public partial struct RecordKey : IEquatable<RecordKey>
     /// <summary>
     /// Writes the values as "Name = value" pairs, as a record struct's PrintMembers does.
     /// </summary>
-    private readonly bool bdv(StringBuilder builder)
+    private readonly bool PrintMembers(StringBuilder builder)
     {
         builder.Append($"PrimaryId = {primaryId}, Kind = {kind}, SecondaryId = {secondaryId}, Name = {name}, Detail = {detail}, ");
         builder.Append($"Stamp = {stamp}, FirstFlag = {firstFlag}, SecondFlag = {secondFlag}");

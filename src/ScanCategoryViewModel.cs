@@ -12,8 +12,8 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
 {
     #region Variable
 
-    private readonly ResourceNames _scanTypeEnum;
-    private readonly bool _isPartialComboxDataCheckAllState;
+    private readonly ResourceNames _tool;
+    private readonly bool _isHiddenMode;
     private ScanController _scanController;
     private string _title;
     private bool _isLoading;
@@ -26,18 +26,18 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
 
     #region Constructor
 
-    public ScanCategoryViewModel(BaseWindow mainViewModel, ResourceNames scanTypeEnum, bool currentCategoryState) :
-        base(mainViewModel)
+    public ScanCategoryViewModel(BaseWindow owner, ResourceNames tool, bool hiddenMode) :
+        base(owner)
     {
-        _scanTypeEnum = scanTypeEnum;
-        _isPartialComboxDataCheckAllState = currentCategoryState;
+        _tool = tool;
+        _isHiddenMode = hiddenMode;
         var scanTitle = Language.Scanner.ScanResult;
         // Only English titles get the category-name prefix. Other languages show just the result
         // label.
         if (CleanerSettings.GetLanguage() == LanguageType.English)
         {
             var propertyInfo = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(
-                scanTypeEnum.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+                tool.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
             // The property is static, so the argument passed to GetValue is ignored. If no
             // property matches the enum name, the prefix falls back to empty text.
             scanTitle = $"{propertyInfo?.GetValue(propertyInfo.Name)?.ToString() ?? string.Empty} {Language.Scanner.ScanResult}";
@@ -46,7 +46,7 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
 
         Title = scanTitle;
         // The window title is set as well as the page title, so both show the same text.
-        mainViewModel.Title = scanTitle;
+        owner.Title = scanTitle;
         IsLoading = true;
         ScanCategoryViewEntities = new ObservableCollection<ScanCategoryItem>();
         // The default view is shared by every binding to this same collection, so the grouping
@@ -56,16 +56,16 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
         // Rows are grouped by their Section value. Items added later are placed into groups
         // automatically.
         _scanCategoryCollectionViewSource.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ScanCategoryItem.Section)));
-        InitializeAutomaticTransition();
-        CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(p => ScanCategroyCheckOrUncheck(p));
+        LoadCategories();
+        CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(p => CheckOrUncheckCategory(p));
         ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(p => GridViewBusiness.ShowScanData(p));
         // Check-all is enabled only while nothing is checked. Uncheck-all is enabled only while
         // nothing is unchecked.
-        CheckAllCommand = new RelayCommand(_ => ScanCategroyCheckOrUncheck(), _ => CheckedCount == 0);
-        UncheckAllCommand = new RelayCommand(_ => ScanCategroyCheckOrUncheck(true), _ => UncheckedCount == 0);
+        CheckAllCommand = new RelayCommand(_ => CheckOrUncheckAll(), _ => CheckedCount == 0);
+        UncheckAllCommand = new RelayCommand(_ => CheckOrUncheckAll(true), _ => UncheckedCount == 0);
         // This runs the same call as check-all, so the counts are set before the page is first
         // shown.
-        ScanCategroyCheckOrUncheck();
+        CheckOrUncheckAll();
     }
 
     #endregion
@@ -147,9 +147,9 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
     /// <summary>
     /// Loads the stored findings of the tool's scan as categories.
     /// </summary>
-    private void InitializeAutomaticTransition()
+    private void LoadCategories()
     {
-        _scanController = new ScanController(_scanTypeEnum, _isPartialComboxDataCheckAllState);
+        _scanController = new ScanController(_tool, _isHiddenMode);
         InBackground(() =>
         {
             var categories = _scanController.GetCategories();
@@ -169,12 +169,12 @@ internal sealed partial class ScanCategoryViewModel : ClosableViewModel
     /// <summary>
     /// Checks every category, or unchecks every one when asked to.
     /// </summary>
-    private void ScanCategroyCheckOrUncheck(bool uncheckAll = false) => CheckOrUncheck(null, !uncheckAll);
+    private void CheckOrUncheckAll(bool uncheckAll = false) => CheckOrUncheck(null, !uncheckAll);
 
     /// <summary>
     /// Stores the tick of a category, as its check box left it, for its findings.
     /// </summary>
-    private void ScanCategroyCheckOrUncheck(ScanCategoryItem item) => CheckOrUncheck(item, item.IsChecked);
+    private void CheckOrUncheckCategory(ScanCategoryItem item) => CheckOrUncheck(item, item.IsChecked);
 
     private void CheckOrUncheck(ScanCategoryItem item, bool isChecked)
     {

@@ -82,7 +82,7 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
 
     private readonly RelayCommand<NavigationItem> _tabSelectedCommand;
 
-    public TaskSettingsViewModel(BaseWindow applicationManager) : base(applicationManager)
+    public TaskSettingsViewModel(BaseWindow owner) : base(owner)
     {
         _languages = [];
 
@@ -102,7 +102,7 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
         _buttonTabSynchronizationEntity = new NavigationItem();
         _buttonTabAutomationEntity = new NavigationItem();
 
-        LoadColors();
+        SelectTab();
 
         _synchronizationViewEntities = [];
         // GetDefaultView returns the view WPF uses when binding straight to this collection. The
@@ -120,7 +120,7 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
         // does not move LoadTask onto the UI thread.
         task.ContinueWith(LoadTask);
 
-        _tabSelectedCommand = new RelayCommand<NavigationItem>(LoadColors);
+        _tabSelectedCommand = new RelayCommand<NavigationItem>(SelectTab);
 
         ShowIntegrateCommand = new RelayCommand(ShowIntegrate, null);
         ShowExcludedCommand = new RelayCommand(ShowExcluded, null);
@@ -657,7 +657,7 @@ internal sealed partial class TaskSettingsViewModel : ClosableViewModel
     /// <summary>
     /// The first call adds the four tabs; every call selects one, General when none is given.
     /// </summary>
-    private void LoadColors(NavigationItem selected = null)
+    private void SelectTab(NavigationItem selected = null)
     {
         if (ButtonTabEntities.Count == 0)
         {

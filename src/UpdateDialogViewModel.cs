@@ -7,7 +7,7 @@ internal sealed partial class UpdateDialogViewModel : ClosableViewModel
     private bool _isChecking;
     private bool _hasUpdateAvailable;
 
-    public UpdateDialogViewModel(BaseWindow applicationManager) : base(applicationManager)
+    public UpdateDialogViewModel(BaseWindow owner) : base(owner)
     {
         // Subscribed before checking starts, so a state change raised by CheckForUpdates is not
         // missed.

@@ -76,7 +76,7 @@ internal sealed partial class WindowViewModel : ClosableViewModel
         // The window is centred horizontally on the primary screen, e.g. width 1920 and window
         // width 600 give Left = 960 - 300 = 660.
         owner.Left = SystemParameters.PrimaryScreenWidth / 2 - ((FrameworkElement)owner).Width / 2;
-        WinLoad();
+        UninstallWhenShown();
     }
 }
 
@@ -89,7 +89,7 @@ internal sealed partial class WindowViewModel
     /// Once the window shows: asks, makes a restore point named after the program if the settings
     /// say so, uninstalls it off the UI thread, showing each step, and closes with the result.
     /// </summary>
-    private void WinLoad() => Owner.ContentRendered += async (_, _) =>
+    private void UninstallWhenShown() => Owner.ContentRendered += async (_, _) =>
     {
         if (!ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Language.UninstallManager.UninstallConfirm))
         {
