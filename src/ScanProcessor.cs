@@ -41,7 +41,7 @@ public partial class ScanProcessor : IDisposable
 		host = scanHost;
 		// The host keeps this processor reachable through the handler, and Dispose does not detach
 		// it.
-		host.StatusChanged += new EventHandler<HostEventArgs>(OnHostStatusChanged);
+		host.StatusChanged += OnHostStatusChanged;
 		controller = new ScanController(source, isHiddenMode);
 		// The scan entity is taken from the controller once here; a second CreateScan on the
 		// controller gives a separate result.

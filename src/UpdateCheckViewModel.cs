@@ -10,13 +10,13 @@ internal sealed partial class UpdateCheckViewModel : ClosableViewModel
 	public UpdateCheckViewModel(BaseWindow owner) : base(owner)
 	{
 		// Subscribes before starting the check so a state change raised at once is not missed.
-		TempPathHelper.StateChanged += new Action<UpdateState>(OnStateChanged);
+		TempPathHelper.StateChanged += OnStateChanged;
 		TempPathHelper.CheckForUpdates();
 		Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
 		// IsChecking is set after the check starts; the check's states come on the UI thread, after
 		// this constructor, so none is overwritten here back to true.
 		IsChecking = true;
-		acceptCommand = new RelayCommand(new Action<object>(Accept), new Func<object, bool>(CanAccept));
+		acceptCommand = new RelayCommand(Accept, CanAccept);
 	}
 
 	public string Message

@@ -75,7 +75,7 @@ internal sealed partial class WindowViewModel : ClosableViewModel
         owner.Top = 20;
         // The window is centred horizontally on the primary screen, e.g. width 1920 and window
         // width 600 give Left = 960 - 300 = 660.
-        owner.Left = SystemParameters.PrimaryScreenWidth / 2 - ((FrameworkElement)owner).Width / 2;
+        owner.Left = SystemParameters.PrimaryScreenWidth / 2 - owner.Width / 2;
         UninstallWhenShown();
     }
 }
