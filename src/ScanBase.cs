@@ -87,14 +87,14 @@ public abstract partial class ScanBase : IDisposable
     protected void CreateStoreTable() => CreateTable(GetType().Name);
 
     /// <summary>
-    /// Creates a table of entities: a row holds one entity as JSON. A store with several kinds of
-    /// rows names a table after each.
-    /// </summary>
-    /// <summary>
     /// SQLite's limit on the values of one statement.
     /// </summary>
     protected const int MaxParameters = 32766;
 
+    /// <summary>
+    /// Creates a table of entities: a row holds one entity as JSON. A store with several kinds of
+    /// rows names a table after each.
+    /// </summary>
     protected void CreateTable(string table) => Command($"CREATE TABLE IF NOT EXISTS \"{table}\" (RowId INTEGER PRIMARY KEY, Value TEXT NOT NULL)").ExecuteNonQuery();
 
     protected List<T> ReadRows<T>(string? table = null) where T : BaseEntity
