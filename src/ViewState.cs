@@ -3,18 +3,18 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// ICONINFO, as GetIconInfo fills it. The default packing aligns the handles as the native struct
-/// does: in a 64-bit process Stride and Origin sit at 16 and 24, after four bytes of padding.
+/// does: in a 64-bit process the two bitmaps sit at 16 and 24, after four bytes of padding.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
 internal struct ViewState
 {
-	public bool IsVisible;
+	public bool IsIcon;
 
-	public uint Width;
+	public uint HotspotX;
 
-	public uint Height;
+	public uint HotspotY;
 
-	public IntPtr Stride;
+	public IntPtr MaskBitmap;
 
-	public IntPtr Origin;
+	public IntPtr ColorBitmap;
 }

@@ -245,7 +245,7 @@ public sealed class SingleIcon : IEnumerable<IconImage>
     public IconImage AddFromIcon(System.Drawing.Icon icon)
     {
         ViewState iconInfo;
-        // The bitmap from iconInfo.Stride is passed as the mask for the one from iconInfo.Origin.
+        // The bitmap from iconInfo.MaskBitmap is passed as the mask for the one from iconInfo.ColorBitmap.
         if (IconNativeMethods.GetIconInfo(icon.Handle, out iconInfo) == false)
         {
             throw new System.Exception("Couldn't get icon info!");
@@ -254,8 +254,8 @@ public sealed class SingleIcon : IEnumerable<IconImage>
         Bitmap bitmap2 = null;
         try
         {
-            bitmap = Image.FromHbitmap(iconInfo.Origin);
-            bitmap2 = Image.FromHbitmap(iconInfo.Stride);
+            bitmap = Image.FromHbitmap(iconInfo.ColorBitmap);
+            bitmap2 = Image.FromHbitmap(iconInfo.MaskBitmap);
             // A 32-bit color bitmap goes through Icon.ToBitmap keyed on transparency instead of
             // the mask pair, so its alpha channel is kept.
             if (PixelFormatHelper.FormatToBpp(bitmap.PixelFormat) == 32)
@@ -270,8 +270,8 @@ public sealed class SingleIcon : IEnumerable<IconImage>
             // the early 32-bit return.
             bitmap?.Dispose();
             bitmap2?.Dispose();
-            IconNativeMethods.DeleteObject(iconInfo.Origin);
-            IconNativeMethods.DeleteObject(iconInfo.Stride);
+            IconNativeMethods.DeleteObject(iconInfo.ColorBitmap);
+            IconNativeMethods.DeleteObject(iconInfo.MaskBitmap);
         }
     }
 
