@@ -5,14 +5,14 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal partial struct ResourceEntry
 {
-    public ushort Signature;
+    public ushort AlignmentShift;
     public ArchiveDirectory[] Entries;
-    public ushort Checksum;
-    public byte[] Payload;
-    public byte Flags;
+    public ushort TypeId;
+    public byte[] Names;
+    public byte NameLength;
 
     /// <summary>
-    /// Chains to this() so Entries and Payload start null and the numeric fields zero until
+    /// Chains to this() so Entries and Names start null and the numeric fields zero until
     /// LoadStream reads them.
     /// </summary>
     public ResourceEntry(Stream s) : this()
@@ -21,28 +21,28 @@ internal partial struct ResourceEntry
     }
 
     /// <summary>
-    /// Reads an NE resource table in order: Signature, then type records up to the zero type id
-    /// that Checksum takes, then length-prefixed names into Payload up to the zero length that
-    /// Flags takes.
+    /// Reads an NE resource table in order: AlignmentShift, then type records up to the zero type id
+    /// that TypeId takes, then length-prefixed names into Names up to the zero length that
+    /// NameLength takes.
     /// </summary>
     public void LoadStream(Stream s)
     {
-        Signature = StreamStructs.Read<ushort>(s);
+        AlignmentShift = StreamStructs.Read<ushort>(s);
         List<ArchiveDirectory> types = new List<ArchiveDirectory>();
-        while ((Checksum = StreamStructs.Read<ushort>(s)) != 0)
+        while ((TypeId = StreamStructs.Read<ushort>(s)) != 0)
         {
             s.Position -= sizeof(ushort);
             types.Add(new ArchiveDirectory(s));
         }
         Entries = types.ToArray();
         MemoryStream names = new MemoryStream();
-        while ((Flags = StreamStructs.Read<byte>(s)) != 0)
+        while ((NameLength = StreamStructs.Read<byte>(s)) != 0)
         {
-            names.WriteByte(Flags);
-            byte[] name = new byte[Flags];
+            names.WriteByte(NameLength);
+            byte[] name = new byte[NameLength];
             s.ReadExactly(name);
             names.Write(name);
         }
-        Payload = names.ToArray();
+        Names = names.ToArray();
     }
 }

@@ -28,10 +28,10 @@ internal partial struct ArchiveHeader001
     public void ReadFrom(Stream stream)
     {
         ResourceEntry table = new ResourceEntry(stream);
-        entryCount = table.Signature;
+        entryCount = table.AlignmentShift;
         entries = table.Entries;
-        flags = table.Checksum;
-        data = table.Payload;
-        version = table.Flags;
+        flags = table.TypeId;
+        data = table.Names;
+        version = table.NameLength;
     }
 }
