@@ -14,7 +14,7 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
     private readonly ResourceNames moduleType;
     private readonly bool quietMode;
     private ScanController scanController;
-    private readonly int limit;
+    private readonly int categoryId;
     private bool isScanning;
     private bool isCleaning;
 
@@ -36,11 +36,11 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
 
     #endregion
 
-    public ScanResultsViewModel(BaseWindow window, ResourceNames moduleType, bool quietMode, int limit, string title) : base(window)
+    public ScanResultsViewModel(BaseWindow window, ResourceNames moduleType, bool quietMode, int categoryId, string title) : base(window)
     {
         this.moduleType = moduleType;
         this.quietMode = quietMode;
-        this.limit = limit;
+        this.categoryId = categoryId;
         isScanning = false;
         isCleaning = false;
         Title = title;
@@ -269,7 +269,7 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
     #endregion
 
     /// <summary>
-    /// Loads the findings of the category (limit is its Id) of the tool's scan.
+    /// Loads the findings of the category of the tool's scan whose Id is categoryId.
     /// </summary>
     private void LoadData()
     {
@@ -278,7 +278,7 @@ internal sealed partial class ScanResultsViewModel : ClosableViewModel
         System.Threading.Tasks.Task.Run(() =>
         {
             scanController ??= new ScanController(moduleType, quietMode);
-            var findings = scanController.GetFindings(limit);
+            var findings = scanController.GetFindings(categoryId);
             if (token.IsCancellationRequested) return;
             Invoke(() =>
             {
