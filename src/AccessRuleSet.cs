@@ -52,7 +52,7 @@ public sealed partial class AccessRuleSet : IEquatable<AccessRuleSet>
     #region Overrides
     public override string ToString()
     {
-        StringBuilder builder = new(StringLookup.Decode(1634409062));
+        StringBuilder builder = new(StringLookup.Get(1634409062));
         _ = builder.Append(": ");
 
         if (this.PrintMembers(builder))

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal struct Block
 {
-    public w Header;
+    public BitmapInfoHeader Header;
 
     /// <summary>
     /// Copied inline as 256 entries rather than as a pointer.

@@ -10,8 +10,8 @@ internal sealed partial class CheckingViewModel : ClosableViewModel
     {
         // The handler is attached before the check starts so that a result raised at once is not
         // missed.
-        TempPathHelper.dmx += OnStateChanged;
-        TempPathHelper.buf();
+        TempPathHelper.StateChanged += OnStateChanged;
+        TempPathHelper.CheckForUpdates();
 
         Message = Mibetix.Common.Wpf.Core.Language.Synchronization.Checking;
         IsChecking = true;

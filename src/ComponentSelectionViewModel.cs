@@ -52,7 +52,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isLoading != value)
 			{
 				isLoading = value;
-				OnPropertyChanged(StringLookup.Decode(1634456364));
+				OnPropertyChanged(StringLookup.Get(1634456364));
 			}
 		}
 	}
@@ -68,7 +68,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (customCheckedCount != value)
 			{
 				customCheckedCount = value;
-				OnPropertyChanged(StringLookup.Decode(1634463631));
+				OnPropertyChanged(StringLookup.Get(1634463631));
 			}
 		}
 	}
@@ -84,7 +84,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasAvailableCustomElements != value)
 			{
 				hasAvailableCustomElements = value;
-				OnPropertyChanged(StringLookup.Decode(1634463654));
+				OnPropertyChanged(StringLookup.Get(1634463654));
 			}
 		}
 	}
@@ -112,7 +112,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (intelligentCheckedCount != value)
 			{
 				intelligentCheckedCount = value;
-				OnPropertyChanged(StringLookup.Decode(1634462598));
+				OnPropertyChanged(StringLookup.Get(1634462598));
 			}
 		}
 	}
@@ -128,7 +128,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasAvailableIntelligentElements != value)
 			{
 				hasAvailableIntelligentElements = value;
-				OnPropertyChanged(StringLookup.Decode(1634462628));
+				OnPropertyChanged(StringLookup.Get(1634462628));
 			}
 		}
 	}
@@ -156,7 +156,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (hasLimitedFunctionality != value)
 			{
 				hasLimitedFunctionality = value;
-				OnPropertyChanged(StringLookup.Decode(1634452796));
+				OnPropertyChanged(StringLookup.Get(1634452796));
 			}
 		}
 	}
@@ -172,7 +172,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isCustomSelected != value)
 			{
 				isCustomSelected = value;
-				OnPropertyChanged(StringLookup.Decode(1634463681));
+				OnPropertyChanged(StringLookup.Get(1634463681));
 			}
 		}
 	}
@@ -188,7 +188,7 @@ internal sealed partial class ComponentSelectionViewModel : CancelableViewModelB
 			if (isIntelligentSelected != value)
 			{
 				isIntelligentSelected = value;
-				OnPropertyChanged(StringLookup.Decode(1634462715));
+				OnPropertyChanged(StringLookup.Get(1634462715));
 			}
 		}
 	}

@@ -5,13 +5,13 @@ public sealed partial class DefaultSettings : ScanBase
     /// </summary>
     public DefaultSettings()
     {
-        cvi = ResourceLookup.GetString(2041924345);
+        signatureField = ResourceLookup.GetString(2041924345);
         tableName = ResourceLookup.GetString(2041937437);
-        cvj = ResourceLookup.GetString(2041924121);
+        fileExtension = ResourceLookup.GetString(2041924121);
         valueColumnName = ResourceLookup.GetString(2041937665);
 
         PrepareDatabase();
-        eak();
+        CreateStoreTable();
     }
 }
 
@@ -20,5 +20,5 @@ public sealed partial class DefaultSettings : ScanBase
 /// </summary>
 public sealed partial class DefaultSettings
 {
-    private void PrepareDatabase() { cvp(); bhs(); }
+    private void PrepareDatabase() { CreateDatabaseFolder(); OpenConnection(); }
 }

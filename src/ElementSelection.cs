@@ -30,7 +30,7 @@ public sealed class ElementSelection : CheckableViewEntity
 			if (isChecked != value)
 			{
 				isChecked = value;
-				OnPropertyChanged(StringLookup.Decode(1634405992));
+				OnPropertyChanged(StringLookup.Get(1634405992));
 			}
 		}
 	}

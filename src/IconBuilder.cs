@@ -8,10 +8,10 @@ using System.Runtime.InteropServices;
 internal abstract partial class IconBuilder
 {
     /// <summary>
-    /// The header is written straight after the stream header, so its size must match sizeof(w)
+    /// The header is written straight after the stream header, so its size must match sizeof(BitmapInfoHeader)
     /// used in the offset below.
     /// </summary>
-    protected w header;
+    protected BitmapInfoHeader header;
 
     protected PackedColor[] entries = Array.Empty<PackedColor>();
 
@@ -30,25 +30,25 @@ internal abstract partial class IconBuilder
         get
         {
             MemoryStream memoryStream = new MemoryStream();
-            WordTriple wordTriple = WordTriple.adl();
-            wordTriple.Build = 1;
-            wordTriple.adm(memoryStream);
+            WordTriple wordTriple = WordTriple.CreateIconHeader();
+            wordTriple.Count = 1;
+            wordTriple.Write(memoryStream);
             StreamHeader streamHeader = new StreamHeader
             {
-                flags = (byte)this.header.M,
-                subversion = (byte)(this.header.r / 2u),
-                mode = 0,
-                version = (byte)this.header.dtb,
-                offset = (uint)(sizeof(w) + sizeof(PackedColor) * this.PaletteLength() + this.imageData.Length + this.maskData.Length),
-                length = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
-                size = this.header.X,
-                count = this.header.P
+                colorCount = (byte)this.header.ColorsUsed,
+                height = (byte)(this.header.Height / 2u),
+                reserved = 0,
+                width = (byte)this.header.Width,
+                byteCount = (uint)(sizeof(BitmapInfoHeader) + sizeof(PackedColor) * this.PaletteLength() + this.imageData.Length + this.maskData.Length),
+                imageOffset = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
+                bitCount = this.header.BitCount,
+                planes = this.header.Planes
             };
-            streamHeader.cng(memoryStream);
-            // Seeking to length places the header right after the WordTriple and StreamHeader,
-            // whose combined size is length.
-            memoryStream.Seek(streamHeader.length, SeekOrigin.Begin);
-            this.header.dtd(memoryStream);
+            streamHeader.Write(memoryStream);
+            // Seeking to imageOffset places the header right after the WordTriple and StreamHeader,
+            // whose combined size is imageOffset.
+            memoryStream.Seek(streamHeader.imageOffset, SeekOrigin.Begin);
+            this.header.Write(memoryStream);
             // The entries array is pinned so its raw bytes can be copied out unchanged in memory
             // layout order.
             byte[] array = new byte[sizeof(PackedColor) * this.PaletteLength()];
@@ -64,7 +64,7 @@ internal abstract partial class IconBuilder
             memoryStream.Write(this.maskData, 0, this.maskData.Length);
             // Rewind so Icon reads from the start of the stream.
             memoryStream.Position = 0L;
-            Icon result = new Icon(memoryStream, streamHeader.version, streamHeader.subversion);
+            Icon result = new Icon(memoryStream, streamHeader.width, streamHeader.height);
             // The stream is disposed once the Icon has been constructed from it.
             memoryStream.Dispose();
             return result;
@@ -79,7 +79,7 @@ internal abstract partial class IconBuilder
     /// <summary>
     /// The parts of the image, for IconImage to fill from a bitmap and to read.
     /// </summary>
-    internal w Header { get => header; set => header = value; }
+    internal BitmapInfoHeader Header { get => header; set => header = value; }
 
     internal PackedColor[] Palette { get => entries; set => entries = value; }
 

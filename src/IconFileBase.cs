@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 internal abstract partial class IconFileBase
 {
-    protected w
+    protected BitmapInfoHeader
         imageInfo;
 
     protected PackedColor[]         palette = Array.Empty<PackedColor>();
@@ -25,32 +25,32 @@ internal abstract partial class IconFileBase
         {
             using MemoryStream stream = new MemoryStream();
 
-            WordTriple fileHeader = WordTriple.aae();
-            fileHeader.aad = 1;
-            fileHeader.aaf(stream);
+            WordTriple fileHeader = WordTriple.CreateIconHeader();
+            fileHeader.Count = 1;
+            fileHeader.Write(stream);
 
             StreamHeader entry = new StreamHeader
             {
-                chz = (byte)imageInfo.M,
-                chy = (byte)(imageInfo.r / 2),
-                cia = 0,
-                chx = (byte)imageInfo.dml,
-                cid = (uint)(sizeof(w) +
+                colorCount = (byte)imageInfo.ColorsUsed,
+                height = (byte)(imageInfo.Height / 2),
+                reserved = 0,
+                width = (byte)imageInfo.Width,
+                byteCount = (uint)(sizeof(BitmapInfoHeader) +
                              (sizeof(PackedColor) *
                               PaletteLength()) +
                              xorMask.Length +
                              andMask.Length),
-                cie = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
-                cic = imageInfo.X,
-                cib = imageInfo.P
+                imageOffset = (uint)(sizeof(WordTriple) + sizeof(StreamHeader)),
+                bitCount = imageInfo.BitCount,
+                planes = imageInfo.Planes
             };
 
-            entry.cig(stream);
+            entry.Write(stream);
 
-            stream.Seek(entry.cie,
+            stream.Seek(entry.imageOffset,
                         SeekOrigin.Begin);
 
-            imageInfo.dmn(stream);
+            imageInfo.Write(stream);
 
             byte[] paletteBytes = new byte[sizeof(PackedColor) * PaletteLength()];
 
@@ -79,8 +79,8 @@ internal abstract partial class IconFileBase
             stream.Position = 0L;
 
             return new Icon(stream,
-                            entry.chx,
-                            entry.chy);
+                            entry.width,
+                            entry.height);
         }
     }
 

@@ -12,7 +12,7 @@ public abstract partial class ItemBase : ScanBase
         // Runs after the table name, title, status text and value column are set, and before the
         // table is created.
         PrepareDatabase();
-        eak();
+        CreateStoreTable();
     }
 }
 
@@ -21,5 +21,5 @@ public abstract partial class ItemBase : ScanBase
 /// </summary>
 public abstract partial class ItemBase
 {
-    protected void PrepareDatabase() { cvp(); bhs(); }
+    protected void PrepareDatabase() { CreateDatabaseFolder(); OpenConnection(); }
 }

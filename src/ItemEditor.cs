@@ -11,9 +11,9 @@ public sealed partial class ItemEditor : ScanBase
         this.Description = "DesktopProtectionTemporalStatus";
         // Title and Description are set before the store calls, and ModifierEntity is built
         // only after all three have run.
-        this.cvp();
-        this.bhs();
-        this.eak();
+        this.CreateDatabaseFolder();
+        this.OpenConnection();
+        this.CreateStoreTable();
         this.ModifierEntity = new ProgressReport(systemDisk, enableDesktopProtection);
     }
 }

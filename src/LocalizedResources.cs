@@ -5,13 +5,13 @@
 public sealed class LocalizedResources : ScanBase {
 	public LocalizedResources()
 	{
-		cvi = StringLookup.Decode(1634415278);
-		tableName = StringLookup.Decode(1634406155);
-		cvj = StringLookup.Decode(1634415311);
-		valueColumnName = StringLookup.Decode(1634405911);
+		signatureField = StringLookup.Get(1634415278);
+		tableName = StringLookup.Get(1634406155);
+		fileExtension = StringLookup.Get(1634415311);
+		valueColumnName = StringLookup.Get(1634405911);
 		LoadResources();
-		eak();
+		CreateStoreTable();
 	}
 
-	private void LoadResources() { cvp(); bhs(); }
+	private void LoadResources() { CreateDatabaseFolder(); OpenConnection(); }
 }

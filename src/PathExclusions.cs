@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 public static class PathExclusions
 {
@@ -9,9 +10,9 @@ public static class PathExclusions
 	/// </summary>
 	private static readonly HashSet<string> excludedPaths = new HashSet<string>(new ReadOnlyArray<string>(new string[4]
 	{
-		fd.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
-		fd.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),
-		fd.Combine(ResourceLookup.GetString(-107548342), ResourceLookup.GetString(-107548404)),
-		fd.Combine(ResourceLookup.GetString(-107548265), ResourceLookup.GetString(-107548404))
+		Path.Combine(ResourceLookup.GetString(-107548477), ResourceLookup.GetString(-107548404)),
+		Path.Combine(ResourceLookup.GetString(-107548359), ResourceLookup.GetString(-107548404)),
+		Path.Combine(ResourceLookup.GetString(-107548342), ResourceLookup.GetString(-107548404)),
+		Path.Combine(ResourceLookup.GetString(-107548265), ResourceLookup.GetString(-107548404))
 	}), StringComparer.OrdinalIgnoreCase);
 }

@@ -16,7 +16,7 @@ internal sealed partial class ProgressReport : ScanBase
 
         // The database opens and its table is made once the tracker exists, so both can use it.
         Initialize();
-        eak();
+        CreateStoreTable();
     }
 }
 #endregion
@@ -28,7 +28,7 @@ internal sealed partial class ProgressReport
 {
     private void Initialize()
     {
-        cvp();
-        bhs();
+        CreateDatabaseFolder();
+        OpenConnection();
     }
 }

@@ -41,7 +41,7 @@ internal static partial class ResourceLookup
         flags |= (LookupFlags)16;
     }
 
-    public static string GetString(int key) => StringLookup.ala(key);
+    public static string GetString(int key) => StringLookup.Get(key);
 
     private sealed class ByteReader
     {

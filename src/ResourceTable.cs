@@ -27,10 +27,10 @@ internal partial struct ResourceTable
     public void ReadFrom(Stream stream)
     {
         ResourceEntry table = new ResourceEntry(stream);
-        entryCount = table.Signature;
+        entryCount = table.AlignmentShift;
         entries = table.Entries;
-        flags = table.Checksum;
-        data = table.Payload;
-        version = table.Flags;
+        flags = table.TypeId;
+        data = table.Names;
+        version = table.NameLength;
     }
 }

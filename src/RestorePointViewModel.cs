@@ -25,7 +25,7 @@ internal sealed partial class RestorePointViewModel : ClosableViewModel
     {
         IsLoading = true;
         IsBackupEnabled = Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled;
-        IsSystemRestoreEnabled = SystemRestoreChecker.crh();
+        IsSystemRestoreEnabled = SystemRestoreChecker.IsSystemRestoreEnabled();
 
         HasBackupEntities = false;
         HasSystemRestoreEntities = false;

@@ -24,7 +24,7 @@ namespace App.Widgets
             this.Loaded += new RoutedEventHandler(this.HandleLoaded);
         }
 
-        public static readonly DependencyProperty CopyPasteCommandProperty = DependencyProperty.Register(StringLookup.ala(-1834261843), typeof(ICommand), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CopyPasteCommandProperty = DependencyProperty.Register(StringLookup.Get(-1834261843), typeof(ICommand), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
         public RelayCommand CopyPasteCommand
         {
@@ -32,7 +32,7 @@ namespace App.Widgets
             set => this.SetValue(CopyPasteCommandProperty, value);
         }
 
-        public static readonly DependencyProperty CopyPasteCommandParameterProperty = DependencyProperty.Register(StringLookup.ala(-1834261932), typeof(object), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CopyPasteCommandParameterProperty = DependencyProperty.Register(StringLookup.Get(-1834261932), typeof(object), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
         public object CopyPasteCommandParameter
         {
@@ -40,7 +40,7 @@ namespace App.Widgets
             set => this.SetValue(CopyPasteCommandParameterProperty, value);
         }
 
-        public static readonly DependencyProperty CopyPasteCommandTargetProperty = DependencyProperty.Register(StringLookup.ala(-1834261900), typeof(IInputElement), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CopyPasteCommandTargetProperty = DependencyProperty.Register(StringLookup.Get(-1834261900), typeof(IInputElement), typeof(CopyPasteButton), new PropertyMetadata((PropertyChangedCallback)null));
 
         public IInputElement CopyPasteCommandTarget
         {
@@ -48,7 +48,7 @@ namespace App.Widgets
             set => this.SetValue(CopyPasteCommandTargetProperty, value);
         }
 
-        public static readonly DependencyProperty IsPasteModeProperty = DependencyProperty.Register(StringLookup.ala(-1834261999), typeof(bool), typeof(CopyPasteButton), new PropertyMetadata(false, new PropertyChangedCallback(CopyPasteButton.OnIsPasteModeChanged)));
+        public static readonly DependencyProperty IsPasteModeProperty = DependencyProperty.Register(StringLookup.Get(-1834261999), typeof(bool), typeof(CopyPasteButton), new PropertyMetadata(false, new PropertyChangedCallback(CopyPasteButton.OnIsPasteModeChanged)));
 
         public bool IsPasteMode
         {
@@ -64,7 +64,7 @@ namespace App.Widgets
 
         private void UpdateMode()
         {
-            string styleKey = this.IsPasteMode ? StringLookup.ala(-1834261973) : StringLookup.ala(-1834262009);
+            string styleKey = this.IsPasteMode ? StringLookup.Get(-1834261973) : StringLookup.Get(-1834262009);
             if (System.Windows.Application.Current.TryFindResource(styleKey) is Style style)
                 this.copyIcon.Style = style;
             if (this.copyButton == null || !(this.copyButton.ToolTip is ToolTip toolTip))
@@ -81,7 +81,7 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834261028), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834261028), UriKind.Relative);
             System.Windows.Application.LoadComponent(this, resourceLocator);
         }
 

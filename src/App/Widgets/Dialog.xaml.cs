@@ -27,7 +27,7 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834256734), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834256734), UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
     }

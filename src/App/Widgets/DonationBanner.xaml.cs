@@ -16,7 +16,7 @@ namespace App.Widgets
             this.InitializeComponent();
         }
 
-        public static readonly DependencyProperty DonationPathVisibilityProperty = DependencyProperty.Register(StringLookup.ala(-1834260569), typeof(bool), typeof(DonationBanner), new PropertyMetadata(false));
+        public static readonly DependencyProperty DonationPathVisibilityProperty = DependencyProperty.Register(StringLookup.Get(-1834260569), typeof(bool), typeof(DonationBanner), new PropertyMetadata(false));
 
         public bool DonationPathVisibility
         {
@@ -24,7 +24,7 @@ namespace App.Widgets
             set => this.SetValue(DonationPathVisibilityProperty, value);
         }
 
-        public static readonly DependencyProperty DonationPathMarginProperty = DependencyProperty.Register(StringLookup.ala(-1834260672), typeof(Thickness), typeof(DonationBanner), new PropertyMetadata(new Thickness(0.0d)));
+        public static readonly DependencyProperty DonationPathMarginProperty = DependencyProperty.Register(StringLookup.Get(-1834260672), typeof(Thickness), typeof(DonationBanner), new PropertyMetadata(new Thickness(0.0d)));
 
         public Thickness DonationPathMargin
         {
@@ -39,7 +39,7 @@ namespace App.Widgets
             if (this.contentLoaded)
                 return;
             this.contentLoaded = true;
-            Uri resourceLocator = new Uri(StringLookup.ala(-1834260631), UriKind.Relative);
+            Uri resourceLocator = new Uri(StringLookup.Get(-1834260631), UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
 
