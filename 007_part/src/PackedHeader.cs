@@ -2,7 +2,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct PackedHeader007
+internal partial struct ImageEntryHeader
 {
     /// <summary>
     /// Sequential layout with Pack = 2 puts the fields in declared order with no padding. The
@@ -28,14 +28,14 @@ internal partial struct PackedHeader007
     /// <summary>
     /// The call to this() zeroes every field before Read fills them.
     /// </summary>
-    public PackedHeader007(Stream stream)
+    public ImageEntryHeader(Stream stream)
     : this()
     {
         Read(stream);
     }
 }
 
-internal partial struct PackedHeader007
+internal partial struct ImageEntryHeader
 {
     /// <summary>
     /// Reads the fields little-endian, in their order.
