@@ -5,7 +5,7 @@ using Microsoft.Win32.TaskScheduler;
 using TaskAction = Microsoft.Win32.TaskScheduler.Action;
 using TaskTrigger = ScheduleTrigger;
 
-public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
+public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTaskWithRunTimes>
 {
     private bool isEnabled;
 
@@ -27,14 +27,14 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
 
     private List<TaskTrigger> triggers = new List<TaskTrigger>();
 
-    public ScheduledTask007()
+    public ScheduledTaskWithRunTimes()
     {
     }
 
     /// <summary>
     /// Takes every value from the caller, including enabled state, task state and run times.
     /// </summary>
-    private ScheduledTask007(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
+    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -52,7 +52,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
     /// Sets no enabled state, task state or run times here. Refresh is called last, after name,
     /// path, description, author, triggers and actions are in place.
     /// </summary>
-    private ScheduledTask007(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
+    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -67,7 +67,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
     /// Shares the actions and triggers lists with the source instead of copying them, so adding to
     /// one list shows in both tasks.
     /// </summary>
-    private ScheduledTask007(ScheduledTask007 other)
+    private ScheduledTaskWithRunTimes(ScheduledTaskWithRunTimes other)
     {
         name = other.name;
         path = other.path;
@@ -138,12 +138,12 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
         return stringBuilder.ToString();
     }
 
-    public static bool operator !=(ScheduledTask007 a, ScheduledTask007 m)
+    public static bool operator !=(ScheduledTaskWithRunTimes a, ScheduledTaskWithRunTimes m)
     {
         return !(a == m);
     }
 
-    public static bool operator ==(ScheduledTask007 a, ScheduledTask007 m)
+    public static bool operator ==(ScheduledTaskWithRunTimes a, ScheduledTaskWithRunTimes m)
     {
         return (object)a == m || ((object)a != null && a.Equals(m));
     }
@@ -170,7 +170,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
 
     public override bool Equals(object a)
     {
-        return Equals(a as ScheduledTask007);
+        return Equals(a as ScheduledTaskWithRunTimes);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
     /// triggers and actions are therefore unequal, while copies made by the copy constructor stay
     /// equal because they share the lists.
     /// </summary>
-    public bool Equals(ScheduledTask007 a)
+    public bool Equals(ScheduledTaskWithRunTimes a)
     {
         if ((object)this == a)
         {
@@ -226,7 +226,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
         (IsEnabled, state, lastRun, nextRun) = (task.Enabled, task.State, task.LastRunTime.ToString(), task.NextRunTime.ToString());
     }
 
-    private Type GetEqualityContract() => typeof(ScheduledTask007);
+    private Type GetEqualityContract() => typeof(ScheduledTaskWithRunTimes);
 
     private bool PrintMembers(StringBuilder builder)
     {
