@@ -1,16 +1,10 @@
-using AnalyzerBase = ServiceBase;
-using ConsoleReportSink = DefaultHandler;
-using ReportSink = Clock;
-using ScanEngine = PageStore;
-using StandardScanEngine = TreeBuilder;
-
-public sealed class AnalyzerHost : AnalyzerBase
+public sealed class AnalyzerHost : ServiceBase
 {
-    private readonly ScanEngine scanEngine;
+    private readonly PageStore scanEngine;
 
-    private readonly ReportSink reportSink;
+    private readonly Clock reportSink;
 
-    public AnalyzerHost(ScanEngine scanEngine, ReportSink reportSink)
+    public AnalyzerHost(PageStore scanEngine, Clock reportSink)
     {
         this.scanEngine = scanEngine;
         this.reportSink = reportSink;
@@ -20,7 +14,7 @@ public sealed class AnalyzerHost : AnalyzerBase
     /// Uses the standard scan engine and sends reports to the console.
     /// </summary>
     public AnalyzerHost()
-        : this(new StandardScanEngine(), new ConsoleReportSink())
+        : this(new TreeBuilder(), new DefaultHandler())
     {
     }
 

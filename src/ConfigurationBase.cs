@@ -1,6 +1,4 @@
-using ProfileBase = ScanBase;
-
-public abstract partial class ConfigurationBase : ProfileBase
+public abstract partial class ConfigurationBase : ScanBase
 {
     protected ConfigurationBase(string companyName, string productName)
     {

@@ -1,6 +1,4 @@
-using ProfileBase = ScanBase;
-
-public sealed class DefaultTemplate : ProfileBase
+public sealed class DefaultTemplate : ScanBase
 {
     /// <summary>
     /// The names and update URL are fixed, and they are set before ApplyDefaults and Initialize

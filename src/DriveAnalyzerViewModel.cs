@@ -8,12 +8,9 @@ using System.Windows.Data;
 using Mibetix.Common.Wpf.Core.Extensions;
 using LicenseLanguage = Mibetix.Common.Wpf.Core.Language.License;
 using DriveAnalyzerLanguage = Mibetix.Common.Wpf.Core.Language.DriveAnalyzer;
-using ViewModelBase = ClosableViewModel;
-using PredicateCommand = RelayCommand;
-using TabButton = NavigationItem;
-using OrderMode = App.Widgets.SortOrder;
+using SortOrder = App.Widgets.SortOrder;
 
-internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
+internal sealed partial class DriveAnalyzerViewModel : ClosableViewModel
 {
     private string title;
 
@@ -41,7 +38,7 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
 
     private long totalUsedSpace;
 
-    private ObservableCollection<TabButton> buttonTabEntities;
+    private ObservableCollection<NavigationItem> buttonTabEntities;
 
     private ObservableCollection<DiskEntry> directoryViewEntities;
 
@@ -55,9 +52,9 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
 
     private readonly ICollectionView extensionView;
 
-    private PredicateCommand loadDataWithLimitCommand;
+    private RelayCommand loadDataWithLimitCommand;
 
-    private readonly RelayCommand<TabButton> tabSelectedCommand;
+    private readonly RelayCommand<NavigationItem> tabSelectedCommand;
 
     private RelayCommand<DiskEntry> deleteCommand;
 
@@ -113,14 +110,14 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         extensionView = CollectionViewSource.GetDefaultView(ExtensionViewEntities);
         extensionView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnExtensionViewChanged);
         TabType = TabKind.Directory;
-        ButtonTabEntities = new ObservableCollection<TabButton>();
+        ButtonTabEntities = new ObservableCollection<NavigationItem>();
         CreateTabButtons();
         // The setter calls ApplyOrder straight away, so this comes after the three views are
         // created.
-        OrderBySelected = OrderMode.SizeDescending;
+        OrderBySelected = SortOrder.SizeDescending;
         // Whether the command is enabled comes from CanLoadDataWithLimit.
-        LoadDataWithLimitCommand = new PredicateCommand(new Action<object>(LoadDataWithLimit), new Func<object, bool>(CanLoadDataWithLimit));
-        tabSelectedCommand = new RelayCommand<TabButton>(new Action<TabButton>(SelectTab), null);
+        LoadDataWithLimitCommand = new RelayCommand(new Action<object>(LoadDataWithLimit), new Func<object, bool>(CanLoadDataWithLimit));
+        tabSelectedCommand = new RelayCommand<NavigationItem>(new Action<NavigationItem>(SelectTab), null);
         DeleteCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(Delete), null);
         OpenFileLocationCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFileLocation), null);
         OpenFolderLocationCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFolderLocation), null);
@@ -345,7 +342,7 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         }
     }
 
-    public ObservableCollection<TabButton> ButtonTabEntities
+    public ObservableCollection<NavigationItem> ButtonTabEntities
     {
         get
         {
@@ -395,7 +392,7 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         }
     }
 
-    public PredicateCommand LoadDataWithLimitCommand
+    public RelayCommand LoadDataWithLimitCommand
     {
         get
         {
@@ -407,7 +404,7 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         }
     }
 
-    public RelayCommand<TabButton> TabSelectedCommand => tabSelectedCommand;
+    public RelayCommand<NavigationItem> TabSelectedCommand => tabSelectedCommand;
 
     public RelayCommand<DiskEntry> DeleteCommand
     {
@@ -587,7 +584,7 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
     {
         foreach (TabKind kind in Enum.GetValues<TabKind>())
         {
-            ButtonTabEntities.Add(new TabButton
+            ButtonTabEntities.Add(new NavigationItem
             {
                 Id = (int)kind,
                 Name = kind switch
@@ -601,10 +598,10 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         }
     }
 
-    private void SelectTab(TabButton button)
+    private void SelectTab(NavigationItem button)
     {
         TabType = (TabKind)button.Id;
-        foreach (TabButton tab in ButtonTabEntities)
+        foreach (NavigationItem tab in ButtonTabEntities)
         {
             tab.IsSelected = tab == button;
         }
@@ -620,7 +617,7 @@ internal sealed partial class DriveAnalyzerViewModel : ViewModelBase
         foreach (ICollectionView view in new[] { directoryView, fileView, extensionView })
         {
             view.SortDescriptions.Clear();
-            view.SortDescriptions.Add(order is OrderMode.SizeDescending
+            view.SortDescriptions.Add(order is SortOrder.SizeDescending
                 ? new SortDescription(nameof(DiskEntry.Size), ListSortDirection.Descending)
                 : new SortDescription(nameof(DiskEntry.Element), ListSortDirection.Ascending));
         }

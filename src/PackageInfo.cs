@@ -1,5 +1,4 @@
 using System;
-using PackageKind = ProgramType;
 
 /// <summary>
 /// Plain holder for one package's details. Every string starts as empty and Type starts as Unknown,
@@ -15,7 +14,7 @@ public sealed class PackageInfo
 
     private string version = string.Empty;
 
-    private PackageKind type = PackageKind.Unknown;
+    private ProgramType type = ProgramType.Unknown;
 
     private string hash = string.Empty;
 
@@ -67,7 +66,7 @@ public sealed class PackageInfo
         }
     }
 
-    public PackageKind Type
+    public ProgramType Type
     {
         get
         {

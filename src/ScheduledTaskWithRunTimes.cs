@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Microsoft.Win32.TaskScheduler;
 using TaskAction = Microsoft.Win32.TaskScheduler.Action;
-using TaskTrigger = ScheduleTrigger;
 
 public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTaskWithRunTimes>
 {
@@ -25,7 +24,7 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
 
     private string nextRun = string.Empty;
 
-    private List<TaskTrigger> triggers = new List<TaskTrigger>();
+    private List<ScheduleTrigger> triggers = new List<ScheduleTrigger>();
 
     public ScheduledTaskWithRunTimes()
     {
@@ -34,7 +33,7 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
     /// <summary>
     /// Takes every value from the caller, including enabled state, task state and run times.
     /// </summary>
-    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
+    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<ScheduleTrigger> triggers, string nextRun, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -52,7 +51,7 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
     /// Sets no enabled state, task state or run times here. Refresh is called last, after name,
     /// path, description, author, triggers and actions are in place.
     /// </summary>
-    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
+    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, List<ScheduleTrigger> triggers, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -109,7 +108,7 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
         }
     }
 
-    public List<TaskTrigger> Triggers
+    public List<ScheduleTrigger> Triggers
     {
         get
         {
@@ -164,7 +163,7 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
         hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(lastRun);
         hash = hash * -1521134295 + EqualityComparer<List<TaskAction>>.Default.GetHashCode(actions);
         hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(nextRun);
-        hash = hash * -1521134295 + EqualityComparer<List<TaskTrigger>>.Default.GetHashCode(triggers);
+        hash = hash * -1521134295 + EqualityComparer<List<ScheduleTrigger>>.Default.GetHashCode(triggers);
         return hash;
     }
 
@@ -199,7 +198,7 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
             && EqualityComparer<string>.Default.Equals(lastRun, a.lastRun)
             && EqualityComparer<List<TaskAction>>.Default.Equals(actions, a.actions)
             && EqualityComparer<string>.Default.Equals(nextRun, a.nextRun)
-            && EqualityComparer<List<TaskTrigger>>.Default.Equals(triggers, a.triggers);
+            && EqualityComparer<List<ScheduleTrigger>>.Default.Equals(triggers, a.triggers);
     }
 
     private void SetPath(string value) => path = value;

@@ -1,9 +1,7 @@
-using NativeBuffer = SectionHeader;
-
 internal static class SnapshotSerializers
 {
     /// <summary>
     /// Reads from a native buffer pointer into the ref argument and needs an unsafe context.
     /// </summary>
-    private unsafe delegate void NativeReadHandler<T>(NativeBuffer* buffer, ref T value);
+    private unsafe delegate void NativeReadHandler<T>(SectionHeader* buffer, ref T value);
 }
