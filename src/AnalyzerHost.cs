@@ -1,24 +1,24 @@
 public sealed class AnalyzerHost : ServiceBase
 {
-    private readonly PageStore scanEngine;
+    private readonly PageStore palettes;
 
-    private readonly Clock reportSink;
+    private readonly Clock mapper;
 
-    public AnalyzerHost(PageStore scanEngine, Clock reportSink)
+    public AnalyzerHost(PageStore palettes, Clock mapper)
     {
-        this.scanEngine = scanEngine;
-        this.reportSink = reportSink;
+        this.palettes = palettes;
+        this.mapper = mapper;
     }
 
     /// <summary>
-    /// Uses the standard scan engine and sends reports to the console.
+    /// Builds the palette with the octree and draws each pixel with the nearest entry.
     /// </summary>
     public AnalyzerHost()
         : this(new TreeBuilder(), new DefaultHandler())
     {
     }
 
-    protected override PageStore Palettes => scanEngine;
+    protected override PageStore Palettes => palettes;
 
-    protected override Clock Mapper => reportSink;
+    protected override Clock Mapper => mapper;
 }
