@@ -471,7 +471,7 @@ internal sealed partial class DriveAnalyzerViewModel : ClosableViewModel
     /// </summary>
     public override void OnWindowClosing(object sender, CancelEventArgs e)
     {
-        cancellationTokenSource.Cancel();
+        shutdownSource.Cancel();
         // Each Clear raises a reset through its view, so the view change handlers run here as
         // well.
         DirectoryViewEntities.Clear();
@@ -493,8 +493,6 @@ internal sealed partial class DriveAnalyzerViewModel : ClosableViewModel
     private List<DiskEntry> remainingFileEntities = [];
 
     private List<DiskEntry> remainingExtensionEntities = [];
-
-    private CancellationTokenSource cancellationTokenSource => shutdownSource;
 
     /// <summary>
     /// Walks the drive in the background until the window closes; then, on the window's thread,
