@@ -102,13 +102,13 @@ internal sealed partial class DriveAnalyzerViewModel : ClosableViewModel
         directoryView = CollectionViewSource.GetDefaultView(DirectoryViewEntities);
         // Assigning a new collection to the property later leaves this view, and its handler, on
         // the old one.
-        directoryView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnDirectoryViewChanged);
+        directoryView.CollectionChanged += OnDirectoryViewChanged;
         FileViewEntities = new ObservableCollection<DiskEntry>();
         fileView = CollectionViewSource.GetDefaultView(FileViewEntities);
-        fileView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnFileViewChanged);
+        fileView.CollectionChanged += OnFileViewChanged;
         ExtensionViewEntities = new ObservableCollection<DiskEntry>();
         extensionView = CollectionViewSource.GetDefaultView(ExtensionViewEntities);
-        extensionView.CollectionChanged += new NotifyCollectionChangedEventHandler(OnExtensionViewChanged);
+        extensionView.CollectionChanged += OnExtensionViewChanged;
         TabType = TabKind.Directory;
         ButtonTabEntities = new ObservableCollection<NavigationItem>();
         CreateTabButtons();
@@ -116,13 +116,13 @@ internal sealed partial class DriveAnalyzerViewModel : ClosableViewModel
         // created.
         OrderBySelected = SortOrder.SizeDescending;
         // Whether the command is enabled comes from CanLoadDataWithLimit.
-        LoadDataWithLimitCommand = new RelayCommand(new Action<object>(LoadDataWithLimit), new Func<object, bool>(CanLoadDataWithLimit));
-        tabSelectedCommand = new RelayCommand<NavigationItem>(new Action<NavigationItem>(SelectTab), null);
-        DeleteCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(Delete), null);
-        OpenFileLocationCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFileLocation), null);
-        OpenFolderLocationCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFolderLocation), null);
-        OpenFilePropertiesCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFileProperties), null);
-        OpenFolderPropertiesCommand = new RelayCommand<DiskEntry>(new Action<DiskEntry>(OpenFolderProperties), null);
+        LoadDataWithLimitCommand = new RelayCommand(LoadDataWithLimit, CanLoadDataWithLimit);
+        tabSelectedCommand = new RelayCommand<NavigationItem>(SelectTab, null);
+        DeleteCommand = new RelayCommand<DiskEntry>(Delete, null);
+        OpenFileLocationCommand = new RelayCommand<DiskEntry>(OpenFileLocation, null);
+        OpenFolderLocationCommand = new RelayCommand<DiskEntry>(OpenFolderLocation, null);
+        OpenFilePropertiesCommand = new RelayCommand<DiskEntry>(OpenFileProperties, null);
+        OpenFolderPropertiesCommand = new RelayCommand<DiskEntry>(OpenFolderProperties, null);
         // Started last, after every collection, view and command exists.
         LoadData();
     }
