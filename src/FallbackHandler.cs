@@ -1,7 +1,7 @@
 internal sealed class FallbackHandler
 {
     /// <summary>
-    /// Adds nothing to ResultBase; it only runs the base constructor.
+    /// Sets nothing; the class holds no state.
     /// </summary>
     public FallbackHandler()
     {
