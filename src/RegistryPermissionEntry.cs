@@ -72,16 +72,16 @@ public sealed partial class RegistryPermissionEntry : IEquatable<RegistryPermiss
         return stringBuilder.ToString();
     }
 
-    public static bool operator !=(RegistryPermissionEntry a, RegistryPermissionEntry m)
+    public static bool operator !=(RegistryPermissionEntry left, RegistryPermissionEntry right)
     {
-        return !(a == m);
+        return !(left == right);
     }
 
-    public static bool operator ==(RegistryPermissionEntry a, RegistryPermissionEntry m)
+    public static bool operator ==(RegistryPermissionEntry left, RegistryPermissionEntry right)
     {
         // The reference check comes first, so two nulls are equal. A null left side is unequal to
         // any non-null right side and never calls Equals.
-        return (object)a == m || ((object)a != null && a.Equals(m));
+        return (object)left == right || ((object)left != null && left.Equals(right));
     }
 
     public override int GetHashCode()
@@ -96,16 +96,16 @@ public sealed partial class RegistryPermissionEntry : IEquatable<RegistryPermiss
             + EqualityComparer<string>.Default.GetHashCode(accessType);
     }
 
-    public override bool Equals(object a)
+    public override bool Equals(object obj)
     {
-        return Equals(a as RegistryPermissionEntry);
+        return Equals(obj as RegistryPermissionEntry);
     }
 
-    public bool Equals(RegistryPermissionEntry a)
+    public bool Equals(RegistryPermissionEntry other)
     {
         // Equal only when the equality contracts match and all five strings match ordinally, so
         // case differences make entries unequal.
-        return (object)this == a || ((object)a != null && GetEqualityContract() == a.GetEqualityContract() && EqualityComparer<string>.Default.Equals(keyPath, a.keyPath) && EqualityComparer<string>.Default.Equals(name, a.name) && EqualityComparer<string>.Default.Equals(account, a.account) && EqualityComparer<string>.Default.Equals(rights, a.rights) && EqualityComparer<string>.Default.Equals(accessType, a.accessType));
+        return (object)this == other || ((object)other != null && GetEqualityContract() == other.GetEqualityContract() && EqualityComparer<string>.Default.Equals(keyPath, other.keyPath) && EqualityComparer<string>.Default.Equals(name, other.name) && EqualityComparer<string>.Default.Equals(account, other.account) && EqualityComparer<string>.Default.Equals(rights, other.rights) && EqualityComparer<string>.Default.Equals(accessType, other.accessType));
     }
 
     private void SetKeyPath(string value) => keyPath = value;

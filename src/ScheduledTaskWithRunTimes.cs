@@ -137,14 +137,14 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
         return stringBuilder.ToString();
     }
 
-    public static bool operator !=(ScheduledTaskWithRunTimes a, ScheduledTaskWithRunTimes m)
+    public static bool operator !=(ScheduledTaskWithRunTimes left, ScheduledTaskWithRunTimes right)
     {
-        return !(a == m);
+        return !(left == right);
     }
 
-    public static bool operator ==(ScheduledTaskWithRunTimes a, ScheduledTaskWithRunTimes m)
+    public static bool operator ==(ScheduledTaskWithRunTimes left, ScheduledTaskWithRunTimes right)
     {
-        return (object)a == m || ((object)a != null && a.Equals(m));
+        return (object)left == right || ((object)left != null && left.Equals(right));
     }
 
     /// <summary>
@@ -167,9 +167,9 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
         return hash;
     }
 
-    public override bool Equals(object a)
+    public override bool Equals(object obj)
     {
-        return Equals(a as ScheduledTaskWithRunTimes);
+        return Equals(obj as ScheduledTaskWithRunTimes);
     }
 
     /// <summary>
@@ -177,28 +177,28 @@ public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTask
     /// triggers and actions are therefore unequal, while copies made by the copy constructor stay
     /// equal because they share the lists.
     /// </summary>
-    public bool Equals(ScheduledTaskWithRunTimes a)
+    public bool Equals(ScheduledTaskWithRunTimes other)
     {
-        if ((object)this == a)
+        if ((object)this == other)
         {
             return true;
         }
 
-        if ((object)a == null || GetEqualityContract() != a.GetEqualityContract())
+        if ((object)other == null || GetEqualityContract() != other.GetEqualityContract())
         {
             return false;
         }
 
-        return EqualityComparer<string>.Default.Equals(name, a.name)
-            && EqualityComparer<string>.Default.Equals(path, a.path)
-            && EqualityComparer<string>.Default.Equals(description, a.description)
-            && EqualityComparer<string>.Default.Equals(author, a.author)
-            && EqualityComparer<bool>.Default.Equals(isEnabled, a.isEnabled)
-            && EqualityComparer<TaskState>.Default.Equals(state, a.state)
-            && EqualityComparer<string>.Default.Equals(lastRun, a.lastRun)
-            && EqualityComparer<List<TaskAction>>.Default.Equals(actions, a.actions)
-            && EqualityComparer<string>.Default.Equals(nextRun, a.nextRun)
-            && EqualityComparer<List<ScheduleTrigger>>.Default.Equals(triggers, a.triggers);
+        return EqualityComparer<string>.Default.Equals(name, other.name)
+            && EqualityComparer<string>.Default.Equals(path, other.path)
+            && EqualityComparer<string>.Default.Equals(description, other.description)
+            && EqualityComparer<string>.Default.Equals(author, other.author)
+            && EqualityComparer<bool>.Default.Equals(isEnabled, other.isEnabled)
+            && EqualityComparer<TaskState>.Default.Equals(state, other.state)
+            && EqualityComparer<string>.Default.Equals(lastRun, other.lastRun)
+            && EqualityComparer<List<TaskAction>>.Default.Equals(actions, other.actions)
+            && EqualityComparer<string>.Default.Equals(nextRun, other.nextRun)
+            && EqualityComparer<List<ScheduleTrigger>>.Default.Equals(triggers, other.triggers);
     }
 
     private void SetPath(string value) => path = value;
