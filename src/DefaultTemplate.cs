@@ -1,7 +1,7 @@
 public sealed class DefaultTemplate : ScanBase
 {
     /// <summary>
-    /// The names and update URL are fixed, and they are set before ApplyDefaults and Initialize
+    /// The names and update URL are fixed, and they are set before ApplyDefaults and LoadConfiguration
     /// run.
     /// </summary>
     public DefaultTemplate()
@@ -11,8 +11,6 @@ public sealed class DefaultTemplate : ScanBase
         base.PublisherName = "Mibetix Project";
         base.UpdateUrl = "https://downloads.example/drive-analyzer/releases/latest";
         ApplyDefaults();
-        Initialize();
+        LoadConfiguration();
     }
-
-    private void Initialize() => LoadConfiguration();
 }
