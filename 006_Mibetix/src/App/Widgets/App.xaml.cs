@@ -54,7 +54,7 @@ namespace App.Widgets
         /// </summary>
         private static BaseWindow MaintenancePageWindow()
         {
-            var page = new ScanUi.ScanPage2();
+            var page = new ScanUi.MaintenancePage();
             page.Loaded += (_, _) => page.StartScan();
             var window = new BaseWindow { Content = page, SizeToContent = SizeToContent.WidthAndHeight };
             AppLifecycle.cug(window);

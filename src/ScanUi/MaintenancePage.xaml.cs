@@ -12,11 +12,11 @@ using MaintenanceWindow = Mibetix.Common.Wpf.View.Configuration.View.Maintenance
 
 namespace ScanUi;
 
-public sealed partial class ScanPage2 : BasePage
+public sealed partial class MaintenancePage : BasePage
 {
     private ScanController?  controller;
 
-    public ScanPage2()
+    public MaintenancePage()
     {
         InitializeComponent();
         Loaded += OnLoaded;
