@@ -10,7 +10,7 @@ public sealed partial class ScanWindow : BaseWindow
 
         var context = new DashboardViewModel(this);
         Closing += context.OnWindowClosing;
-        var content = new ScrollPanel2
+        var content = new DashboardPanel
         {
             DataContext = context
         };

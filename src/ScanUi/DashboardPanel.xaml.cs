@@ -2,11 +2,11 @@ using System.Windows.Controls;
 
 namespace ScanUi;
 
-public sealed partial class ScrollPanel2 : UserControl
+public sealed partial class DashboardPanel : UserControl
 {
     /// <summary>
     /// The layout is defined entirely in XAML.
     /// </summary>
-    public ScrollPanel2() =>
+    public DashboardPanel() =>
         InitializeComponent();
 }

@@ -8,7 +8,7 @@ namespace ScanUi;
 /// <summary>
 /// Inverted mapping: true gives Collapsed. A false or non-bool value gives Visible.
 /// </summary>
-public sealed class BoolToVisibilityConverter2 : IValueConverter
+public sealed class InvertedBoolToVisibilityConverter : IValueConverter
 {
     public object Convert(
         object value,
