@@ -1,5 +1,4 @@
 using System.Windows;
-using InfoDialogViewModel = LicenseViewModel;
 
 namespace ScanUi;
 
@@ -10,7 +9,7 @@ public sealed partial class AboutDialog : BaseWindow
         InitializeComponent();
 
         // The view model's closing handler runs whenever this window closes.
-        var context = new InfoDialogViewModel(this);
+        var context = new LicenseViewModel(this);
         Closing += context.OnWindowClosing;
         var content = new CredentialsPanel
         {

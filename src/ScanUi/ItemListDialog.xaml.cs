@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Windows;
-using ScanFinding = Mibetix.Common.Database.Entity.ScanDataEntity;
+using Mibetix.Common.Database.Entity;
 
 namespace ScanUi;
 
 public sealed partial class ItemListDialog : BaseWindow
 {
-    public ItemListDialog(List<ScanFinding> details)
+    public ItemListDialog(List<ScanDataEntity> details)
     {
         InitializeComponent();
 

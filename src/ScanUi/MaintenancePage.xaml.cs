@@ -3,9 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using ArgumentProcessor = CleanerSettings;
-using ScanExecutor = ScanController;
-using ScanMode = CleanerKind;
 using Maintenance = Mibetix.Common.Wpf.Core.Configuration.Maintenance;
 
 using MaintenanceWindow = Mibetix.Common.Wpf.View.Configuration.View.Maintenance.MaintenanceWindow;
@@ -43,9 +40,9 @@ public sealed partial class MaintenancePage : BasePage
         }
 
         controller         = new ScanController(
-            ArgumentProcessor.apc(),
-            ArgumentProcessor.aph(),
-            ArgumentProcessor.dup()
+            CleanerSettings.apc(),
+            CleanerSettings.aph(),
+            CleanerSettings.dup()
             );
         controller.dry += OnScanCompleted;
         controller.bpw(OnRepairCompleted);
@@ -64,17 +61,17 @@ public sealed partial class MaintenancePage : BasePage
         }
     }
 
-    protected sealed override ScanMode GetScanType()
+    protected sealed override CleanerKind GetScanType()
     {
         // Task runs use a separate stored scan type from interactive runs.
-        int type = ArgumentProcessor.dup()
+        int type = CleanerSettings.dup()
             ? Maintenance.ScanTypeTask
             : Maintenance.ScanType;
-        // If parsing fails, session keeps the default value of ScanMode.
+        // If parsing fails, session keeps the default value of CleanerKind.
         Enum.TryParse(
             value: type.ToString(),
             ignoreCase: true,
-            result: out ScanMode session
+            result: out CleanerKind session
             );
         return session;
     }
@@ -113,9 +110,9 @@ public sealed partial class MaintenancePage : BasePage
 
         var session                           = GetScanType();
         // A scan mode given on the command line overrides the stored setting.
-        if (ArgumentProcessor.apd())
+        if (CleanerSettings.apd())
         {
-            session = ArgumentProcessor.duq();
+            session = CleanerSettings.duq();
         }
 
         // Runs in the background to keep the UI responsive.
@@ -143,7 +140,7 @@ public sealed partial class MaintenancePage : BasePage
     {
         // The executor is disposed before the UI is updated. Only the loaded entity is passed to
         // the dispatcher.
-        var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
+        var executor = new ScanController(CleanerSettings.apc(), CleanerSettings.aph());
         var entity = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpc(
@@ -155,7 +152,7 @@ public sealed partial class MaintenancePage : BasePage
         object    sender,
         EventArgs e)
     {
-        var executor = new ScanExecutor(ArgumentProcessor.apc(), ArgumentProcessor.aph());
+        var executor = new ScanController(CleanerSettings.apc(), CleanerSettings.aph());
         var scan = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpd(

@@ -1,6 +1,5 @@
 using System.Windows;
-using StartupViewModel = UpdateDialogViewModel;
-using ToolbarPanel = App.Widgets.ContentPanel2;
+using App.Widgets;
 
 namespace ScanUi;
 
@@ -12,9 +11,9 @@ public sealed partial class StartupWindow : BaseWindow
         // Starts hidden. The view model decides when the window is shown.
         Visibility = Visibility.Collapsed;
 
-        var context = new StartupViewModel(this);
+        var context = new UpdateDialogViewModel(this);
         Closing += context.OnWindowClosing;
-        var content = new ToolbarPanel
+        var content = new ContentPanel2
         {
             DataContext = context
         };
