@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Input;
-using StringDecoder = StringLookup;
 
 namespace ScanUi;
 
@@ -24,42 +23,42 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
                 mIsRunning = value;
                 // The event fires only on a real change, so setting the same value twice does not
                 // notify bindings again.
-                RaisePropertyChanged(StringDecoder.cnk(1977075287));
+                RaisePropertyChanged(StringLookup.ala(1977075287));
             }
         }
     }
 
-    public static readonly DependencyProperty EventCommandProperty = DependencyProperty.Register(StringDecoder.cnk(1977075626), typeof(System.Windows.Input.ICommand), typeof(ApplicationScanPanel), new PropertyMetadata(null));
+    public static readonly DependencyProperty EventCommandProperty = DependencyProperty.Register(StringLookup.ala(1977075626), typeof(System.Windows.Input.ICommand), typeof(ApplicationScanPanel), new PropertyMetadata(null));
     public ICommand EventCommand
     {
         get => (ICommand)GetValue(EventCommandProperty);
         set => SetValue(EventCommandProperty, value);
     }
-    public static readonly DependencyProperty ApplicationTypeProperty = DependencyProperty.Register(StringDecoder.cnk(1977034223), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationTypeProperty = DependencyProperty.Register(StringLookup.ala(1977034223), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationType
     {
         get => (string)GetValue(ApplicationTypeProperty);
         set => SetValue(ApplicationTypeProperty, value);
     }
-    public static readonly DependencyProperty ApplicationIconProperty = DependencyProperty.Register(StringDecoder.cnk(1977075639), typeof(Style), typeof(ApplicationScanPanel), new PropertyMetadata(null));
+    public static readonly DependencyProperty ApplicationIconProperty = DependencyProperty.Register(StringLookup.ala(1977075639), typeof(Style), typeof(ApplicationScanPanel), new PropertyMetadata(null));
     public Style ApplicationIcon
     {
         get => (Style)GetValue(ApplicationIconProperty);
         set => SetValue(ApplicationIconProperty, value);
     }
-    public static readonly DependencyProperty ApplicationNameProperty = DependencyProperty.Register(StringDecoder.cnk(1977075613), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationNameProperty = DependencyProperty.Register(StringLookup.ala(1977075613), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationName
     {
         get => (string)GetValue(ApplicationNameProperty);
         set => SetValue(ApplicationNameProperty, value);
     }
-    public static readonly DependencyProperty ApplicationTitleProperty = DependencyProperty.Register(StringDecoder.cnk(1977075307), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationTitleProperty = DependencyProperty.Register(StringLookup.ala(1977075307), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationTitle
     {
         get => (string)GetValue(ApplicationTitleProperty);
         set => SetValue(ApplicationTitleProperty, value);
     }
-    public static readonly DependencyProperty ApplicationDescriptionProperty = DependencyProperty.Register(StringDecoder.cnk(1977075312), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationDescriptionProperty = DependencyProperty.Register(StringLookup.ala(1977075312), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationDescription
     {
         get => (string)GetValue(ApplicationDescriptionProperty);
@@ -107,14 +106,14 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
                 // which lands in the catch below and shows the error.
                 Action? lAction = lApplicationType switch
                 {
-                    string lText when lText.Equals(StringDecoder.cnk(1976852726), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepResetMultiple,
-                    string lText when lText.Equals(StringDecoder.cnk(1976852725), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepReset,
-                    string lText when lText.Equals(StringDecoder.cnk(1976852711), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Execute.Utilities.ApplicationExecutionChecker,
-                    string lText when lText.Equals(StringDecoder.cnk(1976852735), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeNetwork,
-                    string lText when lText.Equals(StringDecoder.cnk(1976852728), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Service.Utilities.ApplicationCleanerService,
-                    string lText when lText.Equals(StringDecoder.cnk(1976852719), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeEnvironmentVariables,
-                    string lText when lText.Equals(StringDecoder.cnk(1976852693), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeScheduleTask,
-                    _ => throw new Exception(StringDecoder.cnk(1976852736))
+                    string lText when lText.Equals(StringLookup.ala(1976852726), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepResetMultiple,
+                    string lText when lText.Equals(StringLookup.ala(1976852725), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepReset,
+                    string lText when lText.Equals(StringLookup.ala(1976852711), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Execute.Utilities.ApplicationExecutionChecker,
+                    string lText when lText.Equals(StringLookup.ala(1976852735), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeNetwork,
+                    string lText when lText.Equals(StringLookup.ala(1976852728), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Service.Utilities.ApplicationCleanerService,
+                    string lText when lText.Equals(StringLookup.ala(1976852719), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeEnvironmentVariables,
+                    string lText when lText.Equals(StringLookup.ala(1976852693), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeScheduleTask,
+                    _ => throw new Exception(StringLookup.ala(1976852736))
                 };
 
                 lAction?.Invoke();

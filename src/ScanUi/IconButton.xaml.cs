@@ -1,14 +1,13 @@
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
-using StringDecoder = StringLookup;
 
 namespace ScanUi;
 
 public sealed partial class IconButton : UserControl
 {
     //Fields
-    public static readonly DependencyProperty IconStyleProperty = DependencyProperty.Register(StringDecoder.cnk(1977075900), typeof(Style), typeof(IconButton), new PropertyMetadata(null));
+    public static readonly DependencyProperty IconStyleProperty = DependencyProperty.Register(StringLookup.ala(1977075900), typeof(Style), typeof(IconButton), new PropertyMetadata(null));
     /// <summary>
     /// Style applied to the icon part of the button; defaults to null.
     /// </summary>
@@ -17,13 +16,13 @@ public sealed partial class IconButton : UserControl
         get => (Style)GetValue(IconStyleProperty);
         set => SetValue(IconStyleProperty, value);
     }
-    public static readonly DependencyProperty IconTextProperty = DependencyProperty.Register(StringDecoder.cnk(1977075852), typeof(string), typeof(IconButton), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty IconTextProperty = DependencyProperty.Register(StringLookup.ala(1977075852), typeof(string), typeof(IconButton), new PropertyMetadata(string.Empty));
     public string IconText
     {
         get => (string)GetValue(IconTextProperty);
         set => SetValue(IconTextProperty, value);
     }
-    public static readonly DependencyProperty IconCommandProperty = DependencyProperty.Register(StringDecoder.cnk(1977075869), typeof(ICommand), typeof(IconButton), new PropertyMetadata(null));
+    public static readonly DependencyProperty IconCommandProperty = DependencyProperty.Register(StringLookup.ala(1977075869), typeof(ICommand), typeof(IconButton), new PropertyMetadata(null));
     /// <summary>
     /// Nullable because the default value is null, so a button may have no command bound.
     /// </summary>
@@ -32,7 +31,7 @@ public sealed partial class IconButton : UserControl
         get => (ICommand?)GetValue(IconCommandProperty);
         set => SetValue(IconCommandProperty, value);
     }
-    public static readonly DependencyProperty IconCommandParameterProperty = DependencyProperty.Register(StringDecoder.cnk(1977077615), typeof(object), typeof(IconButton), new PropertyMetadata(null));
+    public static readonly DependencyProperty IconCommandParameterProperty = DependencyProperty.Register(StringLookup.ala(1977077615), typeof(object), typeof(IconButton), new PropertyMetadata(null));
     /// <summary>
     /// Passed along with IconCommand; any object or null.
     /// </summary>

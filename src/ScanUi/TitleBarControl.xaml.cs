@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Global = Mibetix.Common.Wpf.Core.Configuration.Global;
-using StringDecoder = StringLookup;
 
 namespace ScanUi;
 
@@ -24,25 +23,25 @@ public sealed partial class TitleBarControl : UserControl
     private bool isMaximized;
 
     public static readonly DependencyProperty   IconProperty = DependencyProperty.Register(
-        StringDecoder.cnk(1977057414),
+        StringLookup.ala(1977057414),
         typeof(BitmapSource),
         typeof(TitleBarControl),
         new PropertyMetadata(Global.Icon));
 
     public static readonly DependencyProperty   TitleProperty = DependencyProperty.Register(
-        StringDecoder.cnk(1977083366),
+        StringLookup.ala(1977083366),
         typeof(string),
         typeof(TitleBarControl),
         new PropertyMetadata(Global.Name));
 
     public static readonly DependencyProperty   CanMinimizeProperty = DependencyProperty.Register(
-        StringDecoder.cnk(1977077378),
+        StringLookup.ala(1977077378),
         typeof(bool),
         typeof(TitleBarControl),
         new PropertyMetadata(true));
 
     public static readonly DependencyProperty   CanResizeProperty = DependencyProperty.Register(
-        StringDecoder.cnk(1977077100),
+        StringLookup.ala(1977077100),
         typeof(bool),
         typeof(TitleBarControl),
         new PropertyMetadata(true));
