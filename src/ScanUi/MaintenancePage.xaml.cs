@@ -23,7 +23,7 @@ public sealed partial class MaintenancePage : BasePage
         object          sender,
         RoutedEventArgs e)
     {
-        __nfb4bf061c6cf7555f71aec82();
+        RefreshScanType();
         IsRepairModeVisible = false;
         IsDriveSpaceVisible = true;
     }
@@ -67,13 +67,13 @@ public sealed partial class MaintenancePage : BasePage
         int type = CleanerSettings.dup()
             ? Maintenance.ScanTypeTask
             : Maintenance.ScanType;
-        // If parsing fails, session keeps the default value of CleanerKind.
+        // If parsing fails, scanType keeps the default value of CleanerKind.
         Enum.TryParse(
             value: type.ToString(),
             ignoreCase: true,
-            result: out CleanerKind session
+            result: out CleanerKind scanType
             );
-        return session;
+        return scanType;
     }
 
     protected sealed override void UpdateScanTypeNotification()
@@ -93,10 +93,10 @@ public sealed partial class MaintenancePage : BasePage
         // The source is stored before the scan starts, so cancellation can reach the background
         // task.
         var cancel = new CancellationTokenSource();
-        bfv = cancel;
+        cancellationSource = cancel;
         var token             = cancel.Token;
 
-        dbt(ScanState.Scanning);
+        SetState(ScanState.Scanning);
 
         // Flags are reset together, so no result state from an earlier run stays visible.
         ResultCount     = 0;
@@ -108,16 +108,16 @@ public sealed partial class MaintenancePage : BasePage
         IsRepairing     = false;
         IsRepairSuccess = false;
 
-        var session                           = GetScanType();
+        var scanType                           = GetScanType();
         // A scan mode given on the command line overrides the stored setting.
         if (CleanerSettings.apd())
         {
-            session = CleanerSettings.duq();
+            scanType = CleanerSettings.duq();
         }
 
         // Runs in the background to keep the UI responsive.
-        Task.Run(() => l1lIil1I1lil(
-                     session: session,
+        Task.Run(() => RunScan(
+                     scanType: scanType,
                      token: token
                      )
                 );
@@ -125,7 +125,7 @@ public sealed partial class MaintenancePage : BasePage
 
     public override void StartRepair()
     {
-        dbt(ScanState.Repairing);
+        SetState(ScanState.Repairing);
 
         IsScanning        = false;
         IsCanceling       = false;
@@ -144,7 +144,7 @@ public sealed partial class MaintenancePage : BasePage
         var entity = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpc(
-            () => l1lI1lII1Iii(entity)
+            () => ShowScanResult(entity)
             );
     }
 
@@ -156,7 +156,7 @@ public sealed partial class MaintenancePage : BasePage
         var scan = executor.auy(null);
         executor.Dispose();
         UiDispatcher.cpd(
-            () => l1iIIli1l1ll(scan)
+            () => ShowRepairResult(scan)
             );
     }
 
@@ -167,7 +167,7 @@ public sealed partial class MaintenancePage : BasePage
             Owner = Window.GetWindow(dependencyObject: this)
         }.ShowDialog();
         // Reloads after the dialog closes, so changed maintenance settings are reflected.
-        __nfb4bf061c6cf7555f71aec82();
+        RefreshScanType();
     }
 
     private void ShowItemList() =>
