@@ -6,10 +6,10 @@ public static class UiDispatcher
     /// <summary>
     /// Runs the action on the UI thread and waits for it.
     /// </summary>
-    public static void cpc(Action action) => System.Windows.Application.Current.Dispatcher.Invoke(action);
+    public static void Invoke(Action action) => System.Windows.Application.Current.Dispatcher.Invoke(action);
 
     /// <summary>
     /// Queues the action on the UI thread.
     /// </summary>
-    public static void cpd(Action action) => System.Windows.Application.Current.Dispatcher.BeginInvoke(action);
+    public static void BeginInvoke(Action action) => System.Windows.Application.Current.Dispatcher.BeginInvoke(action);
 }

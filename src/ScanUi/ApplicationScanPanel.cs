@@ -80,7 +80,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
     }
     protected void SetScanState(ScanState aState)
     {
-        UiDispatcher.cpc(new ScanStateContext { owner = this, state = aState }.dbx);
+        UiDispatcher.Invoke(new ScanStateContext { owner = this, state = aState }.dbx);
     }
     /// <summary>
     /// Runs the job matching ApplicationType on a worker thread and returns at once; IsRunning
@@ -131,7 +131,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
     /// </summary>
     protected virtual void RequestFinish()
     {
-        UiDispatcher.cpc(FinishScan);
+        UiDispatcher.Invoke(FinishScan);
     }
     /// <summary>
     /// Clears IsRunning first, so the panel leaves its running state even when no window hosts it.

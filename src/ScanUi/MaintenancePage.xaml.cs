@@ -83,10 +83,10 @@ public sealed partial class MaintenancePage : BasePage
     }
 
     protected sealed override void DispatchMaintenanceWindow() =>
-        UiDispatcher.cpd(ShowMaintenanceWindow);
+        UiDispatcher.BeginInvoke(ShowMaintenanceWindow);
 
     protected sealed override void DispatchItemList() =>
-        UiDispatcher.cpc(ShowItemList);
+        UiDispatcher.Invoke(ShowItemList);
 
     public override void StartScan()
     {
@@ -143,7 +143,7 @@ public sealed partial class MaintenancePage : BasePage
         var executor = new ScanController(CleanerSettings.apc(), CleanerSettings.aph());
         var entity = executor.auy(null);
         executor.Dispose();
-        UiDispatcher.cpc(
+        UiDispatcher.Invoke(
             () => ShowScanResult(entity)
             );
     }
@@ -155,7 +155,7 @@ public sealed partial class MaintenancePage : BasePage
         var executor = new ScanController(CleanerSettings.apc(), CleanerSettings.aph());
         var scan = executor.auy(null);
         executor.Dispose();
-        UiDispatcher.cpd(
+        UiDispatcher.BeginInvoke(
             () => ShowRepairResult(scan)
             );
     }
