@@ -8,9 +8,9 @@ namespace ScanUi;
 public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
 {
     public event PropertyChangedEventHandler? PropertyChanged;
-    protected void RaisePropertyChanged(string n)
+    protected void RaisePropertyChanged(string propertyName)
     {
-        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(n));
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
     private bool mIsRunning;
     public bool IsRunning
@@ -80,7 +80,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
     }
     protected void SetScanState(ScanState aState)
     {
-        UiDispatcher.Invoke(new ScanStateContext { owner = this, state = aState }.dbx);
+        UiDispatcher.Invoke(new ScanStateContext { owner = this, state = aState }.UpdateOwner);
     }
     /// <summary>
     /// Runs the job matching ApplicationType on a worker thread and returns at once; IsRunning
@@ -169,6 +169,6 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
         /// <summary>
         /// Hands the state to the panel's OnUpdate.
         /// </summary>
-        public void dbx() => owner.OnUpdate(state);
+        public void UpdateOwner() => owner.OnUpdate(state);
     }
 }

@@ -26,10 +26,10 @@ public sealed class ThrottledMaxConverter : IValueConverter, IMultiValueConverte
         // the first value passes through unchanged.
         if (values.Length >= 2 &&
             (values[0] is double || values[0] is int) &&
-            values[1] is string           width)
+            values[1] is string           name)
         {
             double                 actualWidth = System.Convert.ToDouble(values[0]);
-            return Resolve(actualWidth, width);
+            return Resolve(actualWidth, name);
         }
 
         return values.Length == 0
@@ -40,10 +40,10 @@ public sealed class ThrottledMaxConverter : IValueConverter, IMultiValueConverte
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
         if ((value is double || value is int) &&
-            parameter is string width)
+            parameter is string name)
         {
             double actualWidth = System.Convert.ToDouble(value);
-            return Resolve(actualWidth, width);
+            return Resolve(actualWidth, name);
         }
 
         return value;
