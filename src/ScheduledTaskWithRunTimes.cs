@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using Microsoft.Win32.TaskScheduler;
 using TaskAction = Microsoft.Win32.TaskScheduler.Action;
-using TaskTrigger = ScheduleTrigger;
 
-public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
+public sealed partial class ScheduledTaskWithRunTimes : IEquatable<ScheduledTaskWithRunTimes>
 {
     private bool isEnabled;
 
@@ -25,16 +24,16 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
 
     private string nextRun = string.Empty;
 
-    private List<TaskTrigger> triggers = new List<TaskTrigger>();
+    private List<ScheduleTrigger> triggers = new List<ScheduleTrigger>();
 
-    public ScheduledTask007()
+    public ScheduledTaskWithRunTimes()
     {
     }
 
     /// <summary>
     /// Takes every value from the caller, including enabled state, task state and run times.
     /// </summary>
-    private ScheduledTask007(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<TaskTrigger> triggers, string nextRun, List<TaskAction> actions)
+    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, bool isEnabled, TaskState state, string lastRun, List<ScheduleTrigger> triggers, string nextRun, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -52,7 +51,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
     /// Sets no enabled state, task state or run times here. Refresh is called last, after name,
     /// path, description, author, triggers and actions are in place.
     /// </summary>
-    private ScheduledTask007(string name, string path, string description, string author, List<TaskTrigger> triggers, List<TaskAction> actions)
+    private ScheduledTaskWithRunTimes(string name, string path, string description, string author, List<ScheduleTrigger> triggers, List<TaskAction> actions)
     {
         Name = name;
         SetPath(path);
@@ -67,7 +66,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
     /// Shares the actions and triggers lists with the source instead of copying them, so adding to
     /// one list shows in both tasks.
     /// </summary>
-    private ScheduledTask007(ScheduledTask007 other)
+    private ScheduledTaskWithRunTimes(ScheduledTaskWithRunTimes other)
     {
         name = other.name;
         path = other.path;
@@ -109,7 +108,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
         }
     }
 
-    public List<TaskTrigger> Triggers
+    public List<ScheduleTrigger> Triggers
     {
         get
         {
@@ -138,14 +137,14 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
         return stringBuilder.ToString();
     }
 
-    public static bool operator !=(ScheduledTask007 a, ScheduledTask007 m)
+    public static bool operator !=(ScheduledTaskWithRunTimes left, ScheduledTaskWithRunTimes right)
     {
-        return !(a == m);
+        return !(left == right);
     }
 
-    public static bool operator ==(ScheduledTask007 a, ScheduledTask007 m)
+    public static bool operator ==(ScheduledTaskWithRunTimes left, ScheduledTaskWithRunTimes right)
     {
-        return (object)a == m || ((object)a != null && a.Equals(m));
+        return (object)left == right || ((object)left != null && left.Equals(right));
     }
 
     /// <summary>
@@ -164,13 +163,13 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
         hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(lastRun);
         hash = hash * -1521134295 + EqualityComparer<List<TaskAction>>.Default.GetHashCode(actions);
         hash = hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(nextRun);
-        hash = hash * -1521134295 + EqualityComparer<List<TaskTrigger>>.Default.GetHashCode(triggers);
+        hash = hash * -1521134295 + EqualityComparer<List<ScheduleTrigger>>.Default.GetHashCode(triggers);
         return hash;
     }
 
-    public override bool Equals(object a)
+    public override bool Equals(object obj)
     {
-        return Equals(a as ScheduledTask007);
+        return Equals(obj as ScheduledTaskWithRunTimes);
     }
 
     /// <summary>
@@ -178,28 +177,28 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
     /// triggers and actions are therefore unequal, while copies made by the copy constructor stay
     /// equal because they share the lists.
     /// </summary>
-    public bool Equals(ScheduledTask007 a)
+    public bool Equals(ScheduledTaskWithRunTimes other)
     {
-        if ((object)this == a)
+        if ((object)this == other)
         {
             return true;
         }
 
-        if ((object)a == null || GetEqualityContract() != a.GetEqualityContract())
+        if ((object)other == null || GetEqualityContract() != other.GetEqualityContract())
         {
             return false;
         }
 
-        return EqualityComparer<string>.Default.Equals(name, a.name)
-            && EqualityComparer<string>.Default.Equals(path, a.path)
-            && EqualityComparer<string>.Default.Equals(description, a.description)
-            && EqualityComparer<string>.Default.Equals(author, a.author)
-            && EqualityComparer<bool>.Default.Equals(isEnabled, a.isEnabled)
-            && EqualityComparer<TaskState>.Default.Equals(state, a.state)
-            && EqualityComparer<string>.Default.Equals(lastRun, a.lastRun)
-            && EqualityComparer<List<TaskAction>>.Default.Equals(actions, a.actions)
-            && EqualityComparer<string>.Default.Equals(nextRun, a.nextRun)
-            && EqualityComparer<List<TaskTrigger>>.Default.Equals(triggers, a.triggers);
+        return EqualityComparer<string>.Default.Equals(name, other.name)
+            && EqualityComparer<string>.Default.Equals(path, other.path)
+            && EqualityComparer<string>.Default.Equals(description, other.description)
+            && EqualityComparer<string>.Default.Equals(author, other.author)
+            && EqualityComparer<bool>.Default.Equals(isEnabled, other.isEnabled)
+            && EqualityComparer<TaskState>.Default.Equals(state, other.state)
+            && EqualityComparer<string>.Default.Equals(lastRun, other.lastRun)
+            && EqualityComparer<List<TaskAction>>.Default.Equals(actions, other.actions)
+            && EqualityComparer<string>.Default.Equals(nextRun, other.nextRun)
+            && EqualityComparer<List<ScheduleTrigger>>.Default.Equals(triggers, other.triggers);
     }
 
     private void SetPath(string value) => path = value;
@@ -226,7 +225,7 @@ public sealed partial class ScheduledTask007 : IEquatable<ScheduledTask007>
         (IsEnabled, state, lastRun, nextRun) = (task.Enabled, task.State, task.LastRunTime.ToString(), task.NextRunTime.ToString());
     }
 
-    private Type GetEqualityContract() => typeof(ScheduledTask007);
+    private Type GetEqualityContract() => typeof(ScheduledTaskWithRunTimes);
 
     private bool PrintMembers(StringBuilder builder)
     {

@@ -2,16 +2,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Input;
-using StringDecoder = StringLookup;
 
 namespace ScanUi;
 
 public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
 {
     public event PropertyChangedEventHandler? PropertyChanged;
-    protected void RaisePropertyChanged(string n)
+    protected void RaisePropertyChanged(string propertyName)
     {
-        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(n));
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
     private bool mIsRunning;
     public bool IsRunning
@@ -24,42 +23,42 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
                 mIsRunning = value;
                 // The event fires only on a real change, so setting the same value twice does not
                 // notify bindings again.
-                RaisePropertyChanged(StringDecoder.Get(1977075287));
+                RaisePropertyChanged(StringLookup.Get(1977075287));
             }
         }
     }
 
-    public static readonly DependencyProperty EventCommandProperty = DependencyProperty.Register(StringDecoder.Get(1977075626), typeof(System.Windows.Input.ICommand), typeof(ApplicationScanPanel), new PropertyMetadata(null));
+    public static readonly DependencyProperty EventCommandProperty = DependencyProperty.Register(StringLookup.Get(1977075626), typeof(System.Windows.Input.ICommand), typeof(ApplicationScanPanel), new PropertyMetadata(null));
     public ICommand EventCommand
     {
         get => (ICommand)GetValue(EventCommandProperty);
         set => SetValue(EventCommandProperty, value);
     }
-    public static readonly DependencyProperty ApplicationTypeProperty = DependencyProperty.Register(StringDecoder.Get(1977034223), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationTypeProperty = DependencyProperty.Register(StringLookup.Get(1977034223), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationType
     {
         get => (string)GetValue(ApplicationTypeProperty);
         set => SetValue(ApplicationTypeProperty, value);
     }
-    public static readonly DependencyProperty ApplicationIconProperty = DependencyProperty.Register(StringDecoder.Get(1977075639), typeof(Style), typeof(ApplicationScanPanel), new PropertyMetadata(null));
+    public static readonly DependencyProperty ApplicationIconProperty = DependencyProperty.Register(StringLookup.Get(1977075639), typeof(Style), typeof(ApplicationScanPanel), new PropertyMetadata(null));
     public Style ApplicationIcon
     {
         get => (Style)GetValue(ApplicationIconProperty);
         set => SetValue(ApplicationIconProperty, value);
     }
-    public static readonly DependencyProperty ApplicationNameProperty = DependencyProperty.Register(StringDecoder.Get(1977075613), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationNameProperty = DependencyProperty.Register(StringLookup.Get(1977075613), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationName
     {
         get => (string)GetValue(ApplicationNameProperty);
         set => SetValue(ApplicationNameProperty, value);
     }
-    public static readonly DependencyProperty ApplicationTitleProperty = DependencyProperty.Register(StringDecoder.Get(1977075307), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationTitleProperty = DependencyProperty.Register(StringLookup.Get(1977075307), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationTitle
     {
         get => (string)GetValue(ApplicationTitleProperty);
         set => SetValue(ApplicationTitleProperty, value);
     }
-    public static readonly DependencyProperty ApplicationDescriptionProperty = DependencyProperty.Register(StringDecoder.Get(1977075312), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ApplicationDescriptionProperty = DependencyProperty.Register(StringLookup.Get(1977075312), typeof(string), typeof(ApplicationScanPanel), new PropertyMetadata(string.Empty));
     public string ApplicationDescription
     {
         get => (string)GetValue(ApplicationDescriptionProperty);
@@ -81,7 +80,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
     }
     protected void SetScanState(ScanState aState)
     {
-        UiDispatcher.cpc(new ScanStateContext { owner = this, state = aState }.dbx);
+        UiDispatcher.Invoke(new ScanStateContext { owner = this, state = aState }.UpdateOwner);
     }
     /// <summary>
     /// Runs the job matching ApplicationType on a worker thread and returns at once; IsRunning
@@ -107,14 +106,14 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
                 // which lands in the catch below and shows the error.
                 Action? lAction = lApplicationType switch
                 {
-                    string lText when lText.Equals(StringDecoder.Get(1976852726), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepResetMultiple,
-                    string lText when lText.Equals(StringDecoder.Get(1976852725), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepReset,
-                    string lText when lText.Equals(StringDecoder.Get(1976852711), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Execute.Utilities.ApplicationExecutionChecker,
-                    string lText when lText.Equals(StringDecoder.Get(1976852735), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeNetwork,
-                    string lText when lText.Equals(StringDecoder.Get(1976852728), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Service.Utilities.ApplicationCleanerService,
-                    string lText when lText.Equals(StringDecoder.Get(1976852719), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeEnvironmentVariables,
-                    string lText when lText.Equals(StringDecoder.Get(1976852693), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeScheduleTask,
-                    _ => throw new Exception(StringDecoder.Get(1976852736))
+                    string lText when lText.Equals(StringLookup.Get(1976852726), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepResetMultiple,
+                    string lText when lText.Equals(StringLookup.Get(1976852725), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Backup.Utilities.ApplicationStepReset,
+                    string lText when lText.Equals(StringLookup.Get(1976852711), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Execute.Utilities.ApplicationExecutionChecker,
+                    string lText when lText.Equals(StringLookup.Get(1976852735), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeNetwork,
+                    string lText when lText.Equals(StringLookup.Get(1976852728), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Service.Utilities.ApplicationCleanerService,
+                    string lText when lText.Equals(StringLookup.Get(1976852719), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeEnvironmentVariables,
+                    string lText when lText.Equals(StringLookup.Get(1976852693), StringComparison.OrdinalIgnoreCase) => Mibetix.Common.Wpf.Background.Utilities.ApplicationOptimizeScheduleTask,
+                    _ => throw new Exception(StringLookup.Get(1976852736))
                 };
 
                 lAction?.Invoke();
@@ -132,7 +131,7 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
     /// </summary>
     protected virtual void RequestFinish()
     {
-        UiDispatcher.cpc(FinishScan);
+        UiDispatcher.Invoke(FinishScan);
     }
     /// <summary>
     /// Clears IsRunning first, so the panel leaves its running state even when no window hosts it.
@@ -170,6 +169,6 @@ public partial class ApplicationScanPanel : UserControl, INotifyPropertyChanged
         /// <summary>
         /// Hands the state to the panel's OnUpdate.
         /// </summary>
-        public void dbx() => owner.OnUpdate(state);
+        public void UpdateOwner() => owner.OnUpdate(state);
     }
 }

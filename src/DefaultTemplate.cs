@@ -1,9 +1,7 @@
-using ProfileBase = ScanBase;
-
-public sealed class DefaultTemplate : ProfileBase
+public sealed class DefaultTemplate : ScanBase
 {
     /// <summary>
-    /// The names and update URL are fixed, and they are set before ApplyDefaults and Initialize
+    /// The names and update URL are fixed, and they are set before ApplyDefaults and LoadConfiguration
     /// run.
     /// </summary>
     public DefaultTemplate()
@@ -13,8 +11,6 @@ public sealed class DefaultTemplate : ProfileBase
         base.PublisherName = "Mibetix Project";
         base.UpdateUrl = "https://downloads.example/drive-analyzer/releases/latest";
         ApplyDefaults();
-        Initialize();
+        LoadConfiguration();
     }
-
-    private void Initialize() => LoadConfiguration();
 }

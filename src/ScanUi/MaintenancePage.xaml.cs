@@ -3,20 +3,17 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using ArgumentProcessor = CleanerSettings;
-using ScanExecutor = ScanController;
-using ScanMode = CleanerKind;
 using Maintenance = Mibetix.Common.Wpf.Core.Configuration.Maintenance;
 
 using MaintenanceWindow = Mibetix.Common.Wpf.View.Configuration.View.Maintenance.MaintenanceWindow;
 
 namespace ScanUi;
 
-public sealed partial class ScanPage2 : BasePage
+public sealed partial class MaintenancePage : BasePage
 {
     private ScanController?  controller;
 
-    public ScanPage2()
+    public MaintenancePage()
     {
         InitializeComponent();
         Loaded += OnLoaded;
@@ -26,7 +23,7 @@ public sealed partial class ScanPage2 : BasePage
         object          sender,
         RoutedEventArgs e)
     {
-        __nfb4bf061c6cf7555f71aec82();
+        RefreshScanType();
         IsRepairModeVisible = false;
         IsDriveSpaceVisible = true;
     }
@@ -43,9 +40,9 @@ public sealed partial class ScanPage2 : BasePage
         }
 
         controller         = new ScanController(
-            ArgumentProcessor.GetCleanerType(),
-            ArgumentProcessor.IsHiddenMode(),
-            ArgumentProcessor.IsTaskRun()
+            CleanerSettings.GetCleanerType(),
+            CleanerSettings.IsHiddenMode(),
+            CleanerSettings.IsTaskRun()
             );
         controller.ScanCompleted += OnScanCompleted;
         controller.SubscribeRepairCompleted(OnRepairCompleted);
@@ -64,19 +61,19 @@ public sealed partial class ScanPage2 : BasePage
         }
     }
 
-    protected sealed override ScanMode GetScanType()
+    protected sealed override CleanerKind GetScanType()
     {
         // Task runs use a separate stored scan type from interactive runs.
-        int type = ArgumentProcessor.IsTaskRun()
+        int type = CleanerSettings.IsTaskRun()
             ? Maintenance.ScanTypeTask
             : Maintenance.ScanType;
-        // If parsing fails, session keeps the default value of ScanMode.
+        // If parsing fails, scanType keeps the default value of CleanerKind.
         Enum.TryParse(
             value: type.ToString(),
             ignoreCase: true,
-            result: out ScanMode session
+            result: out CleanerKind scanType
             );
-        return session;
+        return scanType;
     }
 
     protected sealed override void UpdateScanTypeNotification()
@@ -86,20 +83,20 @@ public sealed partial class ScanPage2 : BasePage
     }
 
     protected sealed override void DispatchMaintenanceWindow() =>
-        UiDispatcher.cpd(ShowMaintenanceWindow);
+        UiDispatcher.BeginInvoke(ShowMaintenanceWindow);
 
     protected sealed override void DispatchItemList() =>
-        UiDispatcher.cpc(ShowItemList);
+        UiDispatcher.Invoke(ShowItemList);
 
     public override void StartScan()
     {
         // The source is stored before the scan starts, so cancellation can reach the background
         // task.
         var cancel = new CancellationTokenSource();
-        bfv = cancel;
+        cancellationSource = cancel;
         var token             = cancel.Token;
 
-        dbt(ScanState.Scanning);
+        SetState(ScanState.Scanning);
 
         // Flags are reset together, so no result state from an earlier run stays visible.
         ResultCount     = 0;
@@ -111,16 +108,16 @@ public sealed partial class ScanPage2 : BasePage
         IsRepairing     = false;
         IsRepairSuccess = false;
 
-        var session                           = GetScanType();
+        var scanType                           = GetScanType();
         // A scan mode given on the command line overrides the stored setting.
-        if (ArgumentProcessor.HasScanMode())
+        if (CleanerSettings.HasScanMode())
         {
-            session = ArgumentProcessor.GetMode();
+            scanType = CleanerSettings.GetMode();
         }
 
         // Runs in the background to keep the UI responsive.
-        Task.Run(() => l1lIil1I1lil(
-                     session: session,
+        Task.Run(() => RunScan(
+                     scanType: scanType,
                      token: token
                      )
                 );
@@ -128,7 +125,7 @@ public sealed partial class ScanPage2 : BasePage
 
     public override void StartRepair()
     {
-        dbt(ScanState.Repairing);
+        SetState(ScanState.Repairing);
 
         IsScanning        = false;
         IsCanceling       = false;
@@ -143,11 +140,11 @@ public sealed partial class ScanPage2 : BasePage
     {
         // The executor is disposed before the UI is updated. Only the loaded entity is passed to
         // the dispatcher.
-        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.IsHiddenMode());
+        var executor = new ScanController(CleanerSettings.GetCleanerType(), CleanerSettings.IsHiddenMode());
         var entity = executor.GetScan(null);
         executor.Dispose();
-        UiDispatcher.cpc(
-            () => l1lI1lII1Iii(entity)
+        UiDispatcher.Invoke(
+            () => ShowScanResult(entity)
             );
     }
 
@@ -155,11 +152,11 @@ public sealed partial class ScanPage2 : BasePage
         object    sender,
         EventArgs e)
     {
-        var executor = new ScanExecutor(ArgumentProcessor.GetCleanerType(), ArgumentProcessor.IsHiddenMode());
+        var executor = new ScanController(CleanerSettings.GetCleanerType(), CleanerSettings.IsHiddenMode());
         var scan = executor.GetScan(null);
         executor.Dispose();
-        UiDispatcher.cpd(
-            () => l1iIIli1l1ll(scan)
+        UiDispatcher.BeginInvoke(
+            () => ShowRepairResult(scan)
             );
     }
 
@@ -170,7 +167,7 @@ public sealed partial class ScanPage2 : BasePage
             Owner = Window.GetWindow(dependencyObject: this)
         }.ShowDialog();
         // Reloads after the dialog closes, so changed maintenance settings are reflected.
-        __nfb4bf061c6cf7555f71aec82();
+        RefreshScanType();
     }
 
     private void ShowItemList() =>
