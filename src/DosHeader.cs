@@ -1,5 +1,5 @@
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 2)]
-internal unsafe partial struct ImageHeader009
+internal unsafe partial struct DosHeader
 {
     /// <summary>
     /// Pack = 2 and this field order fix the on-disk layout. The fields before NewHeaderOffset take
@@ -30,7 +30,7 @@ internal unsafe partial struct ImageHeader009
     /// The : this() call zeroes every field before Read fills them from the stream's current
     /// position.
     /// </summary>
-    public ImageHeader009(System.IO.Stream stream)
+    public DosHeader(System.IO.Stream stream)
       : this()
     {
         this.Read(stream);
@@ -39,5 +39,5 @@ internal unsafe partial struct ImageHeader009
     /// <summary>
     /// Reads the fields in order.
     /// </summary>
-    public void Read(System.IO.Stream stream) => this = StreamStructs.Read<ImageHeader009>(stream);
+    public void Read(System.IO.Stream stream) => this = StreamStructs.Read<DosHeader>(stream);
 }

@@ -4,7 +4,7 @@ using ArchiveDirectoryEntry = IconDirectoryEntry;
 
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct ArchiveDirectory009
+internal partial struct GroupIconDirectory
 {
     #region Fields
 
@@ -17,7 +17,7 @@ internal partial struct ArchiveDirectory009
 
     #region Constructor(s)
 
-    public ArchiveDirectory009(ushort entryCount, ushort flags, ushort version)
+    public GroupIconDirectory(ushort entryCount, ushort flags, ushort version)
     {
         EntryCount = entryCount;
         Flags = flags;
@@ -25,7 +25,7 @@ internal partial struct ArchiveDirectory009
         Entries = Array.Empty<ArchiveDirectoryEntry>();
     }
 
-    public ArchiveDirectory009(Stream stream)
+    public GroupIconDirectory(Stream stream)
     {
         // Resetting to default first is required in a struct constructor, so every field is
         // assigned before Read fills it.

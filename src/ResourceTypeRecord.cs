@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
-internal partial struct ArchiveHeader009
+internal partial struct ResourceTypeRecord
 {
     public ushort Version;
 
@@ -15,7 +15,7 @@ internal partial struct ArchiveHeader009
     /// Inicializa la cabecera a partir de un flujo de datos.
     /// </summary>
     /// <param name="s">Flujo de datos de la cabecera.</param>
-    public ArchiveHeader009(System.IO.Stream s)
+    public ResourceTypeRecord(System.IO.Stream s)
     {
         Entries = System.Array.Empty<ArchiveTrailer>();
         // Resets every field, Entries included, before Initialize reads the stream.

@@ -1,7 +1,7 @@
 /// <summary>
 /// Plain data holder; every string starts as empty rather than null, and Type starts as None.
 /// </summary>
-public sealed class ApplicationInfo009
+public sealed class SoftwareInfo
 {
     #region Fields
 
@@ -15,7 +15,7 @@ public sealed class ApplicationInfo009
 
     #region Constructor(s)
 
-    public ApplicationInfo009() { }
+    public SoftwareInfo() { }
 
     #endregion
 

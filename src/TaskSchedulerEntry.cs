@@ -5,7 +5,7 @@ using ScheduledTaskAction = Microsoft.Win32.TaskScheduler.Action;
 /// <summary>
 /// Representa una tarea programada del sistema.
 /// </summary>
-public sealed partial record ScheduledTask009
+public sealed partial record TaskSchedulerEntry
 {
     private bool _isEnabled;
     private TaskState _state;
@@ -22,7 +22,7 @@ public sealed partial record ScheduledTask009
     private string _arguments = string.Empty;
     private List<ScheduleTrigger> _triggers = new List<ScheduleTrigger>();
 
-    public ScheduledTask009()
+    public TaskSchedulerEntry()
     {
     }
 
@@ -30,7 +30,7 @@ public sealed partial record ScheduledTask009
     /// Copies every value as given; the trigger and action lists are stored by reference, not
     /// copied.
     /// </summary>
-    private ScheduledTask009(string name, string path, string description, string author, bool isEnabled, TaskState state, string arguments, List<ScheduleTrigger> triggers, string command, List<ScheduledTaskAction> actions)
+    private TaskSchedulerEntry(string name, string path, string description, string author, bool isEnabled, TaskState state, string arguments, List<ScheduleTrigger> triggers, string command, List<ScheduledTaskAction> actions)
     {
         Name = name;
         Path = path;
@@ -47,7 +47,7 @@ public sealed partial record ScheduledTask009
     /// <summary>
     /// Refresh runs after the fields are set, so it sees this name, path, triggers and actions.
     /// </summary>
-    private ScheduledTask009(string name, string path, string description, string author, List<ScheduleTrigger> triggers, List<ScheduledTaskAction> actions)
+    private TaskSchedulerEntry(string name, string path, string description, string author, List<ScheduleTrigger> triggers, List<ScheduledTaskAction> actions)
     {
         Name = name;
         Path = path;
