@@ -1,8 +1,8 @@
 using System.IO;
 
-internal sealed class DefaultDescriptor009 : ArchiveEntryBase
+internal sealed class BitmapIconImage : ArchiveEntryBase
 {
-    public DefaultDescriptor009()
+    public BitmapIconImage()
     {
     }
 

@@ -130,7 +130,7 @@ internal sealed class DefaultPresenter : IconBuilder
 	internal int Length => format == r.PNG ? imageData.Length : Unsafe.SizeOf<w>() + Unsafe.SizeOf<PixelColor>() * entries.Length + imageData.Length + maskData.Length;
 
 	/// <summary>
-	/// Writes a DIB as an icon file holds it; 009's DefaultDescriptor009 writes its own so.
+	/// Writes a DIB as an icon file holds it; 009's BitmapIconImage writes its own so.
 	/// </summary>
 	internal static void WriteBitmap(Stream stream, w header, PixelColor[] palette, byte[] xorMask, byte[] andMask)
 	{
