@@ -36,7 +36,7 @@ internal partial struct GroupIconDirectory
     #endregion
 
     /// <summary>
-    /// Reads the fields in order, then as many entries as Version counts: the layout of 006's
+    /// Reads the fields in order, then as many entries as Version counts: the layout of
     /// IconDirectory (reserved, type, count, entries), whose constructor this one's mirrors.
     /// </summary>
     public void Read(Stream stream)

@@ -26,7 +26,7 @@ internal partial struct ResourceTypeRecord
     }
 
     /// <summary>
-    /// Reads the fields in order, then as many entries as Flags counts: the layout of 006's
+    /// Reads the fields in order, then as many entries as Flags counts: the layout of
     /// ArchiveDirectory (an NE resource type record).
     /// </summary>
     public void Initialize(System.IO.Stream s)
