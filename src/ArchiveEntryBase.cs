@@ -1,6 +1,4 @@
 using System.IO;
-using ArchiveFileEntry = PackedColor;
-using IconCompressionMode = IconCompressionType;
 
 internal abstract class ArchiveEntryBase
 {
@@ -11,7 +9,7 @@ internal abstract class ArchiveEntryBase
     /// value.
     /// </summary>
     protected w Archive;
-    protected ArchiveFileEntry[] Entries = Array.Empty<ArchiveFileEntry>();
+    protected PackedColor[] Entries = Array.Empty<PackedColor>();
     protected byte[] ExtraData = Array.Empty<byte>();
     protected byte[] Comment = Array.Empty<byte>();
 
@@ -25,7 +23,7 @@ internal abstract class ArchiveEntryBase
 
     #region Abstract methods
 
-    public abstract IconCompressionMode GetCompressionMode();
+    public abstract IconCompressionType GetCompressionMode();
 
     /// <summary>
     /// The overload with an offset lets a writer place the entry at a given stream position.

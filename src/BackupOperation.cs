@@ -1,10 +1,9 @@
-using FixedCountResult = HostEventArgs;
 
 public class BackupOperation
 {
     private ResourceNames cleanerKind;
     private bool isAutomatic;
-    private System.EventHandler<FixedCountResult> completed;
+    private System.EventHandler<HostEventArgs> completed;
     protected bool isRunning;
     protected bool isEnabled;
     protected bool isCancelled;

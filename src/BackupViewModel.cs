@@ -3,8 +3,6 @@ using Mibetix.Common.Database.Entity;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
-using PlaceholderStateB = SystemRestoreChecker;
-using StoryInfo = RestorableEntity;
 
 
 internal sealed partial class BackupViewModel : CancellableWindowBase
@@ -17,15 +15,15 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
     private bool _isRefreshing;
     private bool _isSystemRestoreEnabled;
     private bool _hasSystemRestoreEntities;
-    private ObservableCollection<StoryInfo> _backupEntities;
+    private ObservableCollection<RestorableEntity> _backupEntities;
     private readonly ICollectionView _backupCollectionView;
-    private ObservableCollection<StoryInfo> _systemRestoreEntities;
+    private ObservableCollection<RestorableEntity> _systemRestoreEntities;
     private readonly ICollectionView _systemRestoreCollectionView;
     private bool _isbackupSelected;
     private bool _isSystemRestoreSelected;
 	private readonly RelayCommand<string> _tabSelectedCommand;
-	private readonly RelayCommand<StoryInfo> _restoreCommand;
-    private readonly RelayCommand<StoryInfo> _deleteCommand;
+	private readonly RelayCommand<RestorableEntity> _restoreCommand;
+    private readonly RelayCommand<RestorableEntity> _deleteCommand;
     private readonly RelayCommand _createNewRestorePointCommand;
 
 	#endregion
@@ -40,7 +38,7 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
     {
         IsLoading = true;
         IsBackupEnabled = Mibetix.Common.Wpf.Core.Configuration.General.IsBackupEnabled;
-        IsSystemRestoreEnabled = PlaceholderStateB.IsSystemRestoreEnabled();
+        IsSystemRestoreEnabled = SystemRestoreChecker.IsSystemRestoreEnabled();
         HasBackupEntities = false;
         HasSystemRestoreEntities = false;
 
@@ -150,13 +148,13 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
     /// Replacing either collection does not update the view built in the constructor, which keeps
     /// the old instance.
     /// </summary>
-    public ObservableCollection<StoryInfo> BackupEntities
+    public ObservableCollection<RestorableEntity> BackupEntities
     {
         get => _backupEntities;
         set => _backupEntities = value;
     }
 
-    public ObservableCollection<StoryInfo> SystemRestoreEntities
+    public ObservableCollection<RestorableEntity> SystemRestoreEntities
     {
         get => _systemRestoreEntities;
         set => _systemRestoreEntities = value;
@@ -190,9 +188,9 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
 
     public RelayCommand<string> TabSelectedCommand => _tabSelectedCommand;
 
-    public RelayCommand<StoryInfo> RestoreCommand => _restoreCommand;
+    public RelayCommand<RestorableEntity> RestoreCommand => _restoreCommand;
 
-    public RelayCommand<StoryInfo> DeleteCommand => _deleteCommand;
+    public RelayCommand<RestorableEntity> DeleteCommand => _deleteCommand;
 
     public RelayCommand CreateRestorePointCommand => _createNewRestorePointCommand;
 
@@ -237,7 +235,7 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
         IsLoading = false;
     }
 
-    private async void HandleRestore(StoryInfo entity)
+    private async void HandleRestore(RestorableEntity entity)
     {
         if (!BackupRestoreViewModel.ConfirmRestore(Host, entity)) return;
         _isRefreshing = true;
@@ -246,7 +244,7 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
         HandleRefresh();
     }
 
-    private void HandleDelete(StoryInfo entity)
+    private void HandleDelete(RestorableEntity entity)
     {
         if (BackupRestoreViewModel.Delete(Host, entity)) HandleRefresh();
     }

@@ -1,6 +1,5 @@
-using Quantizer = PageStore;
 
-public sealed class ColorOctree : Quantizer
+public sealed class ColorOctree : PageStore
 {
     public ColorOctree()
     {

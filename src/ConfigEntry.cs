@@ -1,5 +1,4 @@
 using System.Text;
-using ScanType2 = CleanerKind;
 
 
 public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
@@ -18,7 +17,7 @@ public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
     private string _path = string.Empty;
     private string _pathInfo = string.Empty;
     private string _pathStyle = string.Empty;
-    private ScanType2 _scanType;
+    private CleanerKind _scanType;
 
     #endregion
 
@@ -30,7 +29,7 @@ public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
     /// Name and PathStyle go through their private setters while the other fields are written
     /// directly; both routes store the value unchanged.
     /// </summary>
-    private ConfigEntry(int id, string name, string pathStyle, string pathInfo, ScanType2 scanType)
+    private ConfigEntry(int id, string name, string pathStyle, string pathInfo, CleanerKind scanType)
     {
         _id = id;
         Name = name;
@@ -39,19 +38,19 @@ public sealed partial class ConfigEntry : IEquatable<ConfigEntry>
         _scanType = scanType;
     }
 
-    private ConfigEntry(int id, string name, string pathStyle, string pathInfo, ScanType2 scanType, bool ischecked) : this(id, name, pathStyle, pathInfo, scanType) => IsChecked = ischecked;
+    private ConfigEntry(int id, string name, string pathStyle, string pathInfo, CleanerKind scanType, bool ischecked) : this(id, name, pathStyle, pathInfo, scanType) => IsChecked = ischecked;
 
     /// <summary>
     /// Chains to the five-argument constructor first, so options type and path are set after the
     /// name, style, info and scan type.
     /// </summary>
-    private ConfigEntry(int id, ResourceNames optionsType, string name, string path, string pathStyle, string pathInfo, ScanType2 scanType) : this(id, name, pathStyle, pathInfo, scanType)
+    private ConfigEntry(int id, ResourceNames optionsType, string name, string path, string pathStyle, string pathInfo, CleanerKind scanType) : this(id, name, pathStyle, pathInfo, scanType)
     {
         _optionsType = optionsType;
         _path = path;
     }
 
-    private ConfigEntry(int id, ResourceNames optionsType, string name, string path, string pathStyle, string pathInfo, ScanType2 scanType, bool ischecked, bool isconfigurable) : this(id, optionsType, name, path, pathStyle, pathInfo, scanType)
+    private ConfigEntry(int id, ResourceNames optionsType, string name, string path, string pathStyle, string pathInfo, CleanerKind scanType, bool ischecked, bool isconfigurable) : this(id, optionsType, name, path, pathStyle, pathInfo, scanType)
     {
         IsChecked = ischecked;
         IsConfigurable = isconfigurable;

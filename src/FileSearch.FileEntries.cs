@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
-using Native = Win32Native;
 
 /// <summary>
 /// Lists folders, entries and files through the native find API, and also expands wildcard paths.
@@ -23,7 +22,7 @@ public static partial class FileSearch
 		{
 			directoryPath += Path.DirectorySeparatorChar;
 		}
-		Native.FindData data;
+		Win32Native.FindData data;
 		var findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
 		// Access changes only when the first find fails and the check on the folder returns false.
 		// A folder that is just missing or empty does not cause an access change.
@@ -91,7 +90,7 @@ public static partial class FileSearch
 		{
 			directoryPath += Path.DirectorySeparatorChar;
 		}
-		Native.FindData data;
+		Win32Native.FindData data;
 		var findHandle = NativeFind.p(directoryPath + pattern, out data);
 		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
 		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
@@ -188,7 +187,7 @@ public static partial class FileSearch
 		{
 			rootPath += Path.DirectorySeparatorChar;
 		}
-		Native.FindData data;
+		Win32Native.FindData data;
 		var findHandle = NativeFind.p(rootPath + pattern, out data);
 		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(rootPath);
 		var savedAccess = grantAccess ? AccessRuleFormatter.cix(rootPath) : null;

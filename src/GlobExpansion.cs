@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using TreeNode = Record;
 
 public static partial class GlobExpansion
 {
@@ -11,23 +10,23 @@ public static partial class GlobExpansion
 	/// Pre-order walk: the node first, then what arn returns for it, then each child from arl in
 	/// turn, recursively.
 	/// </summary>
-	internal static IEnumerable<TreeNode> EnumerateTree(TreeNode rootNode)
+	internal static IEnumerable<Record> EnumerateTree(Record rootNode)
 	{
 		yield return rootNode;
-		foreach (TreeNode node in ScanContexts.arn(rootNode))
+		foreach (Record node in ScanContexts.arn(rootNode))
 		{
 			yield return node;
 		}
-		foreach (TreeNode child in ScanContexts.arl(rootNode))
+		foreach (Record child in ScanContexts.arl(rootNode))
 		{
-			foreach (TreeNode node in EnumerateTree(child))
+			foreach (Record node in EnumerateTree(child))
 			{
 				yield return node;
 			}
 		}
 	}
 
-	internal static IEnumerable<string> ExpandPaths(TreeNode sourceNode, CancellationToken cancelToken)
+	internal static IEnumerable<string> ExpandPaths(Record sourceNode, CancellationToken cancelToken)
 	{
 		if (cancelToken.IsCancellationRequested)
 		{
@@ -54,7 +53,7 @@ public static partial class GlobExpansion
 	/// '*' segment matched against the subkey names of basePath in the source's hive and view, a
 	/// plain segment joined without checking that the key exists.
 	/// </summary>
-	internal static IEnumerable<string> wa(TreeNode source, string basePath, string[] segments, int index, CancellationToken cancelToken)
+	internal static IEnumerable<string> wa(Record source, string basePath, string[] segments, int index, CancellationToken cancelToken)
 	{
 		if (cancelToken.IsCancellationRequested)
 		{
@@ -70,7 +69,7 @@ public static partial class GlobExpansion
 		if (segment.Contains('*'))
 		{
 			var regex = StringCaches.dvx(segment);
-			candidates = ScanContexts.arl(TreeNode.CreateRegistryKey(source.Hive, basePath, source.View))
+			candidates = ScanContexts.arl(Record.CreateRegistryKey(source.Hive, basePath, source.View))
 				.Select(child => child.cfw())
 				.Where(path => regex is null || regex.IsMatch(path[(basePath.Length + 1)..]))
 				.ToArray();

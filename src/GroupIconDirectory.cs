@@ -1,6 +1,5 @@
 using System.IO;
 using System.Runtime.InteropServices;
-using ArchiveDirectoryEntry = IconDirectoryEntry;
 
 
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
@@ -11,7 +10,7 @@ internal partial struct GroupIconDirectory
     public ushort EntryCount;
     public ushort Flags;
     public ushort Version;
-    public ArchiveDirectoryEntry[] Entries = Array.Empty<ArchiveDirectoryEntry>();
+    public IconDirectoryEntry[] Entries = Array.Empty<IconDirectoryEntry>();
 
     #endregion
 
@@ -22,7 +21,7 @@ internal partial struct GroupIconDirectory
         EntryCount = entryCount;
         Flags = flags;
         Version = version;
-        Entries = Array.Empty<ArchiveDirectoryEntry>();
+        Entries = Array.Empty<IconDirectoryEntry>();
     }
 
     public GroupIconDirectory(Stream stream)
@@ -44,6 +43,6 @@ internal partial struct GroupIconDirectory
         EntryCount = StreamStructs.Read<ushort>(stream);
         Flags = StreamStructs.Read<ushort>(stream);
         Version = StreamStructs.Read<ushort>(stream);
-        Entries = StreamStructs.Read<ArchiveDirectoryEntry>(stream, Version);
+        Entries = StreamStructs.Read<IconDirectoryEntry>(stream, Version);
     }
 }

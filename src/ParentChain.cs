@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using TreeNode = Record;
 
 public static class ParentChain
 {
-	internal static IEnumerable<TreeNode> EnumerateParents(TreeNode node)
+	internal static IEnumerable<Record> EnumerateParents(Record node)
 	{
 		if (node.ajs() != null)
 		{

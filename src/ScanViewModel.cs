@@ -1,4 +1,3 @@
-using CheckableItem = ScanCategoryItem;
 
 internal sealed partial class ScanViewModel : CancellableWindowBase
 {
@@ -10,10 +9,10 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
     private long checkedCount;
     private long uncheckedCount;
     private long totalCount;
-    private System.Collections.ObjectModel.ObservableCollection<CheckableItem> scanCategoryViewEntities;
+    private System.Collections.ObjectModel.ObservableCollection<ScanCategoryItem> scanCategoryViewEntities;
     private readonly System.ComponentModel.ICollectionView categoriesView;
-    private RelayCommand<CheckableItem> checkOrUncheckCommand;
-    private RelayCommand<CheckableItem> showScanDataCommand;
+    private RelayCommand<ScanCategoryItem> checkOrUncheckCommand;
+    private RelayCommand<ScanCategoryItem> showScanDataCommand;
 
     public ScanViewModel(BaseWindow window, ResourceNames kind, bool isAutomatic)
       : base(window)
@@ -38,7 +37,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         this.IsLoading = true;
         // The collection must exist before GetDefaultView. The view and its grouping stay tied to
         // this instance.
-        this.ScanCategoryViewEntities = new System.Collections.ObjectModel.ObservableCollection<CheckableItem>();
+        this.ScanCategoryViewEntities = new System.Collections.ObjectModel.ObservableCollection<ScanCategoryItem>();
         this.categoriesView = System.Windows.Data.CollectionViewSource.GetDefaultView((object)this.ScanCategoryViewEntities);
         // Grouping is set on the default view, so every binding to ScanCategoryViewEntities shows
         // the groups.
@@ -49,8 +48,8 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         this.LoadCategories();
         // Per-item commands have no can-execute check and are always enabled. Check all and
         // uncheck all are gated.
-        this.CheckOrUncheckCommand = new RelayCommand<CheckableItem>(new System.Action<CheckableItem>(this.CheckOrUncheck), (System.Func<CheckableItem, bool>)null);
-        this.ShowScanDataCommand = new RelayCommand<CheckableItem>(new System.Action<CheckableItem>(this.ShowScanData), (System.Func<CheckableItem, bool>)null);
+        this.CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(new System.Action<ScanCategoryItem>(this.CheckOrUncheck), (System.Func<ScanCategoryItem, bool>)null);
+        this.ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(new System.Action<ScanCategoryItem>(this.ShowScanData), (System.Func<ScanCategoryItem, bool>)null);
         this.CheckAllCommand = new RelayCommand(new System.Action<object>(this.CheckAll), new System.Func<object, bool>(this.CanCheckAll));
         this.UncheckAllCommand = new RelayCommand(new System.Action<object>(this.UncheckAll), new System.Func<object, bool>(this.CanUncheckAll));
         this.UpdateCounts();
@@ -118,7 +117,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         }
     }
 
-    public System.Collections.ObjectModel.ObservableCollection<CheckableItem> ScanCategoryViewEntities
+    public System.Collections.ObjectModel.ObservableCollection<ScanCategoryItem> ScanCategoryViewEntities
     {
         get => this.scanCategoryViewEntities;
         // Raises no change notification, and categoriesView stays bound to the collection created
@@ -126,13 +125,13 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         set => this.scanCategoryViewEntities = value;
     }
 
-    public RelayCommand<CheckableItem> CheckOrUncheckCommand
+    public RelayCommand<ScanCategoryItem> CheckOrUncheckCommand
     {
         get => this.checkOrUncheckCommand;
         private set => this.checkOrUncheckCommand = value;
     }
 
-    public RelayCommand<CheckableItem> ShowScanDataCommand
+    public RelayCommand<ScanCategoryItem> ShowScanDataCommand
     {
         get => this.showScanDataCommand;
         private set => this.showScanDataCommand = value;
@@ -178,12 +177,12 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
     /// <summary>
     /// Stores the tick of a category, as its check box left it, for its findings.
     /// </summary>
-    private void CheckOrUncheck(CheckableItem item) => this.CheckOrUncheck(item, item.IsChecked);
+    private void CheckOrUncheck(ScanCategoryItem item) => this.CheckOrUncheck(item, item.IsChecked);
 
     /// <summary>
     /// Checks or unchecks the findings of one category, or of every one with none given.
     /// </summary>
-    private void CheckOrUncheck(CheckableItem item, bool isChecked) => this.InBackground(() =>
+    private void CheckOrUncheck(ScanCategoryItem item, bool isChecked) => this.InBackground(() =>
     {
         this.scanProvider.CheckCategory(item?.ScanCategoryEntity.Id, isChecked);
         this.Invoke(() =>
@@ -197,7 +196,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         });
     });
 
-    private void ShowScanData(CheckableItem item) => GridViewBusiness.ShowScanData(item);
+    private void ShowScanData(ScanCategoryItem item) => GridViewBusiness.ShowScanData(item);
 
     private void CheckAll(object parameter) => this.CheckOrUncheck(null, true);
 

@@ -1,7 +1,6 @@
 using Microsoft.Win32.TaskScheduler;
 
 using System.Text;
-using WindowsTaskTriggerType = Microsoft.Win32.TaskScheduler.RepetitionPattern;
 
 using DateTime = System.DateTime;
 
@@ -13,7 +12,7 @@ public sealed partial class ScheduleTrigger : IEquatable<ScheduleTrigger>
     private string _backupName = string.Empty;
     private bool _isEnabled;
     private TaskTriggerType _triggerType;
-    private WindowsTaskTriggerType _triggerWindowsType;
+    private RepetitionPattern _triggerWindowsType;
     private DateTime _dateTrigger;
 
     #endregion
@@ -45,7 +44,7 @@ public sealed partial class ScheduleTrigger : IEquatable<ScheduleTrigger>
     /// SetWindowsType and SetDateTrigger run after the base defaults, so the date given here
     /// replaces the 05:00 default.
     /// </summary>
-    private ScheduleTrigger(TaskTriggerType type, WindowsTaskTriggerType windowsType, DateTime dateTrigger) : this(type)
+    private ScheduleTrigger(TaskTriggerType type, RepetitionPattern windowsType, DateTime dateTrigger) : this(type)
     {
         SetWindowsType(windowsType);
         SetDateTrigger(dateTrigger);
@@ -148,7 +147,7 @@ public sealed partial class ScheduleTrigger
 
     private void SetType(TaskTriggerType type) => _triggerType = type;
 
-    private void SetWindowsType(WindowsTaskTriggerType windowsType) => _triggerWindowsType = windowsType;
+    private void SetWindowsType(RepetitionPattern windowsType) => _triggerWindowsType = windowsType;
 
     private void SetDateTrigger(DateTime dateTrigger) => _dateTrigger = dateTrigger;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Data;
 using Mibetix.Common.Database.Entity;
-using ScanType2 = CleanerKind;
 using Mibetix.Common.Wpf.Core;
 using Mibetix.Common.Wpf.Core.Language;
 using Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.Entity;
@@ -84,15 +83,15 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         // alone.
         ScanTypeRecommended = false;
         ScanTypeCustom      = false;
-        switch ((ScanType2)(_isTaskMode ? Core.Configuration.DriveCleaner.ScanTypeTask : Core.Configuration.DriveCleaner.ScanType))
+        switch ((CleanerKind)(_isTaskMode ? Core.Configuration.DriveCleaner.ScanTypeTask : Core.Configuration.DriveCleaner.ScanType))
         {
-            case ScanType2.Simple:
+            case CleanerKind.Simple:
                 ScanTypeSimple = true;
                 break;
-            case ScanType2.Recommended:
+            case CleanerKind.Recommended:
                 ScanTypeRecommended = true;
                 break;
-            case ScanType2.Custom:
+            case CleanerKind.Custom:
                 ScanTypeCustom = true;
                 break;
             // An unknown stored value falls back to Recommended.
@@ -347,18 +346,18 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
     /// Custom wins over Recommended, and Simple is the result when no flag is set. For example,
     /// with Recommended and Custom both true the result is Custom.
     /// </summary>
-    private ScanType2 GetScanType()
+    private CleanerKind GetScanType()
     {
-        var scanType = ScanType2.Simple;
+        var scanType = CleanerKind.Simple;
 
         if (ScanTypeRecommended)
         {
-            scanType = ScanType2.Recommended;
+            scanType = CleanerKind.Recommended;
         }
 
         if (ScanTypeCustom)
         {
-            scanType = ScanType2.Custom;
+            scanType = CleanerKind.Custom;
         }
 
         return scanType;
@@ -379,13 +378,13 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         UpdateCheckedEntities(SystemEntities, scanType);
 
         // Picking a preset always turns skipping by creation date back on.
-        if (scanType != ScanType2.Custom)
+        if (scanType != CleanerKind.Custom)
         {
             SkipFilesByCreationDate = true;
         }
     }
 
-    private static void UpdateCheckedEntities(IEnumerable<DiskCleanerViewEntity> observableEntities, ScanType2 scanType)
+    private static void UpdateCheckedEntities(IEnumerable<DiskCleanerViewEntity> observableEntities, CleanerKind scanType)
     {
         foreach (var item in observableEntities.Cast<DiskCleanerViewEntity>())
         {
@@ -393,7 +392,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
             // below the chosen level. For example, with Recommended an entity with level Simple
             // keeps its default, while one with level Custom is unticked. Choosing Custom unticks
             // everything.
-            if (scanType != ScanType2.Custom && (int)item.DiskCleanerEntity.ScanType <= (int)scanType)
+            if (scanType != CleanerKind.Custom && (int)item.DiskCleanerEntity.ScanType <= (int)scanType)
             {
                 item.IsChecked = item.DiskCleanerEntity.IsChecked;
             }

@@ -1,12 +1,11 @@
 using Mibetix.Common.Database.Entity;
-using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
 using System.Reflection;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.Entity;
 
 /// <summary>
 /// Represents the viewer entity associated with 
-/// <see cref="DiskCleanerEntity" />.
+/// <see cref="DriveCleanerEntity" />.
 /// </summary>
 public sealed class DiskCleanerViewEntity : CheckableViewEntity
 {
@@ -34,9 +33,9 @@ public sealed class DiskCleanerViewEntity : CheckableViewEntity
     } = string.Empty;
 
     /// <summary>
-    /// Gets or sets the <see cref="DiskCleanerEntity" /> associated with.
+    /// Gets or sets the <see cref="DriveCleanerEntity" /> associated with.
     /// </summary>
-    public DiskCleanerEntity DiskCleanerEntity
+    public DriveCleanerEntity DiskCleanerEntity
     {
         get;
         set;
@@ -76,9 +75,9 @@ public sealed class DiskCleanerViewEntity : CheckableViewEntity
 public static class DiskCleanerViewExtension
 {
     /// <summary>
-    /// Provides a conversion from DiskCleanerEntity to DiskCleanerViewEntity
+    /// Provides a conversion from DriveCleanerEntity to DiskCleanerViewEntity
     /// </summary>
-    public static DiskCleanerViewEntity ToDiskCleanerViewEntity(this DiskCleanerEntity diskCleanerEntity)
+    public static DiskCleanerViewEntity ToDiskCleanerViewEntity(this DriveCleanerEntity diskCleanerEntity)
     {
         // Untranslatable names are shown as stored. A translatable name with no matching property
         // in Core.Language.DiskCleaner also falls back to the stored name.

@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using Mibetix.Common.Database.Entity;
-using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included;
 
@@ -10,9 +9,9 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included;
 public static class IncludedEntityViewExtension
 {
     /// <summary>
-    /// Provides a conversion from DiskCleanerEntity to ExcludedViewEntity
+    /// Provides a conversion from DriveCleanerEntity to ExcludedViewEntity
     /// </summary>
-    public static IncludedViewEntity ToExcludedViewEntity(this DiskCleanerEntity diskCleanerEntity)
+    public static IncludedViewEntity ToExcludedViewEntity(this DriveCleanerEntity diskCleanerEntity)
     {
         // Registry entries are shown as hive\key, with \value added for registry values; every
         // other kind shows its FullPath.

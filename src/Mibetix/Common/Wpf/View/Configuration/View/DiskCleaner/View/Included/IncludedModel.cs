@@ -1,8 +1,5 @@
 using Mibetix.Common.Database;
 using Mibetix.Common.Database.Entity;
-using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
-using ScanType2 = CleanerKind;
-using CleanAction = CleanupAction;
 using Mibetix.Common.Wpf.Core;
 using Mibetix.Common.Wpf.Core.Language;
 using Microsoft.Win32;
@@ -125,12 +122,12 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             IsLoading = true;
             _ = Task.Run(() =>
             {
-                List<DiskCleanerEntity> diskCleanerEntities = _included.GetDriveCleanersIncluded();
+                List<DriveCleanerEntity> diskCleanerEntities = _included.GetDriveCleanersIncluded();
                 ExecuteInDispatcher(() =>
                 {
                     // A path already shown is skipped, compared without case, so repeated loads
                     // after an add do not duplicate rows.
-                    foreach (DiskCleanerEntity diskCleanerEntity in diskCleanerEntities)
+                    foreach (DriveCleanerEntity diskCleanerEntity in diskCleanerEntities)
                     {
                         IncludedViewEntity excludedViewEntity = diskCleanerEntity.ToExcludedViewEntity();
                         bool exists = IncludedViewEntities.Any((includedViewEntity) =>
@@ -196,7 +193,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
                         // IsLoading suppresses the CollectionChanged count; the continuation below
                         // recounts once instead.
                         IsLoading = true;
-                        List<DiskCleanerEntity> onDeleteDiskCleanerEntities = [];
+                        List<DriveCleanerEntity> onDeleteDiskCleanerEntities = [];
 
                         // Only a row actually removed from the collection is deleted from storage;
                         // otherwise DeleteMany gets an empty list.
@@ -262,23 +259,23 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         /// </summary>
         private void AddSystemObjectType(SystemObjectKind systemObjectType, string[] fullPaths)
         {
-            List<DiskCleanerEntity> includedEntities = [];
+            List<DriveCleanerEntity> includedEntities = [];
 
-            const string fileDirectoryName = DiskCleanerEntity.ALL_FILES;
+            const string fileDirectoryName = DriveCleanerEntity.ALL_FILES;
             const bool dryRun = false;
             const bool enabled = false;
 
             foreach (string fullPath in fullPaths)
             {
-                DiskCleanerEntity? includedEntity = null;
+                DriveCleanerEntity? includedEntity = null;
 
                 if (systemObjectType == SystemObjectKind.Directory)
                 {
-                    includedEntity = DiskCleanerEntity.CreateDirectory(3009, string.Empty, false, string.Empty, string.Empty, false, true, ScanType2.Simple, CleanAction.Repair, fullPath, fileDirectoryName, dryRun, enabled, string.Empty);
+                    includedEntity = DriveCleanerEntity.CreateDirectory(3009, string.Empty, false, string.Empty, string.Empty, false, true, CleanerKind.Simple, CleanupAction.Repair, fullPath, fileDirectoryName, dryRun, enabled, string.Empty);
                 }
                 else if (systemObjectType == SystemObjectKind.File)
                 {
-                    includedEntity = DiskCleanerEntity.CreateFile(3009, string.Empty, false, string.Empty, string.Empty, false, true, ScanType2.Simple, CleanAction.Repair, fullPath);
+                    includedEntity = DriveCleanerEntity.CreateFile(3009, string.Empty, false, string.Empty, string.Empty, false, true, CleanerKind.Simple, CleanupAction.Repair, fullPath);
                 }
 
                 // An entry kind other than Directory or File stops the whole batch, and nothing

@@ -1,5 +1,4 @@
 using Mibetix.Common.Database.Entity;
-using DiskCleanerEntity = Mibetix.Common.Database.Entity.DriveCleanerEntity;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 {
@@ -15,7 +14,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         private bool _isChecked = true;
 
         public string Element { get; set; } = string.Empty;
-        public DiskCleanerEntity DiskCleanerEntity { get; set; } = new();
+        public DriveCleanerEntity DiskCleanerEntity { get; set; } = new();
 
         public bool IsChecked
         {
