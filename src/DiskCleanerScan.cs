@@ -94,7 +94,7 @@ public sealed partial class DiskCleanerScan
             SystemObjectKind.RegistryKey => RegistryKeys(rule, cancellationToken)
                 .Select(key => ScanDataEntity.CreateRegistryKey(rule.Id, rule.RegistryHive, key.cfw(), key.View)),
             SystemObjectKind.RegistryValue => RegistryKeys(rule, cancellationToken)
-                .SelectMany(key => ScanContexts.arn(key).Where(value => string.Equals(value.Name, rule.RegistryValue, StringComparison.OrdinalIgnoreCase)))
+                .SelectMany(key => ScanContexts.GetValues(key).Where(value => string.Equals(value.Name, rule.RegistryValue, StringComparison.OrdinalIgnoreCase)))
                 .Select(value => ScanDataEntity.CreateRegistryValue(rule.Id, rule.RegistryHive, value.cfw(), value.Name!, value.ValueKind,
                     RegistryDataConverter.ToText(value.Value!, value.ValueKind), value.View)),
             _ => []

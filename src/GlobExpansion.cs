@@ -7,17 +7,17 @@ using System.Threading;
 public static partial class GlobExpansion
 {
 	/// <summary>
-	/// Pre-order walk: the node first, then what arn returns for it, then each child from arl in
+	/// Pre-order walk: the node first, then what GetValues returns for it, then each child from GetSubKeys in
 	/// turn, recursively.
 	/// </summary>
 	internal static IEnumerable<Record> EnumerateTree(Record rootNode)
 	{
 		yield return rootNode;
-		foreach (Record node in ScanContexts.arn(rootNode))
+		foreach (Record node in ScanContexts.GetValues(rootNode))
 		{
 			yield return node;
 		}
-		foreach (Record child in ScanContexts.arl(rootNode))
+		foreach (Record child in ScanContexts.GetSubKeys(rootNode))
 		{
 			foreach (Record node in EnumerateTree(child))
 			{
@@ -42,7 +42,7 @@ public static partial class GlobExpansion
 		// The first segment is a key name under the hive, not a file path, so it is not made full.
 		string basePath = parts[0];
 		string[] segments = parts.Skip(1).ToArray();
-		foreach (string path in wa(sourceNode, basePath, segments, 0, cancelToken))
+		foreach (string path in ExpandPathSegments(sourceNode, basePath, segments, 0, cancelToken))
 		{
 			yield return path;
 		}
@@ -53,7 +53,7 @@ public static partial class GlobExpansion
 	/// '*' segment matched against the subkey names of basePath in the source's hive and view, a
 	/// plain segment joined without checking that the key exists.
 	/// </summary>
-	internal static IEnumerable<string> wa(Record source, string basePath, string[] segments, int index, CancellationToken cancelToken)
+	internal static IEnumerable<string> ExpandPathSegments(Record source, string basePath, string[] segments, int index, CancellationToken cancelToken)
 	{
 		if (cancelToken.IsCancellationRequested)
 		{
@@ -69,7 +69,7 @@ public static partial class GlobExpansion
 		if (segment.Contains('*'))
 		{
 			var regex = StringCaches.dvx(segment);
-			candidates = ScanContexts.arl(Record.CreateRegistryKey(source.Hive, basePath, source.View))
+			candidates = ScanContexts.GetSubKeys(Record.CreateRegistryKey(source.Hive, basePath, source.View))
 				.Select(child => child.cfw())
 				.Where(path => regex is null || regex.IsMatch(path[(basePath.Length + 1)..]))
 				.ToArray();
@@ -80,7 +80,7 @@ public static partial class GlobExpansion
 		}
 		foreach (string candidate in candidates)
 		{
-			foreach (string path in wa(source, candidate, segments, index + 1, cancelToken))
+			foreach (string path in ExpandPathSegments(source, candidate, segments, index + 1, cancelToken))
 			{
 				yield return path;
 			}

@@ -6,7 +6,7 @@ using Microsoft.Win32;
 /// </summary>
 public static class ScanContexts
 {
-	public static IEnumerable<Record> arl(Record record)
+	public static IEnumerable<Record> GetSubKeys(Record record)
 	{
 		using RegistryKey baseKey = RegistryKey.OpenBaseKey(record.Hive, record.View);
 		using RegistryKey? key = baseKey.OpenSubKey(record.cfw());
@@ -16,7 +16,7 @@ public static class ScanContexts
 	/// <summary>
 	/// Values are read as stored, environment variables left unexpanded.
 	/// </summary>
-	public static IEnumerable<Record> arn(Record record)
+	public static IEnumerable<Record> GetValues(Record record)
 	{
 		using RegistryKey baseKey = RegistryKey.OpenBaseKey(record.Hive, record.View);
 		using RegistryKey? key = baseKey.OpenSubKey(record.cfw());
