@@ -8,7 +8,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
     private long length;
     private string name = string.Empty;
     private string fullName = string.Empty;
-    private bool isSelected;
+    private bool isEmpty;
 
     private FileEntry()
     {
@@ -39,7 +39,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
     }
 
     /// <summary>
-    /// Copies every field, including isSelected, so the copy compares equal to its source.
+    /// Copies every field, including isEmpty, so the copy compares equal to its source.
     /// </summary>
     private FileEntry(FileEntry other)
     {
@@ -51,7 +51,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
         this.length = other.length;
         this.name = other.name;
         this.fullName = other.fullName;
-        this.isSelected = other.isSelected;
+        this.isEmpty = other.isEmpty;
     }
 
     public SystemObjectKind SystemObjectType
@@ -93,12 +93,12 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
 
     /// <summary>
     /// Must hash exactly the fields that Equals compares. The multiply-add wraps on overflow rather
-    /// than throwing. isSelected is included, so ticking an entry changes its hash; an entry used
+    /// than throwing. isEmpty is included, so marking an entry changes its hash; an entry used
     /// as a dictionary or set key is lost when toggled.
     /// </summary>
     public override int GetHashCode()
     {
-        return ((((((((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(this.GetEqualityContract()) * -1521134295 + System.Collections.Generic.EqualityComparer<SystemObjectKind>.Default.GetHashCode(this.systemObjectType)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.IO.FileAttributes>.Default.GetHashCode(this.attributes)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.creationTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastAccessTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastWriteTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<long>.Default.GetHashCode(this.length)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.name)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.fullName)) * -1521134295 + System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isSelected);
+        return ((((((((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(this.GetEqualityContract()) * -1521134295 + System.Collections.Generic.EqualityComparer<SystemObjectKind>.Default.GetHashCode(this.systemObjectType)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.IO.FileAttributes>.Default.GetHashCode(this.attributes)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.creationTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastAccessTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTime>.Default.GetHashCode(this.lastWriteTime)) * -1521134295 + System.Collections.Generic.EqualityComparer<long>.Default.GetHashCode(this.length)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.name)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.fullName)) * -1521134295 + System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isEmpty);
     }
 
     public override bool Equals(object obj)
@@ -130,7 +130,7 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
                             // The default string comparer is ordinal and case-sensitive, so paths
                             // that differ only in letter case are different entries.
                             System.Collections.Generic.EqualityComparer<string> equalityComparer5 = System.Collections.Generic.EqualityComparer<string>.Default;
-                            return equalityComparer5.Equals(this.name, other.name) && equalityComparer5.Equals(this.fullName, other.fullName) && System.Collections.Generic.EqualityComparer<bool>.Default.Equals(this.isSelected, other.isSelected);
+                            return equalityComparer5.Equals(this.name, other.name) && equalityComparer5.Equals(this.fullName, other.fullName) && System.Collections.Generic.EqualityComparer<bool>.Default.Equals(this.isEmpty, other.isEmpty);
                         }
                     }
                 }
@@ -157,12 +157,12 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
     /// Marks a folder as holding nothing (true) or not (false); the search sets it while it lists
     /// the folder.
     /// </summary>
-    public void zq(bool value) => this.isSelected = value;
+    public void SetIsEmpty(bool value) => this.isEmpty = value;
 
     /// <summary>
     /// Whether the folder was found holding nothing.
     /// </summary>
-    public bool cer() => this.isSelected;
+    public bool IsEmpty() => this.isEmpty;
 
     /// <summary>
     /// The type that Equals requires of the other entry, as a record's EqualityContract.

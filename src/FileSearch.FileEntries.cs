@@ -200,7 +200,7 @@ public static partial class FileSearch
 		{
 			if (findHandle != -1)
 			{
-				directoryEntry.zq(true);
+				directoryEntry.SetIsEmpty(true);
 				do
 				{
 					if (cancelToken.IsCancellationRequested)
@@ -209,7 +209,7 @@ public static partial class FileSearch
 					}
 					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
 					{
-						directoryEntry.zq(false);
+						directoryEntry.SetIsEmpty(false);
 						string path = rootPath + data.U;
 						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
 						{
@@ -228,7 +228,7 @@ public static partial class FileSearch
 					}
 				}
 				while (NativeFind.p(findHandle, out data));
-				if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.cer())
+				if (!cancelToken.IsCancellationRequested && yieldDirectories && directoryEntry.IsEmpty())
 				{
 					yield return directoryEntry;
 				}
