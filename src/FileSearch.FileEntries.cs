@@ -26,10 +26,10 @@ public static partial class FileSearch
 		var findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
 		// Access changes only when the first find fails and the check on the folder returns false.
 		// A folder that is just missing or empty does not cause an access change.
-		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
+		bool grantAccess = findHandle == -1 && !PathGuard.bfl(directoryPath);
 		// A non-null saved value means access was changed, and it is restored below, also when the
 		// caller stops early or an exception is thrown.
-		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
+		var savedAccess = grantAccess ? PathGuard.dzw(directoryPath) : null;
 		if (grantAccess)
 		{
 			findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
@@ -71,7 +71,7 @@ public static partial class FileSearch
 			}
 			if (savedAccess is not null)
 			{
-				AccessRuleFormatter.asz(directoryPath, savedAccess);
+				PathGuard.bfl(directoryPath, savedAccess);
 			}
 		}
 	}
@@ -92,8 +92,8 @@ public static partial class FileSearch
 		}
 		Win32Native.FindData data;
 		var findHandle = NativeFind.p(directoryPath + pattern, out data);
-		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(directoryPath);
-		var savedAccess = grantAccess ? AccessRuleFormatter.cix(directoryPath) : null;
+		bool grantAccess = findHandle == -1 && !PathGuard.bfl(directoryPath);
+		var savedAccess = grantAccess ? PathGuard.dzw(directoryPath) : null;
 		if (grantAccess)
 		{
 			findHandle = NativeFind.p(directoryPath + pattern, out data);
@@ -135,7 +135,7 @@ public static partial class FileSearch
 			}
 			if (savedAccess is not null)
 			{
-				AccessRuleFormatter.asz(directoryPath, savedAccess);
+				PathGuard.bfl(directoryPath, savedAccess);
 			}
 		}
 	}
@@ -189,8 +189,8 @@ public static partial class FileSearch
 		}
 		Win32Native.FindData data;
 		var findHandle = NativeFind.p(rootPath + pattern, out data);
-		bool grantAccess = findHandle == -1 && !AccessRuleFormatter.asz(rootPath);
-		var savedAccess = grantAccess ? AccessRuleFormatter.cix(rootPath) : null;
+		bool grantAccess = findHandle == -1 && !PathGuard.bfl(rootPath);
+		var savedAccess = grantAccess ? PathGuard.dzw(rootPath) : null;
 		if (grantAccess)
 		{
 			findHandle = NativeFind.p(rootPath + pattern, out data);
@@ -242,7 +242,7 @@ public static partial class FileSearch
 			}
 			if (savedAccess is not null)
 			{
-				AccessRuleFormatter.asz(rootPath, savedAccess);
+				PathGuard.bfl(rootPath, savedAccess);
 			}
 		}
 	}
