@@ -5,7 +5,7 @@ public sealed class DefaultErrorException : LabeledItem
     /// message.
     /// </summary>
     public DefaultErrorException()
-      : base(ResourceStrings.GetString(91631282), ResourceStrings.GetString(91630061))
+      : base(StringLookup.ala(91631282), StringLookup.ala(91630061))
     {
     }
 }

@@ -6,10 +6,10 @@ public static class DelimiterTables
     /// Static initialisers run in textual order, so defaultDelimiter must stay above delimiters.
     /// Moved below, it would still be null when the array is built.
     /// </summary>
-    private static readonly string defaultDelimiter = ResourceStrings.GetString(91626127);
+    private static readonly string defaultDelimiter = StringLookup.ala(91626127);
     private static readonly string[] delimiters = new string[2]
     {
-    ResourceStrings.GetString(91626130),
+    StringLookup.ala(91626130),
     DelimiterTables.defaultDelimiter
     };
 }

@@ -70,8 +70,8 @@ public sealed partial class DriveDetails : System.IEquatable<DriveDetails>
     /// </summary>
     public override string ToString()
     {
-        System.Text.StringBuilder builder = new System.Text.StringBuilder(ResourceStrings.GetString(91635414));
-        builder.Append(ResourceStrings.GetString(91635469));
+        System.Text.StringBuilder builder = new System.Text.StringBuilder(StringLookup.ala(91635414));
+        builder.Append(StringLookup.ala(91635469));
         if (this.PrintMembers(builder))
             builder.Append(' ');
         builder.Append('}');

@@ -3,7 +3,7 @@ public sealed class EmptyNotification : LabeledItem
     /// <summary>
     /// The label is empty and the text comes from a localized resource looked up by number.
     /// </summary>
-    public EmptyNotification() : base(string.Empty, ResourceStrings.Get(91629755))
+    public EmptyNotification() : base(string.Empty, StringLookup.ala(91629755))
     {
     }
 }

@@ -67,8 +67,8 @@ public sealed partial class FileEntry : System.IEquatable<FileEntry>
     /// </summary>
     public override string ToString()
     {
-        System.Text.StringBuilder builder = new System.Text.StringBuilder(ResourceStrings.GetString(91627506));
-        builder.Append(ResourceStrings.GetString(91635469));
+        System.Text.StringBuilder builder = new System.Text.StringBuilder(StringLookup.ala(91627506));
+        builder.Append(StringLookup.ala(91635469));
         if (this.PrintMembers(builder))
             builder.Append(' ');
         builder.Append('}');

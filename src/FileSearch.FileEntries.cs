@@ -23,7 +23,7 @@ public static partial class FileSearch
 			directoryPath += Path.DirectorySeparatorChar;
 		}
 		Win32Native.FindData data;
-		var findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
+		var findHandle = NativeFind.p(directoryPath + StringLookup.ala(91633177), out data);
 		// Access changes only when the first find fails and the check on the folder returns false.
 		// A folder that is just missing or empty does not cause an access change.
 		bool grantAccess = findHandle == -1 && !PathGuard.bfl(directoryPath);
@@ -32,7 +32,7 @@ public static partial class FileSearch
 		var savedAccess = grantAccess ? PathGuard.dzw(directoryPath) : null;
 		if (grantAccess)
 		{
-			findHandle = NativeFind.p(directoryPath + ResourceStrings.acv(91633177), out data);
+			findHandle = NativeFind.p(directoryPath + StringLookup.ala(91633177), out data);
 		}
 		try
 		{
@@ -46,7 +46,7 @@ public static partial class FileSearch
 					}
 					// The two compared names are the entries the find call returns for the folder
 					// itself and its parent. Leaving them in would make the scan recurse forever.
-					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					if (data.U != StringLookup.ala(91633160) && data.U != StringLookup.ala(91627271))
 					{
 						string path = directoryPath + data.U;
 						// Reparse points are skipped so that junctions and links are not followed,
@@ -108,7 +108,7 @@ public static partial class FileSearch
 					{
 						break;
 					}
-					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					if (data.U != StringLookup.ala(91633160) && data.U != StringLookup.ala(91627271))
 					{
 						string subPath = directoryPath + data.U;
 						if ((data.p & FileAttributes.Directory) == FileAttributes.Directory && (data.p & FileAttributes.ReparsePoint) != FileAttributes.ReparsePoint)
@@ -142,7 +142,7 @@ public static partial class FileSearch
 
 	internal static IEnumerable<FileEntry> EnumerateDirectoryEntries(string searchPath, bool recurse)
 	{
-		foreach (FileEntry entry in EnumerateDirectoryEntries(searchPath, ResourceStrings.acv(91633177), recurse, CancellationToken.None))
+		foreach (FileEntry entry in EnumerateDirectoryEntries(searchPath, StringLookup.ala(91633177), recurse, CancellationToken.None))
 		{
 			yield return entry;
 		}
@@ -158,7 +158,7 @@ public static partial class FileSearch
 
 	internal static IEnumerable<FileEntry> EnumerateEntries(string searchPath, bool recurse)
 	{
-		foreach (FileEntry entry in EnumerateEntries(searchPath, ResourceStrings.acv(91633177), recurse, false, CancellationToken.None))
+		foreach (FileEntry entry in EnumerateEntries(searchPath, StringLookup.ala(91633177), recurse, false, CancellationToken.None))
 		{
 			yield return entry;
 		}
@@ -207,7 +207,7 @@ public static partial class FileSearch
 					{
 						break;
 					}
-					if (data.U != ResourceStrings.acv(91633160) && data.U != ResourceStrings.acv(91627271))
+					if (data.U != StringLookup.ala(91633160) && data.U != StringLookup.ala(91627271))
 					{
 						directoryEntry.SetIsEmpty(false);
 						string path = rootPath + data.U;
@@ -269,7 +269,7 @@ public static partial class FileSearch
 		{
 			// A segment equal to the match-all pattern skips building a regex, and every subfolder
 			// is taken.
-			bool filterEnabled = segment != ResourceStrings.acv(91633177);
+			bool filterEnabled = segment != StringLookup.ala(91633177);
 			Regex nameMatcher = null;
 			if (filterEnabled)
 			{

@@ -7,7 +7,7 @@ public abstract partial class LabeledItem : ScanBase
         // A null or empty folder name keeps the inherited FolderName value.
         FolderName = !string.IsNullOrEmpty(folderName) ? folderName : FolderName;
         EncryptionKey = encryptionKey;
-        DatabasePath = ResourceStrings.GetString(91630018);
+        DatabasePath = StringLookup.ala(91630018);
         // The database is opened before any tables are created.
         Open();
         CreateTables();

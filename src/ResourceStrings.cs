@@ -40,10 +40,4 @@ internal static partial class ResourceStrings
     private enum DecoderFlags
     {
     }
-
-    public static string GetString(int key) => StringLookup.ala(key);
-
-    public static string acv(int key) => StringLookup.ala(key);
-
-    public static string Get(int key) => StringLookup.ala(key);
 }

@@ -29,7 +29,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             System.Reflection.PropertyInfo property = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(kind.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
             // A static property ignores the target passed to GetValue, so the name string argument
             // has no effect.
-            str = (property?.GetValue((object)property.Name)?.ToString() ?? string.Empty) + ResourceStrings.GetString(91635212) + str;
+            str = (property?.GetValue((object)property.Name)?.ToString() ?? string.Empty) + StringLookup.ala(91635212) + str;
         }
         this.Title = str;
         // The window caption is set to the same text, so it matches the bound Title.
@@ -41,7 +41,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         this.categoriesView = System.Windows.Data.CollectionViewSource.GetDefaultView((object)this.ScanCategoryViewEntities);
         // Grouping is set on the default view, so every binding to ScanCategoryViewEntities shows
         // the groups.
-        System.Windows.Data.PropertyGroupDescription propertyGroupDescription = new System.Windows.Data.PropertyGroupDescription(ResourceStrings.GetString(91629923));
+        System.Windows.Data.PropertyGroupDescription propertyGroupDescription = new System.Windows.Data.PropertyGroupDescription(StringLookup.ala(91629923));
         this.categoriesView.GroupDescriptions.Add((System.ComponentModel.GroupDescription)propertyGroupDescription);
         // Categories load before the commands are created and before UpdateCounts, so the counts
         // cover the loaded items.
@@ -65,7 +65,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             if (this.title == value)
                 return;
             this.title = value;
-            this.OnPropertyChanged(ResourceStrings.GetString(91638058));
+            this.OnPropertyChanged(StringLookup.ala(91638058));
         }
     }
 
@@ -77,7 +77,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             if (this.isLoading == value)
                 return;
             this.isLoading = value;
-            this.OnPropertyChanged(ResourceStrings.GetString(91638078));
+            this.OnPropertyChanged(StringLookup.ala(91638078));
         }
     }
 
@@ -89,7 +89,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             if (this.checkedCount == value)
                 return;
             this.checkedCount = value;
-            this.OnPropertyChanged(ResourceStrings.GetString(91636446));
+            this.OnPropertyChanged(StringLookup.ala(91636446));
         }
     }
 
@@ -101,7 +101,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             if (this.uncheckedCount == value)
                 return;
             this.uncheckedCount = value;
-            this.OnPropertyChanged(ResourceStrings.GetString(91636393));
+            this.OnPropertyChanged(StringLookup.ala(91636393));
         }
     }
 
@@ -113,7 +113,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             if (this.totalCount == value)
                 return;
             this.totalCount = value;
-            this.OnPropertyChanged(ResourceStrings.GetString(91632555));
+            this.OnPropertyChanged(StringLookup.ala(91632555));
         }
     }
 

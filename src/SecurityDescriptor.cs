@@ -48,7 +48,7 @@ public sealed partial class SecurityDescriptor : IEquatable<SecurityDescriptor>
 
     public override string ToString()
     {
-        var stringBuilder = new StringBuilder(ResourceStrings.GetString(91635506));
+        var stringBuilder = new StringBuilder(StringLookup.ala(91635506));
         _ = stringBuilder.Append(" { ");
         if (PrintMembers(stringBuilder))
             _ = stringBuilder.Append(' ');

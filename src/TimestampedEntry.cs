@@ -31,8 +31,8 @@ public sealed partial class TimestampedEntry : System.IEquatable<TimestampedEntr
 
     public override string ToString()
     {
-        System.Text.StringBuilder builder = new System.Text.StringBuilder(ResourceStrings.GetString(91625225));
-        builder.Append(ResourceStrings.GetString(91635469));
+        System.Text.StringBuilder builder = new System.Text.StringBuilder(StringLookup.ala(91625225));
+        builder.Append(StringLookup.ala(91635469));
         if (this.PrintMembers(builder))
             builder.Append(' ');
         builder.Append('}');

@@ -29,7 +29,7 @@ public sealed class MenuTabItem : TabItemBase
                 _Id = value;
                 // Change notifications use names from resource lookups. Each lookup must give the
                 // exact property name, or bound controls will not update.
-                OnPropertyChanged(ResourceStrings.GetString(-1949227931));
+                OnPropertyChanged(StringLookup.ala(-1949227931));
             }
         }
     }
@@ -46,7 +46,7 @@ public sealed class MenuTabItem : TabItemBase
             if (_Name != value)
             {
                 _Name = value;
-                OnPropertyChanged(ResourceStrings.GetString(-1949227944));
+                OnPropertyChanged(StringLookup.ala(-1949227944));
             }
         }
     }
@@ -59,7 +59,7 @@ public sealed class MenuTabItem : TabItemBase
             if (_IsSelected != value)
             {
                 _IsSelected = value;
-                OnPropertyChanged(ResourceStrings.GetString(-1949182187));
+                OnPropertyChanged(StringLookup.ala(-1949182187));
             }
         }
     }
@@ -72,7 +72,7 @@ public sealed class MenuTabItem : TabItemBase
             if (_IsEnabled != value)
             {
                 _IsEnabled = value;
-                OnPropertyChanged(ResourceStrings.GetString(-1949182202));
+                OnPropertyChanged(StringLookup.ala(-1949182202));
             }
         }
     }
@@ -85,7 +85,7 @@ public sealed class MenuTabItem : TabItemBase
             if (_HasLimitedFunctionality != value)
             {
                 _HasLimitedFunctionality = value;
-                OnPropertyChanged(ResourceStrings.GetString(-1949176059));
+                OnPropertyChanged(StringLookup.ala(-1949176059));
             }
         }
     }
@@ -99,7 +99,7 @@ public sealed class MenuTabItem : TabItemBase
             if (_Margin != value)
             {
                 _Margin = value;
-                OnPropertyChanged(ResourceStrings.GetString(-1949182218));
+                OnPropertyChanged(StringLookup.ala(-1949182218));
             }
         }
     }
@@ -114,7 +114,7 @@ public sealed class MenuTabItem : TabItemBase
             if (_Icon != value)
             {
                 _Icon = value;
-                OnPropertyChanged(ResourceStrings.GetString(-1949197819));
+                OnPropertyChanged(StringLookup.ala(-1949197819));
             }
         }
     }
