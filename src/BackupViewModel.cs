@@ -237,7 +237,7 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
 
     private async void HandleRestore(RestorableEntity entity)
     {
-        if (!BackupRestoreViewModel.ConfirmRestore(Host, entity)) return;
+        if (!BackupRestoreViewModel.ConfirmRestore(Owner, entity)) return;
         _isRefreshing = true;
         await Task.Run(() => BackupRestoreViewModel.Restore(entity));
         _isRefreshing = false;
@@ -246,7 +246,7 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
 
     private void HandleDelete(RestorableEntity entity)
     {
-        if (BackupRestoreViewModel.Delete(Host, entity)) HandleRefresh();
+        if (BackupRestoreViewModel.Delete(Owner, entity)) HandleRefresh();
     }
 
     /// <summary>

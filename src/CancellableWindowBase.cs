@@ -7,11 +7,6 @@ using System.Threading;
 public abstract partial class CancellableWindowBase : ClosableViewModel
 {
     /// <summary>
-    /// Ventana raiz que sirve de base al componente.
-    /// </summary>
-    protected BaseWindow Host => Owner;
-
-    /// <summary>
     /// Origen de cancelación para poder cancelar los procesos en curso.
     /// </summary>
     protected CancellationTokenSource CancellationSource => shutdownSource;

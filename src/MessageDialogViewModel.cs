@@ -93,7 +93,7 @@ internal sealed partial class MessageDialogViewModel : CancellableWindowBase
     /// <summary>
     /// Accept answers true and cancel false; setting the dialog result closes the window.
     /// </summary>
-    private void AcceptHandler(object parameter) => Host.DialogResult = true;
+    private void AcceptHandler(object parameter) => Owner.DialogResult = true;
 
-    private void CancelHandler(object parameter) => Host.DialogResult = false;
+    private void CancelHandler(object parameter) => Owner.DialogResult = false;
 }

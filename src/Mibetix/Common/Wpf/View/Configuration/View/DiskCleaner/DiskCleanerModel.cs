@@ -9,7 +9,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Reflection;
 using Mibetix.Common.Wpf.Core.Configuration;
-using Window = System.Windows.Window;
 
 namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner;
 
@@ -79,7 +78,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         // configuración
         ScanTypeSimple      = false;
         // All three flags are cleared before one is set, so exactly one scan type is selected. The
-        // Host is not visible yet, so OnScanTypeChange returns early and the entity lists are left
+        // Owner is not visible yet, so OnScanTypeChange returns early and the entity lists are left
         // alone.
         ScanTypeRecommended = false;
         ScanTypeCustom      = false;
@@ -367,7 +366,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
     {
         // Changes made while the window is hidden, as in the constructor, or made from
         // SetScanTypeCustom do not reset the user's ticks.
-        if (!((UIElement)Host).IsVisible || _suppressScanTypeCustomNotification)
+        if (!Owner.IsVisible || _suppressScanTypeCustomNotification)
         {
             return;
         }
@@ -422,7 +421,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         // An item that carries a warning needs confirmation; declining unticks it again and keeps
         // the scan type as it was.
         if (diskCleanerViewEntity.DiskCleanerEntity.HasWarning && diskCleanerViewEntity.IsChecked &&
-            !ScanUi.ConfirmDialog.ShowAndConfirm(Host, Confirmation.PotentialDataLoss))
+            !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.PotentialDataLoss))
         {
             diskCleanerViewEntity.IsChecked = false;
             set             = false;
@@ -450,7 +449,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
             () => {
                 var included = new IncludedWindow
                 {
-                    Owner = (Window)Host
+                    Owner = this.Owner
                 };
 
                 // Confirming the dialog switches to Custom. Cancelling unticks the first included
@@ -504,7 +503,7 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
             // The window stays open and the user is shown why.
             cancelEventArgs.Cancel = true;
             IsLoading              = false;
-            ScanUi.ConfirmDialog.Display(Host, Core.Language.Scanner.SelectedElementFailure);
+            ScanUi.ConfirmDialog.Display(Owner, Core.Language.Scanner.SelectedElementFailure);
             return;
         }
 

@@ -188,7 +188,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             {
                 ExecuteInDispatcher(() =>
                 {
-                    if (ScanUi.ConfirmDialog.ShowAndConfirm(Host, Confirmation.DeleteElement))
+                    if (ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement))
                     {
                         // IsLoading suppresses the CollectionChanged count; the continuation below
                         // recounts once instead.
@@ -308,7 +308,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         public override void OnWindowClosing(object? sender, CancelEventArgs cancelEventArgs)
         {
             // The dialog result tells the caller whether any included entry remains.
-            Host.DialogResult = HasAvailableElements;
+            Owner.DialogResult = HasAvailableElements;
             // Cancelling the token first keeps pending continuations from touching the closed window
             // and the disposed store.
             CancellationSource.Cancel();
