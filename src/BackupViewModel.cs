@@ -60,9 +60,9 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
         _tabSelectedCommand = new(HandleTabSelectedRestore, null);
         _restoreCommand = new(HandleRestore, null);
         _deleteCommand = new(HandleDelete, null);
-        // Create-restore-point runs HandleRefresh and is enabled only while CanCreateRestorePoint
+        // Create-restore-point runs HandleCreateRestorePoint and is enabled only while CanCreateRestorePoint
         // allows it.
-        _createNewRestorePointCommand = new(HandleRefresh, CanCreateRestorePoint);
+        _createNewRestorePointCommand = new(HandleCreateRestorePoint, CanCreateRestorePoint);
 
         HandleRefresh();
     }
@@ -250,9 +250,9 @@ internal sealed partial class BackupViewModel : CancellableWindowBase
     }
 
     /// <summary>
-    /// The create-restore-point overload beside HandleRefresh(), which reloads both lists.
+    /// Creates a restore point, then reloads both lists.
     /// </summary>
-    private void HandleRefresh(object parameter)
+    private void HandleCreateRestorePoint(object parameter)
     {
         BackupRestoreViewModel.CreateRestorePoint();
         HandleRefresh();
