@@ -9,9 +9,9 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included;
 public static class IncludedEntityViewExtension
 {
     /// <summary>
-    /// Provides a conversion from DriveCleanerEntity to ExcludedViewEntity
+    /// Provides a conversion from DriveCleanerEntity to IncludedViewEntity
     /// </summary>
-    public static IncludedViewEntity ToExcludedViewEntity(this DriveCleanerEntity diskCleanerEntity)
+    public static IncludedViewEntity ToIncludedViewEntity(this DriveCleanerEntity diskCleanerEntity)
     {
         // Registry entries are shown as hive\key, with \value added for registry values; every
         // other kind shows its FullPath.

@@ -129,7 +129,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
                     // after an add do not duplicate rows.
                     foreach (DriveCleanerEntity diskCleanerEntity in diskCleanerEntities)
                     {
-                        IncludedViewEntity excludedViewEntity = diskCleanerEntity.ToExcludedViewEntity();
+                        IncludedViewEntity viewEntity = diskCleanerEntity.ToIncludedViewEntity();
                         bool exists = IncludedViewEntities.Any((includedViewEntity) =>
                         {
                             return includedViewEntity.DiskCleanerEntity.FullPath.Equals(diskCleanerEntity.FullPath, StringComparison.OrdinalIgnoreCase);
@@ -137,7 +137,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
                         if (!exists)
                         {
-                            IncludedViewEntities.Add(excludedViewEntity);
+                            IncludedViewEntities.Add(viewEntity);
                         }
                     }
                 });
