@@ -219,16 +219,16 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         {
             ExecuteInDispatcher(() =>
             {
-                OpenFolderDialog measureClientAgentFolderOpenFileDialog = new()
+                OpenFolderDialog folderDialog = new()
                 {
                     Multiselect = false
                 };
 
-                bool? measureClientAgentFolderResult = measureClientAgentFolderOpenFileDialog.ShowDialog();
+                bool? folderResult = folderDialog.ShowDialog();
 
-                if (measureClientAgentFolderResult.GetValueOrDefault())
+                if (folderResult.GetValueOrDefault())
                 {
-                    AddSystemObjectType(SystemObjectKind.Directory, measureClientAgentFolderOpenFileDialog.FolderNames);
+                    AddSystemObjectType(SystemObjectKind.Directory, folderDialog.FolderNames);
                 }
             });
         }
@@ -237,18 +237,18 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
         {
             ExecuteInDispatcher(() =>
             {
-                OpenFileDialog measureClientAgentOpenFileDialog = new()
+                OpenFileDialog fileDialog = new()
                 {
                     CheckFileExists = false,
                     CheckPathExists = false,
                     Multiselect = false
                 };
 
-                bool? measureClientAgentResult = measureClientAgentOpenFileDialog.ShowDialog();
+                bool? fileResult = fileDialog.ShowDialog();
 
-                if (measureClientAgentResult.GetValueOrDefault())
+                if (fileResult.GetValueOrDefault())
                 {
-                    AddSystemObjectType(SystemObjectKind.File, measureClientAgentOpenFileDialog.FileNames);
+                    AddSystemObjectType(SystemObjectKind.File, fileDialog.FileNames);
                 }
             });
         }
