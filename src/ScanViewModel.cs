@@ -29,7 +29,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             System.Reflection.PropertyInfo property = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(kind.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
             // A static property ignores the target passed to GetValue, so the name string argument
             // has no effect.
-            str = (property?.GetValue((object)property.Name)?.ToString() ?? string.Empty) + StringLookup.ala(91635212) + str;
+            str = (property?.GetValue(property.Name)?.ToString() ?? string.Empty) + StringLookup.ala(91635212) + str;
         }
         this.Title = str;
         // The window caption is set to the same text, so it matches the bound Title.
@@ -38,20 +38,19 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         // The collection must exist before GetDefaultView. The view and its grouping stay tied to
         // this instance.
         this.ScanCategoryViewEntities = new System.Collections.ObjectModel.ObservableCollection<ScanCategoryItem>();
-        this.categoriesView = System.Windows.Data.CollectionViewSource.GetDefaultView((object)this.ScanCategoryViewEntities);
+        this.categoriesView = System.Windows.Data.CollectionViewSource.GetDefaultView(this.ScanCategoryViewEntities);
         // Grouping is set on the default view, so every binding to ScanCategoryViewEntities shows
         // the groups.
-        System.Windows.Data.PropertyGroupDescription propertyGroupDescription = new System.Windows.Data.PropertyGroupDescription(StringLookup.ala(91629923));
-        this.categoriesView.GroupDescriptions.Add((System.ComponentModel.GroupDescription)propertyGroupDescription);
+        this.categoriesView.GroupDescriptions.Add(new System.Windows.Data.PropertyGroupDescription(StringLookup.ala(91629923)));
         // Categories load before the commands are created and before UpdateCounts, so the counts
         // cover the loaded items.
         this.LoadCategories();
         // Per-item commands have no can-execute check and are always enabled. Check all and
         // uncheck all are gated.
-        this.CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(new System.Action<ScanCategoryItem>(this.CheckOrUncheck), (System.Func<ScanCategoryItem, bool>)null);
-        this.ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(new System.Action<ScanCategoryItem>(this.ShowScanData), (System.Func<ScanCategoryItem, bool>)null);
-        this.CheckAllCommand = new RelayCommand(new System.Action<object>(this.CheckAll), new System.Func<object, bool>(this.CanCheckAll));
-        this.UncheckAllCommand = new RelayCommand(new System.Action<object>(this.UncheckAll), new System.Func<object, bool>(this.CanUncheckAll));
+        this.CheckOrUncheckCommand = new RelayCommand<ScanCategoryItem>(this.CheckOrUncheck, null);
+        this.ShowScanDataCommand = new RelayCommand<ScanCategoryItem>(this.ShowScanData, null);
+        this.CheckAllCommand = new RelayCommand(this.CheckAll, this.CanCheckAll);
+        this.UncheckAllCommand = new RelayCommand(this.UncheckAll, this.CanUncheckAll);
         this.UpdateCounts();
     }
 
