@@ -34,7 +34,7 @@ public sealed partial class IconImageList : System.Collections.Generic.List<Mibe
                 if (this[index].Name.Equals(iconName, System.StringComparison.OrdinalIgnoreCase))
                     return this[index];
             }
-            return (Mibetix.Common.Drawing.Icon.SingleIcon)null;
+            return null;
         }
     }
 

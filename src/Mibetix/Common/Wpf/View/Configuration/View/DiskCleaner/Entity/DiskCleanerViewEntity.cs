@@ -93,7 +93,7 @@ public static class DiskCleanerViewExtension
 
         // The entry with Id 3009 is the one marked as included and opens its own editor when
         // ticked.
-        var diskCleanerViewEntity = new DiskCleanerViewEntity
+        return new DiskCleanerViewEntity
         {
             IsChecked          = diskCleanerEntity.IsChecked,
             Element            = element,
@@ -101,8 +101,6 @@ public static class DiskCleanerViewExtension
             IsIncluded         = diskCleanerEntity.Id == 3009,
             DiskCleanerEntity = diskCleanerEntity
         };
-
-        return diskCleanerViewEntity;
     }
 }
 
