@@ -20,7 +20,7 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
         this.cleanerKind = kind;
         this.isAutomatic = isAutomatic;
         this.scanProvider = new ScanController(this.cleanerKind, this.isAutomatic);
-        string str = Mibetix.Common.Wpf.Core.Language.Scanner.ScanResult;
+        string title = Mibetix.Common.Wpf.Core.Language.Scanner.ScanResult;
         // Only edition 0 prefixes the title with the static Application text named after the
         // cleaner kind. If no such property exists, the prefix is empty and only the separator
         // remains.
@@ -29,11 +29,11 @@ internal sealed partial class ScanViewModel : CancellableWindowBase
             System.Reflection.PropertyInfo property = typeof(Mibetix.Common.Wpf.Core.Language.Application).GetProperty(kind.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
             // A static property ignores the target passed to GetValue, so the name string argument
             // has no effect.
-            str = (property?.GetValue(property.Name)?.ToString() ?? string.Empty) + StringLookup.ala(91635212) + str;
+            title = (property?.GetValue(property.Name)?.ToString() ?? string.Empty) + StringLookup.ala(91635212) + title;
         }
-        this.Title = str;
+        this.Title = title;
         // The window caption is set to the same text, so it matches the bound Title.
-        window.Title = str;
+        window.Title = title;
         this.IsLoading = true;
         // The collection must exist before GetDefaultView. The view and its grouping stay tied to
         // this instance.
