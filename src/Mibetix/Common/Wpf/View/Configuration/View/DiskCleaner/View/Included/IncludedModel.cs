@@ -262,8 +262,8 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
             List<DriveCleanerEntity> includedEntities = [];
 
             const string fileDirectoryName = DriveCleanerEntity.ALL_FILES;
-            const bool dryRun = false;
-            const bool enabled = false;
+            const bool isRecursive = false;
+            const bool isDeleteDirectory = false;
 
             foreach (string fullPath in fullPaths)
             {
@@ -271,7 +271,7 @@ namespace Mibetix.Common.Wpf.View.Configuration.View.DiskCleaner.View.Included
 
                 if (systemObjectType == SystemObjectKind.Directory)
                 {
-                    includedEntity = DriveCleanerEntity.CreateDirectory(3009, string.Empty, false, string.Empty, string.Empty, false, true, CleanerKind.Simple, CleanupAction.Repair, fullPath, fileDirectoryName, dryRun, enabled, string.Empty);
+                    includedEntity = DriveCleanerEntity.CreateDirectory(3009, string.Empty, false, string.Empty, string.Empty, false, true, CleanerKind.Simple, CleanupAction.Repair, fullPath, fileDirectoryName, isRecursive, isDeleteDirectory, string.Empty);
                 }
                 else if (systemObjectType == SystemObjectKind.File)
                 {
