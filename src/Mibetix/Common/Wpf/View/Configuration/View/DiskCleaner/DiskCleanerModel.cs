@@ -268,11 +268,11 @@ internal sealed partial class DiskCleanerModel : CancellableWindowBase
         set;
     }
 
+    public RelayCommand ShowIncludedCommand { get; private set; }
+
     /// <summary>
     /// Gets the check or uncheck command.
     /// </summary>
-    public RelayCommand ShowIncludedCommand { get; private set; }
-
     public RelayCommand<DiskCleanerViewEntity> CheckOrUncheckCommand
     {
         get;
