@@ -128,7 +128,7 @@ internal sealed class DefaultPresenter : IconBuilder
 	internal int Length => format == IconCompressionType.PNG ? imageData.Length : Unsafe.SizeOf<BitmapInfoHeader>() + Unsafe.SizeOf<PackedColor>() * entries.Length + imageData.Length + maskData.Length;
 
 	/// <summary>
-	/// Writes a DIB as an icon file holds it; the images of ArchiveEntryBase are written so too.
+	/// Writes a DIB as an icon file holds it; BitmapIconImage writes its own so.
 	/// </summary>
 	internal static void WriteBitmap(Stream stream, BitmapInfoHeader header, PackedColor[] palette, byte[] xorMask, byte[] andMask)
 	{
