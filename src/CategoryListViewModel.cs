@@ -1,25 +1,23 @@
 using System.ComponentModel;
 using System.Windows.Data;
 using System.Collections.ObjectModel;
-using AppContext = BaseWindow;
-using NotifyBase = CancellableWindowBase;
-using CategoryEntity = Mibetix.Common.Database.Entity.PasswordManagerCategoryEntity;
+using Mibetix.Common.Database.Entity;
 using Texts = Mibetix.Common.Wpf.Core.Language;
 
-internal sealed partial class CategoryListViewModel : NotifyBase
+internal sealed partial class CategoryListViewModel : CancellableWindowBase
 {
     private bool isLoading;
     private long totalCount;
     private bool hasAvailableElements;
-    private ObservableCollection<CategoryEntity> categoryViewEntities;
+    private ObservableCollection<PasswordManagerCategoryEntity> categoryViewEntities;
     private readonly ICollectionView categoryView;
-    private RelayCommand<CategoryEntity> editCommand;
-    private RelayCommand<CategoryEntity> deleteCommand;
-    public CategoryListViewModel(AppContext owner) : base(owner)
+    private RelayCommand<PasswordManagerCategoryEntity> editCommand;
+    private RelayCommand<PasswordManagerCategoryEntity> deleteCommand;
+    public CategoryListViewModel(BaseWindow owner) : base(owner)
     {
         IsLoading = true;
         HasAvailableElements = false;
-        CategoryViewEntities = new ObservableCollection<CategoryEntity>();
+        CategoryViewEntities = new ObservableCollection<PasswordManagerCategoryEntity>();
         // The default view wraps the collection, so its change events track additions and removals
         // to the entities.
         categoryView = CollectionViewSource.GetDefaultView(CategoryViewEntities);
@@ -27,8 +25,8 @@ internal sealed partial class CategoryListViewModel : NotifyBase
         // Runs before the commands exist, so UpdateState must not use them.
         UpdateState();
         addCommand = new RelayCommand(AddCategory, null);
-        EditCommand = new RelayCommand<CategoryEntity>(EditCategory, null);
-        DeleteCommand = new RelayCommand<CategoryEntity>(DeleteCategory, null);
+        EditCommand = new RelayCommand<PasswordManagerCategoryEntity>(EditCategory, null);
+        DeleteCommand = new RelayCommand<PasswordManagerCategoryEntity>(DeleteCategory, null);
         // Loading starts last, after the view and commands are ready.
         LoadCategories();
     }
@@ -78,7 +76,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
             }
         }
     }
-    public ObservableCollection<CategoryEntity> CategoryViewEntities
+    public ObservableCollection<PasswordManagerCategoryEntity> CategoryViewEntities
     {
         get
         {
@@ -98,7 +96,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
             return addCommand;
         }
     }
-    public RelayCommand<CategoryEntity> EditCommand
+    public RelayCommand<PasswordManagerCategoryEntity> EditCommand
     {
         get
         {
@@ -109,7 +107,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
             editCommand = value;
         }
     }
-    public RelayCommand<CategoryEntity> DeleteCommand
+    public RelayCommand<PasswordManagerCategoryEntity> DeleteCommand
     {
         get
         {
@@ -159,7 +157,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
     /// <summary>
     /// Saves the name typed in the category's row.
     /// </summary>
-    private void EditCategory(CategoryEntity category)
+    private void EditCategory(PasswordManagerCategoryEntity category)
     {
         if (category is not null) PasswordManagerViewModel.Store!.RenameCategory(category, category.Name);
     }
@@ -167,7 +165,7 @@ internal sealed partial class CategoryListViewModel : NotifyBase
     /// <summary>
     /// Deletes the category and its entries, once the user agrees.
     /// </summary>
-    private void DeleteCategory(CategoryEntity category)
+    private void DeleteCategory(PasswordManagerCategoryEntity category)
     {
         if (category is null || !ScanUi.ConfirmDialog.ShowAndConfirm(DialogWindow, Texts.PasswordManager.DeleteCategoryInformation)) return;
         PasswordManagerViewModel.Store!.DeleteCategory(category);

@@ -1,5 +1,3 @@
-using CategoryItem = ApplicationInfo;
-
 public sealed partial record DiagnosticEntry
 {
     private uint _SecurityLevel;
@@ -37,5 +35,5 @@ public sealed partial record DiagnosticEntry
 
 public static class CategoryRegistry
 {
-    public static readonly List<CategoryItem> categories = [];
+    public static readonly List<ApplicationInfo> categories = [];
 }

@@ -1,7 +1,6 @@
 using Microsoft.Win32;
-using IconWriterBase = PageStore;
 
-public sealed class IconTreeWriter : IconWriterBase
+public sealed class IconTreeWriter : PageStore
 {
     public IconTreeWriter()
     {

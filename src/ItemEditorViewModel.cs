@@ -1,13 +1,9 @@
-using ViewModelBase = CheckableViewEntity;
-using Category = ResourceNames;
-using CategoryRepository = ScanController;
-
-public sealed partial class ItemEditorViewModel : ViewModelBase
+public sealed partial class ItemEditorViewModel : CheckableViewEntity
 {
-    private readonly Category currentCategory;
+    private readonly ResourceNames currentCategory;
     private readonly bool isApplication;
-    private readonly CategoryRepository repository;
-    public ItemEditorViewModel(Category category, bool app)
+    private readonly ScanController repository;
+    public ItemEditorViewModel(ResourceNames category, bool app)
     {
         currentCategory = category; isApplication = app;
         IconKey = "Icon"; TitleKey = "Application";
@@ -16,7 +12,7 @@ public sealed partial class ItemEditorViewModel : ViewModelBase
         InitializeView();
         InitializeCommands();
         LoadEntries();
-        repository = new CategoryRepository(category, app);
+        repository = new ScanController(category, app);
     }
 
     /// <summary>

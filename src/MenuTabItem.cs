@@ -1,7 +1,6 @@
 using System.Windows;
-using TabItemBase = CheckableViewEntity;
 
-public sealed class MenuTabItem : TabItemBase
+public sealed class MenuTabItem : CheckableViewEntity
 {
     private int _Id;
     private string? _Name;

@@ -1,6 +1,4 @@
-using NamedItemBase = NamedBase;
-
-public sealed class NamedPlaceholder : NamedItemBase
+public sealed class NamedPlaceholder : NamedBase
 {
     /// <summary>
     /// Placeholder with an empty first value and a fixed second one.

@@ -1,9 +1,7 @@
 using System.Windows;
 using System;
-using AppContext = BaseWindow;
-using NotifyBase = ClosableViewModel;
 
-internal sealed partial class PasswordGeneratorViewModel : NotifyBase
+internal sealed partial class PasswordGeneratorViewModel : ClosableViewModel
 {
     private string password;
     private bool hasLowercase;
@@ -13,7 +11,7 @@ internal sealed partial class PasswordGeneratorViewModel : NotifyBase
     private string symbols;
     private int length;
     private readonly RelayCommand<string> copyCommand;
-    public PasswordGeneratorViewModel(AppContext owner) : base(owner)
+    public PasswordGeneratorViewModel(BaseWindow owner) : base(owner)
     {
         // Each setter below regenerates the password, so the constructor triggers several
         // generations before the final explicit one.

@@ -7,12 +7,10 @@ using System.IO;
 using System.Security;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using AppContext = BaseWindow;
-using NotifyBase = ClosableViewModel;
-using EntityItem = Mibetix.Common.Database.Entity.PasswordManagerEntity;
-using SortDirection = App.Widgets.SortOrder;
+using Mibetix.Common.Database.Entity;
+using App.Widgets;
 
-internal sealed partial class PasswordManagerViewModel : NotifyBase
+internal sealed partial class PasswordManagerViewModel : ClosableViewModel
 {
     #region Property
 
@@ -202,7 +200,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
         set => _ButtonTabEntities = value;
     }
 
-    private static ObservableCollection<EntityItem> _PasswordManagerEntities = [];
+    private static ObservableCollection<PasswordManagerEntity> _PasswordManagerEntities = [];
 
     private readonly RelayCommand<MenuTabItem?> _TabSelectedCommand;
     public RelayCommand<MenuTabItem?> TabSelectedCommand => _TabSelectedCommand;
@@ -225,14 +223,14 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     private readonly RelayCommand<byte[]?> _OpenHyperlinkCommand;
     public RelayCommand<byte[]?> OpenHyperlinkCommand => _OpenHyperlinkCommand;
 
-    private readonly RelayCommand<EntityItem?> _ShowCommand;
-    public RelayCommand<EntityItem?> ShowCommand => _ShowCommand;
+    private readonly RelayCommand<PasswordManagerEntity?> _ShowCommand;
+    public RelayCommand<PasswordManagerEntity?> ShowCommand => _ShowCommand;
 
-    private readonly RelayCommand<EntityItem?> _EditCommand;
-    public RelayCommand<EntityItem?> EditCommand => _EditCommand;
+    private readonly RelayCommand<PasswordManagerEntity?> _EditCommand;
+    public RelayCommand<PasswordManagerEntity?> EditCommand => _EditCommand;
 
-    private readonly RelayCommand<EntityItem?> _DeleteCommand;
-    public RelayCommand<EntityItem?> DeleteCommand => _DeleteCommand;
+    private readonly RelayCommand<PasswordManagerEntity?> _DeleteCommand;
+    public RelayCommand<PasswordManagerEntity?> DeleteCommand => _DeleteCommand;
 
     public RelayCommand ShowAboutCommand => _ShowAboutCommand;
 
@@ -248,7 +246,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
 
     private readonly ICollectionView _PasswordManagerEntitiesICollectionView;
 
-    public PasswordManagerViewModel(AppContext handler) : base(handler)
+    public PasswordManagerViewModel(BaseWindow handler) : base(handler)
     {
         // The last database option is enabled only when the stored path exists at startup. It is
         // not checked again here.
@@ -282,7 +280,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
 
         // Set last among the properties, because its setter updates the sort descriptions of the
         // view created just above.
-        OrderBySelected = SortDirection.ElementAscending;
+        OrderBySelected = SortOrder.ElementAscending;
 
         _TabSelectedCommand = new RelayCommand<MenuTabItem?>(TabSelectedCommandExecute, null);
         _CreateCommand = new RelayCommand(ExecuteCreateCommand, null);
@@ -293,9 +291,9 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
         _CopyCommand = new RelayCommand<byte[]?>(ExecuteCopyCommand, null);
         _OpenHyperlinkCommand = new RelayCommand<byte[]?>(ExecuteOpenHyperlinkCommand, null);
         _AddCommand = new RelayCommand(ExecuteAddCommand, null);
-        _ShowCommand = new RelayCommand<EntityItem?>(ExecuteShowCommand, null);
-        _EditCommand = new RelayCommand<EntityItem?>(ExecuteEditCommand, null);
-        _DeleteCommand = new RelayCommand<EntityItem?>(ExecuteDeleteCommand, null);
+        _ShowCommand = new RelayCommand<PasswordManagerEntity?>(ExecuteShowCommand, null);
+        _EditCommand = new RelayCommand<PasswordManagerEntity?>(ExecuteEditCommand, null);
+        _DeleteCommand = new RelayCommand<PasswordManagerEntity?>(ExecuteDeleteCommand, null);
         _ShowAboutCommand = new RelayCommand(ExecuteShowAboutCommand, null);
         _ShowConfigurationCommand = new RelayCommand(ExecuteShowConfigurationCommand, null);
         _ShowUpdateCommand = new RelayCommand(ExecuteShowUpdateCommand, null);
@@ -343,7 +341,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     /// <summary>
     /// The entries of the open database, every category; the view shows the selected one's.
     /// </summary>
-    public static ObservableCollection<EntityItem> PasswordManagerEntities
+    public static ObservableCollection<PasswordManagerEntity> PasswordManagerEntities
     {
         get => _PasswordManagerEntities;
         set => _PasswordManagerEntities = value;
@@ -354,7 +352,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     /// </summary>
     public static SecuredFileSource? Store { get; private set; }
 
-    private bool FilterPasswordType(object? item) => item is EntityItem entity && entity.CategoryId == PasswordCategoryId;
+    private bool FilterPasswordType(object? item) => item is PasswordManagerEntity entity && entity.CategoryId == PasswordCategoryId;
 
     /// <summary>
     /// Orders the entries by name, descending for ElementDescending and ascending otherwise.
@@ -362,8 +360,8 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     private void SetOrderByDescriptions(object? value)
     {
         _PasswordManagerEntitiesICollectionView.SortDescriptions.Clear();
-        _PasswordManagerEntitiesICollectionView.SortDescriptions.Add(new SortDescription(nameof(EntityItem.Name),
-            value is SortDirection.ElementDescending ? ListSortDirection.Descending : ListSortDirection.Ascending));
+        _PasswordManagerEntitiesICollectionView.SortDescriptions.Add(new SortDescription(nameof(PasswordManagerEntity.Name),
+            value is SortOrder.ElementDescending ? ListSortDirection.Descending : ListSortDirection.Ascending));
     }
 
     private void PasswordManagerEntitiesOnUpdateIsVisible(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -473,7 +471,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
         IsLoading = true;
         var store = Store!;
         var token = shutdownSource.Token;
-        List<EntityItem> entries;
+        List<PasswordManagerEntity> entries;
         try
         {
             entries = await Task.Run(store.GetEntries, token);
@@ -511,25 +509,25 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     private async void ExecuteAddCommand(object parameter)
     {
         if (PasswordCategoryId == 0 && (!await ShowCategories() || PasswordCategoryId == 0)) return;
-        var entry = ShowEntry(EntityItem.Create(PasswordCategoryId, string.Empty, [], [], [], []), false);
+        var entry = ShowEntry(PasswordManagerEntity.Create(PasswordCategoryId, string.Empty, [], [], [], []), false);
         if (entry is null) return;
         Store!.AddEntry(entry);
         PasswordManagerEntities.Add(entry);
     }
 
-    private void ExecuteShowCommand(EntityItem? entry)
+    private void ExecuteShowCommand(PasswordManagerEntity? entry)
     {
         if (entry is not null) ShowEntry(entry, true);
     }
 
-    private void ExecuteEditCommand(EntityItem? entry)
+    private void ExecuteEditCommand(PasswordManagerEntity? entry)
     {
         if (entry is null || ShowEntry(entry, false) is not { } edited) return;
         Store!.UpdateEntry(edited);
         PasswordManagerEntities[PasswordManagerEntities.IndexOf(entry)] = edited;
     }
 
-    private void ExecuteDeleteCommand(EntityItem? entry)
+    private void ExecuteDeleteCommand(PasswordManagerEntity? entry)
     {
         if (entry is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.DeleteElement)) return;
         Store!.DeleteEntry(entry);
@@ -539,7 +537,7 @@ internal sealed partial class PasswordManagerViewModel : NotifyBase
     /// <summary>
     /// The entry editor; the entry it saved, or null.
     /// </summary>
-    private EntityItem? ShowEntry(EntityItem entry, bool isReadOnly)
+    private PasswordManagerEntity? ShowEntry(PasswordManagerEntity entry, bool isReadOnly)
     {
         var window = new PasswordEntryWindow(entry, isReadOnly) { Owner = Owner };
         return window.ShowDialog() == true ? window.Entry : null;
