@@ -288,7 +288,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
         return true;
     }
 }
-public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader010>
+public sealed partial class FileHandleHeader : IDisposable, IEquatable<FileHandleHeader>
 {
     /// <summary>
     /// Fields are mutable but only set in constructors.
@@ -310,7 +310,7 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
     private long availableSize;
     private long extendedAccessTime;
     private ulong extendedWriteTime;
-    private FileHeader010(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint getSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long lastAccessTime2, ulong lastWriteTime2)
+    private FileHandleHeader(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint getSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long lastAccessTime2, ulong lastWriteTime2)
     {
         fileHandle = handle;
         filePath = path;
@@ -333,7 +333,7 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
     /// <summary>
     /// Copying shares the same handle, so disposing either copy closes it for both.
     /// </summary>
-    private FileHeader010(FileHeader010 source)
+    private FileHandleHeader(FileHandleHeader source)
     {
         fileHandle = source.fileHandle;
         filePath = source.filePath;
@@ -367,11 +367,11 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
         sb.Append('}');
         return sb.ToString();
     }
-    public static bool operator !=(FileHeader010 left, FileHeader010 right)
+    public static bool operator !=(FileHandleHeader left, FileHandleHeader right)
     {
         return !(left == right);
     }
-    public static bool operator ==(FileHeader010 left, FileHeader010 right)
+    public static bool operator ==(FileHandleHeader left, FileHandleHeader right)
     {
         return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
     }
@@ -398,9 +398,9 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
     }
     public override bool Equals(object obj)
     {
-        return Equals(obj as FileHeader010);
+        return Equals(obj as FileHandleHeader);
     }
-    public bool Equals(FileHeader010 other)
+    public bool Equals(FileHandleHeader other)
     {
         return ReferenceEquals(this, other) || (other is not null
             && GetEqualityContract() == other.GetEqualityContract()
@@ -423,7 +423,7 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
             && EqualityComparer<ulong>.Default.Equals(extendedWriteTime, other.extendedWriteTime));
     }
     private Microsoft.Win32.SafeHandles.SafeFileHandle GetHandle() => fileHandle;
-    private Type GetEqualityContract() => typeof(FileHeader010);
+    private Type GetEqualityContract() => typeof(FileHandleHeader);
     private bool PrintMembers(StringBuilder sb)
     {
         sb.Append($"FilePath = {filePath}, MajorVersion = {majorVersion}, MinorVersion = {minorVersion}, Attributes = {attributes}, Kind = {kind}, Settings = {settings}, ");
