@@ -203,7 +203,7 @@ public sealed partial class VolumeHeader : IDisposable
 public sealed partial class ValueRecord : IEquatable<ValueRecord>
 {
     private string fullPath = string.Empty;
-    private SystemObjectKind objectRecord;
+    private SystemObjectKind objectKind;
     private long size;
     private bool isFileEntry;
     private bool canModify;
@@ -226,7 +226,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     }
     protected ValueRecord(ValueRecord source)
     {
-        objectRecord = source.objectRecord;
+        objectKind = source.objectKind;
         fullPath = source.fullPath;
         size = source.size;
         isFileEntry = source.isFileEntry;
@@ -253,7 +253,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     public override int GetHashCode()
     {
         return (((((EqualityComparer<Type>.Default.GetHashCode(GetEqualityContract()) * -1521134295
-            + EqualityComparer<SystemObjectKind>.Default.GetHashCode(objectRecord)) * -1521134295
+            + EqualityComparer<SystemObjectKind>.Default.GetHashCode(objectKind)) * -1521134295
             + EqualityComparer<string>.Default.GetHashCode(fullPath)) * -1521134295
             + EqualityComparer<long>.Default.GetHashCode(size)) * -1521134295
             + EqualityComparer<bool>.Default.GetHashCode(isFileEntry)) * -1521134295
@@ -268,14 +268,14 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     {
         return ReferenceEquals(this, other) || (other is not null
             && GetEqualityContract() == other.GetEqualityContract()
-            && EqualityComparer<SystemObjectKind>.Default.Equals(objectRecord, other.objectRecord)
+            && EqualityComparer<SystemObjectKind>.Default.Equals(objectKind, other.objectKind)
             && EqualityComparer<string>.Default.Equals(fullPath, other.fullPath)
             && EqualityComparer<long>.Default.Equals(size, other.size)
             && EqualityComparer<bool>.Default.Equals(isFileEntry, other.isFileEntry)
             && EqualityComparer<bool>.Default.Equals(canModify, other.canModify)
             && EqualityComparer<object>.Default.Equals(payload, other.payload));
     }
-    public SystemObjectKind SystemObjectType { get => objectRecord; private set => objectRecord = value; }
+    public SystemObjectKind SystemObjectType { get => objectKind; private set => objectKind = value; }
     public string FullName { get => fullPath; private set => fullPath = value; }
     public long Length { get => size; private set => size = value; }
     public bool IsFile { get => isFileEntry; private set => isFileEntry = value; }
@@ -284,7 +284,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     private Type GetEqualityContract() => typeof(ValueRecord);
     private bool PrintMembers(StringBuilder sb)
     {
-        sb.Append($"SystemObjectType = {objectRecord}, FullName = {fullPath}, Length = {size}, IsFile = {isFileEntry}, IsModifieable = {canModify}, Data = {payload}");
+        sb.Append($"SystemObjectType = {objectKind}, FullName = {fullPath}, Length = {size}, IsFile = {isFileEntry}, IsModifieable = {canModify}, Data = {payload}");
         return true;
     }
 }

@@ -246,7 +246,7 @@ internal sealed partial class PasswordManagerViewModel : ClosableViewModel
 
     private readonly ICollectionView _PasswordManagerEntitiesICollectionView;
 
-    public PasswordManagerViewModel(BaseWindow handler) : base(handler)
+    public PasswordManagerViewModel(BaseWindow owner) : base(owner)
     {
         // The last database option is enabled only when the stored path exists at startup. It is
         // not checked again here.

@@ -4,8 +4,8 @@ using System;
 
 public sealed partial class SingleIconCollection : List<SingleIcon>
 {
-    private int defaultIndex = -1;
-    private string officialName;
+    private int selectedIndex = -1;
+    private string selectedName;
     public SingleIconCollection()
     {
     }
@@ -16,7 +16,7 @@ public sealed partial class SingleIconCollection : List<SingleIcon>
     /// <summary>
     /// The collection's name is taken from its single icon.
     /// </summary>
-    public SingleIconCollection(SingleIcon icon) { Add(icon); OfficialName = icon.Name; }
+    public SingleIconCollection(SingleIcon icon) { Add(icon); SelectedName = icon.Name; }
     public SingleIcon this[string name]
     {
         get
@@ -36,15 +36,15 @@ public sealed partial class SingleIconCollection : List<SingleIcon>
 
     /// <summary>
     /// Gets or sets the selected icon's name; setting it selects the first icon of that name,
-    /// ignoring case, or none (-1). IconCollection's SelectedName.
+    /// ignoring case, or none (-1).
     /// </summary>
-    public string OfficialName
+    public string SelectedName
     {
-        get => officialName;
+        get => selectedName;
         set
         {
-            officialName = value;
-            defaultIndex = FindIndex(icon => icon.Name.Equals(value, StringComparison.OrdinalIgnoreCase));
+            selectedName = value;
+            selectedIndex = FindIndex(icon => icon.Name.Equals(value, StringComparison.OrdinalIgnoreCase));
         }
     }
 }
