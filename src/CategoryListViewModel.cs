@@ -121,14 +121,12 @@ internal sealed partial class CategoryListViewModel : CancellableWindowBase
     public override void OnWindowClosing(object sender, CancelEventArgs e)
     {
         // The dialog reports true only when elements are available at close.
-        DialogWindow.DialogResult = HasAvailableElements;
+        Owner.DialogResult = HasAvailableElements;
         // Cancels pending loading work when the window closes.
         CancellationSource.Cancel();
     }
 
     private readonly RelayCommand addCommand;
-
-    private BaseWindow DialogWindow => Owner;
 
     /// <summary>
     /// The categories of the open database.
@@ -167,7 +165,7 @@ internal sealed partial class CategoryListViewModel : CancellableWindowBase
     /// </summary>
     private void DeleteCategory(PasswordManagerCategoryEntity category)
     {
-        if (category is null || !ScanUi.ConfirmDialog.ShowAndConfirm(DialogWindow, Texts.PasswordManager.DeleteCategoryInformation)) return;
+        if (category is null || !ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Texts.PasswordManager.DeleteCategoryInformation)) return;
         PasswordManagerViewModel.Store!.DeleteCategory(category);
         CategoryViewEntities.Remove(category);
     }

@@ -310,7 +310,7 @@ internal sealed partial class PasswordManagerViewModel : ClosableViewModel
             if (ScanUi.ConfirmDialog.ShowAndConfirm(Owner, Confirmation.CloseApplication))
             {
                 // Signals cancellation to running work before the window goes away.
-                ExecutePasswordManagerCancellationTokenSource();
+                shutdownSource.Cancel();
 
                 // Blocks the UI thread for two seconds so cancelled work has time to stop. It does
                 // not wait for that work to actually finish.
@@ -555,8 +555,6 @@ internal sealed partial class PasswordManagerViewModel : ClosableViewModel
     /// The update window, built hidden: it checks, and shows itself only when an update is offered.
     /// </summary>
     private void ExecuteShowUpdateCommand(object parameter) => new App.Widgets.MainWindow2 { Owner = Owner };
-
-    private void ExecutePasswordManagerCancellationTokenSource() => shutdownSource.Cancel();
 
     #endregion
 }
