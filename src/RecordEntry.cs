@@ -1,8 +1,8 @@
 using System.IO;
 
 /// <summary>
-/// One type block of BinaryHeader's table, as an NE resource table holds it (006's ArchiveDirectory
-/// is its twin): the type id, the count of its resources, a reserved word, and six words for each
+/// One type block of BinaryHeader's table, as an NE resource table holds it (ArchiveDirectory is
+/// its twin): the type id, the count of its resources, a reserved word, and six words for each
 /// resource (offset, length, flags, id, handle, usage).
 /// </summary>
 internal struct RecordEntry

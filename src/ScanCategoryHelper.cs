@@ -1,5 +1,5 @@
 /// <summary>
-/// Static holder with no members in this part.
+/// Static holder with no members.
 /// </summary>
 public static class ScanCategoryHelper
 {
