@@ -169,7 +169,7 @@ public sealed partial class VolumeHeader : IDisposable
         ulong time_access,
         ulong time_creation,
         long time_write,
-        ulong volumeSeriaNumber,
+        ulong volumeSerialNumber,
         long maximumSize,
         long freeSize)
     {
@@ -185,7 +185,7 @@ public sealed partial class VolumeHeader : IDisposable
         lastAccess = time_access;
         created = time_creation;
         lastWrite = time_write;
-        volumeSerial = volumeSeriaNumber;
+        volumeSerial = volumeSerialNumber;
         totalSize = maximumSize;
         availableSize = freeSize;
     }
@@ -310,7 +310,7 @@ public sealed partial class FileHandleHeader : IDisposable, IEquatable<FileHandl
     private long availableSize;
     private long extendedAccessTime;
     private ulong extendedWriteTime;
-    private FileHandleHeader(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint getSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long lastAccessTime2, ulong lastWriteTime2)
+    private FileHandleHeader(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint fileSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long extendedAccess, ulong extendedWrite)
     {
         fileHandle = handle;
         filePath = path;
@@ -318,7 +318,7 @@ public sealed partial class FileHandleHeader : IDisposable, IEquatable<FileHandl
         minorVersion = minor;
         attributes = fileAttributes;
         kind = pathType;
-        settings = getSettings;
+        settings = fileSettings;
         linkCount = numberOfLinks;
         modeBits = fileModeBits;
         fileSize = size;
@@ -327,8 +327,8 @@ public sealed partial class FileHandleHeader : IDisposable, IEquatable<FileHandl
         createdTime = creationTime;
         totalSize = maximumSize;
         availableSize = freeSize;
-        extendedAccessTime = lastAccessTime2;
-        extendedWriteTime = lastWriteTime2;
+        extendedAccessTime = extendedAccess;
+        extendedWriteTime = extendedWrite;
     }
     /// <summary>
     /// Copying shares the same handle, so disposing either copy closes it for both.
