@@ -169,7 +169,7 @@ public sealed partial class VolumeHeader : IDisposable
         ulong time_access,
         ulong time_creation,
         long time_write,
-        ulong volumeSeriaNumber,
+        ulong volumeSerialNumber,
         long maximumSize,
         long freeSize)
     {
@@ -185,7 +185,7 @@ public sealed partial class VolumeHeader : IDisposable
         lastAccess = time_access;
         created = time_creation;
         lastWrite = time_write;
-        volumeSerial = volumeSeriaNumber;
+        volumeSerial = volumeSerialNumber;
         totalSize = maximumSize;
         availableSize = freeSize;
     }
@@ -203,7 +203,7 @@ public sealed partial class VolumeHeader : IDisposable
 public sealed partial class ValueRecord : IEquatable<ValueRecord>
 {
     private string fullPath = string.Empty;
-    private SystemObjectKind objectRecord;
+    private SystemObjectKind objectKind;
     private long size;
     private bool isFileEntry;
     private bool canModify;
@@ -226,7 +226,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     }
     protected ValueRecord(ValueRecord source)
     {
-        objectRecord = source.objectRecord;
+        objectKind = source.objectKind;
         fullPath = source.fullPath;
         size = source.size;
         isFileEntry = source.isFileEntry;
@@ -253,7 +253,7 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     public override int GetHashCode()
     {
         return (((((EqualityComparer<Type>.Default.GetHashCode(GetEqualityContract()) * -1521134295
-            + EqualityComparer<SystemObjectKind>.Default.GetHashCode(objectRecord)) * -1521134295
+            + EqualityComparer<SystemObjectKind>.Default.GetHashCode(objectKind)) * -1521134295
             + EqualityComparer<string>.Default.GetHashCode(fullPath)) * -1521134295
             + EqualityComparer<long>.Default.GetHashCode(size)) * -1521134295
             + EqualityComparer<bool>.Default.GetHashCode(isFileEntry)) * -1521134295
@@ -268,14 +268,14 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     {
         return ReferenceEquals(this, other) || (other is not null
             && GetEqualityContract() == other.GetEqualityContract()
-            && EqualityComparer<SystemObjectKind>.Default.Equals(objectRecord, other.objectRecord)
+            && EqualityComparer<SystemObjectKind>.Default.Equals(objectKind, other.objectKind)
             && EqualityComparer<string>.Default.Equals(fullPath, other.fullPath)
             && EqualityComparer<long>.Default.Equals(size, other.size)
             && EqualityComparer<bool>.Default.Equals(isFileEntry, other.isFileEntry)
             && EqualityComparer<bool>.Default.Equals(canModify, other.canModify)
             && EqualityComparer<object>.Default.Equals(payload, other.payload));
     }
-    public SystemObjectKind SystemObjectType { get => objectRecord; private set => objectRecord = value; }
+    public SystemObjectKind SystemObjectType { get => objectKind; private set => objectKind = value; }
     public string FullName { get => fullPath; private set => fullPath = value; }
     public long Length { get => size; private set => size = value; }
     public bool IsFile { get => isFileEntry; private set => isFileEntry = value; }
@@ -284,11 +284,11 @@ public sealed partial class ValueRecord : IEquatable<ValueRecord>
     private Type GetEqualityContract() => typeof(ValueRecord);
     private bool PrintMembers(StringBuilder sb)
     {
-        sb.Append($"SystemObjectType = {objectRecord}, FullName = {fullPath}, Length = {size}, IsFile = {isFileEntry}, IsModifieable = {canModify}, Data = {payload}");
+        sb.Append($"SystemObjectType = {objectKind}, FullName = {fullPath}, Length = {size}, IsFile = {isFileEntry}, IsModifieable = {canModify}, Data = {payload}");
         return true;
     }
 }
-public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader010>
+public sealed partial class FileHandleHeader : IDisposable, IEquatable<FileHandleHeader>
 {
     /// <summary>
     /// Fields are mutable but only set in constructors.
@@ -310,7 +310,7 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
     private long availableSize;
     private long extendedAccessTime;
     private ulong extendedWriteTime;
-    private FileHeader010(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint getSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long lastAccessTime2, ulong lastWriteTime2)
+    private FileHandleHeader(Microsoft.Win32.SafeHandles.SafeFileHandle handle, string path, ushort major, byte minor, uint fileAttributes, byte pathType, uint fileSettings, uint numberOfLinks, ushort fileModeBits, uint size, uint lastAccessTime, uint lastWrite, uint creationTime, long maximumSize, long freeSize, long extendedAccess, ulong extendedWrite)
     {
         fileHandle = handle;
         filePath = path;
@@ -318,7 +318,7 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
         minorVersion = minor;
         attributes = fileAttributes;
         kind = pathType;
-        settings = getSettings;
+        settings = fileSettings;
         linkCount = numberOfLinks;
         modeBits = fileModeBits;
         fileSize = size;
@@ -327,13 +327,13 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
         createdTime = creationTime;
         totalSize = maximumSize;
         availableSize = freeSize;
-        extendedAccessTime = lastAccessTime2;
-        extendedWriteTime = lastWriteTime2;
+        extendedAccessTime = extendedAccess;
+        extendedWriteTime = extendedWrite;
     }
     /// <summary>
     /// Copying shares the same handle, so disposing either copy closes it for both.
     /// </summary>
-    private FileHeader010(FileHeader010 source)
+    private FileHandleHeader(FileHandleHeader source)
     {
         fileHandle = source.fileHandle;
         filePath = source.filePath;
@@ -367,11 +367,11 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
         sb.Append('}');
         return sb.ToString();
     }
-    public static bool operator !=(FileHeader010 left, FileHeader010 right)
+    public static bool operator !=(FileHandleHeader left, FileHandleHeader right)
     {
         return !(left == right);
     }
-    public static bool operator ==(FileHeader010 left, FileHeader010 right)
+    public static bool operator ==(FileHandleHeader left, FileHandleHeader right)
     {
         return ReferenceEquals(left, right) || (left is not null && left.Equals(right));
     }
@@ -398,9 +398,9 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
     }
     public override bool Equals(object obj)
     {
-        return Equals(obj as FileHeader010);
+        return Equals(obj as FileHandleHeader);
     }
-    public bool Equals(FileHeader010 other)
+    public bool Equals(FileHandleHeader other)
     {
         return ReferenceEquals(this, other) || (other is not null
             && GetEqualityContract() == other.GetEqualityContract()
@@ -423,7 +423,7 @@ public sealed partial class FileHeader010 : IDisposable, IEquatable<FileHeader01
             && EqualityComparer<ulong>.Default.Equals(extendedWriteTime, other.extendedWriteTime));
     }
     private Microsoft.Win32.SafeHandles.SafeFileHandle GetHandle() => fileHandle;
-    private Type GetEqualityContract() => typeof(FileHeader010);
+    private Type GetEqualityContract() => typeof(FileHandleHeader);
     private bool PrintMembers(StringBuilder sb)
     {
         sb.Append($"FilePath = {filePath}, MajorVersion = {majorVersion}, MinorVersion = {minorVersion}, Attributes = {attributes}, Kind = {kind}, Settings = {settings}, ");
