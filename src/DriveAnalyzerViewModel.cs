@@ -641,7 +641,7 @@ internal sealed partial class DriveAnalyzerViewModel : ClosableViewModel
 
     private void OpenFolderLocation(DiskEntry entry)
     {
-        if (entry is not null) ProcessLauncher.bhk(entry.Element);
+        if (entry is not null) ProcessLauncher.Open(entry.Element);
     }
 
     private void OpenFileProperties(DiskEntry entry)

@@ -416,7 +416,7 @@ internal sealed partial class DuplicateResultsViewModel : ClosableViewModel
 	{
 		if (item != null)
 		{
-			ProcessLauncher.bhk(item.Element);
+			ProcessLauncher.Open(item.Element);
 		}
 	}
 

@@ -24,7 +24,7 @@ internal sealed partial class LicenseViewModel2 : ClosableViewModel
         SerialNumber = string.Empty;
         ValidationFailure = string.Empty;
         // This command passes no can-execute predicate, unlike the save command below.
-        CreateAccountCommand = new DelegateCommand(_ => { ProcessLauncher.bhk(Mibetix.Common.Wpf.Core.Configuration.Global.WebUrl); }, null);
+        CreateAccountCommand = new DelegateCommand(_ => { ProcessLauncher.Open(Mibetix.Common.Wpf.Core.Configuration.Global.WebUrl); }, null);
         // Saving stays disabled until both fields hold visible text. Whitespace-only input counts
         // as empty.
         SaveLicenseCommand = new DelegateCommand(SaveLicense, p => !string.IsNullOrWhiteSpace(Email) && !string.IsNullOrWhiteSpace(SerialNumber));

@@ -365,7 +365,7 @@ internal sealed partial class MainViewModel : CancelableViewModelBase
                 switch ((SystemManagerAction)finding.ItemId)
                 {
                     case SystemManagerAction.Install:
-                        ProcessLauncher.bhk("ms-windows-store://pdp/?PFN=" + finding.FullPath);
+                        ProcessLauncher.Open("ms-windows-store://pdp/?PFN=" + finding.FullPath);
                         break;
                     case SystemManagerAction.Optimize:
                         var entry = _startups.FirstOrDefault(entry => SystemScanner.Identity(entry) == finding.FullPath);

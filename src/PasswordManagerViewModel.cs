@@ -545,7 +545,7 @@ internal sealed partial class PasswordManagerViewModel : ClosableViewModel
 
     private void ExecuteCopyCommand(byte[]? content) => System.Windows.Clipboard.SetText(Store!.Decrypt(content ?? []));
 
-    private void ExecuteOpenHyperlinkCommand(byte[]? content) => ProcessLauncher.bhk(Store!.Decrypt(content ?? []));
+    private void ExecuteOpenHyperlinkCommand(byte[]? content) => ProcessLauncher.Open(Store!.Decrypt(content ?? []));
 
     private void ExecuteShowAboutCommand(object parameter) => new App.Widgets.DialogWindow { Owner = Owner }.ShowDialog();
 

@@ -10,7 +10,7 @@ public static class ProcessLauncher
     /// <summary>
     /// Shell-opens the target: a file with its program, an address in the browser.
     /// </summary>
-    public static void bhk(string target) => Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+    public static void Open(string target) => Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
 
     /// <summary>
     /// Opens the path's folder in Explorer with the path selected.

@@ -73,7 +73,7 @@ public static class TempPathHelper
     try
     {
       File.WriteAllBytes(TempFilePath, Read(installerAddress));
-      ProcessLauncher.bhk(TempFilePath);
+      ProcessLauncher.Open(TempFilePath);
     }
     catch (Exception)
     {

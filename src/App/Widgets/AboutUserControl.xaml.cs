@@ -61,7 +61,7 @@ namespace App.Widgets
             // Null and non-string parameters are ignored. A string is passed unchanged.
             if (param is string s)
             {
-                ProcessLauncher.bhk(s);
+                ProcessLauncher.Open(s);
             }
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

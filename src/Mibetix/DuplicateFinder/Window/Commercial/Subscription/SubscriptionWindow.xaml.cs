@@ -18,10 +18,10 @@ public partial class SubscriptionWindow : BaseWindow
     /// <summary>
     /// Opens the donation page.
     /// </summary>
-    public static void DonateNow(object parameter) => ProcessLauncher.bhk(Global.DonateUrl);
+    public static void DonateNow(object parameter) => ProcessLauncher.Open(Global.DonateUrl);
 
     /// <summary>
     /// Opens the product's web page, where an account is made.
     /// </summary>
-    public static void CreateAccountOnWeb(object parameter) => ProcessLauncher.bhk(Global.WebUrl);
+    public static void CreateAccountOnWeb(object parameter) => ProcessLauncher.Open(Global.WebUrl);
 }
