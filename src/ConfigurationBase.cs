@@ -8,7 +8,7 @@ public abstract partial class ConfigurationBase : ScanBase
         base.ProductName = productName;
         base.PublisherName = "Mibetix Project";
         base.UpdateUrl = ((!string.IsNullOrEmpty(companyName)) ? "https://downloads.example/drive-analyzer/releases/latest" : base.UpdateUrl);
-        ApplyDefaults();
+        OpenDatabase();
         LoadConfiguration();
     }
 }

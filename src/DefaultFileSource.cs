@@ -7,12 +7,12 @@ public sealed partial class DefaultFileSource : ScanBase
         this.Comment = Local.UiFileName;
         this.Extension = Local.TextExtension;
         this.SignatureFieldString = Local.UiFileName;
-        // Password properties are set up before ApplyFileFilter runs.
-        this.InitPasswordAdvancedProperties();
+        // The database is opened before ApplyFileFilter runs.
+        this.OpenDatabase();
         this.ApplyFileFilter();
     }
 
-    // The file's names and NamedBase's two calls, as this store names them: the file lies in the
+    // The file's names and its table call, as this store names them: the file lies in the
     // data folder; the extension and signature are kept, the database being unencrypted.
     private string ArchiveFileName { get => System.IO.Path.GetFileName(databasePath); set => databasePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(databasePath)!, value); }
 
@@ -21,8 +21,6 @@ public sealed partial class DefaultFileSource : ScanBase
     private string Extension { get => fileExtension; set => fileExtension = value; }
 
     private string SignatureFieldString { get => signatureField; set => signatureField = value; }
-
-    private void InitPasswordAdvancedProperties() { CreateDatabaseFolder(); OpenConnection(); }
 
     private void ApplyFileFilter() => CreateStoreTable();
 }

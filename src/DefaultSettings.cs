@@ -10,15 +10,7 @@ public sealed partial class DefaultSettings : ScanBase
         fileExtension = ResourceLookup.GetString(2041924121);
         valueColumnName = ResourceLookup.GetString(2041937665);
 
-        PrepareDatabase();
+        OpenDatabase();
         CreateStoreTable();
     }
-}
-
-/// <summary>
-/// Opens the database file, creating its folder first.
-/// </summary>
-public sealed partial class DefaultSettings
-{
-    private void PrepareDatabase() { CreateDatabaseFolder(); OpenConnection(); }
 }

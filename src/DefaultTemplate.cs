@@ -1,7 +1,7 @@
 public sealed class DefaultTemplate : ScanBase
 {
     /// <summary>
-    /// The names and update URL are fixed, and they are set before ApplyDefaults and LoadConfiguration
+    /// The names and update URL are fixed, and they are set before OpenDatabase and LoadConfiguration
     /// run.
     /// </summary>
     public DefaultTemplate()
@@ -10,7 +10,7 @@ public sealed class DefaultTemplate : ScanBase
         base.CompanyName = "Mibetix";
         base.PublisherName = "Mibetix Project";
         base.UpdateUrl = "https://downloads.example/drive-analyzer/releases/latest";
-        ApplyDefaults();
+        OpenDatabase();
         LoadConfiguration();
     }
 }

@@ -11,15 +11,7 @@ public abstract partial class ItemBase : ScanBase
         valueColumnName = !string.IsNullOrEmpty(key) ? StringLookup.Get(-1210647958) : valueColumnName;
         // Runs after the table name, title, status text and value column are set, and before the
         // table is created.
-        PrepareDatabase();
+        OpenDatabase();
         CreateStoreTable();
     }
-}
-
-/// <summary>
-/// Opens the database file, creating its folder first.
-/// </summary>
-public abstract partial class ItemBase
-{
-    protected void PrepareDatabase() { CreateDatabaseFolder(); OpenConnection(); }
 }

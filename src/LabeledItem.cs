@@ -9,11 +9,9 @@ public abstract partial class LabeledItem : ScanBase
         errorMessage = encryptionKey;
         statusText = StringLookup.Get(91630018);
         // The database is opened before any tables are created.
-        Open();
+        OpenDatabase();
         CreateStoreTable();
     }
 
     #endregion
-
-    protected void Open() { CreateDatabaseFolder(); OpenConnection(); }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// The four store fields are assigned first; LoadResources then opens the database, and the
+/// The four store fields are assigned first; OpenDatabase then opens the database, and the
 /// store's table is made last.
 /// </summary>
 public sealed class LocalizedResources : ScanBase {
@@ -9,9 +9,7 @@ public sealed class LocalizedResources : ScanBase {
 		tableName = StringLookup.Get(1634406155);
 		fileExtension = StringLookup.Get(1634415311);
 		valueColumnName = StringLookup.Get(1634405911);
-		LoadResources();
+		OpenDatabase();
 		CreateStoreTable();
 	}
-
-	private void LoadResources() { CreateDatabaseFolder(); OpenConnection(); }
 }

@@ -20,13 +20,4 @@ public abstract class NamedBase : ScanBase
         OpenDatabase();
         CreateStoreTable();
     }
-
-    /// <summary>
-    /// Opens the database, creating its folder first.
-    /// </summary>
-    protected void OpenDatabase()
-    {
-        CreateDatabaseFolder();
-        OpenConnection();
-    }
 }

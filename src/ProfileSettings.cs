@@ -11,6 +11,4 @@ public sealed class ProfileSettings : ScanBase
         OpenDatabase();
         CreateStoreTable();
     }
-
-    private void OpenDatabase() { CreateDatabaseFolder(); OpenConnection(); }
 }

@@ -15,20 +15,8 @@ internal sealed partial class ProgressReport : ScanBase
         _tracker = new ProgressTracker();
 
         // The database opens and its table is made once the tracker exists, so both can use it.
-        Initialize();
+        OpenDatabase();
         CreateStoreTable();
     }
 }
 #endregion
-
-/// <summary>
-/// The quarantine's progress report over the program's database; Initialize opens the database.
-/// </summary>
-internal sealed partial class ProgressReport
-{
-    private void Initialize()
-    {
-        CreateDatabaseFolder();
-        OpenConnection();
-    }
-}

@@ -13,6 +13,4 @@ public sealed class ProtocolClient : ScanBase
 		OpenDatabase();
 		CreateStoreTable();
 	}
-
-	private void OpenDatabase() { CreateDatabaseFolder(); OpenConnection(); }
 }

@@ -67,6 +67,15 @@ public abstract partial class ScanBase : IDisposable
     }
 
     /// <summary>
+    /// Opens the database, creating its folder first.
+    /// </summary>
+    protected void OpenDatabase()
+    {
+        CreateDatabaseFolder();
+        OpenConnection();
+    }
+
+    /// <summary>
     /// Creates the folder of the database file.
     /// </summary>
     protected void CreateDatabaseFolder() => System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(databasePath)!);
